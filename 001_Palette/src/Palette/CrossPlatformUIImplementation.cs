@@ -1,0 +1,449 @@
+using EpicPenCommonUtils;
+using FSharp.Control.Reactive;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reactive.Linq;
+using System.Reactive.Subjects;
+namespace Palette
+{
+  internal static class ColorConstants
+  {
+    internal static readonly CrossPlatformUI.Color Transparent;
+    internal static readonly CrossPlatformUI.Color Green;
+    internal static readonly CrossPlatformUI.Color Red;
+    internal static readonly CrossPlatformUI.Color Black;
+    internal static readonly CrossPlatformUI.Color White;
+    internal static readonly CrossPlatformUI.Point Origin;
+    internal static int ReservedCounter;
+
+    /// <summary>
+    /// The first Color argument is alpha: Transparent is all zeros, and every opaque colour starts
+    /// with 255.
+    /// </summary>
+    static ColorConstants()
+    {
+      ColorConstants.Transparent = new CrossPlatformUI.Color(0, 0, 0, 0);
+      ColorConstants.Green = new CrossPlatformUI.Color(255, 0, 255, 0);
+      ColorConstants.Red = new CrossPlatformUI.Color(255, 255, 0, 0);
+      ColorConstants.Black = new CrossPlatformUI.Color(255, 0, 0, 0);
+      ColorConstants.White = new CrossPlatformUI.Color(255, 255, 255, 255);
+      ColorConstants.Origin = new CrossPlatformUI.Point(0.0, 0.0);
+    }
+  }
+}
+
+public static partial class CrossPlatformUI
+{
+  [Serializable]
+  internal sealed class WindowChildSelector : FSharpFunc<FSharpOption<CrossPlatformUI.Content>, FSharpOption<CrossPlatformUI.Content>>
+  {
+    [DebuggerNonUserCode]
+    internal WindowChildSelector()
+    {
+    }
+
+    /// <summary>
+    /// Returns its argument unchanged.
+    /// </summary>
+    public override FSharpOption<CrossPlatformUI.Content> Invoke(
+      FSharpOption<CrossPlatformUI.Content> x)
+    {
+      return x;
+    }
+  }
+
+  public static partial class EpicPenUIImplementationUtils
+  {
+    /// <summary>
+    /// Removes a tracked child that is missing from the new array, and drops every tracked entry
+    /// equal to it under F# generic equality. An empty children array removes every tracked child.
+    /// </summary>
+    internal static void RemoveChildIfAbsent<T>(
+      FSharpFunc<T, Unit> removeChild,
+      CrossPlatformUI.Content[] children,
+      FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> newPrevChildren,
+      CrossPlatformUI.Content tupledArg0,
+      T tupledArg1)
+    {
+      // The null guard matches the checks the F# array functions make. A null children array
+      // throws before any removal.
+      if (children == null)
+        throw new ArgumentNullException("array");
+      int length = children.Length;
+      bool flag1 = false;
+      int index = 0;
+      while (!flag1 && index < length)
+      {
+        CrossPlatformUI.Content content = children[index];
+        flag1 = tupledArg0.Equals((object) content, LanguagePrimitives.GenericEqualityComparer);
+        ++index;
+      }
+      if (flag1)
+        return;
+      Trace.TraceInformation("removeChild");
+      removeChild.Invoke(tupledArg1);
+      newPrevChildren.contents = ArrayModule.Filter<Tuple<CrossPlatformUI.Content, T>>((FSharpFunc<Tuple<CrossPlatformUI.Content, T>, bool>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildNotEqualFilter<T>(tupledArg0), newPrevChildren.contents);
+    }
+
+    /// <summary>
+    /// Emits only after both fg and fd have produced a value, because combineLatest waits for each
+    /// source.
+    /// </summary>
+    internal static IObservable<double> CombinedHeightObservable(CrossPlatformUI.Container c)
+    {
+      CrossPlatformUI.EpicPenUIImplementationUtils.PaddingHeightCombiner combiner = new CrossPlatformUI.EpicPenUIImplementationUtils.PaddingHeightCombiner();
+      IObservable<double> observable = ObservableModule.map<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>((FSharpFunc<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>) combiner, ObservableModule.combineLatest<Tuple<double, double, double, double>, FSharpOption<double>>((IObservable<Tuple<double, double, double, double>>) c.fg, (IObservable<FSharpOption<double>>) c.fd));
+      return observable;
+    }
+
+    /// <summary>
+    /// Each call gets its own tracked list and subscription list. These refs are shared by every
+    /// emission of that subscription and by nothing else.
+    /// </summary>
+    public static IDisposable childSubscriber<T>(
+      FSharpFunc<CrossPlatformUI.Content, T> absToNative,
+      FSharpFunc<T, Unit> addChild,
+      FSharpFunc<T, Unit> removeChild,
+      bool isStackPanel,
+      IObservable<CrossPlatformUI.Content[]> children)
+    {
+      FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> previousChildren = new FSharpRef<Tuple<CrossPlatformUI.Content, T>[]>(new Tuple<CrossPlatformUI.Content, T>[0]);
+      FSharpRef<FSharpList<IDisposable>> childHeightDisp = new FSharpRef<FSharpList<IDisposable>>(FSharpList<IDisposable>.Empty);
+      return Utils.robustSubscribe<CrossPlatformUI.Content[]>((FSharpFunc<CrossPlatformUI.Content[], Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildrenUpdater<T>(absToNative, addChild, removeChild, isStackPanel, previousChildren, childHeightDisp), children);
+    }
+
+    /// <summary>
+    /// Builds a stack panel of two text blocks: the main text and an optional bold note. The child
+    /// array is fixed, and each update changes only the texts, the heights and the fo flags.
+    /// </summary>
+    public static CrossPlatformUI.Content createTooltipElement(
+      IObservable<Tuple<string, FSharpOption<string>>> toolTip)
+    {
+      CrossPlatformUI.Container container1 = CrossPlatformUI.createNewContainer();
+      CrossPlatformUI.TextBlock textBlock1 = CrossPlatformUI.createNewTextBlock();
+      CrossPlatformUI.Container container2 = CrossPlatformUI.createNewContainer();
+      CrossPlatformUI.TextBlock textBlock2 = CrossPlatformUI.createNewTextBlock();
+      ((SubjectBase<FontWeight>) textBlock2.em).OnNext(FontWeight.Bold);
+      CrossPlatformUI.Container container3 = CrossPlatformUI.createNewContainer();
+      // A BehaviorSubject replays this array to anyone who subscribes later, so the panel receives
+      // both children at once.
+      BehaviorSubject<CrossPlatformUI.Content[]> children = new BehaviorSubject<CrossPlatformUI.Content[]>(new CrossPlatformUI.Content[2]
+      {
+        CrossPlatformUI.Content.NewTextBlock(container1, textBlock1),
+        CrossPlatformUI.Content.NewTextBlock(container2, textBlock2)
+      });
+      Utils.robustSubscribe<Tuple<string, FSharpOption<string>>>((FSharpFunc<Tuple<string, FSharpOption<string>>, Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.TooltipTextUpdater(container1, textBlock1, container2, textBlock2), toolTip);
+      return CrossPlatformUI.Content.NewStackPanel(container3, children);
+    }
+
+    [Serializable]
+    internal sealed partial class HeightAggregator : FSharpFunc<IList<double>, double>
+    {
+      [DebuggerNonUserCode]
+      internal HeightAggregator()
+      {
+      }
+    }
+
+    [Serializable]
+    internal sealed class ChildHeightSetter : FSharpFunc<double, Unit>
+    {
+      public CrossPlatformUI.Content child;
+
+      [DebuggerNonUserCode]
+      internal ChildHeightSetter(CrossPlatformUI.Content child) => this.child = child;
+
+      /// <summary>
+      /// Writes h into the second slot of the child's fh tuple and zeroes the other three slots.
+      /// </summary>
+      public override Unit Invoke(double h)
+      {
+        Tuple<double, double, double, double> contents = CrossPlatformUI.getContentContainer(this.child).fg.Value;
+        ((SubjectBase<Tuple<double, double, double, double>>) CrossPlatformUI.getContentContainer(this.child).fh).OnNext(new Tuple<double, double, double, double>(0.0, h, 0.0, 0.0));
+        return (Unit) null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class IndexedChildAdder<T> : OptimizedClosures.FSharpFunc<int, CrossPlatformUI.Content, Unit>
+    {
+      public FSharpFunc<CrossPlatformUI.Content, T> absToNative;
+      public FSharpFunc<T, Unit> addChild;
+      public bool isStackPanel;
+      public FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> previousChildren;
+      public FSharpRef<FSharpList<IDisposable>> childHeightDisp;
+      public CrossPlatformUI.Content[] children;
+      public FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> newPrevChildren;
+
+      [DebuggerNonUserCode]
+      internal IndexedChildAdder(
+        FSharpFunc<CrossPlatformUI.Content, T> absToNative,
+        FSharpFunc<T, Unit> addChild,
+        bool isStackPanel,
+        FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> previousChildren,
+        FSharpRef<FSharpList<IDisposable>> childHeightDisp,
+        CrossPlatformUI.Content[] children,
+        FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> newPrevChildren)
+      {
+        this.absToNative = absToNative;
+        this.addChild = addChild;
+        this.isStackPanel = isStackPanel;
+        this.previousChildren = previousChildren;
+        this.childHeightDisp = childHeightDisp;
+        this.children = children;
+        this.newPrevChildren = newPrevChildren;
+      }
+
+      /// <summary>
+      /// In a stack panel, a child's offset is the running sum of the combined heights of the
+      /// children before it, and it is recomputed when any of them changes. Example: if the earlier
+      /// children combine to 20 and 15, this child gets 35.
+      /// </summary>
+      public override Unit Invoke(int i, CrossPlatformUI.Content child)
+      {
+        if (this.isStackPanel)
+        {
+          CrossPlatformUI.EpicPenUIImplementationUtils.HeightAggregator aggregator = new CrossPlatformUI.EpicPenUIImplementationUtils.HeightAggregator();
+          // Take(i) holds only the earlier siblings, so the first child, at i = 0, has no sources
+          // for this sum.
+          CrossPlatformUI.Content[] array1 = ArrayModule.Take<CrossPlatformUI.Content>(i, this.children);
+          if (array1 == null)
+            throw new ArgumentNullException("array");
+          CrossPlatformUI.Container[] containerArray1 = new CrossPlatformUI.Container[array1.Length];
+          FSharpFunc<IList<double>, double> fsharpFunc = (FSharpFunc<IList<double>, double>) aggregator;
+          CrossPlatformUI.Content[] contentArray = array1;
+          for (int i1 = 0; i1 < containerArray1.Length; ++i1)
+            containerArray1[i1] = CrossPlatformUI.getContentContainer(contentArray[i1]);
+          FSharpFunc<IList<double>, double> method = fsharpFunc;
+          CrossPlatformUI.Container[] containerArray2 = containerArray1;
+          if (containerArray2 == null)
+            throw new ArgumentNullException("array");
+          IObservable<double>[] source = new IObservable<double>[containerArray2.Length];
+          FSharpFunc<IList<double>, double> func = method;
+          for (int i2 = 0; i2 < source.Length; ++i2)
+            source[i2] = CrossPlatformUI.EpicPenUIImplementationUtils.CombinedHeightObservable(containerArray2[i2]);
+          IDisposable fsharpIDisposable = Utils.robustSubscribe<double>((FSharpFunc<double, Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildHeightSetter(child), ObservableModule.map<IList<double>, double>(func, Observable.CombineLatest<double>((IEnumerable<IObservable<double>>) source)));
+          this.childHeightDisp.contents = FSharpList<IDisposable>.Cons(fsharpIDisposable, this.childHeightDisp.contents);
+        }
+        Tuple<CrossPlatformUI.Content, T>[] array2 = this.previousChildren.contents;
+        if (array2 == null)
+          throw new ArgumentNullException("array");
+        CrossPlatformUI.Content[] array3 = new CrossPlatformUI.Content[array2.Length];
+        for (int index = 0; index < array3.Length; ++index)
+          array3[index] = array2[index].Item1;
+        CrossPlatformUI.Content[] array4 = array3;
+        if (array4 == null)
+          throw new ArgumentNullException("array");
+        bool flag1 = false;
+        int index1 = 0;
+        // Presence is checked against the previous tracked list using F# generic equality. A child
+        // that is already shown is never converted or added again.
+        while (!flag1 && index1 < array4.Length)
+        {
+          CrossPlatformUI.Content content = array4[index1];
+          flag1 = child.Equals((object) content, LanguagePrimitives.GenericEqualityComparer);
+          ++index1;
+        }
+        if (flag1)
+          return (Unit) null;
+        // absToNative is called only for children that are being added. The native object is kept
+        // with its Content so that removeChild later gets the same instance.
+        T native = this.absToNative.Invoke(child);
+        Trace.TraceInformation("addChild");
+        this.addChild.Invoke(native);
+        // The new pair goes to the front, so the tracked array does not follow the on-screen
+        // order. Only membership matters to the diff.
+        this.newPrevChildren.contents = ArrayModule.Append<Tuple<CrossPlatformUI.Content, T>>(new Tuple<CrossPlatformUI.Content, T>[1]
+        {
+          new Tuple<CrossPlatformUI.Content, T>(child, native)
+        }, this.newPrevChildren.contents);
+        return (Unit) null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class ChildrenUpdater<T> : FSharpFunc<CrossPlatformUI.Content[], Unit>
+    {
+      public FSharpFunc<CrossPlatformUI.Content, T> absToNative;
+      public FSharpFunc<T, Unit> addChild;
+      public FSharpFunc<T, Unit> removeChild;
+      public bool isStackPanel;
+      public FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> previousChildren;
+      public FSharpRef<FSharpList<IDisposable>> childHeightDisp;
+
+      [DebuggerNonUserCode]
+      internal ChildrenUpdater(
+        FSharpFunc<CrossPlatformUI.Content, T> absToNative,
+        FSharpFunc<T, Unit> addChild,
+        FSharpFunc<T, Unit> removeChild,
+        bool isStackPanel,
+        FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> previousChildren,
+        FSharpRef<FSharpList<IDisposable>> childHeightDisp)
+      {
+        this.absToNative = absToNative;
+        this.addChild = addChild;
+        this.removeChild = removeChild;
+        this.isStackPanel = isStackPanel;
+        this.previousChildren = previousChildren;
+        this.childHeightDisp = childHeightDisp;
+      }
+
+      /// <summary>
+      /// Each emission diffs the new children against the tracked ones. Work goes into a copy,
+      /// "fsharpRef", and is committed at the end, so the adder's presence checks below still see
+      /// the old tracked list.
+      /// </summary>
+      public override Unit Invoke(CrossPlatformUI.Content[] children)
+      {
+        Tuple<CrossPlatformUI.Content, T>[] array1 = this.previousChildren.contents;
+        if (array1 == null)
+          throw new ArgumentNullException("array");
+        Tuple<CrossPlatformUI.Content, T>[] array2 = new Tuple<CrossPlatformUI.Content, T>[array1.Length];
+        for (int index = 0; index < array2.Length; ++index)
+          array2[index] = array1[index];
+        FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> fsharpRef = new FSharpRef<Tuple<CrossPlatformUI.Content, T>[]>(array2);
+        FSharpList<IDisposable> source = this.childHeightDisp.contents;
+        FSharpList<IDisposable> fsharpList = source;
+        // The loop advances on TailOrNull, so it disposes every element and stops at the empty
+        // list, whose tail is null.
+        for (FSharpList<IDisposable> tailOrNull = fsharpList.TailOrNull; tailOrNull != null; tailOrNull = fsharpList.TailOrNull)
+        {
+          IDisposable disposable = fsharpList.HeadOrDefault;
+          disposable.Dispose();
+          fsharpList = tailOrNull;
+        }
+        // Cleared after disposing so that a later emission does not dispose the same subscriptions
+        // twice.
+        this.childHeightDisp.contents = FSharpList<IDisposable>.Empty;
+        // Every height subscription was disposed just above, so the adder re-creates one for every
+        // child, old or new, not only the ones it adds.
+        ArrayModule.IterateIndexed<CrossPlatformUI.Content>(new CrossPlatformUI.EpicPenUIImplementationUtils.IndexedChildAdder<T>(this.absToNative, this.addChild, this.isStackPanel, this.previousChildren, this.childHeightDisp, children, fsharpRef), children);
+        Tuple<CrossPlatformUI.Content, T>[] array3 = this.previousChildren.contents;
+        if (array3 == null)
+          throw new ArgumentNullException("array");
+        for (int index = 0; index < array3.Length; ++index)
+        {
+          Tuple<CrossPlatformUI.Content, T> tuple = array3[index];
+          // Runs after the adds, so a child that is still present is kept and not re-added. Only
+          // tracked entries that are missing from the new array are removed.
+          CrossPlatformUI.EpicPenUIImplementationUtils.RemoveChildIfAbsent<T>(this.removeChild, children, fsharpRef, tuple.Item1, tuple.Item2);
+        }
+        // Committed last, so a throw part way through leaves the previous tracked list unchanged.
+        this.previousChildren.contents = fsharpRef.contents;
+        return (Unit) null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class PaddingHeightCombiner : FSharpFunc<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>
+    {
+      [DebuggerNonUserCode]
+      internal PaddingHeightCombiner()
+      {
+      }
+
+      /// <summary>
+      /// Height plus the second and fourth slots of fg, with a missing height counted as 0.
+      /// Example: fg (0,10,0,5) with Some 30 gives 45. With None it gives 15.
+      /// </summary>
+      public override double Invoke(
+        Tuple<Tuple<double, double, double, double>, FSharpOption<double>> tupledArg)
+      {
+        Tuple<double, double, double, double> tuple = tupledArg.Item1;
+        FSharpOption<double> fsharpOption = tupledArg.Item2;
+        double num1 = tuple.Item2;
+        double num2 = tuple.Item4;
+        return OptionModule.DefaultValue<double>(0.0, fsharpOption) + num1 + num2;
+      }
+    }
+
+    [Serializable]
+    internal sealed class ChildNotEqualFilter<T> : FSharpFunc<Tuple<CrossPlatformUI.Content, T>, bool>
+    {
+      public CrossPlatformUI.Content tupledArg0;
+
+      [DebuggerNonUserCode]
+      internal ChildNotEqualFilter(CrossPlatformUI.Content tupledArg0) => this.tupledArg0 = tupledArg0;
+
+      public override bool Invoke(Tuple<CrossPlatformUI.Content, T> tupledArg)
+      {
+        // Keeps the entries whose Content differs from the removed one. Item2 plays no part in the
+        // test.
+        CrossPlatformUI.Content content = tupledArg.Item1;
+        T obj = tupledArg.Item2;
+        return !content.Equals((object) this.tupledArg0, LanguagePrimitives.GenericEqualityComparer);
+      }
+    }
+
+    [Serializable]
+    internal sealed class TooltipTextUpdater : 
+      FSharpFunc<Tuple<string, FSharpOption<string>>, Unit>
+    {
+      public CrossPlatformUI.Container textBlock1Container;
+      public CrossPlatformUI.TextBlock textBlock1;
+      public CrossPlatformUI.Container textBlock2Container;
+      public CrossPlatformUI.TextBlock textBlock2;
+
+      [DebuggerNonUserCode]
+      internal TooltipTextUpdater(
+        CrossPlatformUI.Container textBlock1Container,
+        CrossPlatformUI.TextBlock textBlock1,
+        CrossPlatformUI.Container textBlock2Container,
+        CrossPlatformUI.TextBlock textBlock2)
+      {
+        this.textBlock1Container = textBlock1Container;
+        this.textBlock1 = textBlock1;
+        this.textBlock2Container = textBlock2Container;
+        this.textBlock2 = textBlock2;
+      }
+
+      /// <summary>
+      /// With no note, the second line is given height 0 and fo is set to false, and the first
+      /// line's spacing is zeroed. With a note, the note is shown in parentheses, its height option
+      /// is cleared, fo is set to true, and the first line gets 2.0 in the fourth slot to separate
+      /// the lines.
+      /// </summary>
+      public override Unit Invoke(
+        Tuple<string, FSharpOption<string>> tupledArg)
+      {
+        string str = tupledArg.Item1;
+        FSharpOption<string> fsharpOption = tupledArg.Item2;
+        ((SubjectBase<string>) this.textBlock1.ek).OnNext(str);
+        if (fsharpOption == null)
+        {
+          ((SubjectBase<FSharpOption<double>>) this.textBlock2Container.fd).OnNext(FSharpOption<double>.Some(0.0));
+          ((SubjectBase<bool>) this.textBlock2Container.fo).OnNext(false);
+          ((SubjectBase<Tuple<double, double, double, double>>) this.textBlock1Container.fg).OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 0.0));
+          return (Unit) null;
+        }
+        FSharpOption<string> fsharpOption1 = fsharpOption;
+        string toFormat = fsharpOption1.Value;
+        ((SubjectBase<string>) this.textBlock2.ek).OnNext(PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("(%s)")).Invoke(toFormat));
+        ((SubjectBase<FSharpOption<double>>) this.textBlock2Container.fd).OnNext((FSharpOption<double>) null);
+        ((SubjectBase<bool>) this.textBlock2Container.fo).OnNext(true);
+        ((SubjectBase<Tuple<double, double, double, double>>) this.textBlock1Container.fg).OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 2.0));
+        return (Unit) null;
+      }
+    }
+  }
+
+  /// <summary>
+  /// Read-only views of the shared instances in Palette.ColorConstants. Every call returns the same
+  /// value.
+  /// </summary>
+  public static class Colors
+  {
+    public static CrossPlatformUI.Color transparent => Palette.ColorConstants.Transparent;
+
+    public static CrossPlatformUI.Color green => Palette.ColorConstants.Green;
+
+    public static CrossPlatformUI.Color red => Palette.ColorConstants.Red;
+
+    public static CrossPlatformUI.Color black => Palette.ColorConstants.Black;
+
+    public static CrossPlatformUI.Color white => Palette.ColorConstants.White;
+  }
+}

@@ -1,0 +1,370 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Reactive.Subjects;
+
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Reflection;
+
+using Common;
+using ViewModel;
+
+public static partial class Advertising
+{
+    internal partial class mc<HK> : FSharpFunc<FSharpOption<Stream>, FSharpAsync<Unit>>
+    {
+        [DebuggerNonUserCode()]
+        internal mc(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, string advertisingCacheFolderName, FSharpAsyncBuilder builder, Guid mediaId, string localPath) : base()
+        {
+            this.fileSystem = fileSystem;
+            this.createWebRequest = createWebRequest;
+            this.advertisingCacheFolderName = advertisingCacheFolderName;
+            wx = builder;
+            wy = mediaId;
+            this.localPath = localPath;
+        }
+
+        public override FSharpAsync<Unit> Invoke(FSharpOption<Stream> _arg9)
+        {
+            // A cached stream means the file is already on disk, so nothing is downloaded; only a
+            // None result triggers the fetch below.
+            if (FSharpOption<Stream>.get_IsSome(_arg9))
+                return wx.Zero();
+
+            // The media id alone forms the remote path, so the normal and high resolution files
+            // are fetched as separate requests by their own ids.
+            var request = createWebRequest.Invoke("https://static.advertising.example/" + wy.ToString());
+            var getResponse = WebExtensions.AsyncGetResponse(request);
+            // The response is written into the advertising cache folder under localPath, the same
+            // name the cache lookup used, so the next run finds it and skips the download.
+            var saveResponse = new Advertising.ma<HK>(fileSystem, advertisingCacheFolderName, wx, localPath);
+            return AsyncPrimitives.MakeAsync<Unit>(new Advertising.mb(getResponse, saveResponse));
+        }
+    }
+
+    [Serializable]
+    internal class md : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+    {
+        public FSharpAsync<FSharpOption<Stream>> computation;
+        public FSharpFunc<FSharpOption<Stream>, FSharpAsync<Unit>> binder;
+        [DebuggerNonUserCode()]
+        internal md(FSharpAsync<FSharpOption<Stream>> computation, FSharpFunc<FSharpOption<Stream>, FSharpAsync<Unit>> binder) : base()
+        {
+            this.computation = computation;
+            this.binder = binder;
+        }
+
+        public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
+        {
+            return AsyncPrimitives.Bind(ctxt, computation, binder);
+        }
+    }
+
+    [Serializable]
+    internal class me<HK> : FSharpFunc<Tuple<string, Guid>, FSharpAsync<Unit>>
+    {
+        public EPFileSystem<HK> fileSystem;
+        public FSharpFunc<string, HttpWebRequest> createWebRequest;
+        public string advertisingCacheFolderName;
+        public FSharpAsyncBuilder builder;
+        [DebuggerNonUserCode()]
+        internal me(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, string advertisingCacheFolderName, FSharpAsyncBuilder builder) : base()
+        {
+            this.fileSystem = fileSystem;
+            this.createWebRequest = createWebRequest;
+            this.advertisingCacheFolderName = advertisingCacheFolderName;
+            this.builder = builder;
+        }
+
+        public override FSharpAsync<Unit> Invoke(Tuple<string, Guid> _arg8)
+        {
+            // Each pair is file name first and media id second, matching the list built in mj.
+            var mediaId = _arg8.Item2;
+            var fileString = _arg8.Item1;
+            // The cache is checked first under the advertising folder with the same file name the
+            // download will save to; the lookup and the save must stay in step or every run
+            // downloads again.
+            var cachedFile = fileSystem.Load.Invoke(new Tuple<FSharpOption<string>, string>(FSharpOption<string>.Some(advertisingCacheFolderName), fileString));
+            var download = new Advertising.mc<HK>(fileSystem, createWebRequest, advertisingCacheFolderName, builder, mediaId, fileString);
+            return AsyncPrimitives.MakeAsync<Unit>(new Advertising.md(cachedFile, download));
+        }
+    }
+
+    [Serializable]
+    internal class mf : FSharpFunc<AsyncActivation<ViewModel.Advertising.Media>, AsyncReturn>
+    {
+        public ViewModel.Advertising.Media value;
+        [DebuggerNonUserCode()]
+        internal mf(ViewModel.Advertising.Media value) : base()
+        {
+            this.value = value;
+        }
+
+        public override AsyncReturn Invoke(AsyncActivation<ViewModel.Advertising.Media> ctxt)
+        {
+            return ctxt.OnSuccess(value);
+        }
+    }
+
+    [Serializable]
+    internal class mg : FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>>
+    {
+        public Advertisment chosenAdvertisment;
+        public FSharpAsyncBuilder builder;
+        public string x2LocalFilePath;
+        public string localFilePath;
+        [DebuggerNonUserCode()]
+        internal mg(Advertisment chosenAdvertisment, FSharpAsyncBuilder builder, string x2LocalFilePath, string localFilePath) : base()
+        {
+            this.chosenAdvertisment = chosenAdvertisment;
+            this.builder = builder;
+            this.x2LocalFilePath = x2LocalFilePath;
+            this.localFilePath = localFilePath;
+        }
+
+        public override FSharpAsync<ViewModel.Advertising.Media> Invoke(Unit unitVar)
+        {
+            // Video versus image is decided again from the advertisement, so the view model type
+            // always follows the source media kind; the paths are file names relative to the cache
+            // folder.
+            var media = chosenAdvertisment.Media is Media.Video
+                ? ViewModel.Advertising.Media.NewVideo(localFilePath, x2LocalFilePath)
+                : ViewModel.Advertising.Media.NewImage(localFilePath, x2LocalFilePath);
+            return AsyncPrimitives.MakeAsync<ViewModel.Advertising.Media>(new Advertising.mf(media));
+        }
+    }
+
+    [Serializable]
+    internal class mh : FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>>
+    {
+        public FSharpAsync<ViewModel.Advertising.Media> computation2;
+        [DebuggerNonUserCode()]
+        internal mh(FSharpAsync<ViewModel.Advertising.Media> computation2) : base()
+        {
+            this.computation2 = computation2;
+        }
+
+        public override FSharpAsync<ViewModel.Advertising.Media> Invoke(Unit unitVar0)
+        {
+            return computation2;
+        }
+    }
+
+    [Serializable]
+    internal class mi : FSharpFunc<AsyncActivation<ViewModel.Advertising.Media>, AsyncReturn>
+    {
+        public FSharpAsync<Unit> computation1;
+        public FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>> part2;
+        [DebuggerNonUserCode()]
+        internal mi(FSharpAsync<Unit> computation1, FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>> part2) : base()
+        {
+            this.computation1 = computation1;
+            this.part2 = part2;
+        }
+
+        public override AsyncReturn Invoke(AsyncActivation<ViewModel.Advertising.Media> ctxt)
+        {
+            return AsyncPrimitives.Bind(ctxt, computation1, part2);
+        }
+    }
+
+    [Serializable]
+    internal class mj<HK> : FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>>
+    {
+        public EPFileSystem<HK> fileSystem;
+        public FSharpFunc<string, HttpWebRequest> createWebRequest;
+        public Advertisment chosenAdvertisment;
+        public string advertisingCacheFolderName;
+        public FSharpAsyncBuilder builder;
+        [DebuggerNonUserCode()]
+        internal mj(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, Advertisment chosenAdvertisment, string advertisingCacheFolderName, FSharpAsyncBuilder builder) : base()
+        {
+            this.fileSystem = fileSystem;
+            this.createWebRequest = createWebRequest;
+            this.chosenAdvertisment = chosenAdvertisment;
+            this.advertisingCacheFolderName = advertisingCacheFolderName;
+            this.builder = builder;
+        }
+
+        public override FSharpAsync<ViewModel.Advertising.Media> Invoke(Unit unitVar)
+        {
+            var media = chosenAdvertisment.Media;
+            // Any media that is not Video is cast to Image, so a new media case would throw an
+            // InvalidCastException here.
+            var patternInput = media is Media.Video video
+                ? new Tuple<Guid, Guid>(video.Item1, video.Item2)
+                : new Tuple<Guid, Guid>(((Media.Image)media).Item1, ((Media.Image)media).Item2);
+            var x2MediaId = patternInput.Item2;
+            var mediaId = patternInput.Item1;
+
+            // File names are the media id plus an extension, for example id "3f2a…" as video gives
+            // "3f2a….mp4", as image "3f2a….png"; the extension must agree with the kind so players
+            // and image decoders open the cached file.
+            var patternInput1 = media is Media.Video videoMedia
+                ? new Tuple<string, string>(videoMedia.Item1.ToString() + ".mp4", videoMedia.Item2.ToString() + ".mp4")
+                : new Tuple<string, string>(((Media.Image)media).Item1.ToString() + ".png", ((Media.Image)media).Item2.ToString() + ".png");
+            var x2LocalFilePath = patternInput1.Item2;
+            var localFilePath = patternInput1.Item1;
+
+            // Normal resolution is handled first and high resolution second; both are awaited in
+            // order before the media value is produced.
+            var files = FSharpList<Tuple<string, Guid>>.Cons(
+                new Tuple<string, Guid>(localFilePath, mediaId),
+                FSharpList<Tuple<string, Guid>>.Cons(
+                    new Tuple<string, Guid>(x2LocalFilePath, x2MediaId),
+                    FSharpList<Tuple<string, Guid>>.Empty));
+            // For runs each download in sequence, so a failure in the first file stops the second
+            // and the whole computation fails.
+            var downloads = builder.For(files, new Advertising.me<HK>(fileSystem, createWebRequest, advertisingCacheFolderName, builder));
+            var result = builder.Delay(new Advertising.mg(chosenAdvertisment, builder, x2LocalFilePath, localFilePath));
+            // The media value is built only after both downloads finish, so the view never points
+            // at a file that is not yet cached.
+            return AsyncPrimitives.MakeAsync<ViewModel.Advertising.Media>(new Advertising.mi(downloads, new Advertising.mh(result)));
+        }
+    }
+
+    [Serializable]
+    internal class mk : FSharpFunc<UnionCaseInfo, Tuple<Lang, string>>
+    {
+        public string text;
+        [DebuggerNonUserCode()]
+        internal mk(string text) : base()
+        {
+            this.text = text;
+        }
+
+        public override Tuple<Lang, string> Invoke(UnionCaseInfo typeInfo)
+        {
+            // The language case is built with no fields, which holds only for cases without data;
+            // a case carrying fields would make MakeUnion throw.
+            return new Tuple<Lang, string>((Lang)FSharpValue.MakeUnion(typeInfo, new object[0], null), text);
+        }
+    }
+
+    [Serializable]
+    internal class ml : FSharpFunc<UnionCaseInfo, bool>
+    {
+        public string langCode;
+        [DebuggerNonUserCode()]
+        internal ml(string langCode) : base()
+        {
+            this.langCode = langCode;
+        }
+
+        public override bool Invoke(UnionCaseInfo typeInfo)
+        {
+            // Matching ignores case, so "EN", "en" and a case named En all match; a code with no
+            // matching case yields no entry.
+            return string.Equals(typeInfo.Name.ToLowerInvariant(), langCode.ToLowerInvariant());
+        }
+    }
+
+    [Serializable]
+    internal class mm : FSharpFunc<Tuple<string, string>, FSharpOption<Tuple<Lang, string>>>
+    {
+        [DebuggerNonUserCode()]
+        internal mm() : base()
+        {
+        }
+
+        public override FSharpOption<Tuple<Lang, string>> Invoke(Tuple<string, string> tupledArg)
+        {
+            var langCode = tupledArg.Item1;
+            var url = tupledArg.Item2;
+            // Union cases are read by reflection on every call, so adding a language case makes
+            // its links usable with no other change.
+            var matchValue = FSharpType.GetUnionCases(typeof(Lang), null);
+            // A link whose language code matches no case becomes None and is dropped by the Choose
+            // in mn rather than failing.
+            return OptionModule.Map(new Advertising.mk(url), ArrayModule.TryFind(new Advertising.ml(langCode), matchValue));
+        }
+    }
+
+    [Serializable]
+    internal class mn : FSharpFunc<ViewModel.Advertising.Media, FSharpAsync<Unit>>
+    {
+        public AdvertisingViewModel viewModel;
+        public BehaviorSubject<bool> isPro;
+        public FSharpFunc<string, FSharpFunc<Advertisment, FSharpFunc<Unit, Unit>>> getAdvertisingReportingFunction;
+        public FSharpAsyncBuilder builder;
+        public Advertisment chosenAdvertisment;
+        [DebuggerNonUserCode()]
+        internal mn(AdvertisingViewModel viewModel, BehaviorSubject<bool> isPro, FSharpFunc<string, FSharpFunc<Advertisment, FSharpFunc<Unit, Unit>>> getAdvertisingReportingFunction, FSharpAsyncBuilder builder, Advertisment chosenAdvertisment) : base()
+        {
+            this.viewModel = viewModel;
+            this.isPro = isPro;
+            this.getAdvertisingReportingFunction = getAdvertisingReportingFunction;
+            this.builder = builder;
+            this.chosenAdvertisment = chosenAdvertisment;
+        }
+
+        public override FSharpAsync<Unit> Invoke(ViewModel.Advertising.Media _arg15)
+        {
+            // Paying users get nothing published; the check happens after the media is fetched, so
+            // files are still cached for them.
+            if (isPro.Value)
+                return builder.Zero();
+
+            // Only links with a supported language survive; an advert with none still shows, with
+            // an empty list.
+            var localUrls = ListModule.Choose(new Advertising.mm(), chosenAdvertisment.LocalUrls);
+            var formattedChosenAdvertisment = new ViewModel.Advertising.Advertisment(
+                _arg15,
+                chosenAdvertisment.ClientUrl,
+                chosenAdvertisment.LocalTitle,
+                localUrls,
+                FSharpFunc<string, Advertisment>.InvokeFast(getAdvertisingReportingFunction, "impression", chosenAdvertisment),
+                FSharpFunc<string, Advertisment>.InvokeFast(getAdvertisingReportingFunction, "click", chosenAdvertisment));
+            // Publishing on the subject replaces whatever advert the view shows now.
+            viewModel.Advertisment.OnNext(formattedChosenAdvertisment);
+            return builder.Zero();
+        }
+    }
+
+    [Serializable]
+    internal class mo : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+    {
+        public FSharpAsync<ViewModel.Advertising.Media> computation;
+        public FSharpFunc<ViewModel.Advertising.Media, FSharpAsync<Unit>> binder;
+        [DebuggerNonUserCode()]
+        internal mo(FSharpAsync<ViewModel.Advertising.Media> computation, FSharpFunc<ViewModel.Advertising.Media, FSharpAsync<Unit>> binder) : base()
+        {
+            this.computation = computation;
+            this.binder = binder;
+        }
+
+        public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
+        {
+            return AsyncPrimitives.Bind(ctxt, computation, binder);
+        }
+    }
+
+    [Serializable]
+    internal class mp : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+    {
+        [DebuggerNonUserCode()]
+        internal mp() : base()
+        {
+        }
+
+        public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
+        {
+            // null stands for the unit value, so this completes at once with no result.
+            return ctxt.OnSuccess(null);
+        }
+    }
+
+    [Serializable]
+    internal partial class mq : FSharpFunc<Unit, FSharpAsync<Unit>>
+    {
+        public FSharpAsyncBuilder xd;
+        [DebuggerNonUserCode()]
+        internal mq(FSharpAsyncBuilder builder) : base()
+        {
+            xd = builder;
+        }
+    }
+}

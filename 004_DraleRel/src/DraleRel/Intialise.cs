@@ -1,0 +1,419 @@
+using System;
+using Microsoft.FSharp.Core;
+using System.Reactive.Subjects;
+using Microsoft.FSharp.Collections;
+
+namespace DraleRel
+{
+    public static partial class Intialise
+    {
+        internal sealed partial class bb : FSharpFunc<Unit, Unit>
+        {
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bb(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
+            /// <summary>
+            /// Publishes the first palette colour to CurrentColor subscribers; bc, bd and be do the
+            /// same with the second, third and fourth palette entries.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                var item = toolbarViewModel.ColorPallet.Value;
+                var item2 = item.Item1;
+                toolbarViewModel.CurrentColor.OnNext(item2);
+                // F# represents Unit as null, so returning null is the unit result expected by
+                // FSharpFunc<Unit, Unit>.
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bc : FSharpFunc<Unit, Unit>
+        {
+            public global::ViewModel.ToolsViewModel toolbarViewModel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal bc(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
+            /// <summary>
+            /// Same as bb but selects the second palette colour.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                var item = toolbarViewModel.ColorPallet.Value;
+                var item2 =  item.Item2;
+                toolbarViewModel.CurrentColor.OnNext(item2);
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bd : FSharpFunc<Unit, Unit>
+        {
+            public global::ViewModel.ToolsViewModel toolbarViewModel;
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal bd(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
+            /// <summary>
+            /// Same as bb but selects the third palette colour.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                var item = toolbarViewModel.ColorPallet.Value;
+                var item3 = item.Item3;
+                toolbarViewModel.CurrentColor.OnNext(item3);
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class be : FSharpFunc<Unit, Unit>
+        {
+            public global::ViewModel.ToolsViewModel toolbarViewModel;
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal be(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
+            /// <summary>
+            /// Same as bb but selects the fourth palette colour.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                var item = toolbarViewModel.ColorPallet.Value;
+                var item4 = item.Item4;
+                toolbarViewModel.CurrentColor.OnNext(item4);
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bf : FSharpFunc<Unit, Unit>
+        {
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bf(){}
+
+            /// <summary>
+            /// Does nothing and returns unit.
+            /// </summary>
+            public override Unit Invoke(Unit _arg1) => null;
+        }
+
+        [Serializable]
+        internal sealed class bg : FSharpFunc<Unit, Unit>
+        {
+            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+            public Subject<Unit> objectArg;
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bg(Subject<Unit> objectArg) => this.objectArg = objectArg;
+            /// <summary>
+            /// Each call emits exactly one Unit to the subscribers of objectArg.
+            /// </summary>
+            public override Unit Invoke(Unit arg00)
+            {
+                this.objectArg.OnNext(arg00);
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bh<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        {
+            /// <summary>
+            /// strokeHistoryPlusHead holds recorded states newest first, with the current state at
+            /// its head. strokeHistory is kept equal to its tail, meaning every state except the
+            /// current one. bh, bj and bk all keep these two lists in that relation.
+            /// </summary>
+            public FSharpRef<FSharpList<
+                FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory;
+            public FSharpRef<FSharpList<
+                FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bh(
+                FSharpRef<FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory,
+                FSharpRef<FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead)
+            {
+                this.strokeHistory = strokeHistory;
+                this.strokeHistoryPlusHead = strokeHistoryPlusHead;
+            }
+            /// <summary>
+            /// Pops the current state: the previous state becomes the head, and strokeHistory
+            /// shrinks by one.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                // Order matters. The full list must take the old strokeHistory before
+                // strokeHistory is shortened, or the state being returned to would be lost.
+                // Example: [s3; s2; s1] with history [s2; s1] becomes [s2; s1] with history [s1].
+                Operators.op_ColonEquals<
+                    FSharpList<
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>
+                            (strokeHistoryPlusHead, 
+                                Operators.op_Dereference(strokeHistory));
+                var r = strokeHistory;
+                var length = Operators.op_Dereference(strokeHistory);
+                FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> y;
+                // TailOrNull is null only on the empty list. Popping with no history therefore
+                // leaves both lists empty instead of throwing.
+                if (length.TailOrNull != null)
+                {
+                    var list = length;
+                    var string_map = list.TailOrNull;
+                    var head = list.HeadOrDefault;
+                    y = string_map;
+                }
+                else y = FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty;
+                Operators.op_ColonEquals<
+                    FSharpList<
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(r, y);
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bi<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        {
+            public Subject<
+                FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> newUndoStateObv;
+            public FSharpRef<FSharpList<
+                FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory;
+            public FSharpRef<FSharpList<
+                FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bi(
+                Subject<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> newUndoStateObv,
+                FSharpRef<FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory,
+                    FSharpRef<FSharpList<
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead)
+            {
+                this.newUndoStateObv = newUndoStateObv;
+                this.strokeHistory = strokeHistory;
+                this.strokeHistoryPlusHead = strokeHistoryPlusHead;
+            }
+            /// <summary>
+            /// Undo. If there is an earlier state, it is emitted on newUndoStateObv and then the
+            /// history is popped. With zero or one recorded state nothing is emitted and both lists
+            /// stay unchanged.
+            /// </summary>
+            public override Unit Invoke(Unit _arg3)
+            {
+                var tuple = new bh<StrokeItem, TextItem>(strokeHistory, strokeHistoryPlusHead);
+                var length = Operators.op_Dereference(strokeHistory);
+                if (length.TailOrNull != null)
+                {
+                    var list = length;
+                    var head = list.HeadOrDefault;
+                    if (Operators.op_Dereference(strokeHistory).Length > 0)
+                    {
+                        // The state is emitted before the pop. head was read from strokeHistory,
+                        // so subscribers receive the state that becomes the new current one.
+                        this.newUndoStateObv.OnNext(head);
+                        return tuple.Invoke(null);
+                    }
+                }
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bj<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        {
+            public FSharpRef<
+                FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory;
+            public FSharpRef<
+                FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bj(
+                FSharpRef<
+                    FSharpList<
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory,
+                FSharpRef<
+                    FSharpList<
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead)
+            {
+                this.strokeHistory = strokeHistory;
+                this.strokeHistoryPlusHead = strokeHistoryPlusHead;
+            }
+            /// <summary>
+            /// Discards all undo steps but keeps the current state. Example: [s3; s2; s1] becomes
+            /// [s3] and strokeHistory becomes empty. An empty list stays empty.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                var length = Operators.op_Dereference(strokeHistoryPlusHead);
+                var r = strokeHistoryPlusHead;
+                FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> y;
+                if (length.TailOrNull != null)
+                {
+                    var list = length;
+                    var list2 = list.TailOrNull;
+                    var head = list.HeadOrDefault;
+                    y = FSharpList<
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Cons(
+                            head, FSharpList<
+                                FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty);
+                }
+                else y = FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty;
+                Operators.op_ColonEquals<
+                    FSharpList<
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(r, y);
+                // strokeHistory is emptied to match the tail of the one-element list, so a
+                // following undo emits nothing.
+                Operators.op_ColonEquals<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(strokeHistory,FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty);
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bk<StrokeItem, TextItem> : FSharpFunc<
+            FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit>
+        {
+            public FSharpRef<
+                FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory;
+            public FSharpRef<
+                FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bk(
+                FSharpRef<
+                    FSharpList<
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory,
+                FSharpRef<
+                    FSharpList<
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead)
+            {
+                this.strokeHistory = strokeHistory;
+                this.strokeHistoryPlusHead = strokeHistoryPlusHead;
+            }
+            /// <summary>
+            /// Records a new state. It pushes the state onto the front, trims the list to the cap,
+            /// then rebuilds strokeHistory from the trimmed list.
+            /// </summary>
+            public override Unit Invoke(
+                FSharpMap<int, Tuple<StrokeItem[], TextItem[]>> map)
+            {
+                Operators.op_ColonEquals(strokeHistoryPlusHead, 
+                    FSharpList<FSharpMap<int, Tuple<
+                        StrokeItem[], TextItem[]>>>.Cons(
+                    map, Operators.op_Dereference(strokeHistoryPlusHead)));
+                var o = strokeHistoryPlusHead;
+                FSharpList<FSharpMap<int, Tuple<
+                    StrokeItem[], TextItem[]>>> fSharpList;
+                // The cap is 30 states including the current one. Example: 30 recorded states plus
+                // a new one give 31. Take 30 keeps the newest 30 and drops the oldest, so at most
+                // 29 undo steps remain.
+                if (Operators.op_Dereference(strokeHistoryPlusHead).Length > 30)
+                {
+                    var list = Operators.op_Dereference(
+                        strokeHistoryPlusHead);
+                    var _arg = 30;
+                    fSharpList = 
+                        SeqModule.ToList(SeqModule.Take(_arg, list));
+                }
+                else fSharpList = Operators.op_Dereference(strokeHistoryPlusHead);
+                Operators.op_ColonEquals<
+                    FSharpList<FSharpMap<int, Tuple<
+                        StrokeItem[], TextItem[]>>>>(o, fSharpList);
+                // This must run after trimming, so that strokeHistory stays equal to the tail of
+                // the capped list.
+                var history = strokeHistory;
+                var length = Operators.op_Dereference(strokeHistoryPlusHead);
+                FSharpList<FSharpMap<int, Tuple<
+                    StrokeItem[], TextItem[]>>> fSharpList2;
+                if (length.TailOrNull != null)
+                {
+                    var list2 = length;
+                    var fSharpList3 = list2.TailOrNull;
+                    var head2 = list2.HeadOrDefault;
+                    fSharpList2 = fSharpList3;
+                }
+                else fSharpList2 = FSharpList<FSharpMap<int, Tuple<
+                    StrokeItem[], TextItem[]>>>.Empty;
+                Operators.op_ColonEquals(history, fSharpList2);
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class bl<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<int, Tuple<StrokeItem[], TextItem[]>, Tuple<StrokeItem[], TextItem[]>>
+        {
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bl(){}
+
+            /// <summary>
+            /// Ignores both the key and the old contents and returns empty stroke and text arrays.
+            /// Mapped over a state, it blanks every entry while keeping its keys.
+            /// </summary>
+            public override Tuple<StrokeItem[], TextItem[]> Invoke(
+                int index, Tuple<StrokeItem[], TextItem[]> _arg4)
+            {
+                var tuple = _arg4;
+                return new Tuple<StrokeItem[], TextItem[]>
+                    (ArrayModule.Empty<StrokeItem>(),
+                        ArrayModule.Empty<TextItem>());
+            }
+        }
+
+        [Serializable]
+        internal sealed class bm<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        {
+            public FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
+            public FSharpFunc<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack;
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bm(FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead, FSharpFunc<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack)
+            {
+                this.strokeHistoryPlusHead = strokeHistoryPlusHead;
+                this.addMapToUndoStack = addMapToUndoStack;
+            }
+            /// <summary>
+            /// Records a blank state. It keeps the keys of the current state, empties all their
+            /// strokes and text, and pushes the result through addMapToUndoStack. The blank state
+            /// is therefore capped and undoable like any other.
+            /// </summary>
+            public override Unit Invoke(Unit unitVar0)
+            {
+                var list = Operators.op_Dereference(strokeHistoryPlusHead);
+                // With no recorded state, the blank map has no keys at all.
+                var fSharpMap = list.TailOrNull == null
+                    ? MapModule.OfList(
+                    FSharpList<
+                    Tuple<int, Tuple<
+                        StrokeItem[], TextItem[]>>>.Empty)
+                    : list.HeadOrDefault;
+                var map = MapModule.Map(
+                    new bl<StrokeItem, TextItem>(), fSharpMap);
+                return addMapToUndoStack.Invoke(map);
+            }
+        }
+
+        [Serializable]
+        internal sealed partial class bn<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<
+            int, global::InkWindow.UndoState<
+                StrokeItem, TextItem>, Unit>
+        {
+            /// <summary>
+            /// bn is a two-argument closure over an int key and an UndoState. It holds the same
+            /// kind of history reference and push function as bm, so any writes it makes go through
+            /// the FSharpRef it was given.
+            /// </summary>
+            public FSharpRef<FSharpList<
+                FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
+            public FSharpFunc<FSharpMap<
+                int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack;
+            [System.Diagnostics.DebuggerNonUserCode]
+            internal bn(
+                FSharpRef<FSharpList<
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead,
+                FSharpFunc<FSharpMap<
+                    int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack)
+            {
+                this.strokeHistoryPlusHead = strokeHistoryPlusHead;
+                this.addMapToUndoStack = addMapToUndoStack;
+            }
+        }
+    }
+}

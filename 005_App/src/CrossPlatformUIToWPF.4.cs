@@ -1,0 +1,617 @@
+using System;
+using System.Diagnostics;
+using System.Reactive.Subjects;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Interop;
+using FSharp.Control.Reactive;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+#nullable enable
+public static partial class CrossPlatformUIToWPF
+{
+    internal sealed partial class LoadedForwarder : FSharpFunc<RoutedEventArgs, Unit>
+    {
+        public override Unit Invoke(RoutedEventArgs args)
+        {
+            IObservable<Tuple<int, int, int, int>> source = CrossPlatformUIToWPF.CreateToolbarBoundsStream(this.uiScale, this.window);
+            IDisposable item1 = UIUtilsCrossPlatform.robustSubscribe(new BoundsSubjectPusher(this.win.screenEdgeDist), source);
+            // The subscription is prepended to the shared list, so disposing that list ends it
+            // along with the other window subscriptions.
+            this.dispList.contents = FSharpList<IDisposable>.Cons(item1, this.dispList.contents);
+            // Each bounds tuple is reduced to an optional set of four flags. The stream below
+            // reacts to these flags and not to every position change.
+            IObservable<FSharpOption<Tuple<bool, bool, bool, bool>>> source1 = ObservableModule.map(new OutOfRangeChecker(), source);
+            // The cast throws InvalidCastException if the content is not a Grid.
+            // ContentSwapSubscriber can replace the content at any time.
+            Grid content = (Grid) this.window.Content;
+            // The same ref cell is handed to the placement updater, so its dragging state persists
+            // across emissions.
+            FSharpRef<bool> dragging = new FSharpRef<bool>(false);
+            ToolbarPlacementUpdater placementUpdater = new ToolbarPlacementUpdater(this.window, content, dragging);
+            // DistinctUntilChanged passes a value on only when the option or its flags differ, and
+            // tuples and options compare by value. combineLatest emits nothing until both the safe
+            // region and the flags have produced a value.
+            IObservable<Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>>> source2 = ObservableModule.combineLatest(this.win.safeRegion, System.Reactive.Linq.Observable.DistinctUntilChanged(source1));
+            // Placement waits until uiScale, the safe region and the flags have each emitted at
+            // least once. After that, a change in any of them re-runs it.
+            IObservable<Tuple<double, Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>>>> source3 = ObservableModule.combineLatest(this.win.uiScale, source2);
+            IDisposable dispose = UIUtilsCrossPlatform.subscribeOnThread(placementUpdater, source3);
+            // This is queued rather than run inline, so the opacity reset happens after this
+            // Loaded handler and the subscriptions above are in place.
+            System.Windows.Threading.DispatcherOperation dispatcherOperation = this.window.Dispatcher.InvokeAsync(new Action(new OpacityResetter(this.window).Invoke));
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class ActivatedAttacher : FSharpFunc<EventHandler, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal ActivatedAttacher(Window window)
+        {
+            this.window = window;
+        }
+
+        /// <summary>
+        /// Handlers are removed by delegate identity. The detacher must be given the same
+        /// EventHandler instance that was attached here, not a new one from the factory.
+        /// </summary>
+        public override Unit Invoke(EventHandler eventDelegate)
+        {
+            this.window.Activated += eventDelegate;
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class ActivatedDetacher : FSharpFunc<EventHandler, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal ActivatedDetacher(Window window)
+        {
+            this.window = window;
+        }
+
+        /// <summary>
+        /// The delegate must be the same instance that ActivatedAttacher added, or `-=` removes
+        /// nothing.
+        /// </summary>
+        public override Unit Invoke(EventHandler eventDelegate)
+        {
+            this.window.Activated -= eventDelegate;
+            return (Unit) null;
+        }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+    [CompilerGenerated]
+    internal sealed class EventCallbackHolder
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
+
+        public EventCallbackHolder(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback) => this.callback = callback;
+
+        /// <summary>
+        /// Adapts the curried two-argument F# callback to the (sender, args) shape of EventHandler.
+        /// </summary>
+        internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+        {
+            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        }
+    }
+
+    [Serializable]
+    internal sealed class ActivatedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    {
+        [DebuggerNonUserCode]
+        internal ActivatedHandlerFactory()
+        {
+        }
+
+        /// <summary>
+        /// Each call builds a new delegate, so keep the returned instance if it will need to be
+        /// detached later.
+        /// </summary>
+        public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+        {
+            return new EventHandler(new CrossPlatformUIToWPF.EventCallbackHolder(callback).Invoke);
+        }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+    [CompilerGenerated]
+    internal sealed class ActivatedForwarder
+    {
+        public CrossPlatformUI.Window win;
+
+        public ActivatedForwarder(CrossPlatformUI.Window win) => this.win = win;
+
+        /// <summary>
+        /// Marks the window active. The cast assumes `active` is a subject, and any other
+        /// observable would throw here.
+        /// </summary>
+        internal void Invoke(EventArgs args)
+        {
+            ((SubjectBase<bool>) this.win.active).OnNext(true);
+        }
+    }
+
+    [Serializable]
+    internal sealed class DeactivatedAttacher : FSharpFunc<EventHandler, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal DeactivatedAttacher(Window window)
+        {
+            this.window = window;
+        }
+
+        public override Unit Invoke(EventHandler eventDelegate)
+        {
+            this.window.Deactivated += eventDelegate;
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class DeactivatedDetacher : FSharpFunc<EventHandler, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal DeactivatedDetacher(Window window)
+        {
+            this.window = window;
+        }
+
+        public override Unit Invoke(EventHandler eventDelegate)
+        {
+            this.window.Deactivated -= eventDelegate;
+            return (Unit) null;
+        }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+    [CompilerGenerated]
+    internal sealed class SecondEventCallbackHolder
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
+
+        public SecondEventCallbackHolder(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback) => this.callback = callback;
+
+        internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+        {
+            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        }
+    }
+
+    [Serializable]
+    internal sealed class DeactivatedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    {
+        [DebuggerNonUserCode]
+        internal DeactivatedHandlerFactory()
+        {
+        }
+
+        public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+        {
+            return new EventHandler(new CrossPlatformUIToWPF.SecondEventCallbackHolder(callback).Invoke);
+        }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+    [CompilerGenerated]
+    internal sealed class DeactivatedForwarder
+    {
+        public CrossPlatformUI.Window win;
+
+        public DeactivatedForwarder(CrossPlatformUI.Window win) => this.win = win;
+
+        /// <summary>
+        /// Marks the window inactive. The same cast assumption as in ActivatedForwarder applies.
+        /// </summary>
+        internal void Invoke(EventArgs args)
+        {
+            ((SubjectBase<bool>) this.win.active).OnNext(false);
+        }
+    }
+
+    [Serializable]
+    internal sealed class SizeChangedAttacher : FSharpFunc<EventHandler, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal SizeChangedAttacher(Window window)
+        {
+            this.window = window;
+        }
+
+        /// <summary>
+        /// Despite the class name, this hooks SourceInitialized, which is raised once the native
+        /// window handle exists.
+        /// </summary>
+        public override Unit Invoke(EventHandler eventDelegate)
+        {
+            this.window.SourceInitialized += eventDelegate;
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class SizeChangedDetacher : FSharpFunc<EventHandler, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal SizeChangedDetacher(Window window)
+        {
+            this.window = window;
+        }
+
+        public override Unit Invoke(EventHandler eventDelegate)
+        {
+            this.window.SourceInitialized -= eventDelegate;
+            return (Unit) null;
+        }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+    [CompilerGenerated]
+    internal sealed class ThirdEventCallbackHolder
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
+
+        public ThirdEventCallbackHolder(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback) => this.callback = callback;
+
+        internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+        {
+            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        }
+    }
+
+    [Serializable]
+    internal sealed class SizeChangedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    {
+        [DebuggerNonUserCode]
+        internal SizeChangedHandlerFactory()
+        {
+        }
+
+        public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+        {
+            return new EventHandler(new CrossPlatformUIToWPF.ThirdEventCallbackHolder(callback).Invoke);
+        }
+    }
+
+    [Serializable]
+    internal sealed class SetWindowLongPtrInvoker : FSharpFunc<Tuple<IntPtr, int, int>, int>
+    {
+        [DebuggerNonUserCode]
+        internal SetWindowLongPtrInvoker()
+        {
+        }
+
+        public override int Invoke(Tuple<IntPtr, int, int> tupledArg)
+        {
+            IntPtr hwnd = tupledArg.Item1;
+            int nIndex = tupledArg.Item2;
+            int dwNewLong = tupledArg.Item3;
+            return CrossPlatformUIToWPF.SetWindowLongPtr(hwnd, nIndex, dwNewLong);
+        }
+    }
+
+    [Serializable]
+    internal sealed class SetWindowLongInvoker : FSharpFunc<Tuple<IntPtr, int, int>, int>
+    {
+        [DebuggerNonUserCode]
+        internal SetWindowLongInvoker()
+        {
+        }
+
+        public override int Invoke(Tuple<IntPtr, int, int> tupledArg)
+        {
+            IntPtr hwnd = tupledArg.Item1;
+            int nIndex = tupledArg.Item2;
+            int dwNewLong = tupledArg.Item3;
+            return CrossPlatformUIToWPF.SetWindowLong(hwnd, nIndex, dwNewLong);
+        }
+    }
+
+    [Serializable]
+    internal sealed class ClickThroughToggle : FSharpFunc<bool, Unit>
+    {
+        public FSharpRef<FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>> setWindowLong;
+        public FSharpRef<FSharpOption<int>> extendedStyle;
+        public IntPtr hwnd;
+
+        [DebuggerNonUserCode]
+        internal ClickThroughToggle(
+            FSharpRef<FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>> setWindowLong,
+            FSharpRef<FSharpOption<int>> extendedStyle,
+            IntPtr hwnd)
+        {
+            this.setWindowLong = setWindowLong;
+            this.extendedStyle = extendedStyle;
+            this.hwnd = hwnd;
+        }
+
+        public override Unit Invoke(bool enabled)
+        {
+            if (enabled)
+            {
+                FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>> contents = this.setWindowLong.contents;
+                // If no setter has been chosen yet, the request is ignored here and not queued.
+                if (contents == null)
+                    return (Unit) null;
+                FSharpFunc<Tuple<IntPtr, int, int>, int> fsharpFunc = contents.Value;
+                // Turning click-through on ORs 32 onto the style captured at setup, not onto the
+                // window's current style. That captured value must already be present, because
+                // `.Value` on an unset option throws. ClickThroughSetup fills both refs before it
+                // subscribes, so this holds.
+                int num = fsharpFunc.Invoke(new Tuple<IntPtr, int, int>(this.hwnd, -20, this.extendedStyle.contents.Value | 32));
+                return (Unit) null;
+            }
+            FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>> contents1 = this.setWindowLong.contents;
+            if (contents1 == null)
+                return (Unit) null;
+            FSharpFunc<Tuple<IntPtr, int, int>, int> fsharpFunc1 = contents1.Value;
+            // Turning it off writes back the captured style unchanged, since `| 0` adds nothing.
+            // Any bit set by the branch above is dropped this way, whatever its earlier value.
+            int num1 = fsharpFunc1.Invoke(new Tuple<IntPtr, int, int>(this.hwnd, -20, this.extendedStyle.contents.Value | 0));
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class ClickThroughSetup : FSharpFunc<EventArgs, Unit>
+    {
+        public FSharpRef<FSharpList<IDisposable>> dispList;
+        public CrossPlatformUI.Window win;
+        public Window window;
+        public FSharpRef<FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>> setWindowLong;
+        public FSharpRef<FSharpOption<int>> extendedStyle;
+
+        [DebuggerNonUserCode]
+        internal ClickThroughSetup(
+            FSharpRef<FSharpList<IDisposable>> dispList,
+            CrossPlatformUI.Window win,
+            Window window,
+            FSharpRef<FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>> setWindowLong,
+            FSharpRef<FSharpOption<int>> extendedStyle)
+        {
+            this.dispList = dispList;
+            this.win = win;
+            this.window = window;
+            this.setWindowLong = setWindowLong;
+            this.extendedStyle = extendedStyle;
+        }
+
+        public override Unit Invoke(EventArgs args)
+        {
+            bool flag;
+            Type typeFromHandle = typeof (IntPtr);
+            Type type;
+            if (typeFromHandle.IsGenericType)
+                type = typeFromHandle.GetGenericTypeDefinition();
+            else
+                type = typeFromHandle;
+            // A pointer size of 8 means a 64-bit process, which selects the pointer-sized entry
+            // points. Otherwise the 32-bit ones are used.
+            flag = Marshal.SizeOf(type) == 8;
+            // The handle is valid only once the native window exists, so this must run from
+            // SourceInitialized or later.
+            IntPtr handle1 = new WindowInteropHelper(this.window).Handle;
+            if (flag)
+            {
+                this.setWindowLong.contents = FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>.Some((FSharpFunc<Tuple<IntPtr, int, int>, int>) new SetWindowLongPtrInvoker());
+                int windowLongPtr = CrossPlatformUIToWPF.GetWindowLongPtr(handle1, -20);
+                this.extendedStyle.contents = FSharpOption<int>.Some(windowLongPtr);
+            }
+            else
+            {
+                this.setWindowLong.contents = FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>.Some((FSharpFunc<Tuple<IntPtr, int, int>, int>) new SetWindowLongInvoker());
+                int windowLong = CrossPlatformUIToWPF.GetWindowLong(handle1, -20);
+                this.extendedStyle.contents = FSharpOption<int>.Some(windowLong);
+            }
+            BehaviorSubject<bool> clickThrough = this.win.clickThrough;
+            // The subscription starts only after both refs are set. `clickThrough` is a
+            // BehaviorSubject, so its current value is replayed at once and a request made before
+            // the handle existed still gets applied.
+            IDisposable dispose = UIUtilsCrossPlatform.robustSubscribe(new ClickThroughToggle(this.setWindowLong, this.extendedStyle, handle1), (IObservable<bool>) clickThrough);
+            this.dispList.contents = FSharpList<IDisposable>.Cons(dispose, this.dispList.contents);
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class ActivateSubscriber : FSharpFunc<Unit, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal ActivateSubscriber(Window window)
+        {
+            this.window = window;
+        }
+
+        public override Unit Invoke(Unit x)
+        {
+            this.window.Activate();
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class BringToFrontAction : FSharpFunc<Unit, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal BringToFrontAction(Window window)
+        {
+            this.window = window;
+        }
+
+        public override Unit Invoke(Unit unit)
+        {
+            // Setting Topmost to true when it is already true is not a change, so nothing would be
+            // reapplied. Dropping it to false first forces the window back to the top of the
+            // z-order.
+            this.window.Topmost = false;
+            this.window.Topmost = true;
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class DragMoveAction : FSharpFunc<Unit, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal DragMoveAction(Window window)
+        {
+            this.window = window;
+        }
+
+        public override Unit Invoke(Unit unit)
+        {
+            // DragMove throws InvalidOperationException unless the left mouse button is down, so
+            // this must run from a press handler.
+            this.window.DragMove();
+            return (Unit) null;
+        }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+    [CompilerGenerated]
+    internal sealed class UnitActionInvoker
+    {
+        public FSharpFunc<Unit, Unit> func;
+
+        public UnitActionInvoker(FSharpFunc<Unit, Unit> func) => this.func = func;
+
+        internal void Invoke() => this.func.Invoke((Unit) null);
+    }
+
+    [Serializable]
+    internal sealed class DispatchSubscriber : FSharpFunc<FSharpFunc<Unit, Unit>, Unit>
+    {
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal DispatchSubscriber(Window window) => this.window = window;
+
+        public override Unit Invoke(FSharpFunc<Unit, Unit> func)
+        {
+            // The function is queued on the window's dispatcher, so it may be pushed from any
+            // thread. The operation is not awaited, and the call returns before the function runs.
+            System.Windows.Threading.DispatcherOperation dispatcherOperation = this.window.Dispatcher.InvokeAsync(new Action(new CrossPlatformUIToWPF.UnitActionInvoker(func).Invoke));
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class ContentSwapSubscriber : FSharpFunc<CrossPlatformUI.Content, Unit>
+    {
+        public CrossPlatformUI.Window win;
+        public Window window;
+
+        [DebuggerNonUserCode]
+        internal ContentSwapSubscriber(CrossPlatformUI.Window win, Window window)
+        {
+            this.win = win;
+            this.window = window;
+        }
+
+        public override Unit Invoke(CrossPlatformUI.Content child)
+        {
+            // Replacing Content discards the previous element tree. The new tree is built with
+            // this window passed as its owner.
+            this.window.Content = (object) CrossPlatformUIToWPF.abstractToWPF(child, FSharpOption<CrossPlatformUI.Window>.Some(this.win));
+            return (Unit) null;
+        }
+    }
+
+    [Serializable]
+    internal sealed class GridFrameworkAdapter : FSharpFunc<Grid, Unit>
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<FrameworkElement, Unit> elementHandler;
+
+        [DebuggerNonUserCode]
+        internal GridFrameworkAdapter(FSharpFunc<FrameworkElement, Unit> elementHandler) => this.elementHandler = elementHandler;
+
+        /// <summary>
+        /// Lets a handler written for any FrameworkElement be used where a Grid handler is
+        /// expected.
+        /// </summary>
+        public override Unit Invoke(Grid grid) => this.elementHandler.Invoke((FrameworkElement) grid);
+    }
+
+    [Serializable]
+    internal sealed class GridBuilderFactory : FSharpFunc<IObservable<FSharpOption<UIElement>>, FSharpFunc<Grid, Unit>>
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public FSharpFunc<IObservable<FSharpOption<UIElement>>, FSharpFunc<FrameworkElement, Unit>> handlerFactory;
+
+        [DebuggerNonUserCode]
+        internal GridBuilderFactory(
+          FSharpFunc<IObservable<FSharpOption<UIElement>>, FSharpFunc<FrameworkElement, Unit>> handlerFactory)
+        {
+            this.handlerFactory = handlerFactory;
+        }
+
+        public override FSharpFunc<Grid, Unit> Invoke(
+          IObservable<FSharpOption<UIElement>> source)
+        {
+            // A new handler is built for each source stream, so grids do not share handler state.
+            FSharpFunc<FrameworkElement, Unit> handler = this.handlerFactory.Invoke(source);
+            return (FSharpFunc<Grid, Unit>) new CrossPlatformUIToWPF.GridFrameworkAdapter(handler);
+        }
+    }
+
+    [Serializable]
+    internal sealed partial class ContainerClosure : FSharpFunc<CrossPlatformUI.Container, FSharpFunc<IObservable<FSharpOption<UIElement>>, FSharpFunc<Grid, Unit>>>
+    {
+        public FSharpOption<CrossPlatformUI.Window> win;
+        public FSharpRef<FSharpList<IDisposable>> dispList;
+        public FSharpTypeFunc optionToNullable;
+
+        [DebuggerNonUserCode]
+        internal ContainerClosure(
+            FSharpOption<CrossPlatformUI.Window> win,
+            FSharpRef<FSharpList<IDisposable>> dispList,
+            FSharpTypeFunc optionToNullable)
+        {
+            this.win = win;
+            this.dispList = dispList;
+            this.optionToNullable = optionToNullable;
+        }
+    }
+}

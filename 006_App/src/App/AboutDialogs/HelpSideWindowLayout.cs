@@ -1,0 +1,314 @@
+namespace App.AboutDialogs
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Reactive.Subjects;
+    using Microsoft.FSharp.Core;
+    using Microsoft.FSharp.Control;
+    using Microsoft.FSharp.Collections;
+    using FSharp.Control.Reactive;
+    using static CrossPlatformUI;
+    using static UIUtilsCrossPlatform;
+
+    using Lang = ViewModel.Lang;
+    using HelpSideWindow = SideWindowsCrossPlatform.HelpSideWindow;
+    using CreateHelpSideWindowParam = SideWindows.CreateHelpSideWindowParam;
+
+    internal static partial class HelpSideWindowLayout
+    {
+        /// <summary>
+        /// Each button container gets w + 24 wide, and the same value is stored in currentWidth.
+        /// For example, w = 150 gives 174. When several containers are set in turn, currentWidth
+        /// holds the value from the last call.
+        /// </summary>
+        internal static void SetContainerWidth(HelpSideWindow @this, double w, Container c)
+        {
+            HelpSideWindow win = @this;
+            win.currentWidth.contents = w + 24;
+            c.width.OnNext(FSharpOption<double>.Some(win.currentWidth.Value));
+        }
+
+        /// <summary>
+        /// tupledArg0 names the button container, tupledArg1 the text block, and tupledArg2 the
+        /// help item to open on click.
+        /// </summary>
+        internal static void BindHelpButton(CreateHelpSideWindowParam pars, HelpSideWindow @this, FSharpFunc<string, Container> getContainer, IObservable<double> maxWidth, string tupledArg0, string tupledArg1, string tupledArg2)
+        {
+            HelpSideWindow win = @this;
+            TextBlock t = win.getTextBlock(tupledArg1);
+            Container tbContainer = getContainer.Invoke(tupledArg1);
+            // The margin is recomputed whenever the side, the shared maximum width or this text's
+            // size changes. combineLatest emits nothing until every source has produced a value.
+            robustSubscribe<Tuple<bool, Tuple<double, Tuple<double, double>>>>(new TextBlockMarginUpdater(tbContainer), ObservableModule.combineLatest<bool, Tuple<double, Tuple<double, double>>>(pars.nv, ObservableModule.combineLatest<double, Tuple<double, double>>(maxWidth, t.expectedSize)));
+            BehaviorSubject<ButtonState> state = UIElementToButtonsStateObv(getContainer.Invoke(tupledArg0));
+            FSharpFunc<ButtonState, Unit> onStateChanged = new ButtonBackgroundUpdater(getContainer, tupledArg0);
+            CommonExtensions.AddToObservable<ButtonState>(state, onStateChanged);
+            robustSubscribe<MouseArgs>(new HelpCloseHandler(pars, tupledArg2, win), getContainer.Invoke(tupledArg0).mouseUp);
+        }
+
+        [Serializable]
+        internal sealed class HelpTextLocalizer : FSharpFunc<FSharpFunc<FSharpList<Tuple<Lang, string>>, string>, Unit>
+        {
+            public HelpSideWindow @this;
+            /// <summary>
+            /// Each label is filled with the string getStr returns for its key. It returns null,
+            /// which stands for F# unit.
+            /// </summary>
+            public override Unit Invoke(FSharpFunc<FSharpList<Tuple<Lang, string>>, string> getStr)
+            {
+                string tmp0 = getStr.Invoke(UIStrings.Strings.menu_help);
+                @this.getTextBlock("headerTextBlock").text.OnNext(tmp0);
+
+                tmp0 = getStr.Invoke(UIStrings.Strings.help_tutorial);
+                @this.getTextBlock("tutorialTextBlock").text.OnNext(tmp0);
+
+                tmp0 = getStr.Invoke(UIStrings.Strings.help_faq);
+                @this.getTextBlock("faqTextBlock").text.OnNext(tmp0);
+
+                tmp0 = getStr.Invoke(UIStrings.Strings.help_contactsupport);
+                @this.getTextBlock("contactTextBlock").text.OnNext(tmp0);
+
+                tmp0 = getStr.Invoke(UIStrings.Strings.help_licenceterms);
+                @this.getTextBlock("licenceTextBlock").text.OnNext(tmp0);
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class ResetContentMargin : FSharpFunc<bool, Unit>
+        {
+            public HelpSideWindow @this;
+            /// <summary>
+            /// showOnRight is not read. The margin is 12 left and right whichever side the panel
+            /// opens on.
+            /// </summary>
+            public override Unit Invoke(bool showOnRight)
+            {
+                Container marginC = CrossPlatformUI.getContentContainer(@this.helpWindow);
+                marginC.margin.OnNext(new Tuple<double, double, double, double>(12, 0, 12, 0));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class IsNotEmptyWidthList : FSharpFunc<IList<double>, bool>
+        {
+            internal IsNotEmptyWidthList()
+            {
+            }
+
+            /// <summary>
+            /// Lets callers skip width lists that have no entries.
+            /// </summary>
+            public override bool Invoke(IList<double> x)
+                => !IsEmpty(x);
+        }
+
+        [Serializable]
+        internal sealed class FirstItemSelector : FSharpFunc<Tuple<double, double>, double>
+        {
+            internal FirstItemSelector()
+            {
+            }
+
+            /// <summary>
+            /// Returns the first component of the pair, which ExpectedWidthSelector treats as the
+            /// width. The second component is ignored.
+            /// </summary>
+            public override double Invoke(Tuple<double, double> tupledArg)
+            {
+                double x = tupledArg.Item1;
+                double y = tupledArg.Item2;
+                return x;
+            }
+        }
+
+        [Serializable]
+        internal sealed class ExpectedWidthSelector : FSharpFunc<TextBlock, IObservable<double>>
+        {
+            internal ExpectedWidthSelector()
+            {
+            }
+
+            public override IObservable<double> Invoke(TextBlock t)
+            {
+                BehaviorSubject<Tuple<double, double>> expectedSize = t.expectedSize;
+                return ObservableModule.map<Tuple<double, double>, double>(new FirstItemSelector(), expectedSize);
+            }
+        }
+
+        [Serializable]
+        internal sealed class ButtonTextBlockSelector : FSharpFunc<Tuple<string, string, string>, TextBlock>
+        {
+            public HelpSideWindow @this;
+            public override TextBlock Invoke(Tuple<string, string, string> tupledArg)
+            {
+                string name = tupledArg.Item1;
+                string tbName = tupledArg.Item2;
+                string btName = tupledArg.Item3;
+                Content content = @this.getContent.Invoke(tbName);
+                // Only a TextBlock content is accepted. Any other kind for tbName throws
+                // MatchFailureException.
+                if (content.IsTextBlock)
+                {
+                    return ((Content.TextBlock)content).Item2;
+                }
+                throw new MatchFailureException("\\\\buildhost.example\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\Windows\\HelpWindow.fs", 66, 46);
+            }
+        }
+
+        [Serializable]
+        internal sealed class HeaderMarginUpdater : FSharpFunc<Tuple<bool, Tuple<double, Tuple<double, double>>>, Unit>
+        {
+            public FSharpFunc<string, Container> getContainer;
+            internal HeaderMarginUpdater(FSharpFunc<string, Container> getContainer)
+            {
+                this.getContainer = getContainer;
+            }
+            /// <summary>
+            /// This uses the same tuple layout as TextBlockMarginUpdater, but with an extra 6 each
+            /// way. On the left side, 150 and 100 give (150 + 6 - 100) + 6 = 62. On the right side
+            /// the margin is 6.
+            /// </summary>
+            public override Unit Invoke(Tuple<bool, Tuple<double, Tuple<double, double>>> tupledArg)
+            {
+                bool showOnRight = tupledArg.Item1;
+                Tuple<double, Tuple<double, double>> tupledArg2 = tupledArg.Item2;
+                double maxWidth = tupledArg2.Item2.Item1;
+                double w = tupledArg2.Item1;
+                double tmp0;
+                if (showOnRight)
+                {
+                    tmp0 = 0;
+                }
+                else
+                {
+                    tmp0 = ((w + 6) - maxWidth);
+                }
+                getContainer.Invoke("headerTextBlock").margin.OnNext(new Tuple<double, double, double, double>(tmp0 + 6, 0, 0, 0));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class ButtonContainerSelector : FSharpFunc<Tuple<string, string, string>, Container>
+        {
+            public FSharpFunc<string, Container> getContainer;
+            internal ButtonContainerSelector(FSharpFunc<string, Container> getContainer)
+            {
+                this.getContainer = getContainer;
+            }
+            public override Container Invoke(Tuple<string, string, string> tupledArg)
+            {
+                string name = tupledArg.Item1;
+                string tbName = tupledArg.Item2;
+                string btName = tupledArg.Item3;
+                return getContainer.Invoke(name);
+            }
+        }
+
+        [Serializable]
+        internal sealed class ContentWidthUpdater : FSharpFunc<double, Unit>
+        {
+            public HelpSideWindow @this;
+            public FSharpFunc<string, Container> getContainer;
+            public FSharpList<Tuple<string, string, string>> buttonData;
+            public override Unit Invoke(double w)
+            {
+                FSharpList<Container> containers = ListModule.Map<Tuple<string, string, string>, Container>(new ButtonContainerSelector(getContainer), buttonData);
+                FSharpList<Container> matchValue = containers;
+                FSharpList<Container> tail = matchValue.TailOrNull;
+                // An empty list has a null tail, so it runs no iterations. Only cons cells, whose
+                // tail is non-null, reach the body.
+                while (tail != null)
+                {
+                    Container x = matchValue.HeadOrDefault;
+                    SetContainerWidth(@this, w, x);
+                    matchValue = tail;
+                    tail = matchValue.TailOrNull;
+                }
+                // The stack panel is w + 26, two wider than each button. For example, w = 150
+                // gives 176.
+                getContainer.Invoke("contentStackPanel").width.OnNext(FSharpOption<double>.Some(w + 26));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class TextBlockMarginUpdater : FSharpFunc<Tuple<bool, Tuple<double, Tuple<double, double>>>, Unit>
+        {
+            public Container tbContainer;
+            internal TextBlockMarginUpdater(Container tbContainer)
+            {
+                this.tbContainer = tbContainer;
+            }
+            /// <summary>
+            /// Item1 is the shared maximum width, and Item2.Item1 is this block's own expected
+            /// width.
+            /// </summary>
+            public override Unit Invoke(Tuple<bool, Tuple<double, Tuple<double, double>>> tupledArg)
+            {
+                bool showOnRight = tupledArg.Item1;
+                Tuple<double, Tuple<double, double>> tupledArg2 = tupledArg.Item2;
+                double maxWidth = tupledArg2.Item2.Item1;
+                double w = tupledArg2.Item1;
+                double tmp0;
+                if (showOnRight)
+                {
+                    tmp0 = 0;
+                }
+                else
+                {
+                    // On the left side the margin is the maximum width minus this text's width,
+                    // plus 12. For example, 150 and 100 give 62. On the right side the margin is
+                    // always 12.
+                    tmp0 = (w - maxWidth);
+                }
+                tbContainer.margin.OnNext(new Tuple<double, double, double, double>(tmp0 + 12, 0, 0, 0));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class ButtonBackgroundUpdater : FSharpFunc<ButtonState, Unit>
+        {
+            public FSharpFunc<string, Container> getContainer;
+            public string tupledArg0;
+            internal ButtonBackgroundUpdater(FSharpFunc<string, Container> getContainer, string tupledArg0)
+            {
+                this.getContainer = getContainer;
+                this.tupledArg0 = tupledArg0;
+            }
+            public override Unit Invoke(ButtonState state)
+            {
+                // Tag 1 gets gray, and every other state gets cyan.
+                getContainer.Invoke(tupledArg0).background.OnNext(FSharpOption<Color>.Some((state.Tag == 1 ? UIColors.gray : UIColors.cyan)));
+                return null;
+            }
+        }
+
+        [Serializable]
+        internal sealed class HelpCloseHandler : FSharpFunc<MouseArgs, Unit>
+        {
+            public CreateHelpSideWindowParam pars;
+            public string tupledArg2;
+            public HelpSideWindow @this;
+            internal HelpCloseHandler(CreateHelpSideWindowParam pars, string tupledArg2, HelpSideWindow @this)
+            {
+                this.pars = pars;
+                this.tupledArg2 = tupledArg2;
+                this.@this = @this;
+            }
+            /// <summary>
+            /// The panel content is hidden before nx runs, and nx's result becomes this handler's
+            /// result.
+            /// </summary>
+            public override Unit Invoke(MouseArgs _arg5)
+            {
+                CrossPlatformUI.getContentContainer(@this.helpWindow).visible.OnNext(false);
+                // tupledArg2 identifies the help item passed on to nx.
+                return pars.nx.Invoke(tupledArg2);
+            }
+        }
+    }
+}

@@ -1,0 +1,350 @@
+using System;
+using System.Linq;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Control;
+using ColorPickerControlCommon;
+using System.Reactive.Linq;
+using System.Reactive.Subjects;
+using ViewModel;
+using CrossPlatformUI;
+using static ToolbarButtonUtilsCrossPlatform;
+using Strings = UIStrings.Strings;
+using Color = ViewModel.Color;
+
+public static partial class ToolbarButtonsCrossPlatform {
+  [System.Serializable]
+  internal sealed partial class GenericFuncStub<T> : FSharpFunc<T, T> {
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal GenericFuncStub() {
+    }
+  }
+
+  /// <summary>
+  /// Two-argument closure derived from OptimizedClosures, so InvokeFast can pass the text and the
+  /// hotkey in one call without building a partial application.
+  /// </summary>
+  [System.Serializable]
+  internal sealed class TooltipObservableFactory<Key> : OptimizedClosures.FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>, IObservable<Tuple<string, FSharpOption<string>>>> {
+    public ToolsViewModel toolsViewModel;
+    public SettingsViewModel<Key> settingsViewModel;
+    public FSharpFunc<Tuple<Key, FSharpList<Key>, bool>, string> hotKeyToStr;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal TooltipObservableFactory(ToolsViewModel toolsViewModel, SettingsViewModel<Key> settingsViewModel, FSharpFunc<Tuple<Key, FSharpList<Key>, bool>, string> hotKeyToStr) {
+      this.toolsViewModel = toolsViewModel;
+      this.settingsViewModel = settingsViewModel;
+      this.hotKeyToStr = hotKeyToStr;
+    }
+    public override IObservable<Tuple<string, FSharpOption<string>>> Invoke(FSharpList<Tuple<Lang, string>> str, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>> hotkey){
+      // The hotkey is optional. None yields a tooltip with no key binding to show.
+      return ToolbarButtonUtilsCrossPlatform.createTooltipObv<Key>(toolsViewModel, settingsViewModel, hotKeyToStr, str, hotkey);
+    }
+  }
+
+  [System.Serializable]
+  internal sealed class ButtonOptionFilter : FSharpFunc<FSharpOption<ToolbarButtonUtilsCrossPlatform.Button>, FSharpOption<ToolbarButtonUtilsCrossPlatform.Button>> {
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal ButtonOptionFilter() : base() {
+    }
+    /// <summary>
+    /// Identity mapping: every option, including None, passes through unchanged.
+    /// </summary>
+    public override FSharpOption<ToolbarButtonUtilsCrossPlatform.Button> Invoke(FSharpOption<ToolbarButtonUtilsCrossPlatform.Button> x){
+      return x;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class MenuCustomRenderer<Key> : FSharpFunc<Tuple<Container, BehaviorSubject<Content[]>, bool>, Unit> {
+    public ToolsViewModel toolsViewModel;
+    public SettingsViewModel<Key> settingsViewModel;
+    public Subject<MenuButtons> buttonPressed;
+    public FSharpFunc<IDisposable, Unit> handleDis;
+    public FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpFunc<FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>, IObservable<Tuple<string, FSharpOption<string>>>>> createTooltipObv;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal MenuCustomRenderer(ToolsViewModel toolsViewModel, SettingsViewModel<Key> settingsViewModel, Subject<MenuButtons> buttonPressed, FSharpFunc<IDisposable, Unit> handleDis, FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpFunc<FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>, IObservable<Tuple<string, FSharpOption<string>>>>> createTooltipObv) {
+      this.toolsViewModel = toolsViewModel;
+      this.settingsViewModel = settingsViewModel;
+      this.buttonPressed = buttonPressed;
+      this.handleDis = handleDis;
+      this.createTooltipObv = createTooltipObv;
+    }
+    public override Unit Invoke(Tuple<Container, BehaviorSubject<Content[]>, bool> tupledArg) {
+      Container responsiveContainer = tupledArg.Item1;
+      BehaviorSubject<Content[]> gridChildren = tupledArg.Item2;
+      bool isSideMenu = tupledArg.Item3;
+      responsiveContainer.background.OnNext(FSharpOption<CrossPlatformUI.Color>.Some(Colors.red));
+      // The four tooltip elements are built once, outside the palette subscription. Every rebuild
+      // of the grid reuses these same elements and their observables instead of creating new ones.
+      var tooltips = 
+        (new IObservable<Tuple<string, FSharpOption<string>>>[] { FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet1,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.afb)), FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet2,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.afc)), FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet3,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.afd)), FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet4,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.afe)) }).Select(delegate(IObservable<Tuple<string, FSharpOption<string>>> x)  {
+            return Tuple.Create(x, createTooltipElement(x));
+          }).ToArray();
+      // Every emission of the four-colour tuple on acq rebuilds the palette buttons through
+      // ToolbarLayoutBuilder.
+      IDisposable subscription = UIUtilsCrossPlatform.robustSubscribe(new ToolbarLayoutBuilder(toolsViewModel, buttonPressed, handleDis, gridChildren, isSideMenu, tooltips), toolsViewModel.acq);
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class ColorPickerClickHandler : FSharpFunc<Unit, Unit> {
+    public ColourPickerController colorPickerControl;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal ColorPickerClickHandler(ColourPickerController colorPickerControl) {
+      this.colorPickerControl = colorPickerControl;
+    }
+    public override Unit Invoke(Unit unit){
+      // Acts as a toggle: the result of up decides whether uo or un runs, and exactly one of them
+      // runs per click.
+      if (colorPickerControl.up.Invoke((Unit)null)) {
+        return colorPickerControl.uo.Invoke((Unit)null);
+      }
+      return colorPickerControl.un.Invoke((Unit)null);
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class BrushModeEqualityPredicate : FSharpFunc<BrushMode, bool> {
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    public BrushMode x;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal BrushModeEqualityPredicate(BrushMode x) {
+      this.x = x;
+    }
+    public override bool Invoke(BrushMode y){
+      // Uses F# structural equality, so two BrushMode values with equal case and fields count as
+      // the same mode.
+      return x.Equals(y, LanguagePrimitives.GenericEqualityComparer);
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class CursorClickHandler : FSharpFunc<Unit, Unit> {
+    public ToolsViewModel toolsViewModel;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal CursorClickHandler(ToolsViewModel toolsViewModel) {
+      this.toolsViewModel = toolsViewModel;
+    }
+    public override Unit Invoke(Unit unit){
+      // Selecting a mode is done only by pushing onto ach. Anything that reacts to the mode change
+      // subscribes there.
+      toolsViewModel.ach.OnNext(BrushMode.Cursor);
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class IsThirdBrushMode : FSharpFunc<BrushMode, bool> {
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal IsThirdBrushMode() : base() {
+    }
+    public override bool Invoke(BrushMode brushMode){
+      // Compares the union case tag, not a named case. Reordering the cases of BrushMode changes
+      // which mode this matches.
+      return brushMode.Tag == 3;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class EraserClickHandler : FSharpFunc<Unit, Unit> {
+    public ToolsViewModel toolsViewModel;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal EraserClickHandler(ToolsViewModel toolsViewModel) {
+      this.toolsViewModel = toolsViewModel;
+    }
+    public override Unit Invoke(Unit unit){
+      toolsViewModel.ach.OnNext(BrushMode.Eraser);
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class UndoClickHandler : FSharpFunc<Unit, Unit> {
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    public Subject<Unit> subject;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal UndoClickHandler(Subject<Unit> subject) : base() {
+      this.subject = subject;
+    }
+    public override Unit Invoke(Unit value){
+      // Forwards the incoming unit unchanged. Every click produces exactly one notification on the
+      // subject.
+      subject.OnNext(value);
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class ClearClickHandler : FSharpFunc<Unit, Unit> {
+    [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+    public Subject<Unit> subject;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal ClearClickHandler(Subject<Unit> subject) : base() {
+      this.subject = subject;
+    }
+    public override Unit Invoke(Unit value){
+      subject.OnNext(value);
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class IsNinthBrushMode : FSharpFunc<BrushMode, bool> {
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal IsNinthBrushMode() : base() {
+    }
+    public override bool Invoke(BrushMode brushMode){
+      // Also matches by case tag number, so it depends on the declaration order of BrushMode's
+      // cases.
+      return brushMode.Tag == 9;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class ScreenshotClickHandler : FSharpFunc<Unit, Unit> {
+    public ToolsViewModel toolsViewModel;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal ScreenshotClickHandler(ToolsViewModel toolsViewModel) {
+      this.toolsViewModel = toolsViewModel;
+    }
+    public override Unit Invoke(Unit unit){
+      // The screenshot request carries no data. The notification on acu is the whole signal.
+      toolsViewModel.acu.OnNext((Unit)null);
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class ToolbarLayoutBuilder : FSharpFunc<Tuple<Color, Color, Color, Color>, Unit> {
+    public ToolsViewModel toolsViewModel;
+    public Subject<MenuButtons> buttonPressed;
+    public FSharpFunc<IDisposable, Unit> handleDis;
+    public BehaviorSubject<Content[]> gridChildren;
+    public bool isSideMenu;
+    public Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>[] tooltips;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal ToolbarLayoutBuilder(ToolsViewModel toolsViewModel, Subject<MenuButtons> buttonPressed, FSharpFunc<IDisposable, Unit> handleDis, BehaviorSubject<Content[]> gridChildren, bool isSideMenu, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>[] tooltips) {
+      this.toolsViewModel = toolsViewModel;
+      this.buttonPressed = buttonPressed;
+      this.handleDis = handleDis;
+      this.gridChildren = gridChildren;
+      this.isSideMenu = isSideMenu;
+      this.tooltips = tooltips;
+    }
+    public override Unit Invoke(Tuple<Color, Color, Color, Color> tupledArg){
+      Color item = tupledArg.Item1;
+      Color item2 = tupledArg.Item2;
+      Color item3 = tupledArg.Item3;
+      Color item4 = tupledArg.Item4;
+      // Clear the grid before adding buttons. This method runs again on every palette emission,
+      // and without the reset each change would append another four buttons.
+      gridChildren.OnNext(new Content[0]);
+      // Each palette slot pairs the colour at position i with tooltips[i] and its own click
+      // subject. tooltips must therefore hold at least four entries, or the indexing throws.
+      var first = ListModule.OfArray(new Tuple<Color, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>, Subject<Unit>>[] { Tuple.Create(item, tooltips[0], toolsViewModel.acz), Tuple.Create(item2, tooltips[1], toolsViewModel.ada), Tuple.Create(item3, tooltips[2], toolsViewModel.adb), Tuple.Create(item4, tooltips[3], toolsViewModel.adc) });
+      int index = 0;
+      var matchValue = first;
+      var tail = matchValue.TailOrNull;
+      // F# list walk: the last node of a list has a null tail, so the loop stops after the fourth
+      // element. An empty list would add no buttons.
+      while (tail != null) {
+        Tuple<Color, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>, Subject<Unit>> head = matchValue.HeadOrDefault;
+        Color x = head.Item1;
+        Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content> arg20 = head.Item2;
+        Subject<Unit> ac = head.Item3;
+        BuildMenuButton(handleDis, buttonPressed, isSideMenu, gridChildren, index, x, arg20, ac);
+        // index counts 0 to 3 here, one per palette entry, so the unchecked add never comes near
+        // overflow.
+        index = unchecked(index + 1);
+        matchValue = tail;
+        tail = matchValue.TailOrNull;
+      }
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class ContainerBackgroundUpdater : FSharpFunc<Color, Unit> {
+    public Container rect;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal ContainerBackgroundUpdater(Container rect) {
+      this.rect = rect;
+    }
+    public override Unit Invoke(Color col){
+      // View-model colours have to be converted to the UI layer's colour type before they can be
+      // applied as a background.
+      CrossPlatformUI.Color color = UIUtilsCrossPlatform.vmColToAbsCol(col);
+      rect.background.OnNext(FSharpOption<CrossPlatformUI.Color>.Some(color));
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class RectangleButtonFactory : FSharpFunc<Tuple<Container, BehaviorSubject<Content[]>, bool>, Unit> {
+    public ToolsViewModel toolsViewModel;
+    public FSharpFunc<IDisposable, Unit> handleDis;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal RectangleButtonFactory(ToolsViewModel toolsViewModel, FSharpFunc<IDisposable, Unit> handleDis) {
+      this.toolsViewModel = toolsViewModel;
+      this.handleDis = handleDis;
+    }
+    public override Unit Invoke(Tuple<Container, BehaviorSubject<Content[]>, bool> tupledArg){
+      Container responsiveContainer = tupledArg.Item1;
+      BehaviorSubject<Content[]> gridChildren = tupledArg.Item2;
+      bool isSideMenu = tupledArg.Item3;
+      Container newContainer = CrossPlatformUI.createNewContainer();
+      // Fixed 30 by 30 square anchored top-left, with a hand cursor to show it is clickable.
+      newContainer.width.OnNext(FSharpOption<double>.Some(30d));
+      newContainer.height.OnNext(FSharpOption<double>.Some(30d));
+      newContainer.verticalAlignment.OnNext(VerticalAlignment.Top);
+      newContainer.horozontalAlignment.OnNext(HorizontalAlignment.Left);
+      newContainer.cursor.OnNext(FSharpOption<CrossPlatformUI.Cursor>.Some(CrossPlatformUI.Cursor.Hand));
+      // The subscription is handed to handleDis, so the square stops following acp when the
+      // toolbar's disposables are released.
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe(new ToolbarButtonsCrossPlatform.ContainerBackgroundUpdater(newContainer), toolsViewModel.acp));
+      CrossPlatformUI.addChild(gridChildren, Content.NewRectangle(newContainer));
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed class BrushModeToOptionRelay : FSharpFunc<BrushMode, Unit> {
+    public BehaviorSubject<FSharpOption<object>> StateSubject;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal BrushModeToOptionRelay(BehaviorSubject<FSharpOption<object>> stateSubject) {
+      this.StateSubject = stateSubject;
+    }
+    public override Unit Invoke(BrushMode o){
+      // Boxes the mode as object and always wraps it in Some, so subscribers never see None from
+      // this relay.
+      StateSubject.OnNext(FSharpOption<object>.Some(o));
+      return null;
+    }
+  }
+  
+  [System.Serializable]
+  internal sealed partial class PenModeFilter : FSharpFunc<BrushMode, bool> {
+    public ToolsViewModel toolsViewModel;
+    
+    [System.Diagnostics.DebuggerNonUserCodeAttribute]
+    internal PenModeFilter(ToolsViewModel toolsViewModel) {
+      this.toolsViewModel = toolsViewModel;
+    }
+  }
+}

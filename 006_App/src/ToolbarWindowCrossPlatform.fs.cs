@@ -1,0 +1,302 @@
+using System;
+using System.IO;
+using System.Reactive.Subjects;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Rx = FSharp.Control.Reactive;
+
+public static partial class ToolbarWindowCrossPlatform
+{
+  internal sealed partial class ToolbarState<Key>
+  {
+    /// <summary>
+    /// Wires the toolbar window once at startup. Subscriptions passed to handleDis or passIndent
+    /// are kept for disposal. The rest are held only in locals or added with ObservableModule.Add,
+    /// so they live as long as their sources.
+    /// </summary>
+    internal void Invoke(Unit _arg30)
+    {
+      IDisposable item = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new ContainerCloseHandler(toolBarWindowContainer), toolsViewModel.AboutToQuit);
+      IDisposable item2 = UIUtilsCrossPlatform.subscribeOnThread<bool>(new ToolbarContentVisibilityHandler(toolbarContent), isWindowVisible);
+      CommonExtensions.AddToObservable<CrossPlatformUI.MouseArgs>(toolBarWindowContainer.mouseUp, new MouseUpSubscriber(new MouseUpHandler(), new ToolbarClickedHandler(toolsViewModel.ToolbarClicked)));
+      FSharpFunc<string, CrossPlatformUI.Container> findContainer = new ContainerLookup(getContainer);
+      FSharpFunc<string, BehaviorSubject<CrossPlatformUI.Content[]>> findChildren = new ChildrenLookup(getChildren);
+      FSharpFunc<string, FSharpFunc<CrossPlatformUI.BitmapImage, Unit>> setImage = new ContentLookup(getContent);
+
+      CrossPlatformUI.BitmapImage toolbarLogo = this.Images.ToolbarLogo();
+      setImage.Invoke("logoEllipseImage").Invoke(toolbarLogo);
+      IDisposable item3 = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new LogoClickHandler(toolsViewModel, toolBarWindow, buttonPressed, buttonHovered), mouseUpExt);
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Unit>(new ToolbarClosedHandler(new ToolbarHideCondition(), hideToolbar), toolBarWindow.closed));
+      FSharpOption<Tuple<int, int>> startUpPosition = toolsViewModel.StartUpPosition.Value;
+      // F# None is null, so with no saved position the window keeps its default placement.
+      if (startUpPosition != null)
+      {
+        // The stored tuple is (left, top): Item1 goes to left and Item2 to top. Swapping them
+        // would mirror the position.
+        int value = startUpPosition.Value.Item2;
+        int value2 = startUpPosition.Value.Item1;
+        toolBarWindow.left.OnNext((double)value2);
+        toolBarWindow.top.OnNext((double)value);
+      }
+
+      handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<FSharpFunc<FileStream, Unit>>(new ScreenShotSaveHandler<Key>(winPars, toolsViewModel, makeTopMost), toolsViewModel.getScreenShotSaveStream));
+      handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Unit>(new PenStrokeHandler(toolBarWindow), toolsViewModel.PenStrokeCompleted));
+      FSharpFunc<string, FSharpFunc<string, Unit>> tooltipTextCallback = new LanguageTextHandler(getContent);
+      FSharpFunc<string, CrossPlatformUI.TextBlock> textBlockOf = new TextBlockLookup(getContent);
+      handleDis.Invoke(UIUtilsCrossPlatform.langSubscribe(new LanguageSubscriber(tooltipTextCallback), toolsViewModel.Lang));
+      BehaviorSubject<Tuple<int, int, int, int>> screenEdgeDist = toolBarWindow.screenEdgeDist;
+      BehaviorSubject<double> uiScale = toolBarWindow.uiScale;
+      // isScale1 is a single derived stream shared by the upgrade and about side windows.
+      IObservable<bool> isScale1 = Rx.ObservableModule.map<double, bool>(new ScaleToBoolMapper(), uiScale);
+      // combineLatest emits only after both uiScale and screenEdgeDist have a value, then again
+      // whenever either changes.
+      IDisposable scaleSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, Tuple<int, int, int, int>>>(new ScreenEdgeHandler(tooltipTextCallback), Rx.ObservableModule.combineLatest<double, Tuple<int, int, int, int>>(uiScale, screenEdgeDist));
+      ListModule.Iterate<string>(new ContainerDebugHandler<Key>(winPars, getContainer), ListModule.OfArray<string>(new string[]
+      {
+        "debugTextBlockBorder1",
+        "debugTextBlockBorder2"
+      }));
+      // The safe region is set once to this fixed rectangle and is not recomputed here.
+      toolBarWindow.safeRegion.OnNext(FSharpOption<CrossPlatformUI.Rectangle>.Some(new CrossPlatformUI.Rectangle(540.0, 40.0, 30.0, 80.0)));
+      // Announces a layout change once during setup, after the safe region is published.
+      toolsViewModel.ScreenLayoutChanged.OnNext(null);
+      ObservableModule.Add<Tuple<double, double>>(new ToolbarSizeHandler(toolsViewModel), Rx.ObservableModule.combineLatest<double, double>(toolBarWindow.left, toolBarWindow.top));
+      IDisposable item6 = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<Tuple<int, int>>>(new WindowPositionHandler(), toolsViewModel.WindowPosition);
+      // combineLatest waits until both screenEdgeDist and the menu panel's actualWidth have
+      // emitted. distinctUntilChanged rebuilds the menu layout only when the computed bool flips,
+      // not on every resize.
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new MenuLayoutHandler(findContainer, findChildren), UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new MenuWidthMapper(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, findContainer.Invoke("menuStackPanel").actualWidth))))));
+      findContainer.Invoke("menuStackPanelBG").visible.OnNext(winPars.sx);
+      // Initial layout for the color picker. ColorPickerLayoutHandler below pushes new values into
+      // this subject when isPro, HideProTools or expandedColors change.
+      BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams> subject = new BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams>(new ColorPickerControlCommon.ColorPickerLayoutParams(576.0, 590.0, 150.0));
+      IObservable<bool> colorPickerVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<bool, Tuple<int, int, int, int>>, bool>(new ColorPickerVisibilityMapper(), Rx.ObservableModule.combineLatest<bool, Tuple<int, int, int, int>>(toolsViewModel.isPro, screenEdgeDist)));
+      ObservableModule.Add<bool>(new ColorPickerVisibilityHandler(findContainer), colorPickerVisible);
+      ColorPickerControlCommon.CreateColorPickerParams colorPickerParams = new ColorPickerControlCommon.CreateColorPickerParams(subject, colorPickerVisible, toolsViewModel.isPro);
+      // The color callback is handed over in a ref cell, so the picker calls whatever function the
+      // cell holds at call time. The initial one converts the color and forwards it to
+      // CurrentColor.
+      ColorPickerControlCommon.ColourPickerController colorPicker = FSharpFunc<ColorPickerControlCommon.CreateColorPickerParams, FSharpRef<FSharpFunc<CrossPlatformUI.Color, Unit>>>.InvokeFast<ColorPickerControlCommon.ColourPickerController>(winPars.su, colorPickerParams, Operators.Ref<FSharpFunc<CrossPlatformUI.Color, Unit>>(new ColorMappingSetter(new ColorConverter(), new CurrentColorHandler(toolsViewModel.CurrentColor))));
+      CrossPlatformUI.addChild(toolbarContent.to, colorPicker.wk);
+
+      IDisposable colorPickerButtonSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonHandler(new MenuButtonConverter(), colorPicker.wm), Rx.ObservableModule.filter<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonFilter(new MenuButtonEqualityPredicate(ToolbarButtonUtilsCrossPlatform.MenuButtons.ColorPickerButton), new BoolIdentity()), buttonPressed));
+      ObservableModule.Add<ViewModel.Color>(new CurrentColorBinder(findContainer), toolsViewModel.CurrentColor);
+      // When winPars.sw is true the three shadow parts receive images; otherwise they are hidden,
+      // never left showing without an image.
+      if (winPars.sw)
+      {
+        CrossPlatformUI.BitmapImage toolbarShadowTop = this.Images.ShadowTop();
+        setImage.Invoke("topShadow").Invoke(toolbarShadowTop);
+        CrossPlatformUI.BitmapImage toolbarShadowBottom = this.Images.ShadowBottom();
+        setImage.Invoke("BottomShadow").Invoke(toolbarShadowBottom);
+        CrossPlatformUI.BitmapImage toolbarShadowMiddle = this.Images.ShadowMiddle();
+        setImage.Invoke("middleShadow").Invoke(toolbarShadowMiddle);
+      }
+      else
+      {
+        findContainer.Invoke("topShadow").visible.OnNext(false);
+        findContainer.Invoke("BottomShadow").visible.OnNext(false);
+        findContainer.Invoke("middleShadow").visible.OnNext(false);
+      }
+      IDisposable hideProToolsSubscription = UIUtilsCrossPlatform.subscribeOnThread<bool>(new HideProToolsHandler<Key>(winPars, findContainer), toolsViewModel.HideProTools);
+      CrossPlatformUI.BitmapImage logo = this.Images.Logo();
+      setImage.Invoke("logoImage").Invoke(logo);
+      // Pressing on the logo ellipse drags the whole toolbar window.
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new DragMoveOnLeftPress(toolBarWindow), findContainer.Invoke("logoEllipse").mouseDown));
+      bool adaptForRetinaDisplay = true;
+      Tuple<double, double, double, double> valueOld;
+      // With adaptForRetinaDisplay set, the margin is pushed back unchanged. The other branch
+      // lowers its second component by 30.
+      if (adaptForRetinaDisplay)
+      {
+        valueOld = findContainer.Invoke("rollOutContainer1").margin.Value;
+      }
+      else
+      {
+        Tuple<double, double, double, double> value = findContainer.Invoke("rollOutContainer1").margin.Value;
+        valueOld = new Tuple<double, double, double, double>(value.Item1, value.Item2 - 30.0, value.Item3, value.Item4);
+      }
+
+      findContainer.Invoke("rollOutContainer1").margin.OnNext(valueOld);
+      Tuple<double, double, double, double> valueOld2;
+      if (adaptForRetinaDisplay)
+      {
+        valueOld2 = findContainer.Invoke("menuGrid").margin.Value;
+      }
+      else
+      {
+        Tuple<double, double, double, double> value = findContainer.Invoke("menuGrid").margin.Value;
+        valueOld2 = new Tuple<double, double, double, double>(value.Item1, value.Item2 - 30.0, value.Item3, value.Item4);
+      }
+
+      findContainer.Invoke("menuGrid").margin.OnNext(valueOld2);
+      // The eye image depends on both its own hover/press state and ink visibility. Repeated
+      // identical visibility values are dropped so the image is not reset needlessly.
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Tuple<UIUtilsCrossPlatform.ButtonState, bool>>(new ButtonStateHandler(this.Images, setImage), Rx.ObservableModule.combineLatest<UIUtilsCrossPlatform.ButtonState, bool>(UIUtilsCrossPlatform.UIElementToButtonsStateObv(findContainer.Invoke("eyeImage")), System.Reactive.Linq.Observable.DistinctUntilChanged<bool>(UIUtilsCrossPlatform.mapOnThread<bool>(toolsViewModel.InkVisible)))));
+      handleDis.Invoke(findContainer.Invoke("eyeImage").mouseUp.Subscribe(new EyeImageMouseUpHandler(toolsViewModel).Invoke));
+      handleDis.Invoke(findContainer.Invoke("eyeImage").mouseDown.Subscribe(new ButtonPressedForwarder(buttonPressed).Invoke));
+      handleDis.Invoke(findContainer.Invoke("eyeImage").mouseEnter.Subscribe(new ButtonHoveredForwarder(buttonHovered).Invoke));
+      // The tooltip text includes the hotkey currently bound to ink visibility, passed as Some so
+      // the hotkey part is shown.
+      IObservable<Tuple<string, FSharpOption<string>>> tooltipObv = ToolbarButtonUtilsCrossPlatform.createTooltipObv<Key>(toolsViewModel, winPars.sk, winPars.tb, UIStrings.Strings.tooltips_inkvisible, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(winPars.sk.InkVisibleHotkey));
+      Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tooltip = new Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>(tooltipObv, ToolbarButtonUtilsCrossPlatform.createTooltipElement(tooltipObv));
+      findContainer.Invoke("eyeImage").tooltip.OnNext(FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>>.Some(tooltip));
+      // The Guid sits in a ref cell shared by AnimateToolbarDown and InkVisibilityChangeHandler,
+      // so a value replaced by one is seen by the other.
+      FSharpRef<Guid> eyeTooltipGuid = Operators.Ref<Guid>(Guid.NewGuid());
+
+      // Both offsets are read once, here, and passed by value to the two ink-visibility handlers.
+      // Margin changes made after this point do not move their baseline.
+      double item13 = findContainer.Invoke("translatingGrid1").margin.Value.Item2;
+      double item14 = findContainer.Invoke("translatingShawdowGrid").margin.Value.Item2;
+      handleDis.Invoke(findContainer.Invoke("eyeImage").mouseDown.Subscribe(new EyeImageClickHandler(toolsViewModel).Invoke));
+      IDisposable inkVisibleDownSubscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new AnimateToolbarDown(isDocked, toolsViewModel, toolBarWindow, findContainer, eyeTooltipGuid, item13, item14), toolsViewModel.InkVisibleDown);
+      // skip(1) drops the first InkVisible value, so the toolbar only animates on later changes
+      // and not for the state present when subscribing. distinctUntilChanged then ignores repeats
+      // of the same visibility.
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new InkVisibilityChangeHandler<Key>(winPars, isDocked, toolsViewModel, findContainer, eyeTooltipGuid, item13, item14), UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.skip<bool>(1, toolsViewModel.InkVisible)))));
+      BehaviorSubject<bool> expandedColors = new BehaviorSubject<bool>(false);
+      Subject<Unit> upgradeRequested = Rx.Subject<Unit>.broadcast;
+      FSharpRef<FSharpList<IDisposable>> disposeIndents = Operators.Ref<FSharpList<IDisposable>>(ListModule.Empty<IDisposable>());
+      ListModule.Iterate<IDisposable>(new DisposeAction(), disposeIndents.Value);
+
+      // passIndent appends each disposable to disposeIndents. Anything that must be released with
+      // the button set goes through it rather than handleDis.
+      FSharpFunc<IDisposable, Unit> passIndent = new CollectButtonDisposable(disposeIndents);
+      passIndent.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Tuple<bool, Tuple<bool, bool>>>(new ColorPickerLayoutHandler<Key>(winPars, findContainer, subject), Rx.ObservableModule.combineLatest<bool, Tuple<bool, bool>>(toolsViewModel.isPro, Rx.ObservableModule.combineLatest<bool, bool>(toolsViewModel.HideProTools, toolsViewModel.expandedColors))));
+      // The three button panels are emptied before createButtons fills them, so buttons are only
+      // ever added to empty child lists.
+      findChildren.Invoke("translatingGrid1Children").OnNext(new CrossPlatformUI.Content[0]);
+      findChildren.Invoke("leftMenuGrid").OnNext(new CrossPlatformUI.Content[0]);
+      findChildren.Invoke("rightMenuGrid").OnNext(new CrossPlatformUI.Content[0]);
+
+      Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>> tuple2;
+      FSharpOption<FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController>> addWithCustomContent = winPars.so;
+      // F# None is null in .NET, so a null check is the None test. Without a popup factory, the
+      // pro handlers become no-ops, so button code can call them unconditionally.
+      if (addWithCustomContent != null)
+      {
+        FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController> createProPopup = addWithCustomContent.Value;
+        IObservable<bool> proPopupVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<int, int, int, int>, bool>(new MarginToBoolMapper(), screenEdgeDist));
+        PopupCommon.ProToolMarketingPopupController proPopupController = createProPopup.Invoke(new PopupCommon.CreateProToolMarketingPopupParams(proPopupVisible, toolsViewModel.isPro, toolsViewModel.Lang, new ProPopupScreenshotHandler(upgradeRequested), uiScale, new ProPopupHoverHandler(buttonHovered)));
+        CrossPlatformUI.Content item15 = proPopupController.marketingPopupContent;
+        CrossPlatformUI.addChild(findChildren.Invoke("rootGrid"), item15);
+        tuple2 = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(proPopupController.showHandler, proPopupController.hideHandler);
+      }
+      else
+      {
+        tuple2 = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(new EmptyProButtonHandler(), new EmptyUnitHandler());
+      }
+
+      FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit> item16 = tuple2.Item1;
+      FSharpFunc<Unit, Unit> item17 = tuple2.Item2;
+      // Adapts the popup show handler to the cross-platform ProButtonParams type expected by
+      // createButtons.
+      FSharpFunc<ToolbarButtonUtilsCrossPlatform.ProButtonParams, Unit> arg4 = new ProButtonHandler(item16);
+
+      FSharpOption<FSharpFunc<PopupCommon.CreateAdvertisingPopupParams, PopupCommon.AdvertisingPopupController>> adOption = winPars.sp;
+      if (adOption != null)
+      {
+        FSharpFunc<PopupCommon.CreateAdvertisingPopupParams, PopupCommon.AdvertisingPopupController> adFunc = adOption.Value;
+        IObservable<bool> adVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<int, int, int, int>, bool>(new MarginToBoolMapperAd(), screenEdgeDist));
+        // Cached advert content lives in an "advertisingCache" folder under winPars.ti.
+        PopupCommon.CreateAdvertisingPopupParams adParams = new PopupCommon.CreateAdvertisingPopupParams(adVisible, toolsViewModel.isPro, toolsViewModel.Lang, winPars.sn, uiScale, Path.Combine(winPars.ti, "advertisingCache"), new AdPressedHandler(buttonPressed), new AdHoverHandler(buttonHovered));
+        PopupCommon.AdvertisingPopupController advertisingPopupController = adFunc.Invoke(adParams);
+        CrossPlatformUI.Content item18 = advertisingPopupController.advertisingContent;
+        CrossPlatformUI.addChild(findChildren.Invoke("advertisingGridContainer"), item18);
+        // Only Advertising button presses reach the ad hide action; the filter drops all other
+        // buttons.
+        IDisposable item19 = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonHandler(new AdButtonConverter(), advertisingPopupController.hideAction), Rx.ObservableModule.filter<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonFilter(new AdButtonMatcher(ToolbarButtonUtilsCrossPlatform.MenuButtons.Advertising), new AdBoolIdentity()), buttonPressed));
+      }
+      // Every button press goes to the dispatcher together with item17, the popup hide handler or
+      // its no-op.
+      IDisposable buttonPressedSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new ButtonPressedDispatcher(new ButtonPressedLogger(), item17), buttonPressed);
+      ToolbarButtonsCrossPlatform.createButtons<Key, int, int, bool>(false, findChildren.Invoke("translatingGrid1Children"), findChildren.Invoke("leftMenuGrid"), findChildren.Invoke("rightMenuGrid"), toolsViewModel, winPars.sk, screenEdgeDist, buttonHovered, buttonPressed, passIndent, arg4, true, new BehaviorSubject<bool>(true), colorPicker, new CreateButtonsHandler(expandedColors), this.Images, winPars.sz, winPars.tb, winPars.te, winPars.tf, winPars.th, winPars.tg);
+      passIndent.Invoke(UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new ButtonPressedHandler(expandedColors), buttonPressed));
+      passIndent.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new TopMostHandler(findContainer), expandedColors));
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Tuple<int, int, int, int>>(new ScreenEdgeLogger(), screenEdgeDist));
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Unit>(new DisposeOnCloseHandler(disposables), toolBarWindow.closed));
+      BehaviorSubject<double> menuIsOpenedTimestamp = new BehaviorSubject<double>(0.0);
+      BehaviorSubject<bool> canMenuFitRight = new BehaviorSubject<bool>(true);
+      // menuIsOpenedTimestamp starts at 0.0, so combineLatest can emit as soon as screenEdgeDist
+      // has a value. Only changes of the mapped bool reach canMenuFitRight.
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new ActiveStateHandler(canMenuFitRight), Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new SizeToBoolMapper(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, menuIsOpenedTimestamp)))));
+      FSharpRef<bool> menuFitsRight = Operators.Ref<bool>(true);
+      IDisposable fitSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new RightFitHandler(menuFitsRight), canMenuFitRight);
+      IDisposable marginSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, bool>>(new MarginChangeHandler(findContainer), Rx.ObservableModule.combineLatest<double, bool>(menuIsOpenedTimestamp, canMenuFitRight));
+      FSharpFunc<bool, string> formatFit = ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<bool, string>>(new PrintfFormat<FSharpFunc<bool, string>, Unit, string, string, bool>("canMenuFitRight: %b"));
+      IDisposable fitLogSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new FitLogHandler(new FormatMessageHandler(formatFit), new ConsoleLogger()), canMenuFitRight);
+      IDisposable mouseEnterSubscription = UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new WindowMouseEnterHandler(buttonHovered), findContainer.Invoke("windowContainer").mouseEnter);
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new WindowMouseEnterHoverHandler(buttonHovered), findContainer.Invoke("windowContainer").mouseEnter));
+
+      // null is the F# None here: no side window is open at startup.
+      FSharpRef<FSharpOption<SideWindows.SideWindow>> openSideWindow = Operators.Ref<FSharpOption<SideWindows.SideWindow>>(null);
+      SideWindows.CreateSettingsSideWindowParam<Key> settingsParams = new SideWindows.CreateSettingsSideWindowParam<Key>(winPars.sk, winPars.tb, toolsViewModel.Lang, toolsViewModel.SystemLang, toolsViewModel.isPro, canMenuFitRight, uiScale, true, winPars.sv, winPars.sw);
+      // Each side window is wrapped in Lazy, so it is built at most once, on first Force, however
+      // many paths reach it.
+      Lazy<SideWindows.SideWindow> settingsWindow = LazyExtensions.Create<SideWindows.SideWindow>(new SettingsSideWindowFactory<Key>(winPars, settingsParams));
+      SideWindows.CreateHelpSideWindowParam helpParams = new SideWindows.CreateHelpSideWindowParam(toolsViewModel.Lang, canMenuFitRight, winPars.sw, winPars.ta);
+      Lazy<SideWindows.SideWindow> helpWindow = LazyExtensions.Create<SideWindows.SideWindow>(new HelpSideWindowFactory<Key>(winPars, helpParams));
+      SideWindows.CreateUpgradeSideWindowParam upgradeParams = new SideWindows.CreateUpgradeSideWindowParam(winPars.sm, toolsViewModel.Lang, canMenuFitRight, uiScale, isScale1, this.Images, winPars.sw, winPars.ta);
+      Lazy<SideWindows.SideWindow> upgradeSideWindow = LazyExtensions.Create<SideWindows.SideWindow>(new UpgradeSideWindowFactory<Key>(winPars, upgradeParams));
+      SideWindows.CreateAboutSideWindowParam aboutParams = new SideWindows.CreateAboutSideWindowParam(winPars.sl, toolsViewModel.Lang, canMenuFitRight, isScale1, new AboutSubjectHandler(upgradeRequested), winPars.sv, winPars.sw, winPars.ta, new DispatchHandler(toolBarWindow.dispatch), winPars.tk);
+      Lazy<SideWindows.SideWindow> aboutWindow = LazyExtensions.Create<SideWindows.SideWindow>(new AboutSideWindowFactory<Key>(winPars, aboutParams));
+      FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindowHandler = new SideWindowOpenHandler(buttonPressed, findContainer, menuIsOpenedTimestamp, canMenuFitRight, openSideWindow);
+      IDisposable upgradeSubscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new SideWindowAsyncHandler(upgradeSideWindow, openSideWindowHandler), upgradeRequested);
+      FSharpAsyncBuilder asyncBuilder = ExtraTopLevelOperators.DefaultAsyncBuilder;
+      FSharpAsync<Unit> createSideWindows = asyncBuilder.Delay<Unit>(new CaptureContextAndSleep(findChildren, settingsWindow, helpWindow, upgradeSideWindow, aboutWindow, asyncBuilder));
+      // StartImmediate begins the side-window creation on the calling thread instead of the thread
+      // pool. The rest of Invoke continues once the workflow first yields.
+      FSharpAsync.StartImmediate(createSideWindows, null);
+      IDisposable hidePreviousSubscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new HidePreviousWindow(findContainer, openSideWindow), Rx.ObservableModule.map<ToolbarButtonUtilsCrossPlatform.MenuButtons, Unit>(new ButtonPressedToUnit(), buttonPressed));
+
+      SideMenuSubscriber sideMenuSubscriber = new SideMenuSubscriber(handleDis, expandedColors);
+      Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color> normalColors = new Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>(UIUtilsCrossPlatform.UIColors.black, UIUtilsCrossPlatform.UIColors.black, UIUtilsCrossPlatform.UIColors.darkGray);
+      Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color> highlightColors = new Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>(UIUtilsCrossPlatform.UIColors.white, UIUtilsCrossPlatform.UIColors.cyan, UIUtilsCrossPlatform.UIColors.gray);
+      // Every menu row gets the same normal and highlight color triples; only the action differs.
+      Func<FSharpFunc<Unit, Unit>, Tuple<Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, FSharpFunc<Unit, Unit>>> menuEntry =
+        action => new Tuple<Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, FSharpFunc<Unit, Unit>>(normalColors, highlightColors, action);
+      FSharpList<Tuple<Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, FSharpFunc<Unit, Unit>>> menuEntries = ListModule.OfArray(new[]
+      {
+        menuEntry(new ColorSwatchHandler(aboutWindow, openSideWindowHandler)),
+        menuEntry(new ColorSwatchHandlerTwo(helpWindow, openSideWindowHandler)),
+        menuEntry(new ColorSwatchHandlerThree(settingsWindow, openSideWindowHandler)),
+        menuEntry(new ColorSwatchHandlerFour(upgradeSideWindow, openSideWindowHandler)),
+        menuEntry(new ColorSwatchHandlerFive(upgradeSideWindow, openSideWindowHandler)),
+        menuEntry(new ColorSwatchHideHandler(hideToolbar))
+      });
+      Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>>[] menuItems = ArrayModule.Map<CrossPlatformUI.Content, Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>>>(new ContentToTupleMapper(), findChildren.Invoke("menuStackPanel").Value);
+      // Seq.zip pairs menuStackPanel children with menuEntries by position and stops at the
+      // shorter sequence. Reordering either side changes which action a menu row runs, and surplus
+      // rows or entries are silently left unwired.
+      SeqModule.Iterate(sideMenuSubscriber, SeqModule.Zip(menuItems, menuEntries));
+
+      handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<bool>(new MenuTextVisibilityUpdater<Key>(winPars, findContainer), toolsViewModel.isPro));
+      // Only emissions where the window becomes active pass the filter; deactivation is ignored.
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new OtherButtonPressHandler(toolsViewModel, buttonPressed, buttonHovered), Rx.ObservableModule.filter<bool>(new ActiveIdentityFilter(), toolBarWindow.active)));
+      handleDis.Invoke(UIUtilsCrossPlatform.langSubscribe(new LanguageSubscriberTwo(tooltipTextCallback), toolsViewModel.Lang));
+      IDisposable screenShotErrorSubscription = UIUtilsCrossPlatform.subscribeOnThread<string>(new ScreenShotErrorHandler<Key>(winPars, toolsViewModel), toolsViewModel.ScreenShotError);
+      FSharpRef<bool> arrowsOnRight = Operators.Ref<bool>(true);
+      // Arrow placement is recomputed only when the bool derived from screenEdgeDist flips.
+      // arrowsOnRight keeps the last value for the system-message layout.
+      ObservableModule.Add<bool>(new ArrowLayoutUpdater(findContainer, arrowsOnRight), Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<int, int, int, int>, bool>(new PositionToBoolMapper(), screenEdgeDist)));
+      FSharpRef<FSharpList<IDisposable>> updateDisposables = Operators.Ref<FSharpList<IDisposable>>(ListModule.Empty<IDisposable>());
+      FSharpFunc<Unit, Unit> disposeUpdateList = new DisposeUpdateListAction(findContainer, updateDisposables);
+      // Runs once at startup on the still-empty list to clear the update message area before any
+      // notice can appear.
+      disposeUpdateList.Invoke(null);
+      FSharpFunc<string, Unit> showSystemMessage = new SystemLogHandler<Key>(winPars, findContainer, arrowsOnRight, updateDisposables, disposeUpdateList);
+      ObservableModule.Add<UIUtilsCrossPlatform.ButtonState>(new ButtonStateColorUpdater2(textBlockOf), UIUtilsCrossPlatform.UIElementToButtonsStateObv(findContainer.Invoke("ignoreTextBlock")));
+      // Update notices arrive 2 s after ShowUpdateScreen emits. Rx delay emits on a scheduler
+      // thread, so mapOnThread must come after the delay, not before it, to get back to the
+      // UI-side thread before showing the message.
+      ObservableModule.Add<ViewModel.UpdateScreenInfo>(new UpdateInfoPresenter(showSystemMessage), UIUtilsCrossPlatform.mapOnThread<ViewModel.UpdateScreenInfo>(Rx.ObservableModule.delay<ViewModel.UpdateScreenInfo>(TimeSpan.FromSeconds(2.0), toolsViewModel.ShowUpdateScreen)));
+      // The merge runs the handler twice for every InkWindowPressed value: once at once and once
+      // 0.5 s later.
+      handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<bool>(new ChainedBoolAction(new NoOpBoolHandler(), makeTopMost), Rx.ObservableModule.merge<bool>(Rx.ObservableModule.delay<bool>(TimeSpan.FromSeconds(0.5), toolsViewModel.InkWindowPressed), toolsViewModel.InkWindowPressed)));
+      // Click-through on the toolbar is set only when InkWindowPressed actually changes value.
+      handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<bool>(new ClickThroughSetter(toolBarWindow), Rx.ObservableModule.distinctUntilChanged<bool>(toolsViewModel.InkWindowPressed)));
+    }
+  }
+}
