@@ -1,0 +1,1 @@
+global using Unit = Microsoft.FSharp.Core.Unit;

@@ -1,0 +1,6 @@
+using Xunit;
+
+public class LayoutTests {
+    [Fact]
+    public void Placeholder() { Assert.True(true); }
+}
