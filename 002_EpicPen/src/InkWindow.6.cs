@@ -10,7 +10,7 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using Microsoft.FSharp.Core;
 using FSharp.Control.Reactive;
-using ViewModel;
+using static ViewModel;
 
 public static partial class InkWindow {
 

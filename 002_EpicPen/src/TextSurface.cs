@@ -14,7 +14,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using FSharp.Control.Reactive;
-using ViewModel;
+using static ViewModel;
 using DraleRel.Intialise;
 using ObservableModule = FSharp.Control.Reactive.ObservableModule;
 

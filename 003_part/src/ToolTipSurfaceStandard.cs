@@ -1,11 +1,11 @@
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
 using System.Diagnostics;
 using System.Reactive.Subjects;
-using UIStrings;
-using ViewModel;
+using static UIStrings;
+using static ViewModel;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using static Microsoft.FSharp.Core.PrintfModule;
 

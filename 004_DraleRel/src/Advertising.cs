@@ -10,7 +10,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Reflection;
 
 using Common;
-using ViewModel;
+using static ViewModel;
 
 public static partial class Advertising
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using ViewModel;
+using static ViewModel;
 
 public static partial class Settings
 {

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using Microsoft.FSharp.Core;
 
 public static partial class CrossPlatformUIToWPF

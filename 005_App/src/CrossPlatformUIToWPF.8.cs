@@ -9,7 +9,7 @@ using System.Windows.Media;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Windows.Media.Animation;
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using WPFInkCanvas = System.Windows.Controls.InkCanvas;
 using System.Windows.Media.TextFormatting;
 using EpicPenUIStandard;

@@ -10,7 +10,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Reflection;
-using ViewModel;
+using static ViewModel;
 
 using static UIUtilsCrossPlatform;
 

@@ -1,8 +1,8 @@
 using System;
 using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
-using ViewModel;
-using CrossPlatformUI;
+using static ViewModel;
+using static CrossPlatformUI;
 using ToolbarButtonUtils;
 
 /// <summary>

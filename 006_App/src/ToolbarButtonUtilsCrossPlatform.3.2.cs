@@ -1,4 +1,4 @@
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -9,8 +9,8 @@ using System.Reactive.Concurrency;
 using System.Collections.Concurrent;
 using System.Reactive.Threading.Tasks;
 using System.Diagnostics;
-using CrossPlatformUI;
-using ViewModel;
+using static CrossPlatformUI;
+using static ViewModel;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 

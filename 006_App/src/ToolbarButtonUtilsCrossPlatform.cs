@@ -8,7 +8,7 @@ using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using ViewModel;
+using static ViewModel;
 
 public static partial class ToolbarButtonUtilsCrossPlatform
 {

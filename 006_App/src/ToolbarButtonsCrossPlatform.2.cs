@@ -1,12 +1,12 @@
 using ColorPickerControlCommon;
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using FSharp.Control.Reactive;
 using Images;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
 using System.Reactive.Subjects;
-using ViewModel;
+using static ViewModel;
 using BitmapSet = System.Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage>;
 using Button = ToolbarButtonUtilsCrossPlatform.Button;
 using ButtonRenderInfo = ToolbarButtonUtilsCrossPlatform.ButtonRenderInfo;

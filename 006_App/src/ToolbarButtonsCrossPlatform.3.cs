@@ -2,7 +2,7 @@ using System;
 using System.Reactive.Subjects;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using ViewModel;
+using static ViewModel;
 using TooltipText = System.IObservable<System.Tuple<string, Microsoft.FSharp.Core.FSharpOption<string>>>;
 using Tooltip = System.Tuple<System.IObservable<System.Tuple<string, Microsoft.FSharp.Core.FSharpOption<string>>>, CrossPlatformUI.Content>;
 using PaletteEntry = System.Tuple<ViewModel.Color, System.Tuple<System.IObservable<System.Tuple<string, Microsoft.FSharp.Core.FSharpOption<string>>>, CrossPlatformUI.Content>, System.Reactive.Subjects.Subject<Microsoft.FSharp.Core.Unit>>;

@@ -3,8 +3,8 @@ using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using CrossPlatformUI;
-using ViewModel;
+using static CrossPlatformUI;
+using static ViewModel;
 
 //contains the code for setting up the toolbar menu buttons, creating the 3 menus
 public static partial class ToolbarButtonsCrossPlatform {

@@ -1,13 +1,13 @@
 using System;
 using System.Reactive.Subjects;
-using ViewModel;
+using static ViewModel;
 using ColorPickerControlCommon;
 using Microsoft.FSharp.Core;
 
 using static UIUtilsCrossPlatform;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;
-using CrossPlatformUI;
+using static CrossPlatformUI;
 
 using AnimationStep = System.Tuple<CrossPlatformUI.Container, CrossPlatformUI.AnimationType, Microsoft.FSharp.Core.FSharpOption<double>, double, Microsoft.FSharp.Core.FSharpOption<System.TimeSpan>, System.TimeSpan, CrossPlatformUI.AnimationEase>;
 

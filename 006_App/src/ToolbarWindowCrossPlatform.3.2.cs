@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using GridContainer = CrossPlatformUI.Content.Grid;
 using BorderContent = CrossPlatformUI.Content.Border;
 

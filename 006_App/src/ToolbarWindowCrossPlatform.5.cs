@@ -3,9 +3,9 @@ using System.Diagnostics;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using System.Reactive.Subjects;
-using CrossPlatformUI;
-using ToolbarButtonUtilsCrossPlatform;
-using ViewModel;
+using static CrossPlatformUI;
+using static ToolbarButtonUtilsCrossPlatform;
+using static ViewModel;
 
 public static partial class ToolbarWindowCrossPlatform
 {

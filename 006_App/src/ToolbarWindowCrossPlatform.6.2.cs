@@ -1,7 +1,7 @@
 using System;
 using System.Reactive.Subjects;
 using System.Threading;
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

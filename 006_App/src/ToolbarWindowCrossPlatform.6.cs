@@ -2,9 +2,9 @@ using System;
 using System.Threading.Tasks;
 using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
-using ViewModel;
-using CrossPlatformUI;
-using ToolbarButtonUtilsCrossPlatform;
+using static ViewModel;
+using static CrossPlatformUI;
+using static ToolbarButtonUtilsCrossPlatform;
 
 public static partial class ToolbarWindowCrossPlatform
 {

@@ -1,7 +1,7 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using CrossPlatformUI;
-using ToolbarButtonUtilsCrossPlatform;
+using static CrossPlatformUI;
+using static ToolbarButtonUtilsCrossPlatform;
 using SideWindows;
 using System;
 using System.Reactive.Subjects;

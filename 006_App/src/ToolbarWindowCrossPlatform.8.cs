@@ -3,9 +3,9 @@ using System.Threading.Tasks;
 using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using CrossPlatformUI;
-using ViewModel;
-using ToolbarButtonUtilsCrossPlatform;
+using static CrossPlatformUI;
+using static ViewModel;
+using static ToolbarButtonUtilsCrossPlatform;
 
 public static partial class ToolbarWindowCrossPlatform
 {

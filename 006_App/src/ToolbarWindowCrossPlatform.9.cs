@@ -7,8 +7,8 @@ using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using ViewModel;
-using CrossPlatformUI;
+using static ViewModel;
+using static CrossPlatformUI;
 using static UIUtilsCrossPlatform;
 using Unit = Microsoft.FSharp.Core.Unit;
 

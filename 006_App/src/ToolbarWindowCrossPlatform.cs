@@ -1,6 +1,6 @@
 using System;
 using System.Reactive.Subjects;
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

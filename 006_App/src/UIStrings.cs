@@ -1,5 +1,5 @@
 using System;
-using ViewModel;
+using static ViewModel;
 
 /// <summary>
 /// Static helper that picks one translation out of a label's per-language list.

@@ -2,10 +2,10 @@ using Licensing;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Settings;
+using static Settings;
 using System;
 using System.Reactive.Subjects;
-using ViewModel;
+using static ViewModel;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 
 namespace DraleRel

@@ -9,8 +9,8 @@ using InkWindow;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Settings;
-using ViewModel;
+using static Settings;
+using static ViewModel;
 
 namespace DraleRel
 {

@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
-using ViewModel;
+using static ViewModel;
 
 namespace DraleRel
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using Listener;
-using ViewModel;
+using static ViewModel;
 using System.Reactive.Subjects;
 using Common;
 using Microsoft.FSharp.Core;

@@ -2,7 +2,7 @@ using System;
 using System.Net;
 using System.Threading.Tasks;
 using Microsoft.FSharp.Core;
-using ViewModel;
+using static ViewModel;
 
 namespace DraleRel
 {

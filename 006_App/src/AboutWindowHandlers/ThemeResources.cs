@@ -1,4 +1,4 @@
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using EpicPenCrossPlatform;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
-using UIUtilsCrossPlatform;
+using static UIUtilsCrossPlatform;
 using Drawing = System.Drawing;
 
 namespace AboutWindowHandlers

@@ -6,7 +6,7 @@ using System.Reactive.Subjects;
 using System.Windows;
 using System.Windows.Forms;
 using SideWindows;
-using ViewModel;
+using static ViewModel;
 
 namespace App.Settings {
 

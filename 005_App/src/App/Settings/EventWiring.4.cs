@@ -13,7 +13,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using SideWindows;
-using ViewModel;
+using static ViewModel;
 
 namespace App.Settings
 {

@@ -9,8 +9,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using SideWindows;
-using ViewModel;
-using UIStrings;
+using static ViewModel;
+using static UIStrings;
 using Keys = System.Windows.Forms.Keys;
 
 namespace App.Settings

@@ -7,8 +7,8 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using SideWindows;
-using UIUtilsCrossPlatform;
-using ViewModel;
+using static UIUtilsCrossPlatform;
+using static ViewModel;
 using Keys = System.Windows.Forms.Keys;
 
 namespace App.Settings

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Core;
 using SideWindowsCrossPlatform;
 using System;
 using System.Collections.Generic;
-using UIStrings;
+using static UIStrings;
 using static CrossPlatformUI;
 using static UIUtilsCrossPlatform;
 

@@ -1,4 +1,4 @@
-using CrossPlatformUI;
+using static CrossPlatformUI;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System.Collections.Generic;
