@@ -404,13 +404,13 @@ public static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> scree
 
 internal static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> AboutVersionEntries;
 
-internal static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> AboutSpareEntries1;
+internal static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> AboutForMoreToolsEntries;
 
-internal static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> AboutSpareEntries2;
+internal static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> AboutBusinessLicenceEntries;
 
 /// <summary>
-/// Threshold 36. The two fields declared just above have no getter and take no threshold, so the
-/// next getter needs 37.
+/// Threshold 36. The two fields declared just above are read by about_formoretools (38) and
+/// about_businesslicence (40).
 /// </summary>
 public static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> about_version { get {
   {
@@ -432,10 +432,8 @@ public static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> about
 
 public static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> about_formoretools { get {
   {
-    // Threshold 38 guards this getter, which returns the same backing list as
-    // about_forpersonaluseonly. Filling it therefore depends on the stage-37 write.
     if (System.Threading.Volatile.Read(ref Strings.InitStage) < 38) { Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailStaticInit(); }
-    return Strings.AboutPersonalUseOnlyEntries;
+    return Strings.AboutForMoreToolsEntries;
   }
 }}
 
@@ -450,9 +448,8 @@ public static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> about
 
 public static Microsoft.FSharp.Collections.FSharpList<Tuple<Lang, string>> about_businesslicence { get {
   {
-    // Threshold 40, and the list returned is the one filled for stage 37.
     if (System.Threading.Volatile.Read(ref Strings.InitStage) < 40) { Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailStaticInit(); }
-    return Strings.AboutPersonalUseOnlyEntries;
+    return Strings.AboutBusinessLicenceEntries;
   }
 }}
 
