@@ -154,7 +154,7 @@ public static partial class InkWindowStandard
 				{
 					if (item2.Tag == BrushMode.Tags.Cursor)
 					{
-						return item.Tag == WhiteboardMode.Tags.Transparent;
+						return item.Tag == WhiteboardMode.Tags.Off;
 					}
 					return false;
 				}
@@ -198,14 +198,14 @@ public static partial class InkWindowStandard
 				getContainer.Invoke("whiteboard").background.OnNext(FSharpOption<Color>.Some(
 					mode.Tag == WhiteboardMode.Tags.White
 					? Colors.white
-					: mode.Tag == WhiteboardMode.Tags.Blackboard
+					: mode.Tag == WhiteboardMode.Tags.Black
 						? Colors.black
 						: Colors.transparent
 				));
 				// Only Transparent hides the whiteboard layer. All other modes keep it fully
 				// opaque.
 				getContainer.Invoke("whiteboard").opacity.OnNext(
-						mode.Tag == WhiteboardMode.Tags.Transparent
+						mode.Tag == WhiteboardMode.Tags.Off
 							? 0.0
 						: 1.0
 					);
@@ -419,7 +419,7 @@ public static partial class InkWindowStandard
 				switch (_arg1.Tag)
 				{
 					case BrushMode.Tags.Screenshot:
-					case BrushMode.Tags.Crop:
+					case BrushMode.Tags.ScreenCapture:
 						return true;
 				}
 				return false;

@@ -18,7 +18,7 @@ public static partial class ToolTipSurfaceStandard
     /// </summary>
     internal static FSharpOption<FSharpList<Tuple<Lang, string>>> getBrushModeToolTip(BrushMode brushMode) {
         switch (brushMode.Tag) {
-            case BrushMode.Tags.Pen:
+            case BrushMode.Tags.Pencil:
                 return FSharpOption<FSharpList<Tuple<Lang, string>>>.Some(Strings.tooltips_pen);
             case BrushMode.Tags.Highlighter:
                 return FSharpOption<FSharpList<Tuple<Lang, string>>>.Some(Strings.tooltips_highlighter);

@@ -19,7 +19,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
     {
         // First throws if str has no entry for the current language, so every language the view
         // model can emit needs an entry.
-        var onlyString = toolsViewModel.currentLang //When the language changes, get the new tooltip.
+        var onlyString = toolsViewModel.Lang //When the language changes, get the new tooltip.
             .Select(a => str.First(b => b.Item1.Equals(a)).Item2) //Convert from key into string. 
             .Select(_normalString =>
             {
@@ -37,7 +37,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
         var hotKeyObv = hotKeyObvValue.Select(hotKeyToStr.Invoke);  //Otherwise combine the string with the hotkey.
         // combineLatest emits only after each source has produced a value, so nothing comes out
         // until showHotKeys, the language and the hotkey have all emitted.
-        var maperino = ObservableModule.combineLatest(settingsViewModel.showHotKeys, onlyString);
+        var maperino = ObservableModule.combineLatest(settingsViewModel.HotkeysEnabled, onlyString);
         return ObservableModule.combineLatest(hotKeyObv, maperino)
         .Select(res =>
         {

@@ -79,12 +79,12 @@ public static partial class ToolbarButtonsCrossPlatform {
       // The four tooltip elements are built once, outside the palette subscription. Every rebuild
       // of the grid reuses these same elements and their observables instead of creating new ones.
       var tooltips = 
-        (new IObservable<Tuple<string, FSharpOption<string>>>[] { FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet1,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.afb)), FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet2,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.afc)), FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet3,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.afd)), FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet4,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.afe)) }).Select(delegate(IObservable<Tuple<string, FSharpOption<string>>> x)  {
+        (new IObservable<Tuple<string, FSharpOption<string>>>[] { FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet1,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.MiniColorPallet1HotKey)), FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet2,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.MiniColorPallet2HotKey)), FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet3,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.MiniColorPallet3HotKey)), FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>>.InvokeFast(createTooltipObv, Strings.settings_miniColorPallet4,  FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(settingsViewModel.MiniColorPallet4HotKey)) }).Select(delegate(IObservable<Tuple<string, FSharpOption<string>>> x)  {
             return Tuple.Create(x, createTooltipElement(x));
           }).ToArray();
       // Every emission of the four-colour tuple on acq rebuilds the palette buttons through
       // ToolbarLayoutBuilder.
-      IDisposable subscription = UIUtilsCrossPlatform.robustSubscribe(new ToolbarLayoutBuilder(toolsViewModel, buttonPressed, handleDis, gridChildren, isSideMenu, tooltips), toolsViewModel.acq);
+      IDisposable subscription = UIUtilsCrossPlatform.robustSubscribe(new ToolbarLayoutBuilder(toolsViewModel, buttonPressed, handleDis, gridChildren, isSideMenu, tooltips), toolsViewModel.ColorPallet);
       return null;
     }
   }
@@ -134,7 +134,7 @@ public static partial class ToolbarButtonsCrossPlatform {
     public override Unit Invoke(Unit unit){
       // Selecting a mode is done only by pushing onto ach. Anything that reacts to the mode change
       // subscribes there.
-      toolsViewModel.ach.OnNext(BrushMode.Cursor);
+      toolsViewModel.BrushMode.OnNext(BrushMode.Cursor);
       return null;
     }
   }
@@ -161,7 +161,7 @@ public static partial class ToolbarButtonsCrossPlatform {
       this.toolsViewModel = toolsViewModel;
     }
     public override Unit Invoke(Unit unit){
-      toolsViewModel.ach.OnNext(BrushMode.Eraser);
+      toolsViewModel.BrushMode.OnNext(BrushMode.Eraser);
       return null;
     }
   }
@@ -221,7 +221,7 @@ public static partial class ToolbarButtonsCrossPlatform {
     }
     public override Unit Invoke(Unit unit){
       // The screenshot request carries no data. The notification on acu is the whole signal.
-      toolsViewModel.acu.OnNext((Unit)null);
+      toolsViewModel.TakeScreenshotClicked.OnNext((Unit)null);
       return null;
     }
   }
@@ -254,7 +254,7 @@ public static partial class ToolbarButtonsCrossPlatform {
       gridChildren.OnNext(new Content[0]);
       // Each palette slot pairs the colour at position i with tooltips[i] and its own click
       // subject. tooltips must therefore hold at least four entries, or the indexing throws.
-      var first = ListModule.OfArray(new Tuple<Color, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>, Subject<Unit>>[] { Tuple.Create(item, tooltips[0], toolsViewModel.acz), Tuple.Create(item2, tooltips[1], toolsViewModel.ada), Tuple.Create(item3, tooltips[2], toolsViewModel.adb), Tuple.Create(item4, tooltips[3], toolsViewModel.adc) });
+      var first = ListModule.OfArray(new Tuple<Color, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>, Subject<Unit>>[] { Tuple.Create(item, tooltips[0], toolsViewModel.MiniColorPallet1Clicked), Tuple.Create(item2, tooltips[1], toolsViewModel.MiniColorPallet2Clicked), Tuple.Create(item3, tooltips[2], toolsViewModel.MiniColorPallet3Clicked), Tuple.Create(item4, tooltips[3], toolsViewModel.MiniColorPallet4Clicked) });
       int index = 0;
       var matchValue = first;
       var tail = matchValue.TailOrNull;
@@ -316,7 +316,7 @@ public static partial class ToolbarButtonsCrossPlatform {
       newContainer.cursor.OnNext(FSharpOption<CrossPlatformUI.Cursor>.Some(CrossPlatformUI.Cursor.Hand));
       // The subscription is handed to handleDis, so the square stops following acp when the
       // toolbar's disposables are released.
-      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe(new ToolbarButtonsCrossPlatform.ContainerBackgroundUpdater(newContainer), toolsViewModel.acp));
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe(new ToolbarButtonsCrossPlatform.ContainerBackgroundUpdater(newContainer), toolsViewModel.CurrentColor));
       CrossPlatformUI.addChild(gridChildren, Content.NewRectangle(newContainer));
       return null;
     }

@@ -7,6 +7,7 @@ using Microsoft.FSharp.Core;
 using System;
 using System.Reactive.Subjects;
 using static ViewModel;
+using Color = CrossPlatformUI.Color;
 using BitmapSet = System.Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage>;
 using Button = ToolbarButtonUtilsCrossPlatform.Button;
 using ButtonRenderInfo = ToolbarButtonUtilsCrossPlatform.ButtonRenderInfo;

@@ -21,7 +21,7 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             if (mode.IsPencil || mode.IsHighlighter)
                 return true;
-            if (mode.IsRubber || mode.IsLine || mode.IsRectangle || mode.IsEllipse || mode.IsArrow)
+            if (mode.IsEraser || mode.IsLine || mode.IsRectangle || mode.IsEllipse || mode.IsArrow)
                 return toolsViewModel.extendedPenMenu.Value;
             return false;
         }
@@ -43,7 +43,7 @@ public static partial class ToolbarButtonsCrossPlatform
             // InvalidCastException.
             if (option == null)
                 return null;
-            toolsViewModel.CurrentTool.OnNext((BrushMode)option.Value);
+            toolsViewModel.BrushMode.OnNext((BrushMode)option.Value);
             return null;
         }
     }
@@ -61,7 +61,7 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             if (mode.IsPencil || mode.IsHighlighter)
                 return true;
-            if (mode.IsRubber || mode.IsLine || mode.IsRectangle || mode.IsEllipse || mode.IsArrow)
+            if (mode.IsEraser || mode.IsLine || mode.IsRectangle || mode.IsEllipse || mode.IsArrow)
                 return toolsViewModel.extendedPenMenu.Value;
             return false;
         }
@@ -82,7 +82,7 @@ public static partial class ToolbarButtonsCrossPlatform
         /// </summary>
         public override Unit Invoke(Unit unit)
         {
-            toolsViewModel.CurrentTool.OnNext(BrushMode.Highlighter);
+            toolsViewModel.BrushMode.OnNext(BrushMode.Highlighter);
             return null;
         }
     }
@@ -98,7 +98,7 @@ public static partial class ToolbarButtonsCrossPlatform
 
         public override Unit Invoke(Unit unit)
         {
-            toolsViewModel.CurrentTool.OnNext(BrushMode.Pencil);
+            toolsViewModel.BrushMode.OnNext(BrushMode.Pencil);
             return null;
         }
     }
@@ -138,7 +138,7 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             if (mode.IsPencil || mode.IsHighlighter)
                 return true;
-            if (mode.IsRubber)
+            if (mode.IsEraser)
                 return toolsViewModel.extendedPenMenu.Value;
             return false;
         }
@@ -157,7 +157,7 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             if (option == null)
                 return null;
-            toolsViewModel.CurrentTool.OnNext((BrushMode)option.Value);
+            toolsViewModel.BrushMode.OnNext((BrushMode)option.Value);
             return null;
         }
     }
@@ -175,7 +175,7 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             if (mode.IsPencil || mode.IsHighlighter)
                 return true;
-            if (mode.IsRubber)
+            if (mode.IsEraser)
                 return toolsViewModel.extendedPenMenu.Value;
             return false;
         }
@@ -192,7 +192,7 @@ public static partial class ToolbarButtonsCrossPlatform
 
         public override Unit Invoke(Unit unit)
         {
-            toolsViewModel.CurrentTool.OnNext(BrushMode.Highlighter);
+            toolsViewModel.BrushMode.OnNext(BrushMode.Highlighter);
             return null;
         }
     }
@@ -208,7 +208,7 @@ public static partial class ToolbarButtonsCrossPlatform
 
         public override Unit Invoke(Unit unit)
         {
-            toolsViewModel.CurrentTool.OnNext(BrushMode.Pencil);
+            toolsViewModel.BrushMode.OnNext(BrushMode.Pencil);
             return null;
         }
     }
@@ -258,7 +258,7 @@ public static partial class ToolbarButtonsCrossPlatform
             // Same empty-option rule as ForwardOptionBrushMode, written with the check inverted.
             if (option != null)
             {
-                toolsViewModel.CurrentTool.OnNext((BrushMode)option.Value);
+                toolsViewModel.BrushMode.OnNext((BrushMode)option.Value);
                 return null;
             }
             return null;
@@ -290,7 +290,7 @@ public static partial class ToolbarButtonsCrossPlatform
 
         public override Unit Invoke(Unit unit)
         {
-            toolsViewModel.CurrentTool.OnNext(BrushMode.Highlighter);
+            toolsViewModel.BrushMode.OnNext(BrushMode.Highlighter);
             return null;
         }
     }
@@ -306,7 +306,7 @@ public static partial class ToolbarButtonsCrossPlatform
 
         public override Unit Invoke(Unit unit)
         {
-            toolsViewModel.CurrentTool.OnNext(BrushMode.Pencil);
+            toolsViewModel.BrushMode.OnNext(BrushMode.Pencil);
             return null;
         }
     }
@@ -352,7 +352,7 @@ public static partial class ToolbarButtonsCrossPlatform
             // would belong to different tools.
             if (mode.IsHighlighter)
                 SizeSubject.OnNext(highlighterSize);
-            else if (mode.IsRubber)
+            else if (mode.IsEraser)
                 SizeSubject.OnNext(rubberSize);
             else if (mode.IsLine)
                 SizeSubject.OnNext(lineSize);
@@ -386,28 +386,28 @@ public static partial class ToolbarButtonsCrossPlatform
         /// </summary>
         public override Unit Invoke(PenSize penSize)
         {
-            if (settingsViewModel.UserCanChangeSizeForEachTool.Value)
+            if (settingsViewModel.EachToolHasOwnSize.Value)
             {
-                BrushMode mode = toolsViewModel.CurrentTool.Value;
+                BrushMode mode = toolsViewModel.BrushMode.Value;
                 if (mode.IsHighlighter)
-                    toolsViewModel.highlighterSize.OnNext(penSize);
-                else if (mode.IsRubber)
-                    toolsViewModel.rubberSize.OnNext(penSize);
+                    toolsViewModel.HighlighterSize.OnNext(penSize);
+                else if (mode.IsEraser)
+                    toolsViewModel.TextSize.OnNext(penSize);
                 else if (mode.IsLine)
-                    toolsViewModel.lineSize.OnNext(penSize);
+                    toolsViewModel.LineSize.OnNext(penSize);
                 else if (mode.IsRectangle)
-                    toolsViewModel.rectangleSize.OnNext(penSize);
+                    toolsViewModel.RectangleSize.OnNext(penSize);
                 else if (mode.IsEllipse)
-                    toolsViewModel.ellipseSize.OnNext(penSize);
+                    toolsViewModel.EllipseSize.OnNext(penSize);
                 else if (mode.IsArrow)
-                    toolsViewModel.arrowSize.OnNext(penSize);
+                    toolsViewModel.ArrowSize.OnNext(penSize);
                 else
-                    toolsViewModel.penSize.OnNext(penSize);
+                    toolsViewModel.PenSize.OnNext(penSize);
                 return null;
             }
             // With per-tool sizing off, only the pen size changes and the other tools keep their
             // own sizes.
-            toolsViewModel.penSize.OnNext(penSize);
+            toolsViewModel.PenSize.OnNext(penSize);
             return null;
         }
     }

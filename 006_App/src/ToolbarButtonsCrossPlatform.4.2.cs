@@ -25,14 +25,14 @@ public static partial class ToolbarButtonsCrossPlatform {
 		/// </summary>
 		public override Unit Invoke(FSharpOption<object> wbm) {
 			//we can only set whitebaords if thedrawing tools are enabled
-			if((bool)this.toolsViewModel.adk.Value) {
+			if((bool)this.toolsViewModel.isPro.Value) {
 				// A null option is F# None, meaning nothing was selected, so nothing is published.
 				if(!(wbm == null)) {
 					FSharpOption<object> option = wbm;
 
 					object selected = option.Value;
 					// The unbox throws if the selected object is not a WhiteboardMode.
-					this.toolsViewModel.acs.OnNext(LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<WhiteboardMode>(selected));
+					this.toolsViewModel.WhiteboardMode.OnNext(LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<WhiteboardMode>(selected));
 					return (Unit)null;
 				} else {
 					return (Unit)null;
@@ -63,9 +63,9 @@ public static partial class ToolbarButtonsCrossPlatform {
 		/// </summary>
 		public override Unit Invoke(Unit unit) {
 			//we can only set whitebaords if thedrawing tools are enabled
-			if((bool)this.toolsViewModel.adk.Value) {
+			if((bool)this.toolsViewModel.isPro.Value) {
 				//set the visibility to hidden if we hit button while it is already visible
-				this.toolsViewModel.acs.OnNext(this.toolsViewModel.acs.Value.Equals(WhiteboardMode.Off, LanguagePrimitives.GenericEqualityComparer) ? this.value.Value : WhiteboardMode.Off);
+				this.toolsViewModel.WhiteboardMode.OnNext(this.toolsViewModel.WhiteboardMode.Value.Equals(WhiteboardMode.Off, LanguagePrimitives.GenericEqualityComparer) ? this.value.Value : WhiteboardMode.Off);
 				return (Unit)null;
 			}
 			else {
@@ -104,8 +104,8 @@ public static partial class ToolbarButtonsCrossPlatform {
 		/// </summary>
 		public override Unit Invoke(Unit unit) {
 			//we can only set whitebaords if thedrawing tools are enabled
-			if((bool)this.toolsViewModel.adk.Value) {
-				this.toolsViewModel.acs.OnNext(WhiteboardMode.White);
+			if((bool)this.toolsViewModel.isPro.Value) {
+				this.toolsViewModel.WhiteboardMode.OnNext(WhiteboardMode.White);
 				return (Unit)null;
 			}
 			else {
@@ -129,8 +129,8 @@ public static partial class ToolbarButtonsCrossPlatform {
 		/// </summary>
 		public override Unit Invoke(Unit unit) {
 			//we can only set whitebaords if thedrawing tools are enabled
-			if((bool)this.toolsViewModel.adk.Value) {
-				this.toolsViewModel.acs.OnNext(WhiteboardMode.Black);
+			if((bool)this.toolsViewModel.isPro.Value) {
+				this.toolsViewModel.WhiteboardMode.OnNext(WhiteboardMode.Black);
 				return (Unit)null;
 			}
 			else {
@@ -164,7 +164,7 @@ public static partial class ToolbarButtonsCrossPlatform {
 
 		public override Unit Invoke(Unit unit) {
 			//toggle the state of whether the tools are open
-			this.toolsViewModel.acf.OnNext(!(bool)this.toolsViewModel.acf.Value);
+			this.toolsViewModel.InkVisible.OnNext(!(bool)this.toolsViewModel.InkVisible.Value);
 			return (Unit)null;
 		}
 	}

@@ -235,7 +235,7 @@ public static partial class ToolbarWindowCrossPlatform {
 		/// NotifyIconClickResetHandler do exactly the same thing.
 		/// </summary>
 		public override Unit Invoke(Unit unitVar0) {
-			toolsViewModel.ace.OnNext(false);
+			toolsViewModel.Visible.OnNext(false);
 			notifyIconClicksSinceDock.contents = 0;
 
 			return null;
@@ -254,7 +254,7 @@ public static partial class ToolbarWindowCrossPlatform {
 		}
 
 		public override Unit Invoke(Unit x) {
-			toolsViewModel.ace.OnNext(false);
+			toolsViewModel.Visible.OnNext(false);
 			notifyIconClicksSinceDock.contents = 0;
 
 			return null;
@@ -351,7 +351,7 @@ public static partial class ToolbarWindowCrossPlatform {
 		/// marks OtherButton as hovered and then as pressed.
 		/// </summary>
 		public override Unit Invoke(Unit unitVar0) {
-			if (toolsViewModel.aby) {
+			if (toolsViewModel.debug) {
 				return null;
 			}
 
@@ -378,7 +378,7 @@ public static partial class ToolbarWindowCrossPlatform {
 		}
 
 		public override Unit Invoke(Unit x) {
-			toolsViewModel.ace.OnNext(false);
+			toolsViewModel.Visible.OnNext(false);
 			notifyIconClicksSinceDock.contents = 0;
 
 			return null;
@@ -406,8 +406,8 @@ public static partial class ToolbarWindowCrossPlatform {
 		/// run.
 		/// </summary>
 		public override Unit Invoke(FSharpFunc<FileStream, Unit> callback) {
-			string dialogTitle = UIStrings.getString(toolsViewModel.acd.Value, UIStrings.Strings.screenshot_savefiledialog_savescreenshot);
-			string fileDescription = UIStrings.getString(toolsViewModel.acd.Value, UIStrings.Strings.screenshot_savefiledialog_pngfile);
+			string dialogTitle = UIStrings.getString(toolsViewModel.Lang.Value, UIStrings.Strings.screenshot_savefiledialog_savescreenshot);
+			string fileDescription = UIStrings.getString(toolsViewModel.Lang.Value, UIStrings.Strings.screenshot_savefiledialog_pngfile);
 
 			FSharpOption<FSharpResult<FileStream, string>> saveStream = winPars.getScreenShotSaveStreamFunc.Invoke(new Tuple<string, string>(dialogTitle, fileDescription));
 
@@ -415,7 +415,7 @@ public static partial class ToolbarWindowCrossPlatform {
 				FSharpResult<FileStream, string> result = saveStream.Value;
 
 				if (result.IsError) {
-					toolsViewModel.acv.OnNext(result.ErrorValue);
+					toolsViewModel.ScreenShotError.OnNext(result.ErrorValue);
 				} else {
 					// The stream is disposed right after the callback returns, so the callback
 					// must finish all writing before it returns and must not keep the stream.

@@ -86,7 +86,7 @@ public static partial class ToolbarWindowCrossPlatform
             double y = tupledArg.Item2;
             // The casts truncate toward zero, so (12.7, -3.9) is published as Some (12, -3). This
             // handler never publishes None.
-            toolsViewModel.adj.OnNext(FSharpOption<Tuple<int, int>>.Some(new Tuple<int, int>((int)x, (int)y)));
+            toolsViewModel.WindowPosition.OnNext(FSharpOption<Tuple<int, int>>.Some(new Tuple<int, int>((int)x, (int)y)));
             // F# represents unit as null, so this is the unit result.
             return null;
         }

@@ -90,7 +90,7 @@ public static partial class ToolbarWindowCrossPlatform {
 
       double topMarginR3R2R1;
       // The adl flag picks the base slide distance, either -300 or -360.
-      if (this.toolsViewModel.adl.Value)
+      if (this.toolsViewModel.HideProTools.Value)
       {
         topMarginR3R2R1 = -300.0;
       }
@@ -115,13 +115,13 @@ public static partial class ToolbarWindowCrossPlatform {
           this.getContainer.Invoke("translatingShawdowGrid"),
           (CrossPlatformUI.AnimationType.Top), 
           FSharpOption<double>.Some((visible ?
-              ((this.toolsViewModel.adl.Value ? (-300.0) : (-330.0 - 30))
+              ((this.toolsViewModel.HideProTools.Value ? (-300.0) : (-330.0 - 30))
                  + topMarginR1)
               : (0.0))
             + this.topMarginShawdowOriginal),
           (visible ?
               (0.0) 
-              : ((this.toolsViewModel.adl.Value ? (-300.0)
+              : ((this.toolsViewModel.HideProTools.Value ? (-300.0)
                   : (-330.0 - 30)) + topMarginR1)
             ) + this.topMarginShawdowOriginal,
           null,

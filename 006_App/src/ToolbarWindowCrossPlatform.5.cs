@@ -6,6 +6,7 @@ using System.Reactive.Subjects;
 using static CrossPlatformUI;
 using static ToolbarButtonUtilsCrossPlatform;
 using static ViewModel;
+using Color = CrossPlatformUI.Color;
 
 public static partial class ToolbarWindowCrossPlatform
 {

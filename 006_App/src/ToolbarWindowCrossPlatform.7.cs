@@ -144,7 +144,7 @@ public static partial class ToolbarWindowCrossPlatform {
             this.buttonHovered.OnNext(OtherButton);
             // A hover of OtherButton is always sent. The press is skipped while keepMenuOpen is
             // set, so the open menu is not replaced.
-            if (this.toolsViewModel.keepMenuOpen) {
+            if (this.toolsViewModel.debug) {
                 return null;
             }
             this.buttonPressed.OnNext(OtherButton);
@@ -193,7 +193,7 @@ public static partial class ToolbarWindowCrossPlatform {
         public override Unit Invoke(string message) {
             // The language is read on each call, so a language change applies to the next error.
             // The localized text comes first in the tuple and the caller's message second.
-            return this.winPars.showErrorFunc.Invoke(new Tuple<string, string>(getString(this.toolsViewModel.language.Value, screenshot_errorsavingscreenshot), message));
+            return this.winPars.showErrorFunc.Invoke(new Tuple<string, string>(getString(this.toolsViewModel.Lang.Value, screenshot_errorsavingscreenshot), message));
         }
     }
 
@@ -258,10 +258,10 @@ public static partial class ToolbarWindowCrossPlatform {
             this.updateDispList = updateDispList;
         }
         public override Unit Invoke(ViewModel.UpdateScreenInfo updateInfo) {
-            // Only latestVersion is passed on, and the other fields of the update info are
+            // Only the download link is passed on, and the other fields of the update info are
             // ignored. The fits-on-right flag and the disposables list are shared refs, so
             // ShowUpdateGrid sees the state written by other handlers.
-            ShowUpdateGrid<Key>(this.winPars, this.getContainer, this.fitsOnRightVar, this.updateDispList, updateInfo.latestVersion);
+            ShowUpdateGrid<Key>(this.winPars, this.getContainer, this.fitsOnRightVar, this.updateDispList, updateInfo.downloadLink);
             return null;
         }
     }

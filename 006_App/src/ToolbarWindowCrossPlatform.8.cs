@@ -170,7 +170,7 @@ public static partial class ToolbarWindowCrossPlatform
         {
             // ace is set before makeTopMost is signalled, so anything reacting to makeTopMost
             // already sees ace as true.
-            toolsViewModel.ace.OnNext(true);
+            toolsViewModel.Visible.OnNext(true);
             toolBarWindow.makeTopMost.OnNext(null);
             return null;
         }

@@ -8,6 +8,7 @@ using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using static ViewModel;
+using Color = CrossPlatformUI.Color;
 using static CrossPlatformUI;
 using static UIUtilsCrossPlatform;
 using Unit = Microsoft.FSharp.Core.Unit;
@@ -263,7 +264,7 @@ public static partial class ToolbarWindowCrossPlatform
         // would be no delay. The task is not awaited, so this method returns before the topmost
         // dispatch runs.
         var PatternInput = Task.Delay(TimeSpan.FromSeconds(1 / ((double)30))).ContinueWith(new Action<Task>(new DispatchTopMostTask(toolsViewModel, toolBarWindow).Invoke));
-        toolsViewModel.shouldBeVisible.OnNext(true);
+        toolsViewModel.Visible.OnNext(true);
     }
 
     internal static void HideUpdateGrid(FSharpFunc<string, Container> getContainer, FSharpRef<FSharpList<IDisposable>> updateDispList, Unit unitVar0)

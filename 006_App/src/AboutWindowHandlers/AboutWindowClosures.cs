@@ -63,9 +63,9 @@ namespace AboutWindowHandlers
                 {
                     // The default branch covers Personal and any tag not listed, so it always
                     // yields the personal-licence text.
-                    switch (licenced.item.LType.Tag)
+                    switch (licenced.Item.licenceType.Tag)
                     {
-                        case ViewModel.LicenceType.Tags.Academic:
+                        case ViewModel.LicenceType.Tags.Acedemic:
                             licenceTypeText = textManager.Invoke(UIStrings.Strings.about_acedemiclicence);
                             break;
                         case ViewModel.LicenceType.Tags.Business:
@@ -84,7 +84,7 @@ namespace AboutWindowHandlers
                 @this.getTextBlock("licenceTypeTextBlock").text.OnNext(licenceTypeText);
 
                 // An empty name is pushed when not licenced, which replaces any earlier name.
-                string licenceeName = licencing is ViewModel.LicencingStatus.Licenced named ? named.item.Name : "";
+                string licenceeName = licencing is ViewModel.LicencingStatus.Licenced named ? named.Item.licenceeName : "";
                 @this.getTextBlock("LicenceeNameTextBlock").text.OnNext(licenceeName);
                 // F# Unit is represented as null, so null is the normal return.
                 return null;
@@ -103,7 +103,7 @@ namespace AboutWindowHandlers
                 {
                     // Personal and Business both map to "pro". Any other licence type, Academic
                     // included, maps to "edu".
-                    switch (licenced.item.LType.Tag)
+                    switch (licenced.Item.licenceType.Tag)
                     {
                         case ViewModel.LicenceType.Tags.Personal:
                         case ViewModel.LicenceType.Tags.Business:
@@ -124,7 +124,7 @@ namespace AboutWindowHandlers
                 CrossPlatformUI.Color color;
                 if (status is ViewModel.LicencingStatus.Licenced coloured)
                 {
-                    switch (coloured.item.LType.Tag)
+                    switch (coloured.Item.licenceType.Tag)
                     {
                         case ViewModel.LicenceType.Tags.Personal:
                         case ViewModel.LicenceType.Tags.Business:

@@ -10,6 +10,7 @@ using SideWindows;
 using static UIUtilsCrossPlatform;
 using static ViewModel;
 using Keys = System.Windows.Forms.Keys;
+using Color = System.Windows.Media.Color;
 
 namespace App.Settings
 {

@@ -57,7 +57,7 @@ namespace App.AboutDialogs
 				var versionStr = $"{translate.Invoke(Strings.about_version)} {version.Item1}.{version.Item2}.{version.Item3}";
 				var versionParts = new List<string> { versionStr };
 				if (testMode)
-					versionParts.Add(window.pars.oi.afr.Substring(0, 7));
+					versionParts.Add(window.pars.oi.GitSHA.Substring(0, 7));
 				if (testMode)
 					versionParts.Add("TEST MODE");
 				if (debugMode)
@@ -67,7 +67,7 @@ namespace App.AboutDialogs
 				// part shows.
 				appVersionTextBlock.text.OnNext(string.Join(" - ", versionParts));
 
-				var newyear = window.pars.oi.afs == null ? 2019 : window.pars.oi.afs.Value.Year;
+				var newyear = window.pars.oi.BuildDate == null ? 2019 : window.pars.oi.BuildDate.Value.Year;
 				window.getTextBlock("CodeByRun").text.OnNext($"©{newyear} Contoso Corporation");
 				window.getTextBlock("licencedToTextBlock").text.OnNext(translate.Invoke(Strings.about_licencedto));
 
@@ -82,12 +82,12 @@ namespace App.AboutDialogs
 				else
 				{
 					var license = ((ViewModel.LicencingStatus.Licenced)status).Item;
-					switch (license.afo.Tag)
+					switch (license.licenceType.Tag)
 					{
-						case AppLicensing.Tags.educational:
+						case ViewModel.LicenceType.Tags.Acedemic:
 							licenseType = translate.Invoke(Strings.about_acedemiclicence);
 							break;
-						case AppLicensing.Tags.business:
+						case ViewModel.LicenceType.Tags.Business:
 							licenseType = translate.Invoke(Strings.about_businesslicence);
 							break;
 						// Any tag other than educational or business shows the personal licence
@@ -101,7 +101,7 @@ namespace App.AboutDialogs
 
 				var licenceeNameTextBlock = window.getTextBlock("LicenceeNameTextBlock");
 				// An unlicensed status shows an empty name.
-				licenceeNameTextBlock.text.OnNext(status.IsNotLicenced ? "" : ((ViewModel.LicencingStatus.Licenced)status).Item.afp);
+				licenceeNameTextBlock.text.OnNext(status.IsNotLicenced ? "" : ((ViewModel.LicencingStatus.Licenced)status).Item.licenceeName);
 				return null;
 			}
 		}
@@ -114,7 +114,7 @@ namespace App.AboutDialogs
 			{
 				// An unlicensed status is not educational, so it shows "pro", but in its own
 				// colour rather than cyan.
-				bool isEducational = !status.IsNotLicenced && ((ViewModel.LicencingStatus.Licenced)status).Item.afo.Tag == AppLicensing.Tags.educational;
+				bool isEducational = !status.IsNotLicenced && ((ViewModel.LicencingStatus.Licenced)status).Item.licenceType.Tag == ViewModel.LicenceType.Tags.Acedemic;
 
 				var logoTypeTextBlock = window.getTextBlock("logoTypeTextBlock");
 				logoTypeTextBlock.text.OnNext(isEducational ? "edu" : "pro");
