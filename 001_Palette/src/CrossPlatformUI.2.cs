@@ -154,7 +154,7 @@ public static partial class CrossPlatformUI
         if (string.Equals(node.nodeTypeName, "Ellipse")){
             // Fill is pushed after the container is built because only ellipses and rectangles
             // read it; other types keep the container's initial fill.
-            extractor.fi.OnNext(OptionModule.Bind(parseColor, node.propertyMap.TryFind("Fill")));
+            extractor.background.OnNext(OptionModule.Bind(parseColor, node.propertyMap.TryFind("Fill")));
             return FSharpOption<Content>.Some(Content.NewEllipse(extractor));
         }
 
@@ -162,7 +162,7 @@ public static partial class CrossPlatformUI
             return FSharpOption<Content>.Some(Content.NewImage(extractor, new BehaviorSubject<BitmapImage>(new BitmapImage(new object[0], new object[0]))));
 
         if (string.Equals(node.nodeTypeName, "Rectangle")){
-            extractor.fi.OnNext(OptionModule.Bind(parseColor, node.propertyMap.TryFind("Fill")));
+            extractor.background.OnNext(OptionModule.Bind(parseColor, node.propertyMap.TryFind("Fill")));
             return FSharpOption<Content>.Some(Content.NewRectangle(extractor));
         }
 

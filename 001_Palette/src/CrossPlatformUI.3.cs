@@ -12,7 +12,7 @@ public static partial class CrossPlatformUI
         /// Text comes from F# structured formatting with %+A, so the output follows the type's
         /// field layout rather than a hand-written format.
         /// </summary>
-        public override string ToString() => PrintfModule.PrintFormatToString<FSharpFunc<Color, string>>(new PrintfFormat<FSharpFunc<Color, string>, Unit, string, string, Color>("%+A")).Invoke(this);
+        public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Color, string>, Unit, string, string, Color>("%+A")).Invoke(this);
 
         /// <summary>
         /// A null argument counts as smaller than any colour, so this returns 1. Ordering of two
@@ -88,7 +88,7 @@ public static partial class CrossPlatformUI
             yValue = y;
         }
 
-        public override string ToString() => PrintfModule.PrintFormatToString<FSharpFunc<Point, string>>(new PrintfFormat<FSharpFunc<Point, string>, Unit, string, string, Point>("%+A")).Invoke(this);
+        public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Point, string>, Unit, string, string, Point>("%+A")).Invoke(this);
 
         /// <summary>
         /// A null argument sorts below any point. Otherwise the comparison runs with the generic
@@ -173,7 +173,7 @@ public static partial class CrossPlatformUI
             leftDown = leftButtonDown;
         }
 
-        public override string ToString() => PrintfModule.PrintFormatToString<FSharpFunc<MouseArgs, string>>(new PrintfFormat<FSharpFunc<MouseArgs, string>, Unit, string, string, MouseArgs>("%+A")).Invoke(this);
+        public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<MouseArgs, string>, Unit, string, string, MouseArgs>("%+A")).Invoke(this);
 
         public int CompareTo(MouseArgs obj) => obj == null ? 1 : CompareTo((object)obj, LanguagePrimitives.GenericComparer);
 
@@ -282,9 +282,9 @@ public static partial class CrossPlatformUI
 
         [global::System.Diagnostics.DebuggerNonUserCode]
         [global::System.Runtime.CompilerServices.SpecialName]
-        internal object __DebugDisplay() => PrintfModule.PrintFormatToString<FSharpFunc<Cursor, string>>(new PrintfFormat<FSharpFunc<Cursor, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+        internal object __DebugDisplay() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Cursor, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
 
-        public override string ToString() => PrintfModule.PrintFormatToString<FSharpFunc<Cursor, string>>(new PrintfFormat<FSharpFunc<Cursor, string>, Unit, string, string, Cursor>("%+A")).Invoke(this);
+        public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Cursor, string>, Unit, string, string, Cursor>("%+A")).Invoke(this);
 
         public int CompareTo(Cursor obj)
         {
@@ -389,14 +389,14 @@ public static partial class CrossPlatformUI
         internal double rectHeight;
 
         /// <summary>
-        /// X2 and Y2 return the x and y given to the constructor. Indexes 0 to 3 fix the field
+        /// x and y return the x and y given to the constructor. Indexes 0 to 3 fix the field
         /// order for F# reflection and printing.
         /// </summary>
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public double X2 => rectX;
+        public double x => rectX;
 
         [CompilationMapping(SourceConstructFlags.Field, 1)]
-        public double Y2 => rectY;
+        public double y => rectY;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
         public double width => rectWidth;
@@ -412,7 +412,7 @@ public static partial class CrossPlatformUI
             rectHeight = height;
         }
 
-        public override string ToString() => PrintfModule.PrintFormatToString<FSharpFunc<Rectangle, string>>(new PrintfFormat<FSharpFunc<Rectangle, string>, Unit, string, string, Rectangle>("%+A")).Invoke(this);
+        public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Rectangle, string>, Unit, string, string, Rectangle>("%+A")).Invoke(this);
 
         /// <summary>
         /// A null argument sorts below any rectangle. X is compared here, with the comparer used

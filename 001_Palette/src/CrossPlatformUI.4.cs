@@ -15,7 +15,7 @@ public static partial class CrossPlatformUI
   [Serializable]
   [DebuggerDisplay("{__DebugDisplay(),nq}")]
   [CompilationMapping(SourceConstructFlags.SumType)]
-  public sealed class FontWeight : IEquatable<FontWeight>, IStructuralEquatable, IComparable<FontWeight>, IComparable, IStructuralComparable
+  public sealed partial class FontWeight : IEquatable<FontWeight>, IStructuralEquatable, IComparable<FontWeight>, IComparable, IStructuralComparable
   {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly int _tag;

@@ -9,7 +9,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Reflection;
 using Microsoft.FSharp.Quotations;
 using Newtonsoft.Json;
-using Portable.Xaml;
+
 using System.Reactive;
 using System.Reactive.Subjects;
 
@@ -262,7 +262,7 @@ public static partial class CrossPlatformUI
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public sealed class AnimationType : IEquatable<AnimationType>, IStructuralEquatable, IComparable<AnimationType>, IComparable, IStructuralComparable
+    public sealed partial class AnimationType : IEquatable<AnimationType>, IStructuralEquatable, IComparable<AnimationType>, IComparable, IStructuralComparable
     {
         /// <summary>
         /// The tag must stay within 0 to 6 and match the UnionCase index on the matching property.

@@ -434,7 +434,7 @@ public static partial class CrossPlatformUI
     {
       // A null argument sorts before a non-null node (this returns 1). Ordering of two nodes is
       // delegated to cr, whose rule is not shown here.
-      return this == null ? obj == null ? 0 : -1 : obj == null ? 1 : CrossPlatformUI.cr(this, obj, null);
+      return this == null ? obj == null ? 0 : -1 : obj == null ? 1 : CrossPlatformUI.CompareReaderNodes(this, obj, null);
     }
     public int CompareTo(object obj)
     {
@@ -447,7 +447,7 @@ public static partial class CrossPlatformUI
       ReaderNode y = (ReaderNode)obj;
       // Same null ordering as the typed overload, but field comparison goes through cs with the
       // caller's comparer.
-      return this == null ? y == null ? 0 : -1 : y == null ? 1 : CrossPlatformUI.cs(comp, this, y, null);
+      return this == null ? y == null ? 0 : -1 : y == null ? 1 : CrossPlatformUI.CompareReaderNodesWith(comp, this, y, null);
     }
     public int GetHashCode(System.Collections.IEqualityComparer comp)
     {

@@ -76,7 +76,7 @@ public static partial class CrossPlatformUI
               if (object.ReferenceEquals(tmp, null)) {
                 return false;
               } else {
-                return global::CrossPlatformUI.EqualsContainerWithComparer(this, tmp, comp, null);
+                return global::CrossPlatformUI.ContainersEqual(this, tmp, comp, null);
               }
             }
         }
@@ -86,7 +86,7 @@ public static partial class CrossPlatformUI
               if (this == null) {
                 return obj == null;
             } else {
-              return !object.ReferenceEquals(obj, null) && ((global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<FSharpOption<string>>>(nameState, obj.nameState))) && (borderState == obj.borderState) && ((global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<FSharpOption<double>>>(widthState, obj.widthState))) && ((global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<FSharpOption<double>>>(heightState, obj.heightState))) && global::CrossPlatformUI.EqualsContainerFields(this, obj, null);
+              return !object.ReferenceEquals(obj, null) && ((global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<FSharpOption<string>>>(nameState, obj.nameState))) && (borderState == obj.borderState) && ((global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<FSharpOption<double>>>(widthState, obj.widthState))) && ((global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<FSharpOption<double>>>(heightState, obj.heightState))) && global::CrossPlatformUI.ContainersStrictlyEqual(this, obj, null);
             }
         }
     

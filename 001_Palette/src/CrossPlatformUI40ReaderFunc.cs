@@ -209,33 +209,33 @@ public static partial class CrossPlatformUI
             {
                 case Content.Tags.Image:
                     var image = (Content.Image)content;
-                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithImage(content), image.item1.fa.Value);
+                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithImage(content), image.item1.name.Value);
                 case Content.Tags.TextBlock:
                     var textBlock = (Content.TextBlock)content;
-                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithTextBlock(content), textBlock.item1.fa.Value);
+                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithTextBlock(content), textBlock.item1.name.Value);
                 case Content.Tags.Grid:
                     var grid = (Content.Grid)content;
-                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithGrid(content), grid.item1.fa.Value);
+                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithGrid(content), grid.item1.name.Value);
                 case Content.Tags.Canvas:
                     var canvas = (Content.Canvas)content;
-                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithCanvas(content), canvas.item1.fa.Value);
+                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithCanvas(content), canvas.item1.name.Value);
                 case Content.Tags.StackPanel:
                     var stackPanel = (Content.StackPanel)content;
-                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithStackPanel(content), stackPanel.item1.fa.Value);
+                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithStackPanel(content), stackPanel.item1.name.Value);
                 case Content.Tags.Border:
                     var border = (Content.Border)content;
-                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithBorder(content), border.item1.fa.Value);
+                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithBorder(content), border.item1.name.Value);
                 case Content.Tags.Rectangle:
                     var rectangle = (Content.Rectangle)content;
                     // Rectangle and Ellipse keep their name settings in a field called item, while
                     // the other cases use item1.
-                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithRectangle(content), rectangle.item.fa.Value);
+                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithRectangle(content), rectangle.item.name.Value);
                 case Content.Tags.Ellipse:
                     var ellipse = (Content.Ellipse)content;
-                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithEllipse(content), ellipse.item.fa.Value);
+                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithEllipse(content), ellipse.item.name.Value);
                 case Content.Tags.Window:
                     var window = (Content.Window)content;
-                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithWindow(content), window.item1.fa.Value);
+                    return OptionModule.Map<string, Tuple<string, Content>>(new PairWithWindow(content), window.item1.name.Value);
             }
 
             throw new MatchFailureException("\\\\host.example\\Dropbox\\Projects\\MelriTra Projects\\MelriTra\\CrossPlatformUI\\CrossPlatformUI.fs", 624, 18);
@@ -589,22 +589,22 @@ public static partial class CrossPlatformUI
 
                 // Four pieces fill all four Color arguments in order. Any other count uses 255 for
                 // the first argument and reads the first three pieces. For "#FF112233", the pieces
-                // are "FF", "11", "22" and "33". For "#112233", the call is Color(255, cu("11"),
-                // cu("22"), cu("33")).
+                // are "FF", "11", "22" and "33". For "#112233", the call is Color(255, ParseHexByte("11"),
+                // ParseHexByte("22"), ParseHexByte("33")).
                 if (arrssplitstr.Length == 4)
                 {
-                    color = new Color(cu(arrssplitstr[0]),
-                                cu(arrssplitstr[1]),
-                                cu(arrssplitstr[2]),
-                                cu(arrssplitstr[3]));
+                    color = new Color(ParseHexByte(arrssplitstr[0]),
+                                ParseHexByte(arrssplitstr[1]),
+                                ParseHexByte(arrssplitstr[2]),
+                                ParseHexByte(arrssplitstr[3]));
                 }
                 else
                 {
                     // With fewer than three pieces, such as "#1122", indexing throws, and the
                     // result becomes None.
-                    color = new Color(255, cu(arrssplitstr[0]),
-                                cu(arrssplitstr[1]),
-                                cu(arrssplitstr[2]));
+                    color = new Color(255, ParseHexByte(arrssplitstr[0]),
+                                ParseHexByte(arrssplitstr[1]),
+                                ParseHexByte(arrssplitstr[2]));
                 }
 
                 return FSharpOption<Color>.Some(color);

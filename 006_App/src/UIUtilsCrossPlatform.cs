@@ -346,6 +346,8 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   internal sealed partial class LangLabelMapper : OptimizedClosures.FSharpFunc<ViewModel.Lang, FSharpList<Tuple<ViewModel.Lang, string>>, string> {
     internal LangLabelMapper(){
     }
+
+    public override string Invoke (ViewModel.Lang lang, FSharpList<Tuple<ViewModel.Lang, string>> strList)  {return UIStrings.getString(lang, strList);}
   }
 
   internal sealed class HoverEnterHandler : FSharpFunc<MouseArgs, Unit> {
@@ -404,6 +406,8 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
     internal DpiChangeHandler(FSharpFunc<FSharpFunc<Tuple<a, a>, a>, Unit> dpiChange){
       this.dpiChange = dpiChange;
     }
+
+    public override Unit Invoke (bool isHighRes)  {return dpiChange.Invoke(new ResolutionSelector<a>(isHighRes));}
   }
 
   /// <summary>

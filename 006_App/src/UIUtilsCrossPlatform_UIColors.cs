@@ -7,6 +7,7 @@ using static CrossPlatformUI;
   /// veryLightGray is a System.Drawing.Color for callers needing that type.
   /// </summary>
   public static class UIColors {
+    public static Color toCol(byte a, byte r, byte g, byte b) {return new Color(a, r, g, b);}
     public static Color yellow {get{return ThemeResources.YellowColor;}}
     public static Color magenta {get{return ThemeResources.PinkColor;}}
     public static Color cyan {get{return ThemeResources.LightBlueColor;}}

@@ -1,10 +1,11 @@
-using EpicPenCommonUtils;
+
 using FSharp.Control.Reactive;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 namespace Palette
@@ -95,7 +96,7 @@ public static partial class CrossPlatformUI
     internal static IObservable<double> CombinedHeightObservable(CrossPlatformUI.Container c)
     {
       CrossPlatformUI.EpicPenUIImplementationUtils.PaddingHeightCombiner combiner = new CrossPlatformUI.EpicPenUIImplementationUtils.PaddingHeightCombiner();
-      IObservable<double> observable = ObservableModule.map<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>((FSharpFunc<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>) combiner, ObservableModule.combineLatest<Tuple<double, double, double, double>, FSharpOption<double>>((IObservable<Tuple<double, double, double, double>>) c.fg, (IObservable<FSharpOption<double>>) c.fd));
+      IObservable<double> observable = ObservableModule.map<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>((FSharpFunc<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>) combiner, ObservableModule.combineLatest<Tuple<double, double, double, double>, FSharpOption<double>>((IObservable<Tuple<double, double, double, double>>) c.margin, (IObservable<FSharpOption<double>>) c.height));
       return observable;
     }
 
@@ -112,7 +113,7 @@ public static partial class CrossPlatformUI
     {
       FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> previousChildren = new FSharpRef<Tuple<CrossPlatformUI.Content, T>[]>(new Tuple<CrossPlatformUI.Content, T>[0]);
       FSharpRef<FSharpList<IDisposable>> childHeightDisp = new FSharpRef<FSharpList<IDisposable>>(FSharpList<IDisposable>.Empty);
-      return Utils.robustSubscribe<CrossPlatformUI.Content[]>((FSharpFunc<CrossPlatformUI.Content[], Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildrenUpdater<T>(absToNative, addChild, removeChild, isStackPanel, previousChildren, childHeightDisp), children);
+      return UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.Content[]>((FSharpFunc<CrossPlatformUI.Content[], Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildrenUpdater<T>(absToNative, addChild, removeChild, isStackPanel, previousChildren, childHeightDisp), children);
     }
 
     /// <summary>
@@ -126,7 +127,7 @@ public static partial class CrossPlatformUI
       CrossPlatformUI.TextBlock textBlock1 = CrossPlatformUI.createNewTextBlock();
       CrossPlatformUI.Container container2 = CrossPlatformUI.createNewContainer();
       CrossPlatformUI.TextBlock textBlock2 = CrossPlatformUI.createNewTextBlock();
-      ((SubjectBase<FontWeight>) textBlock2.em).OnNext(FontWeight.Bold);
+      ((SubjectBase<FontWeight>) textBlock2.fontWeight).OnNext(FontWeight.Bold);
       CrossPlatformUI.Container container3 = CrossPlatformUI.createNewContainer();
       // A BehaviorSubject replays this array to anyone who subscribes later, so the panel receives
       // both children at once.
@@ -135,7 +136,7 @@ public static partial class CrossPlatformUI
         CrossPlatformUI.Content.NewTextBlock(container1, textBlock1),
         CrossPlatformUI.Content.NewTextBlock(container2, textBlock2)
       });
-      Utils.robustSubscribe<Tuple<string, FSharpOption<string>>>((FSharpFunc<Tuple<string, FSharpOption<string>>, Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.TooltipTextUpdater(container1, textBlock1, container2, textBlock2), toolTip);
+      UIUtilsCrossPlatform.robustSubscribe<Tuple<string, FSharpOption<string>>>((FSharpFunc<Tuple<string, FSharpOption<string>>, Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.TooltipTextUpdater(container1, textBlock1, container2, textBlock2), toolTip);
       return CrossPlatformUI.Content.NewStackPanel(container3, children);
     }
 
@@ -146,6 +147,8 @@ public static partial class CrossPlatformUI
       internal HeightAggregator()
       {
       }
+
+      public override double Invoke(IList<double> heights) => Enumerable.Sum(heights);
     }
 
     [Serializable]
@@ -161,8 +164,8 @@ public static partial class CrossPlatformUI
       /// </summary>
       public override Unit Invoke(double h)
       {
-        Tuple<double, double, double, double> contents = CrossPlatformUI.getContentContainer(this.child).fg.Value;
-        ((SubjectBase<Tuple<double, double, double, double>>) CrossPlatformUI.getContentContainer(this.child).fh).OnNext(new Tuple<double, double, double, double>(0.0, h, 0.0, 0.0));
+        Tuple<double, double, double, double> contents = CrossPlatformUI.getContentContainer(this.child).margin.Value;
+        ((SubjectBase<Tuple<double, double, double, double>>) CrossPlatformUI.getContentContainer(this.child).marginPrivate).OnNext(new Tuple<double, double, double, double>(0.0, h, 0.0, 0.0));
         return (Unit) null;
       }
     }
@@ -225,7 +228,7 @@ public static partial class CrossPlatformUI
           FSharpFunc<IList<double>, double> func = method;
           for (int i2 = 0; i2 < source.Length; ++i2)
             source[i2] = CrossPlatformUI.EpicPenUIImplementationUtils.CombinedHeightObservable(containerArray2[i2]);
-          IDisposable fsharpIDisposable = Utils.robustSubscribe<double>((FSharpFunc<double, Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildHeightSetter(child), ObservableModule.map<IList<double>, double>(func, Observable.CombineLatest<double>((IEnumerable<IObservable<double>>) source)));
+          IDisposable fsharpIDisposable = UIUtilsCrossPlatform.robustSubscribe<double>((FSharpFunc<double, Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildHeightSetter(child), ObservableModule.map<IList<double>, double>(func, Observable.CombineLatest<double>((IEnumerable<IObservable<double>>) source)));
           this.childHeightDisp.contents = FSharpList<IDisposable>.Cons(fsharpIDisposable, this.childHeightDisp.contents);
         }
         Tuple<CrossPlatformUI.Content, T>[] array2 = this.previousChildren.contents;
@@ -411,20 +414,20 @@ public static partial class CrossPlatformUI
       {
         string str = tupledArg.Item1;
         FSharpOption<string> fsharpOption = tupledArg.Item2;
-        ((SubjectBase<string>) this.textBlock1.ek).OnNext(str);
+        ((SubjectBase<string>) this.textBlock1.text).OnNext(str);
         if (fsharpOption == null)
         {
-          ((SubjectBase<FSharpOption<double>>) this.textBlock2Container.fd).OnNext(FSharpOption<double>.Some(0.0));
-          ((SubjectBase<bool>) this.textBlock2Container.fo).OnNext(false);
-          ((SubjectBase<Tuple<double, double, double, double>>) this.textBlock1Container.fg).OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 0.0));
+          ((SubjectBase<FSharpOption<double>>) this.textBlock2Container.height).OnNext(FSharpOption<double>.Some(0.0));
+          ((SubjectBase<bool>) this.textBlock2Container.visible).OnNext(false);
+          ((SubjectBase<Tuple<double, double, double, double>>) this.textBlock1Container.margin).OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 0.0));
           return (Unit) null;
         }
         FSharpOption<string> fsharpOption1 = fsharpOption;
         string toFormat = fsharpOption1.Value;
-        ((SubjectBase<string>) this.textBlock2.ek).OnNext(PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("(%s)")).Invoke(toFormat));
-        ((SubjectBase<FSharpOption<double>>) this.textBlock2Container.fd).OnNext((FSharpOption<double>) null);
-        ((SubjectBase<bool>) this.textBlock2Container.fo).OnNext(true);
-        ((SubjectBase<Tuple<double, double, double, double>>) this.textBlock1Container.fg).OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 2.0));
+        ((SubjectBase<string>) this.textBlock2.text).OnNext(PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("(%s)")).Invoke(toFormat));
+        ((SubjectBase<FSharpOption<double>>) this.textBlock2Container.height).OnNext((FSharpOption<double>) null);
+        ((SubjectBase<bool>) this.textBlock2Container.visible).OnNext(true);
+        ((SubjectBase<Tuple<double, double, double, double>>) this.textBlock1Container.margin).OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 2.0));
         return (Unit) null;
       }
     }
