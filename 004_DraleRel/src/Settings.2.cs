@@ -25,10 +25,10 @@ public static partial class Settings
             {
                 return 1;
             }
-            // ze is compared first, so it has the highest priority. It goes through its own
+            // brushSize is compared first, so it has the highest priority. It goes through its own
             // structural CompareTo with the F# generic comparer, which orders its inner values as
-            // well. ze must be non-null on this instance, since the call is made on it.
-            int index1 = ze.CompareTo((object) obj.ze, LanguagePrimitives.GenericComparer);
+            // well. brushSize must be non-null on this instance, since the call is made on it.
+            int index1 = brushSize.CompareTo((object) obj.brushSize, LanguagePrimitives.GenericComparer);
             // Any nonzero value ends the comparison at once with the value the comparer gave, and
             // only a tie falls through to the next field. Callers should test the sign, not the
             // size. Raw comparer results pass through unchanged, so a value other than -1 or 1 can
@@ -40,103 +40,103 @@ public static partial class Settings
             // Option fields follow F# generic comparison. None sorts before any Some, and two Some
             // values compare by their contents, here PenSize. For example, None against Some of
             // any pen size gives a negative result, whatever that size is.
-            int index2 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, zf, obj.zf);
+            int index2 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, textSize, obj.textSize);
             if (index2 < 0)
                 return index2;
             if (index2 > 0)
                 return index2;
-            int index3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, zg, obj.zg);
+            int index3 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, highlighterSize, obj.highlighterSize);
             if (index3 < 0)
                 return index3;
             if (index3 > 0)
                 return index3;
-            int index4 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, zh, obj.zh);
+            int index4 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, lineSize, obj.lineSize);
             if (index4 < 0)
                 return index4;
             if (index4 > 0)
                 return index4;
-            int index5 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, zi, obj.zi);
+            int index5 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, arrowSize, obj.arrowSize);
             if (index5 < 0)
                 return index5;
             if (index5 > 0)
                 return index5;
-            int index6 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, zj, obj.zj);
+            int index6 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, ellipseSize, obj.ellipseSize);
             if (index6 < 0)
                 return index6;
             if (index6 > 0)
                 return index6;
-            int index7 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, zk, obj.zk);
+            int index7 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<PenSize>>(LanguagePrimitives.GenericComparer, rectangleSize, obj.rectangleSize);
             if (index7 < 0)
                 return index7;
             if (index7 > 0)
                 return index7;
-            // zl goes through the non-generic IComparer, and the result is clamped to its sign, so
+            // rememberContentWhenClosed goes through the non-generic IComparer, and the result is clamped to its sign, so
             // a raw 5 becomes 1 and a raw -3 becomes -1. Compare runs a second time whenever the
             // first result is not negative, so it must give the same answer for the same pair.
-            int index8 = ((IComparer) LanguagePrimitives.GenericComparer).Compare(zl, obj.zl) < 0 ? -1 : ((IComparer) LanguagePrimitives.GenericComparer).Compare(zl, obj.zl) <= 0 ? 0 : 1;
+            int index8 = ((IComparer) LanguagePrimitives.GenericComparer).Compare(rememberContentWhenClosed, obj.rememberContentWhenClosed) < 0 ? -1 : ((IComparer) LanguagePrimitives.GenericComparer).Compare(rememberContentWhenClosed, obj.rememberContentWhenClosed) <= 0 ? 0 : 1;
             if (index8 < 0)
                 return index8;
             if (index8 > 0)
                 return index8;
             // Optional flags order as None, then Some false, then Some true.
-            int index9 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, zm, obj.zm);
+            int index9 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, eachToolTracksItsOwnSize, obj.eachToolTracksItsOwnSize);
             if (index9 < 0)
                 return index9;
             if (index9 > 0)
                 return index9;
-            int index10 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, zn, obj.zn);
+            int index10 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, toolbarAlwaysVisibleWhenInkVisible, obj.toolbarAlwaysVisibleWhenInkVisible);
             if (index10 < 0)
                 return index10;
             if (index10 > 0)
                 return index10;
-            int index11 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, zo, obj.zo);
+            int index11 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, showCurrentToolTooltip, obj.showCurrentToolTooltip);
             if (index11 < 0)
                 return index11;
             if (index11 > 0)
                 return index11;
-            int index12 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, zp, obj.zp);
+            int index12 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, mouseWheelChangesPenSize, obj.mouseWheelChangesPenSize);
             if (index12 < 0)
                 return index12;
             if (index12 > 0)
                 return index12;
-            int index13 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, zq, obj.zq);
+            int index13 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, toolbarDoesNotMoveWhenSystemTrayIconClicked, obj.toolbarDoesNotMoveWhenSystemTrayIconClicked);
             if (index13 < 0)
                 return index13;
             if (index13 > 0)
                 return index13;
-            int index14 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, zr, obj.zr);
+            int index14 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, startOnWindowsLogin, obj.startOnWindowsLogin);
             if (index14 < 0)
                 return index14;
             if (index14 > 0)
                 return index14;
-            int index15 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, zs, obj.zs);
+            int index15 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, checkForUpdatesOnStartup, obj.checkForUpdatesOnStartup);
             if (index15 < 0)
                 return index15;
             if (index15 > 0)
                 return index15;
-            // Uses the same sign-clamped comparison as zl, here for zt and then zu.
-            int index16 = ((IComparer) LanguagePrimitives.GenericComparer).Compare(zt, obj.zt) < 0 ? -1 : ((IComparer) LanguagePrimitives.GenericComparer).Compare(zt, obj.zt) <= 0 ? 0 : 1;
+            // Uses the same sign-clamped comparison as rememberContentWhenClosed, here for sendStatistics and then enableHotkeys.
+            int index16 = ((IComparer) LanguagePrimitives.GenericComparer).Compare(sendStatistics, obj.sendStatistics) < 0 ? -1 : ((IComparer) LanguagePrimitives.GenericComparer).Compare(sendStatistics, obj.sendStatistics) <= 0 ? 0 : 1;
             if (index16 < 0)
                 return index16;
             if (index16 > 0)
                 return index16;
-            int index17 = ((IComparer) LanguagePrimitives.GenericComparer).Compare(zu, obj.zu) < 0 ? -1 : ((IComparer) LanguagePrimitives.GenericComparer).Compare(zu, obj.zu) <= 0 ? 0 : 1;
+            int index17 = ((IComparer) LanguagePrimitives.GenericComparer).Compare(enableHotkeys, obj.enableHotkeys) < 0 ? -1 : ((IComparer) LanguagePrimitives.GenericComparer).Compare(enableHotkeys, obj.enableHotkeys) <= 0 ? 0 : 1;
             if (index17 < 0)
                 return index17;
             if (index17 > 0)
                 return index17;
             // In this Color option, None sorts first. Two Some values are ordered by the generic
             // comparer, so their order depends on how Color itself compares.
-            int index18 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Color>>(LanguagePrimitives.GenericComparer, zv, obj.zv);
+            int index18 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Color>>(LanguagePrimitives.GenericComparer, brushColor, obj.brushColor);
             if (index18 < 0)
                 return index18;
             if (index18 > 0)
                 return index18;
-            // zw is a (key, list of keys, flag) tuple compared inline, part by part: Item1 first,
+            // inkVisibleHotkey is a (key, list of keys, flag) tuple compared inline, part by part: Item1 first,
             // then the list, then the flag. Both tuples must be non-null, since their items are
             // read directly without a check.
-            Tuple<Key, FSharpList<Key>, bool> tuple1 = zw;
-            Tuple<Key, FSharpList<Key>, bool> tuple2 = obj.zw;
+            Tuple<Key, FSharpList<Key>, bool> tuple1 = inkVisibleHotkey;
+            Tuple<Key, FSharpList<Key>, bool> tuple2 = obj.inkVisibleHotkey;
             // One comparer instance serves all three parts. The key in Item1 and the keys inside
             // the list are therefore ordered the same way.
             IComparer genericComparer1 = LanguagePrimitives.GenericComparer;
@@ -163,11 +163,11 @@ public static partial class Settings
                 return index21;
             if (index21 > 0)
                 return index21;
-            // zx and each tuple field after it, through aas, repeat the zw steps. Their written
-            // order sets their priority: zx is consulted only when zw ties, zy only when zx ties,
+            // cursorHotkey and each tuple field after it, through miniColorPallet4HotKey, repeat the inkVisibleHotkey steps. Their written
+            // order sets their priority: cursorHotkey is consulted only when inkVisibleHotkey ties, pencilHotkey only when cursorHotkey ties,
             // and so on down the chain.
-            Tuple<Key, FSharpList<Key>, bool> tuple5 = zx;
-            Tuple<Key, FSharpList<Key>, bool> tuple6 = obj.zx;
+            Tuple<Key, FSharpList<Key>, bool> tuple5 = cursorHotkey;
+            Tuple<Key, FSharpList<Key>, bool> tuple6 = obj.cursorHotkey;
             IComparer genericComparer2 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple7 = tuple5;
             Tuple<Key, FSharpList<Key>, bool> tuple8 = tuple6;
@@ -184,8 +184,8 @@ public static partial class Settings
                 return index24;
             if (index24 > 0)
                 return index24;
-            Tuple<Key, FSharpList<Key>, bool> tuple9 = zy;
-            Tuple<Key, FSharpList<Key>, bool> tuple10 = obj.zy;
+            Tuple<Key, FSharpList<Key>, bool> tuple9 = pencilHotkey;
+            Tuple<Key, FSharpList<Key>, bool> tuple10 = obj.pencilHotkey;
             IComparer genericComparer3 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple11 = tuple9;
             Tuple<Key, FSharpList<Key>, bool> tuple12 = tuple10;
@@ -202,8 +202,8 @@ public static partial class Settings
                 return index27;
             if (index27 > 0)
                 return index27;
-            Tuple<Key, FSharpList<Key>, bool> tuple13 = zz;
-            Tuple<Key, FSharpList<Key>, bool> tuple14 = obj.zz;
+            Tuple<Key, FSharpList<Key>, bool> tuple13 = highlighterHotkey;
+            Tuple<Key, FSharpList<Key>, bool> tuple14 = obj.highlighterHotkey;
             IComparer genericComparer4 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple15 = tuple13;
             Tuple<Key, FSharpList<Key>, bool> tuple16 = tuple14;
@@ -220,8 +220,8 @@ public static partial class Settings
                 return index30;
             if (index30 > 0)
                 return index30;
-            Tuple<Key, FSharpList<Key>, bool> tuple17 = aaa;
-            Tuple<Key, FSharpList<Key>, bool> tuple18 = obj.aaa;
+            Tuple<Key, FSharpList<Key>, bool> tuple17 = eraserHotkey;
+            Tuple<Key, FSharpList<Key>, bool> tuple18 = obj.eraserHotkey;
             IComparer genericComparer5 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple19 = tuple17;
             Tuple<Key, FSharpList<Key>, bool> tuple20 = tuple18;
@@ -238,8 +238,8 @@ public static partial class Settings
                 return index33;
             if (index33 > 0)
                 return index33;
-            Tuple<Key, FSharpList<Key>, bool> tuple21 = aab;
-            Tuple<Key, FSharpList<Key>, bool> tuple22 = obj.aab;
+            Tuple<Key, FSharpList<Key>, bool> tuple21 = undoHotkey;
+            Tuple<Key, FSharpList<Key>, bool> tuple22 = obj.undoHotkey;
             IComparer genericComparer6 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple23 = tuple21;
             Tuple<Key, FSharpList<Key>, bool> tuple24 = tuple22;
@@ -256,8 +256,8 @@ public static partial class Settings
                 return index36;
             if (index36 > 0)
                 return index36;
-            Tuple<Key, FSharpList<Key>, bool> tuple25 = aac;
-            Tuple<Key, FSharpList<Key>, bool> tuple26 = obj.aac;
+            Tuple<Key, FSharpList<Key>, bool> tuple25 = clearHotkey;
+            Tuple<Key, FSharpList<Key>, bool> tuple26 = obj.clearHotkey;
             IComparer genericComparer7 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple27 = tuple25;
             Tuple<Key, FSharpList<Key>, bool> tuple28 = tuple26;
@@ -274,8 +274,8 @@ public static partial class Settings
                 return index39;
             if (index39 > 0)
                 return index39;
-            Tuple<Key, FSharpList<Key>, bool> tuple29 = aad;
-            Tuple<Key, FSharpList<Key>, bool> tuple30 = obj.aad;
+            Tuple<Key, FSharpList<Key>, bool> tuple29 = screenshotHotkey;
+            Tuple<Key, FSharpList<Key>, bool> tuple30 = obj.screenshotHotkey;
             IComparer genericComparer8 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple31 = tuple29;
             Tuple<Key, FSharpList<Key>, bool> tuple32 = tuple30;
@@ -292,8 +292,8 @@ public static partial class Settings
                 return index42;
             if (index42 > 0)
                 return index42;
-            Tuple<Key, FSharpList<Key>, bool> tuple33 = aae;
-            Tuple<Key, FSharpList<Key>, bool> tuple34 = obj.aae;
+            Tuple<Key, FSharpList<Key>, bool> tuple33 = strokeSizeUpHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple34 = obj.strokeSizeUpHotKey;
             IComparer genericComparer9 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple35 = tuple33;
             Tuple<Key, FSharpList<Key>, bool> tuple36 = tuple34;
@@ -310,8 +310,8 @@ public static partial class Settings
                 return index45;
             if (index45 > 0)
                 return index45;
-            Tuple<Key, FSharpList<Key>, bool> tuple37 = aaf;
-            Tuple<Key, FSharpList<Key>, bool> tuple38 = obj.aaf;
+            Tuple<Key, FSharpList<Key>, bool> tuple37 = strokSizeDownHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple38 = obj.strokSizeDownHotKey;
             IComparer genericComparer10 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple39 = tuple37;
             Tuple<Key, FSharpList<Key>, bool> tuple40 = tuple38;
@@ -328,8 +328,8 @@ public static partial class Settings
                 return index48;
             if (index48 > 0)
                 return index48;
-            Tuple<Key, FSharpList<Key>, bool> tuple41 = aag;
-            Tuple<Key, FSharpList<Key>, bool> tuple42 = obj.aag;
+            Tuple<Key, FSharpList<Key>, bool> tuple41 = lineHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple42 = obj.lineHotKey;
             IComparer genericComparer11 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple43 = tuple41;
             Tuple<Key, FSharpList<Key>, bool> tuple44 = tuple42;
@@ -346,8 +346,8 @@ public static partial class Settings
                 return index51;
             if (index51 > 0)
                 return index51;
-            Tuple<Key, FSharpList<Key>, bool> tuple45 = aah;
-            Tuple<Key, FSharpList<Key>, bool> tuple46 = obj.aah;
+            Tuple<Key, FSharpList<Key>, bool> tuple45 = ellipseHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple46 = obj.ellipseHotKey;
             IComparer genericComparer12 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple47 = tuple45;
             Tuple<Key, FSharpList<Key>, bool> tuple48 = tuple46;
@@ -364,8 +364,8 @@ public static partial class Settings
                 return index54;
             if (index54 > 0)
                 return index54;
-            Tuple<Key, FSharpList<Key>, bool> tuple49 = aai;
-            Tuple<Key, FSharpList<Key>, bool> tuple50 = obj.aai;
+            Tuple<Key, FSharpList<Key>, bool> tuple49 = rectangleHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple50 = obj.rectangleHotKey;
             IComparer genericComparer13 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple51 = tuple49;
             Tuple<Key, FSharpList<Key>, bool> tuple52 = tuple50;
@@ -382,8 +382,8 @@ public static partial class Settings
                 return index57;
             if (index57 > 0)
                 return index57;
-            Tuple<Key, FSharpList<Key>, bool> tuple53 = aaj;
-            Tuple<Key, FSharpList<Key>, bool> tuple54 = obj.aaj;
+            Tuple<Key, FSharpList<Key>, bool> tuple53 = arrowHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple54 = obj.arrowHotKey;
             IComparer genericComparer14 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple55 = tuple53;
             Tuple<Key, FSharpList<Key>, bool> tuple56 = tuple54;
@@ -400,8 +400,8 @@ public static partial class Settings
                 return index60;
             if (index60 > 0)
                 return index60;
-            Tuple<Key, FSharpList<Key>, bool> tuple57 = aak;
-            Tuple<Key, FSharpList<Key>, bool> tuple58 = obj.aak;
+            Tuple<Key, FSharpList<Key>, bool> tuple57 = textHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple58 = obj.textHotKey;
             IComparer genericComparer15 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple59 = tuple57;
             Tuple<Key, FSharpList<Key>, bool> tuple60 = tuple58;
@@ -418,8 +418,8 @@ public static partial class Settings
                 return index63;
             if (index63 > 0)
                 return index63;
-            Tuple<Key, FSharpList<Key>, bool> tuple61 = aal;
-            Tuple<Key, FSharpList<Key>, bool> tuple62 = obj.aal;
+            Tuple<Key, FSharpList<Key>, bool> tuple61 = whiteboardHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple62 = obj.whiteboardHotKey;
             IComparer genericComparer16 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple63 = tuple61;
             Tuple<Key, FSharpList<Key>, bool> tuple64 = tuple62;
@@ -436,8 +436,8 @@ public static partial class Settings
                 return index66;
             if (index66 > 0)
                 return index66;
-            Tuple<Key, FSharpList<Key>, bool> tuple65 = aam;
-            Tuple<Key, FSharpList<Key>, bool> tuple66 = obj.aam;
+            Tuple<Key, FSharpList<Key>, bool> tuple65 = blackboardHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple66 = obj.blackboardHotKey;
             IComparer genericComparer17 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple67 = tuple65;
             Tuple<Key, FSharpList<Key>, bool> tuple68 = tuple66;
@@ -454,8 +454,8 @@ public static partial class Settings
                 return index69;
             if (index69 > 0)
                 return index69;
-            Tuple<Key, FSharpList<Key>, bool> tuple69 = aan;
-            Tuple<Key, FSharpList<Key>, bool> tuple70 = obj.aan;
+            Tuple<Key, FSharpList<Key>, bool> tuple69 = lastColorHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple70 = obj.lastColorHotKey;
             IComparer genericComparer18 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple71 = tuple69;
             Tuple<Key, FSharpList<Key>, bool> tuple72 = tuple70;
@@ -472,8 +472,8 @@ public static partial class Settings
                 return index72;
             if (index72 > 0)
                 return index72;
-            Tuple<Key, FSharpList<Key>, bool> tuple73 = aao;
-            Tuple<Key, FSharpList<Key>, bool> tuple74 = obj.aao;
+            Tuple<Key, FSharpList<Key>, bool> tuple73 = toggleToolbarVisibleHotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple74 = obj.toggleToolbarVisibleHotKey;
             IComparer genericComparer19 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple75 = tuple73;
             Tuple<Key, FSharpList<Key>, bool> tuple76 = tuple74;
@@ -490,8 +490,8 @@ public static partial class Settings
                 return index75;
             if (index75 > 0)
                 return index75;
-            Tuple<Key, FSharpList<Key>, bool> tuple77 = aap;
-            Tuple<Key, FSharpList<Key>, bool> tuple78 = obj.aap;
+            Tuple<Key, FSharpList<Key>, bool> tuple77 = miniColorPallet1HotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple78 = obj.miniColorPallet1HotKey;
             IComparer genericComparer20 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple79 = tuple77;
             Tuple<Key, FSharpList<Key>, bool> tuple80 = tuple78;
@@ -508,8 +508,8 @@ public static partial class Settings
                 return index78;
             if (index78 > 0)
                 return index78;
-            Tuple<Key, FSharpList<Key>, bool> tuple81 = aaq;
-            Tuple<Key, FSharpList<Key>, bool> tuple82 = obj.aaq;
+            Tuple<Key, FSharpList<Key>, bool> tuple81 = miniColorPallet2HotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple82 = obj.miniColorPallet2HotKey;
             IComparer genericComparer21 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple83 = tuple81;
             Tuple<Key, FSharpList<Key>, bool> tuple84 = tuple82;
@@ -526,8 +526,8 @@ public static partial class Settings
                 return index81;
             if (index81 > 0)
                 return index81;
-            Tuple<Key, FSharpList<Key>, bool> tuple85 = aar;
-            Tuple<Key, FSharpList<Key>, bool> tuple86 = obj.aar;
+            Tuple<Key, FSharpList<Key>, bool> tuple85 = miniColorPallet3HotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple86 = obj.miniColorPallet3HotKey;
             IComparer genericComparer22 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple87 = tuple85;
             Tuple<Key, FSharpList<Key>, bool> tuple88 = tuple86;
@@ -544,8 +544,8 @@ public static partial class Settings
                 return index84;
             if (index84 > 0)
                 return index84;
-            Tuple<Key, FSharpList<Key>, bool> tuple89 = aas;
-            Tuple<Key, FSharpList<Key>, bool> tuple90 = obj.aas;
+            Tuple<Key, FSharpList<Key>, bool> tuple89 = miniColorPallet4HotKey;
+            Tuple<Key, FSharpList<Key>, bool> tuple90 = obj.miniColorPallet4HotKey;
             IComparer genericComparer23 = LanguagePrimitives.GenericComparer;
             Tuple<Key, FSharpList<Key>, bool> tuple91 = tuple89;
             Tuple<Key, FSharpList<Key>, bool> tuple92 = tuple90;
@@ -565,20 +565,20 @@ public static partial class Settings
             // In this option of an int pair, None sorts first. Two Some pairs compare Item1, then
             // Item2. For example, Some (10, 5) against Some (10, 7) is negative, because the first
             // items tie and 5 < 7.
-            int index88 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Tuple<int, int>>>(LanguagePrimitives.GenericComparer, aat, obj.aat);
+            int index88 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Tuple<int, int>>>(LanguagePrimitives.GenericComparer, lastScreenSize, obj.lastScreenSize);
             if (index88 < 0)
                 return index88;
             if (index88 > 0)
                 return index88;
-            // Follows the same rule as aat.
-            int index89 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Tuple<int, int>>>(LanguagePrimitives.GenericComparer, aau, obj.aau);
+            // Follows the same rule as lastScreenSize.
+            int index89 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Tuple<int, int>>>(LanguagePrimitives.GenericComparer, lastScreenPos, obj.lastScreenPos);
             if (index89 < 0)
                 return index89;
             if (index89 > 0)
                 return index89;
             IComparer genericComparer24 = LanguagePrimitives.GenericComparer;
-            double num1 = aav;
-            double num2 = obj.aav;
+            double num1 = lastUIScale;
+            double num2 = obj.lastUIScale;
             // The three direct tests settle every pair of ordinary numbers. The generic comparer
             // is reached only when at least one side is NaN, since then none of <, > or == holds.
             // For example, 0.5 against 0.75 gives -1 without calling it.
@@ -589,14 +589,14 @@ public static partial class Settings
                 return index90;
             // LicenceSettings options go through the generic comparer, so the inner order comes
             // from that type's own comparison. None sorts before any licence value.
-            int index91 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<LicenceSettings>>(LanguagePrimitives.GenericComparer, aaw, obj.aaw);
+            int index91 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<LicenceSettings>>(LanguagePrimitives.GenericComparer, licence, obj.licence);
             if (index91 < 0)
                 return index91;
             if (index91 > 0)
                 return index91;
             // SaveScreenShotMode options follow the same rule: None first, then the type's own
             // order.
-            int index92 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<SaveScreenShotMode>>(LanguagePrimitives.GenericComparer, aax, obj.aax);
+            int index92 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<SaveScreenShotMode>>(LanguagePrimitives.GenericComparer, saveScreenshotMode, obj.saveScreenshotMode);
             if (index92 < 0)
                 return index92;
             if (index92 > 0)
@@ -604,48 +604,48 @@ public static partial class Settings
             // In this string option, None sorts first. Under F# generic comparison, two strings
             // compare ordinally by character code, not by culture. For example, "B" sorts before
             // "b" because 66 < 98.
-            int index93 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, aay, obj.aay);
+            int index93 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, saveScreenshotFolder, obj.saveScreenshotFolder);
             if (index93 < 0)
                 return index93;
             if (index93 > 0)
                 return index93;
-            // aaz through abd are optional flags with the same None, false, true order as zm.
-            int index94 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, aaz, obj.aaz);
+            // screenshotOfRegion through arrowToolTipShown are optional flags with the same None, false, true order as eachToolTracksItsOwnSize.
+            int index94 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, screenshotOfRegion, obj.screenshotOfRegion);
             if (index94 < 0)
                 return index94;
             if (index94 > 0)
                 return index94;
-            int index95 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, aba, obj.aba);
+            int index95 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, lineToolTipShown, obj.lineToolTipShown);
             if (index95 < 0)
                 return index95;
             if (index95 > 0)
                 return index95;
-            int index96 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, abb, obj.abb);
+            int index96 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, ellipseToolTipShown, obj.ellipseToolTipShown);
             if (index96 < 0)
                 return index96;
             if (index96 > 0)
                 return index96;
-            int index97 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, abc, obj.abc);
+            int index97 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, rectangleToolTipShown, obj.rectangleToolTipShown);
             if (index97 < 0)
                 return index97;
             if (index97 > 0)
                 return index97;
-            int index98 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, abd, obj.abd);
+            int index98 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(LanguagePrimitives.GenericComparer, arrowToolTipShown, obj.arrowToolTipShown);
             if (index98 < 0)
                 return index98;
             if (index98 > 0)
                 return index98;
             // In these LangugaeMode options, None sorts first, then values in the order the
             // generic comparer gives for that type.
-            int index99 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<LangugaeMode>>(LanguagePrimitives.GenericComparer, abe, obj.abe);
+            int index99 = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<LangugaeMode>>(LanguagePrimitives.GenericComparer, language, obj.language);
             if (index99 < 0)
                 return index99;
             if (index99 > 0)
                 return index99;
-            // abf is the last field, and its result is returned as is, so 0 here means every
-            // compared field tied. A field appended after abf needs its own nonzero early return
+            // installId is the last field, and its result is returned as is, so 0 here means every
+            // compared field tied. A field appended after installId needs its own nonzero early return
             // above this line, or it will never be consulted.
-            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, abf, obj.abf);
+            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, installId, obj.installId);
         }
     }
 }

@@ -28,284 +28,284 @@ public static partial class Settings
                 return 1;
             }
 
-            // ze supplies its own CompareTo and gets the same comparer, so custom ordering reaches
+            // brushSize supplies its own CompareTo and gets the same comparer, so custom ordering reaches
             // nested values.
-            int num = ze.CompareTo((object)other.ze, comp);
+            int num = brushSize.CompareTo((object)other.brushSize, comp);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, zf, other.zf);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, textSize, other.textSize);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, zg, other.zg);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, highlighterSize, other.highlighterSize);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, zh, other.zh);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, lineSize, other.lineSize);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, zi, other.zi);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, arrowSize, other.arrowSize);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, zj, other.zj);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, ellipseSize, other.ellipseSize);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, zk, other.zk);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.PenSize>>(comp, rectangleSize, other.rectangleSize);
             if (num != 0)
             {
                 return num;
             }
-            // zl, zt and zu are plain bools and use CompareFlag rather than the option comparison.
-            num = CompareFlag(zl, other.zl);
+            // rememberContentWhenClosed, sendStatistics and enableHotkeys are plain bools and use CompareFlag rather than the option comparison.
+            num = CompareFlag(rememberContentWhenClosed, other.rememberContentWhenClosed);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, zm, other.zm);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, eachToolTracksItsOwnSize, other.eachToolTracksItsOwnSize);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, zn, other.zn);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, toolbarAlwaysVisibleWhenInkVisible, other.toolbarAlwaysVisibleWhenInkVisible);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, zo, other.zo);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, showCurrentToolTooltip, other.showCurrentToolTooltip);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, zp, other.zp);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, mouseWheelChangesPenSize, other.mouseWheelChangesPenSize);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, zq, other.zq);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, toolbarDoesNotMoveWhenSystemTrayIconClicked, other.toolbarDoesNotMoveWhenSystemTrayIconClicked);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, zr, other.zr);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, startOnWindowsLogin, other.startOnWindowsLogin);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, zs, other.zs);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, checkForUpdatesOnStartup, other.checkForUpdatesOnStartup);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareFlag(zt, other.zt);
+            num = CompareFlag(sendStatistics, other.sendStatistics);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareFlag(zu, other.zu);
+            num = CompareFlag(enableHotkeys, other.enableHotkeys);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.Color>>(comp, zv, other.zv);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.Color>>(comp, brushColor, other.brushColor);
             if (num != 0)
             {
                 return num;
             }
-            // Key bindings zw through aas all go through CompareKeyTuple, so every one of those
+            // Key bindings inkVisibleHotkey through miniColorPallet4HotKey all go through CompareKeyTuple, so every one of those
             // tuples must be non-null.
-            num = CompareKeyTuple(comp, zw, other.zw);
+            num = CompareKeyTuple(comp, inkVisibleHotkey, other.inkVisibleHotkey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, zx, other.zx);
+            num = CompareKeyTuple(comp, cursorHotkey, other.cursorHotkey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, zy, other.zy);
+            num = CompareKeyTuple(comp, pencilHotkey, other.pencilHotkey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, zz, other.zz);
+            num = CompareKeyTuple(comp, highlighterHotkey, other.highlighterHotkey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aaa, other.aaa);
+            num = CompareKeyTuple(comp, eraserHotkey, other.eraserHotkey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aab, other.aab);
+            num = CompareKeyTuple(comp, undoHotkey, other.undoHotkey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aac, other.aac);
+            num = CompareKeyTuple(comp, clearHotkey, other.clearHotkey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aad, other.aad);
+            num = CompareKeyTuple(comp, screenshotHotkey, other.screenshotHotkey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aae, other.aae);
+            num = CompareKeyTuple(comp, strokeSizeUpHotKey, other.strokeSizeUpHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aaf, other.aaf);
+            num = CompareKeyTuple(comp, strokSizeDownHotKey, other.strokSizeDownHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aag, other.aag);
+            num = CompareKeyTuple(comp, lineHotKey, other.lineHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aah, other.aah);
+            num = CompareKeyTuple(comp, ellipseHotKey, other.ellipseHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aai, other.aai);
+            num = CompareKeyTuple(comp, rectangleHotKey, other.rectangleHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aaj, other.aaj);
+            num = CompareKeyTuple(comp, arrowHotKey, other.arrowHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aak, other.aak);
+            num = CompareKeyTuple(comp, textHotKey, other.textHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aal, other.aal);
+            num = CompareKeyTuple(comp, whiteboardHotKey, other.whiteboardHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aam, other.aam);
+            num = CompareKeyTuple(comp, blackboardHotKey, other.blackboardHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aan, other.aan);
+            num = CompareKeyTuple(comp, lastColorHotKey, other.lastColorHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aao, other.aao);
+            num = CompareKeyTuple(comp, toggleToolbarVisibleHotKey, other.toggleToolbarVisibleHotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aap, other.aap);
+            num = CompareKeyTuple(comp, miniColorPallet1HotKey, other.miniColorPallet1HotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aaq, other.aaq);
+            num = CompareKeyTuple(comp, miniColorPallet2HotKey, other.miniColorPallet2HotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aar, other.aar);
+            num = CompareKeyTuple(comp, miniColorPallet3HotKey, other.miniColorPallet3HotKey);
             if (num != 0)
             {
                 return num;
             }
-            num = CompareKeyTuple(comp, aas, other.aas);
+            num = CompareKeyTuple(comp, miniColorPallet4HotKey, other.miniColorPallet4HotKey);
             if (num != 0)
             {
                 return num;
             }
             // Both values of the pair are compared, the first one before the second.
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Tuple<int, int>>>(comp, aat, other.aat);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Tuple<int, int>>>(comp, lastScreenSize, other.lastScreenSize);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Tuple<int, int>>>(comp, aau, other.aau);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Tuple<int, int>>>(comp, lastScreenPos, other.lastScreenPos);
             if (num != 0)
             {
                 return num;
             }
-            // aav is a double, so NaN goes through CompareNumber instead of the plain relational
+            // lastUIScale is a double, so NaN goes through CompareNumber instead of the plain relational
             // operators.
-            num = CompareNumber(comp, aav, other.aav);
+            num = CompareNumber(comp, lastUIScale, other.lastUIScale);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Settings.LicenceSettings>>(comp, aaw, other.aaw);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Settings.LicenceSettings>>(comp, licence, other.licence);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.SaveScreenShotMode>>(comp, aax, other.aax);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<ViewModel.SaveScreenShotMode>>(comp, saveScreenshotMode, other.saveScreenshotMode);
             if (num != 0)
             {
                 return num;
             }
             // Strings compare ordinally under F# generic comparison, so case and culture-specific
             // letters sort by char code.
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, aay, other.aay);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, saveScreenshotFolder, other.saveScreenshotFolder);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, aaz, other.aaz);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, screenshotOfRegion, other.screenshotOfRegion);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, aba, other.aba);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, lineToolTipShown, other.lineToolTipShown);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, abb, other.abb);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, ellipseToolTipShown, other.ellipseToolTipShown);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, abc, other.abc);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, rectangleToolTipShown, other.rectangleToolTipShown);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, abd, other.abd);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<bool>>(comp, arrowToolTipShown, other.arrowToolTipShown);
             if (num != 0)
             {
                 return num;
             }
-            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Settings.LangugaeMode>>(comp, abe, other.abe);
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<Settings.LangugaeMode>>(comp, language, other.language);
             if (num != 0)
             {
                 return num;
             }
             // The last field's result is returned as is, so zero here means every field compared
             // equal.
-            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, abf, other.abf);
+            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, installId, other.installId);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
 public static partial class Settings {
-    [System.Serializable]
     public sealed partial class EPSettings<Key> : IEquatable<EPSettings<Key>>, IStructuralEquatable, IComparable<EPSettings<Key>>, IComparable, IStructuralComparable {
         public int GetHashCode(IEqualityComparer comp) {
             if (this != null) {
@@ -24,52 +23,52 @@ public static partial class Settings {
                 }
 
                 int hash = 0;
-                hash = Mix(hash, Hash<FSharpOption<string>>(this.CountdownCommand));
-                hash = Mix(hash, Hash<FSharpOption<Settings.LangugaeMode>>(this.LanguageMode));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.ShowLastStroke));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.PressureBar));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.PenTip));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.DefaultShowBottomRight));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.DefaultShowBottomLeft));
-                hash = Mix(hash, Hash<FSharpOption<string>>(this.ScreenShotFolder));
-                hash = Mix(hash, Hash<FSharpOption<ViewModel.SaveScreenShotMode>>(this.SaveScreenShotMode));
-                hash = Mix(hash, Hash<FSharpOption<Settings.LicenceSettings>>(this.Licences));
-                hash = Mix(hash, Hash<double>(this.clockScale));
-                hash = Mix(hash, Hash<FSharpOption<Tuple<int, int>>>(this.WarningColorAndSeconds));
-                hash = Mix(hash, Hash<FSharpOption<Tuple<int, int>>>(this.QColorAndSeconds));
+                hash = Mix(hash, Hash<FSharpOption<string>>(this.installId));
+                hash = Mix(hash, Hash<FSharpOption<Settings.LangugaeMode>>(this.language));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.arrowToolTipShown));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.rectangleToolTipShown));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.ellipseToolTipShown));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.lineToolTipShown));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.screenshotOfRegion));
+                hash = Mix(hash, Hash<FSharpOption<string>>(this.saveScreenshotFolder));
+                hash = Mix(hash, Hash<FSharpOption<ViewModel.SaveScreenShotMode>>(this.saveScreenshotMode));
+                hash = Mix(hash, Hash<FSharpOption<Settings.LicenceSettings>>(this.licence));
+                hash = Mix(hash, Hash<double>(this.lastUIScale));
+                hash = Mix(hash, Hash<FSharpOption<Tuple<int, int>>>(this.lastScreenPos));
+                hash = Mix(hash, Hash<FSharpOption<Tuple<int, int>>>(this.lastScreenSize));
 
                 // The array order fixes the order in which bindings enter the hash. Adding or
                 // moving a key binding changes the result.
                 var keyBindings = new[] {
-                    this.KeyTouchMouse, this.KeyPenTrigger, this.KeyRedo, this.KeyUndo, this.KeyUp, this.KeyDown,
-                    this.KeyPenSizeM, this.KeyPenSizeS, this.KeyZoomIn, this.KeyZoomOut, this.KeyCountdown,
-                    this.KeyClear, this.KeyScreenShot,
-                    this.KeyColor0, this.KeyColor1, this.KeyColor2, this.KeyColor3, this.KeyColor4,
-                    this.KeyColor5, this.KeyColor6, this.KeyColor7, this.KeyColor8, this.KeyColor9
+                    this.miniColorPallet4HotKey, this.miniColorPallet3HotKey, this.miniColorPallet2HotKey, this.miniColorPallet1HotKey, this.toggleToolbarVisibleHotKey, this.lastColorHotKey,
+                    this.blackboardHotKey, this.whiteboardHotKey, this.textHotKey, this.arrowHotKey, this.rectangleHotKey,
+                    this.ellipseHotKey, this.lineHotKey,
+                    this.strokSizeDownHotKey, this.strokeSizeUpHotKey, this.screenshotHotkey, this.clearHotkey, this.undoHotkey,
+                    this.eraserHotkey, this.highlighterHotkey, this.pencilHotkey, this.cursorHotkey, this.inkVisibleHotkey
                 };
                 foreach (Tuple<Key, FSharpList<Key>, bool> binding in keyBindings)
                     hash = Mix(hash, HashBinding(binding));
 
-                hash = Mix(hash, Hash<FSharpOption<ViewModel.Color>>(this.BackgoundColorOption));
+                hash = Mix(hash, Hash<FSharpOption<ViewModel.Color>>(this.brushColor));
                 // Plain bool fields are mixed in directly as 0 or 1, without going through the
                 // comparer.
-                hash = Mix(hash, this.CloseOnMouseUp ? 1 : 0);
-                hash = Mix(hash, this.AllowZoom ? 1 : 0);
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.ShowBottomRightOption));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.ShowBottomLeftOption));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.ShowMidLeftOption));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.ShowMidRightOption));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.ShowMarkersOption));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.ShowLinesOption));
-                hash = Mix(hash, Hash<FSharpOption<bool>>(this.ExtraButtonShowGrid));
-                hash = Mix(hash, this.draw_If_And_Only_If_Pen_Is_Near ? 1 : 0);
-                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.DefaultPenSizeOption));
-                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.PenSize0Option));
-                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.PenSize1Option));
-                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.PenSize2Option));
-                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.PenSize3Option));
-                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.PenSize4Option));
-                hash = Mix(hash, this.PenSizeHotkeys.GetHashCode(comp));
+                hash = Mix(hash, this.enableHotkeys ? 1 : 0);
+                hash = Mix(hash, this.sendStatistics ? 1 : 0);
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.checkForUpdatesOnStartup));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.startOnWindowsLogin));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.toolbarDoesNotMoveWhenSystemTrayIconClicked));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.mouseWheelChangesPenSize));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.showCurrentToolTooltip));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.toolbarAlwaysVisibleWhenInkVisible));
+                hash = Mix(hash, Hash<FSharpOption<bool>>(this.eachToolTracksItsOwnSize));
+                hash = Mix(hash, this.rememberContentWhenClosed ? 1 : 0);
+                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.rectangleSize));
+                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.ellipseSize));
+                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.arrowSize));
+                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.lineSize));
+                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.highlighterSize));
+                hash = Mix(hash, Hash<FSharpOption<ViewModel.PenSize>>(this.textSize));
+                hash = Mix(hash, this.brushSize.GetHashCode(comp));
                 return hash;
             }
             return 0;

@@ -20,26 +20,26 @@ static public partial class Settings
                 return obj == null;
             if (obj == null)
                 return false;
-            // PenColor is compared with its own instance Equals, so this call needs PenColor to
+            // brushSize is compared with its own instance Equals, so this call needs brushSize to
             // hold a value.
-            return this.PenColor.Equals(obj.PenColor)
-                && FSharpOption<ViewModel.PenSize>.Equals(this.PenSizeL, obj.PenSizeL)
-                && FSharpOption<ViewModel.PenSize>.Equals(this.PenSizeM, obj.PenSizeM)
-                && FSharpOption<ViewModel.PenSize>.Equals(this.PenSizeS, obj.PenSizeS)
-                && FSharpOption<ViewModel.PenSize>.Equals(this.PenSizeLL, obj.PenSizeLL)
-                && FSharpOption<ViewModel.PenSize>.Equals(this.PenSizeMM, obj.PenSizeMM)
-                && FSharpOption<ViewModel.PenSize>.Equals(this.PenSizeSS, obj.PenSizeSS)
-                && this.EffectModeType == obj.EffectModeType
-                && FSharpOption<bool>.Equals(this.straight, obj.straight)
-                && FSharpOption<bool>.Equals(this.auto, obj.auto)
-                && FSharpOption<bool>.Equals(this.hold, obj.hold)
-                && FSharpOption<bool>.Equals(this.pressureCheck, obj.pressureCheck)
-                && FSharpOption<bool>.Equals(this.pressureCheckAround, obj.pressureCheckAround)
-                && FSharpOption<bool>.Equals(this.straightPressureCheck, obj.straightPressureCheck)
-                && FSharpOption<bool>.Equals(this.autoPressureCheck, obj.autoPressureCheck)
-                && this.HighlighterColorRDM == obj.HighlighterColorRDM
-                && this.SaveScreenShotModeType == obj.SaveScreenShotModeType
-                && FSharpOption<ViewModel.Color>.Equals(this.PenColorRDM, obj.PenColorRDM)
+            return this.brushSize.Equals(obj.brushSize)
+                && object.Equals(this.textSize, obj.textSize)
+                && object.Equals(this.highlighterSize, obj.highlighterSize)
+                && object.Equals(this.lineSize, obj.lineSize)
+                && object.Equals(this.arrowSize, obj.arrowSize)
+                && object.Equals(this.ellipseSize, obj.ellipseSize)
+                && object.Equals(this.rectangleSize, obj.rectangleSize)
+                && this.rememberContentWhenClosed == obj.rememberContentWhenClosed
+                && object.Equals(this.eachToolTracksItsOwnSize, obj.eachToolTracksItsOwnSize)
+                && object.Equals(this.toolbarAlwaysVisibleWhenInkVisible, obj.toolbarAlwaysVisibleWhenInkVisible)
+                && object.Equals(this.showCurrentToolTooltip, obj.showCurrentToolTooltip)
+                && object.Equals(this.mouseWheelChangesPenSize, obj.mouseWheelChangesPenSize)
+                && object.Equals(this.toolbarDoesNotMoveWhenSystemTrayIconClicked, obj.toolbarDoesNotMoveWhenSystemTrayIconClicked)
+                && object.Equals(this.startOnWindowsLogin, obj.startOnWindowsLogin)
+                && object.Equals(this.checkForUpdatesOnStartup, obj.checkForUpdatesOnStartup)
+                && this.sendStatistics == obj.sendStatistics
+                && this.enableHotkeys == obj.enableHotkeys
+                && object.Equals(this.brushColor, obj.brushColor)
                 && Tuple<Key, FSharpList<Key>, bool>.Equals(this.InkVisibleHotkey, obj.InkVisibleHotkey)
                 && Tuple<Key, FSharpList<Key>, bool>.Equals(this.CursorHotkey, obj.CursorHotkey)
                 && Tuple<Key, FSharpList<Key>, bool>.Equals(this.PencilHotkey, obj.PencilHotkey)
@@ -63,19 +63,19 @@ static public partial class Settings
                 && Tuple<Key, FSharpList<Key>, bool>.Equals(this.MiniColorPallet2HotKey, obj.MiniColorPallet2HotKey)
                 && Tuple<Key, FSharpList<Key>, bool>.Equals(this.MiniColorPallet3HotKey, obj.MiniColorPallet3HotKey)
                 && Tuple<Key, FSharpList<Key>, bool>.Equals(this.MiniColorPallet4HotKey, obj.MiniColorPallet4HotKey)
-                && FSharpOption<Tuple<int, int>>.Equals(this.LineCap, obj.LineCap)
-                && FSharpOption<Tuple<int, int>>.Equals(this.Option_LineCap, obj.Option_LineCap)
-                && this.OffTime.Equals(obj.OffTime)
-                && FSharpOption<Settings.LicenceSettings>.Equals(this.licenseChecker, obj.licenseChecker)
-                && FSharpOption<ViewModel.SaveScreenShotMode>.Equals(this.Option_SaveScreenShot, obj.Option_SaveScreenShot)
-                && FSharpOption<string>.Equals(this.TemplateFilePath, obj.TemplateFilePath)
-                && FSharpOption<bool>.Equals(this.TouchPointSupport, obj.TouchPointSupport)
-                && FSharpOption<bool>.Equals(this.InkWorkInBackground, obj.InkWorkInBackground)
-                && FSharpOption<bool>.Equals(this.InputAPIWorkAfterDrawing, obj.InputAPIWorkAfterDrawing)
-                && FSharpOption<bool>.Equals(this.Option_TouchInkErase, obj.Option_TouchInkErase)
-                && FSharpOption<bool>.Equals(this.InkVisibleAtStarted, obj.InkVisibleAtStarted)
-                && FSharpOption<Settings.LangugaeMode>.Equals(this.Option_Language, obj.Option_Language)
-                && FSharpOption<string>.Equals(this.Option_Customize_ScreenShotFolder, obj.Option_Customize_ScreenShotFolder);
+                && object.Equals(this.lastScreenSize, obj.lastScreenSize)
+                && object.Equals(this.lastScreenPos, obj.lastScreenPos)
+                && this.lastUIScale.Equals(obj.lastUIScale)
+                && object.Equals(this.licence, obj.licence)
+                && object.Equals(this.saveScreenshotMode, obj.saveScreenshotMode)
+                && object.Equals(this.saveScreenshotFolder, obj.saveScreenshotFolder)
+                && object.Equals(this.screenshotOfRegion, obj.screenshotOfRegion)
+                && object.Equals(this.lineToolTipShown, obj.lineToolTipShown)
+                && object.Equals(this.ellipseToolTipShown, obj.ellipseToolTipShown)
+                && object.Equals(this.rectangleToolTipShown, obj.rectangleToolTipShown)
+                && object.Equals(this.arrowToolTipShown, obj.arrowToolTipShown)
+                && object.Equals(this.language, obj.language)
+                && object.Equals(this.installId, obj.installId);
         }
 
         /// <summary>
@@ -151,6 +151,63 @@ static public partial class Settings
         internal Tuple<Key, FSharpList<Key>, bool> miniColorPallet4HotKey;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal string saveScreenshotFolder;
+
+        public CreateDefaultSettingsParams(
+            Tuple<Key, FSharpList<Key>, bool> inkVisibleHotkey,
+            Tuple<Key, FSharpList<Key>, bool> cursorHotkey,
+            Tuple<Key, FSharpList<Key>, bool> pencilHotkey,
+            Tuple<Key, FSharpList<Key>, bool> highlighterHotkey,
+            Tuple<Key, FSharpList<Key>, bool> eraserHotkey,
+            Tuple<Key, FSharpList<Key>, bool> undoHotkey,
+            Tuple<Key, FSharpList<Key>, bool> clearHotkey,
+            Tuple<Key, FSharpList<Key>, bool> screenshotHotkey,
+            Tuple<Key, FSharpList<Key>, bool> strokeSizeUpHotKey,
+            Tuple<Key, FSharpList<Key>, bool> strokSizeDownHotKey,
+            Tuple<Key, FSharpList<Key>, bool> lineHotKey,
+            Tuple<Key, FSharpList<Key>, bool> ellipseHotKey,
+            Tuple<Key, FSharpList<Key>, bool> rectangleHotKey,
+            Tuple<Key, FSharpList<Key>, bool> arrowHotKey,
+            Tuple<Key, FSharpList<Key>, bool> textHotKey,
+            Tuple<Key, FSharpList<Key>, bool> whiteboardHotKey,
+            Tuple<Key, FSharpList<Key>, bool> blackboardHotKey,
+            Tuple<Key, FSharpList<Key>, bool> lastColorHotKey,
+            Tuple<Key, FSharpList<Key>, bool> toggleToolbarVisibleHotKey,
+            Tuple<Key, FSharpList<Key>, bool> miniColorPallet1HotKey,
+            Tuple<Key, FSharpList<Key>, bool> miniColorPallet2HotKey,
+            Tuple<Key, FSharpList<Key>, bool> miniColorPallet3HotKey,
+            Tuple<Key, FSharpList<Key>, bool> miniColorPallet4HotKey,
+            string saveScreenshotFolder)
+        {
+            this.inkVisibleHotkey = inkVisibleHotkey;
+            this.cursorHotkey = cursorHotkey;
+            this.pencilHotkey = pencilHotkey;
+            this.highlighterHotkey = highlighterHotkey;
+            this.eraserHotkey = eraserHotkey;
+            this.undoHotkey = undoHotkey;
+            this.clearHotkey = clearHotkey;
+            this.screenshotHotkey = screenshotHotkey;
+            this.strokeSizeUpHotKey = strokeSizeUpHotKey;
+            this.strokSizeDownHotKey = strokSizeDownHotKey;
+            this.lineHotKey = lineHotKey;
+            this.ellipseHotKey = ellipseHotKey;
+            this.rectangleHotKey = rectangleHotKey;
+            this.arrowHotKey = arrowHotKey;
+            this.textHotKey = textHotKey;
+            this.whiteboardHotKey = whiteboardHotKey;
+            this.blackboardHotKey = blackboardHotKey;
+            this.lastColorHotKey = lastColorHotKey;
+            this.toggleToolbarVisibleHotKey = toggleToolbarVisibleHotKey;
+            this.miniColorPallet1HotKey = miniColorPallet1HotKey;
+            this.miniColorPallet2HotKey = miniColorPallet2HotKey;
+            this.miniColorPallet3HotKey = miniColorPallet3HotKey;
+            this.miniColorPallet4HotKey = miniColorPallet4HotKey;
+            this.saveScreenshotFolder = saveScreenshotFolder;
+        }
+
+        public int CompareTo(object obj)
+        {
+            return this.CompareTo((CreateDefaultSettingsParams<Key>)obj);
+        }
 
         /// <summary>
         /// The index in CompilationMapping gives this field's position among the record fields as

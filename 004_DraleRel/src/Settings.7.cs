@@ -20,12 +20,12 @@ public static partial class Settings {
             // Both arrays must list the fields in the same order, or entries of different
             // positions get compared.
             Tuple<Key, FSharpList<Key>, bool>[] ownEntries = {
-                abg, abh, abi, abj, abk, abl, abm, abn, abo, abp, abq, abr,
-                abs, abt, abu, abv, abw, abx, aby, abz, aca, acb, acc
+                inkVisibleHotkey, cursorHotkey, pencilHotkey, highlighterHotkey, eraserHotkey, undoHotkey, clearHotkey, screenshotHotkey, strokeSizeUpHotKey, strokSizeDownHotKey, lineHotKey, ellipseHotKey,
+                rectangleHotKey, arrowHotKey, textHotKey, whiteboardHotKey, blackboardHotKey, lastColorHotKey, toggleToolbarVisibleHotKey, miniColorPallet1HotKey, miniColorPallet2HotKey, miniColorPallet3HotKey, miniColorPallet4HotKey
             };
             Tuple<Key, FSharpList<Key>, bool>[] otherEntries = {
-                obj.abg, obj.abh, obj.abi, obj.abj, obj.abk, obj.abl, obj.abm, obj.abn, obj.abo, obj.abp, obj.abq, obj.abr,
-                obj.abs, obj.abt, obj.abu, obj.abv, obj.abw, obj.abx, obj.aby, obj.abz, obj.aca, obj.acb, obj.acc
+                obj.inkVisibleHotkey, obj.cursorHotkey, obj.pencilHotkey, obj.highlighterHotkey, obj.eraserHotkey, obj.undoHotkey, obj.clearHotkey, obj.screenshotHotkey, obj.strokeSizeUpHotKey, obj.strokSizeDownHotKey, obj.lineHotKey, obj.ellipseHotKey,
+                obj.rectangleHotKey, obj.arrowHotKey, obj.textHotKey, obj.whiteboardHotKey, obj.blackboardHotKey, obj.lastColorHotKey, obj.toggleToolbarVisibleHotKey, obj.miniColorPallet1HotKey, obj.miniColorPallet2HotKey, obj.miniColorPallet3HotKey, obj.miniColorPallet4HotKey
             };
 
             for (int index = 0; index < ownEntries.Length; index++) {
@@ -36,7 +36,7 @@ public static partial class Settings {
             }
 
             // Ordinal comparison makes the tie-break culture-independent.
-            return string.CompareOrdinal(acd, obj.acd);
+            return string.CompareOrdinal(saveScreenshotFolder, obj.saveScreenshotFolder);
         }
 
         private static int CompareEntries(IComparer comparer,

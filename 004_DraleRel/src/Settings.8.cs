@@ -37,7 +37,7 @@ public static partial class Settings
 
         /// <summary>
         /// Orders two settings records by their binding entries in a fixed sequence, then by the
-        /// settings path. Moving a field in this sequence changes the sort order of any collection
+        /// screenshot folder. Moving a field in this sequence changes the sort order of any collection
         /// that holds these records.
         /// </summary>
         public int CompareTo(object obj, System.Collections.IComparer comp)
@@ -53,9 +53,9 @@ public static partial class Settings
                 return 1;
             }
             // Each entry is checked in turn and any nonzero result returns at once. For example,
-            // if the command entries differ, the coordinate entries and all later ones are never
+            // if the ink-visible hotkeys differ, the cursor hotkeys and all later ones are never
             // looked at.
-            int num = CompareParamsWith(this.commandParams, createDefaultSettingsParams2.commandParams, comp);
+            int num = CompareParamsWith(this.inkVisibleHotkey, createDefaultSettingsParams2.inkVisibleHotkey, comp);
             if (num < 0)
             {
                 return num;
@@ -64,7 +64,7 @@ public static partial class Settings
             {
                 return num;
             }
-            int num2 = CompareParamsWith(this.coordsParams, createDefaultSettingsParams2.coordsParams, comp);
+            int num2 = CompareParamsWith(this.cursorHotkey, createDefaultSettingsParams2.cursorHotkey, comp);
             if (num2 < 0)
             {
                 return num2;
@@ -73,7 +73,7 @@ public static partial class Settings
             {
                 return num2;
             }
-            int num3 = CompareParamsWith(this.colorParams, createDefaultSettingsParams2.colorParams, comp);
+            int num3 = CompareParamsWith(this.pencilHotkey, createDefaultSettingsParams2.pencilHotkey, comp);
             if (num3 < 0)
             {
                 return num3;
@@ -82,7 +82,7 @@ public static partial class Settings
             {
                 return num3;
             }
-            int num4 = CompareParamsWith(this.triggerParams, createDefaultSettingsParams2.triggerParams, comp);
+            int num4 = CompareParamsWith(this.highlighterHotkey, createDefaultSettingsParams2.highlighterHotkey, comp);
             if (num4 < 0)
             {
                 return num4;
@@ -91,7 +91,7 @@ public static partial class Settings
             {
                 return num4;
             }
-            int num5 = CompareParamsWith(this.thicknessParams, createDefaultSettingsParams2.thicknessParams, comp);
+            int num5 = CompareParamsWith(this.eraserHotkey, createDefaultSettingsParams2.eraserHotkey, comp);
             if (num5 < 0)
             {
                 return num5;
@@ -100,7 +100,7 @@ public static partial class Settings
             {
                 return num5;
             }
-            int num6 = CompareParamsWith(this.hueParams, createDefaultSettingsParams2.hueParams, comp);
+            int num6 = CompareParamsWith(this.undoHotkey, createDefaultSettingsParams2.undoHotkey, comp);
             if (num6 < 0)
             {
                 return num6;
@@ -109,7 +109,7 @@ public static partial class Settings
             {
                 return num6;
             }
-            int num7 = CompareParamsWith(this.hsvParams, createDefaultSettingsParams2.hsvParams, comp);
+            int num7 = CompareParamsWith(this.clearHotkey, createDefaultSettingsParams2.clearHotkey, comp);
             if (num7 < 0)
             {
                 return num7;
@@ -118,7 +118,7 @@ public static partial class Settings
             {
                 return num7;
             }
-            int num8 = CompareParamsWith(this.snapParams, createDefaultSettingsParams2.snapParams, comp);
+            int num8 = CompareParamsWith(this.screenshotHotkey, createDefaultSettingsParams2.screenshotHotkey, comp);
             if (num8 < 0)
             {
                 return num8;
@@ -127,7 +127,7 @@ public static partial class Settings
             {
                 return num8;
             }
-            int num9 = CompareParamsWith(this.scrollParams, createDefaultSettingsParams2.scrollParams, comp);
+            int num9 = CompareParamsWith(this.strokeSizeUpHotKey, createDefaultSettingsParams2.strokeSizeUpHotKey, comp);
             if (num9 < 0)
             {
                 return num9;
@@ -136,7 +136,7 @@ public static partial class Settings
             {
                 return num9;
             }
-            int num10 = CompareParamsWith(this.xyParams, createDefaultSettingsParams2.xyParams, comp);
+            int num10 = CompareParamsWith(this.strokSizeDownHotKey, createDefaultSettingsParams2.strokSizeDownHotKey, comp);
             if (num10 < 0)
             {
                 return num10;
@@ -145,7 +145,7 @@ public static partial class Settings
             {
                 return num10;
             }
-            int num11 = CompareParamsWith(this.playbackParams, createDefaultSettingsParams2.playbackParams, comp);
+            int num11 = CompareParamsWith(this.lineHotKey, createDefaultSettingsParams2.lineHotKey, comp);
             if (num11 < 0)
             {
                 return num11;
@@ -154,7 +154,7 @@ public static partial class Settings
             {
                 return num11;
             }
-            int num12 = CompareParamsWith(this.beatParams, createDefaultSettingsParams2.beatParams, comp);
+            int num12 = CompareParamsWith(this.ellipseHotKey, createDefaultSettingsParams2.ellipseHotKey, comp);
             if (num12 < 0)
             {
                 return num12;
@@ -163,7 +163,7 @@ public static partial class Settings
             {
                 return num12;
             }
-            int num13 = CompareParamsWith(this.bpmParams, createDefaultSettingsParams2.bpmParams, comp);
+            int num13 = CompareParamsWith(this.rectangleHotKey, createDefaultSettingsParams2.rectangleHotKey, comp);
             if (num13 < 0)
             {
                 return num13;
@@ -172,7 +172,7 @@ public static partial class Settings
             {
                 return num13;
             }
-            int num14 = CompareParamsWith(this.gateParams, createDefaultSettingsParams2.gateParams, comp);
+            int num14 = CompareParamsWith(this.arrowHotKey, createDefaultSettingsParams2.arrowHotKey, comp);
             if (num14 < 0)
             {
                 return num14;
@@ -181,7 +181,7 @@ public static partial class Settings
             {
                 return num14;
             }
-            int num15 = CompareParamsWith(this.penParams, createDefaultSettingsParams2.penParams, comp);
+            int num15 = CompareParamsWith(this.textHotKey, createDefaultSettingsParams2.textHotKey, comp);
             if (num15 < 0)
             {
                 return num15;
@@ -190,7 +190,7 @@ public static partial class Settings
             {
                 return num15;
             }
-            int num16 = CompareParamsWith(this.highlighterParams, createDefaultSettingsParams2.highlighterParams, comp);
+            int num16 = CompareParamsWith(this.whiteboardHotKey, createDefaultSettingsParams2.whiteboardHotKey, comp);
             if (num16 < 0)
             {
                 return num16;
@@ -199,7 +199,7 @@ public static partial class Settings
             {
                 return num16;
             }
-            int num17 = CompareParamsWith(this.eraserParams, createDefaultSettingsParams2.eraserParams, comp);
+            int num17 = CompareParamsWith(this.blackboardHotKey, createDefaultSettingsParams2.blackboardHotKey, comp);
             if (num17 < 0)
             {
                 return num17;
@@ -208,7 +208,7 @@ public static partial class Settings
             {
                 return num17;
             }
-            int num18 = CompareParamsWith(this.clearParams, createDefaultSettingsParams2.clearParams, comp);
+            int num18 = CompareParamsWith(this.lastColorHotKey, createDefaultSettingsParams2.lastColorHotKey, comp);
             if (num18 < 0)
             {
                 return num18;
@@ -217,7 +217,7 @@ public static partial class Settings
             {
                 return num18;
             }
-            int num19 = CompareParamsWith(this.undoParams, createDefaultSettingsParams2.undoParams, comp);
+            int num19 = CompareParamsWith(this.toggleToolbarVisibleHotKey, createDefaultSettingsParams2.toggleToolbarVisibleHotKey, comp);
             if (num19 < 0)
             {
                 return num19;
@@ -226,7 +226,7 @@ public static partial class Settings
             {
                 return num19;
             }
-            int num20 = CompareParamsWith(this.redoParams, createDefaultSettingsParams2.redoParams, comp);
+            int num20 = CompareParamsWith(this.miniColorPallet1HotKey, createDefaultSettingsParams2.miniColorPallet1HotKey, comp);
             if (num20 < 0)
             {
                 return num20;
@@ -235,7 +235,7 @@ public static partial class Settings
             {
                 return num20;
             }
-            int num21 = CompareParamsWith(this.hideParams, createDefaultSettingsParams2.hideParams, comp);
+            int num21 = CompareParamsWith(this.miniColorPallet2HotKey, createDefaultSettingsParams2.miniColorPallet2HotKey, comp);
             if (num21 < 0)
             {
                 return num21;
@@ -244,7 +244,7 @@ public static partial class Settings
             {
                 return num21;
             }
-            int num22 = CompareParamsWith(this.screenshotParams, createDefaultSettingsParams2.screenshotParams, comp);
+            int num22 = CompareParamsWith(this.miniColorPallet3HotKey, createDefaultSettingsParams2.miniColorPallet3HotKey, comp);
             if (num22 < 0)
             {
                 return num22;
@@ -253,7 +253,7 @@ public static partial class Settings
             {
                 return num22;
             }
-            int num23 = CompareParamsWith(this.boardParams, createDefaultSettingsParams2.boardParams, comp);
+            int num23 = CompareParamsWith(this.miniColorPallet4HotKey, createDefaultSettingsParams2.miniColorPallet4HotKey, comp);
             if (num23 < 0)
             {
                 return num23;
@@ -262,10 +262,10 @@ public static partial class Settings
             {
                 return num23;
             }
-            // The settings path is the final tie-breaker, used only when all twenty-three entries
+            // The screenshot folder is the final tie-breaker, used only when all twenty-three entries
             // are equal. Ordinal comparison ranks by character code, ignoring culture and case
             // folding, so "B" orders before "a". A null path orders before any non-null path.
-            return string.CompareOrdinal(this.settingsPath, createDefaultSettingsParams2.settingsPath);
+            return string.CompareOrdinal(this.saveScreenshotFolder, createDefaultSettingsParams2.saveScreenshotFolder);
         }
     }
 }

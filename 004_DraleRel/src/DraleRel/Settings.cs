@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-namespace DraleRel
-{
     public static partial class Settings
     {
         public sealed partial class CreateDefaultSettingsParams<Key> : global::System.IEquatable<Settings.CreateDefaultSettingsParams<Key>>, global::System.Collections.IStructuralEquatable, global::System.IComparable<Settings.CreateDefaultSettingsParams<Key>>, global::System.IComparable, global::System.Collections.IStructuralComparable
@@ -38,30 +36,30 @@ namespace DraleRel
                     // field order. The fields folded here must be the ones equality compares, or
                     // equal records could hash differently. The arithmetic relies on unchecked int
                     // wrapping. A null text value counts as 0.
-                    num = -1640531527 + (((object)this.acd == null ? 0 : this.acd.GetHashCode()) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.acc, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.acb, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.aca, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abz, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.aby, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abx, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abw, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abv, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abu, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abt, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abs, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abr, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abq, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abp, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abo, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abn, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abm, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abl, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abk, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abj, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abi, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abh, comp) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (HashEntry(this.abg, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (((object)this.saveScreenshotFolder == null ? 0 : this.saveScreenshotFolder.GetHashCode()) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.miniColorPallet4HotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.miniColorPallet3HotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.miniColorPallet2HotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.miniColorPallet1HotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.toggleToolbarVisibleHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.lastColorHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.blackboardHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.whiteboardHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.textHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.arrowHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.rectangleHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.ellipseHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.lineHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.strokSizeDownHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.strokeSizeUpHotKey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.screenshotHotkey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.clearHotkey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.undoHotkey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.eraserHotkey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.highlighterHotkey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.pencilHotkey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.cursorHotkey, comp) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (HashEntry(this.inkVisibleHotkey, comp) + ((num << 6) + (num >> 2)));
                     result = num;
                 }
                 return result;
@@ -85,4 +83,3 @@ namespace DraleRel
             }
         }
     }
-}

@@ -1,0 +1,38 @@
+using System;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Reflection;
+using Newtonsoft.Json;
+
+/// <summary>
+/// The F# module Common: what the settings file, the update check and the adverts share.
+/// </summary>
+[CompilationMapping(SourceConstructFlags.Module)]
+public static partial class Common
+{
+    /// <summary>
+    /// Newtonsoft converter for F# options: None is JSON null, Some x is x itself.
+    /// </summary>
+    public class OptionConverter : JsonConverter
+    {
+        public override bool CanConvert(Type t)
+        {
+            return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(FSharpOption<>);
+        }
+
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+            object value2 = value == null ? null : FSharpValue.GetUnionFields(value, value.GetType(), null).Item2[0];
+            serializer.Serialize(writer, value2);
+        }
+
+        public override object ReadJson(JsonReader reader, Type t, object existingValue, JsonSerializer serializer)
+        {
+            Type innerType = t.GetGenericArguments()[0];
+            // A JSON null must read as None, so a value type is read through its Nullable form.
+            Type innerType2 = innerType.IsValueType ? typeof(Nullable<>).MakeGenericType(innerType) : innerType;
+            object value = serializer.Deserialize(reader, innerType2);
+            UnionCaseInfo[] cases = FSharpType.GetUnionCases(t, null);
+            return value == null ? FSharpValue.MakeUnion(cases[0], new object[0], null) : FSharpValue.MakeUnion(cases[1], new object[] { value }, null);
+        }
+    }
+}
