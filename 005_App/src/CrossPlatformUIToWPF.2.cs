@@ -21,10 +21,9 @@ public static partial class CrossPlatformUIToWPF{
     var disposables = new FSharpRef<FSharpList<IDisposable>>(FSharpList<IDisposable>.Empty);
     // This single converter is shared by every container binder and background subscriber below.
     FSharpTypeFunc optionToNullable = new OptionToNullableFactory();
-    // Tags map as 0 Image, 1 TextBlock, 2 Grid, 3 StackPanel, 4 Border, 5 Rectangle, 6 Ellipse, 8
-    // WPFElement. Tag 7 and any other tag take the Window branch.
+    // Canvas and ContentShape have no branch: they reach the Window branch, whose cast throws.
     switch(abs.Tag){
-      case 0: {
+      case CrossPlatformUI.Content.Tags.Image: {
         var imageContent = (CrossPlatformUI.Content.Image)abs;
         var bitmap = imageContent.Item2;
         var container = imageContent.Item1;
@@ -48,7 +47,7 @@ public static partial class CrossPlatformUIToWPF{
         FSharpFunc<CrossPlatformUI.Container, IObservable<FSharpOption<UIElement>>>.InvokeFast<FSharpFunc<Image, Unit>>(new ImageBinderFactory(win, disposables, optionToNullable), container, ObservableModule.map<TooltipOption, FSharpOption<UIElement>>(new ImageTooltipMapper(tooltipToElement), container.tooltip)).Invoke(newImage);
         return newImage;
       }
-      case 1: {
+      case CrossPlatformUI.Content.Tags.TextBlock: {
         var textBlockContent = (CrossPlatformUI.Content.TextBlock)abs;
         var text = textBlockContent.Item2;
         var container = textBlockContent.Item1;
@@ -82,7 +81,7 @@ public static partial class CrossPlatformUIToWPF{
         UIUtilsCrossPlatform.robustSubscribe<Tuple<double, double>>(new ExpectedSizeSubscriber(text.expectedSize), expectedSizes);
         return newTextBlock;
       }
-      case 2: {
+      case CrossPlatformUI.Content.Tags.Grid: {
         var gridContent = (CrossPlatformUI.Content.Grid)abs;
         var container = gridContent.Item1;
         var gridChildren = gridContent.Item2;
@@ -97,10 +96,10 @@ public static partial class CrossPlatformUIToWPF{
         FSharpFunc<UIElement, Unit> removeChild = new ChildrenRemover(newGrid.Children);
         // Grid children are added and removed one at a time through these callbacks, rather than
         // being replaced as a whole.
-        EpicPenUIImplementationUtils.childSubscriber<UIElement>(contentToElement, insertChild, removeChild, false, gridChildren);
+        CrossPlatformUI.EpicPenUIImplementationUtils.childSubscriber<UIElement>(contentToElement, insertChild, removeChild, false, gridChildren);
         return newGrid;
       }
-      case 3: {
+      case CrossPlatformUI.Content.Tags.StackPanel: {
         var stackPanelContent = (CrossPlatformUI.Content.StackPanel)abs;
         var container = stackPanelContent.Item1;
         var stackPanelChildren = stackPanelContent.Item2;
@@ -113,7 +112,7 @@ public static partial class CrossPlatformUIToWPF{
         disposables.contents = FSharpList<IDisposable>.Cons(subscription, disposables.contents);
         return newStackPanel;
       }
-      case 4: {
+      case CrossPlatformUI.Content.Tags.Border: {
         var borderContent = (CrossPlatformUI.Content.Border)abs;
         var container = borderContent.Item1;
         var child = borderContent.Item2;
@@ -135,7 +134,7 @@ public static partial class CrossPlatformUIToWPF{
         disposables.contents = FSharpList<IDisposable>.Cons(subscription, disposables.contents);
         return newBorder;
       }
-      case 5: {
+      case CrossPlatformUI.Content.Tags.Rectangle: {
         var rectangleContent = (CrossPlatformUI.Content.Rectangle)abs;
         var container = rectangleContent.Item;
         var newRectangle = new Rectangle();
@@ -148,7 +147,7 @@ public static partial class CrossPlatformUIToWPF{
         disposables.contents = FSharpList<IDisposable>.Cons(subscription, disposables.contents);
         return newRectangle;
       }
-      case 6: {
+      case CrossPlatformUI.Content.Tags.Ellipse: {
         var ellipseContent = (CrossPlatformUI.Content.Ellipse)abs;
         var container = ellipseContent.Item;
         var newEllipse = new Ellipse();
@@ -159,14 +158,14 @@ public static partial class CrossPlatformUIToWPF{
         disposables.contents = FSharpList<IDisposable>.Cons(subscription, disposables.contents);
         return newEllipse;
       }
-      case 8: {
+      case CrossPlatformUI.Content.Tags.WPFElement: {
         var wpfContent = (CrossPlatformUI.Content.WPFElement)abs;
         var wpfVal = wpfContent.Item;
         // A ready-made WPF element is returned as it is, with no container binding and no
         // subscriptions.
         return (UIElement)wpfVal;
       }
-      case 7:
+      case CrossPlatformUI.Content.Tags.Window:
       default: {
         var windowContent = (CrossPlatformUI.Content.Window)abs;
         var window = windowContent.Item3;

@@ -16,10 +16,17 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using Window = System.Windows.Window;
 using Grid = System.Windows.Controls.Grid;
-using Unit = Microsoft.FSharp.Core.Unit;
 
 public static partial class CrossPlatformUIToWPF
   {
+    /// <summary>
+    /// Some v gives v and None gives null, for WPF properties that take null as "not set".
+    /// </summary>
+    internal static object OptionToNullable<T>(FSharpOption<T> opt)
+    {
+      return opt == null ? null : (object) opt.Value;
+    }
+
     [Serializable]
     internal sealed class OptionToNullableFactory : Microsoft.FSharp.Core.FSharpTypeFunc
     {

@@ -243,11 +243,11 @@ public static partial class CrossPlatformUIToWPF
             {
                 throw new ArgumentNullException("array");
             }
-            // Items are passed to aea one at a time in array order, so the panel's child order
+            // Items are converted and added one at a time in array order, so the panel's child order
             // follows the array. An empty array leaves the panel with no children.
             for (int i = 0; i < children.Length; i++)
             {
-                aea(win, stackpanel, children[i]);
+                stackpanel.Children.Add(abstractToWPF(children[i], win));
             }
             return null;
         }
@@ -354,7 +354,7 @@ public static partial class CrossPlatformUIToWPF
 
         public override Unit Invoke(CrossPlatformUI.Color col)
         {
-            border.BorderBrush = aeh(col);
+            border.BorderBrush = new ColorToBrushConverter().Invoke(col);
             return null;
         }
     }

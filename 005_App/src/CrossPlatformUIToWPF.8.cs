@@ -12,7 +12,6 @@ using System.Windows.Media.Animation;
 using static CrossPlatformUI;
 using WPFInkCanvas = System.Windows.Controls.InkCanvas;
 using System.Windows.Media.TextFormatting;
-using EpicPenUIStandard;
 using Dispatcher = System.Windows.Threading.Dispatcher;
 using System.Windows.Threading;
 using DispatcherPriority = System.Windows.Threading.DispatcherPriority;
@@ -141,8 +140,8 @@ public static partial class CrossPlatformUIToWPF
       }
       switch (animationType.Tag)
       {
-        case AnimationType.Tags.Fade:
-        case AnimationType.Tags.VerticalSlide:
+        case AnimationType.Tags.Opacity:
+        case AnimationType.Tags.Width:
           {
             DoubleAnimation animation = new DoubleAnimation();
             // A null From makes the animation start from the property's current value.
@@ -155,16 +154,16 @@ public static partial class CrossPlatformUIToWPF
             DependencyProperty propToAnimate;
             switch (animationType.Tag)
             {
-              case AnimationType.Tags.Fade:
+              case AnimationType.Tags.Opacity:
                 // Set the animation to target the Opacity property.
                 propToAnimate = System.Windows.UIElement.OpacityProperty;
                 break;
-              case AnimationType.Tags.VerticalSlide:
+              case AnimationType.Tags.Width:
                 // Set the animation to target the width property.
                 propToAnimate = System.Windows.FrameworkElement.WidthProperty;
                 break;
               default:
-                // This is unreachable, because the outer switch only lets Fade and VerticalSlide
+                // This is unreachable, because the outer switch only lets Opacity and Width
                 // into this block.
                 throw new MatchFailureException(@"\\Mac\Dropbox\Projects\Epic Pen Projects\EpicPen\EpicPenUI.Win\CrossPlatformUIToWPF.fs", 229, 34);
             }
@@ -173,7 +172,7 @@ public static partial class CrossPlatformUIToWPF
             Storyboard.SetTargetProperty(animation, new PropertyPath(propToAnimate));
             return FSharpOption<FSharpList<Timeline>>.Some(FSharpList<Timeline>.Cons(animation, FSharpList<Timeline>.Empty));
           }
-        case AnimationType.Tags.Bounce:
+        case AnimationType.Tags.Scale:
           {
             // The range only yields two animations, one per axis; the factory ignores the integer.
             FSharpList<DoubleAnimation> animations = ListModule.Map(new DoubleAnimationFactory(delay, actualDuration, ease), ListModule.OfSeq(Enumerable.Range(1, 2)));
@@ -240,14 +239,14 @@ public static partial class CrossPlatformUIToWPF
     public FSharpOption<CrossPlatformUI.Window> win;
     public FSharpRef<FSharpList<IDisposable>> dispList;
     public FSharpTypeFunc optionToNullable;
-    public CrossPlatformUI.Container container;
+    public CrossPlatformUI.Container abs;
 
     internal ContainerSubscriber(FSharpOption<CrossPlatformUI.Window> win, FSharpRef<FSharpList<IDisposable>> dispList, FSharpTypeFunc optionToNullable, CrossPlatformUI.Container container)
     {
       this.win = win;
       this.dispList = dispList;
       this.optionToNullable = optionToNullable;
-      this.container = container;
+      this.abs = container;
     }
   }
 }

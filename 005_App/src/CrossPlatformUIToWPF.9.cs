@@ -122,7 +122,7 @@ public static partial class CrossPlatformUIToWPF
             }
 
             // When the model has no name, the Name property is set to null.
-            grid.SetValue(FrameworkElement.NameProperty, OptionModule.DefaultValue<string>(null, abs.name));
+            grid.SetValue(FrameworkElement.NameProperty, OptionModule.DefaultValue<string>(null, abs.name.Value));
 
             // DistinctUntilChanged drops repeated equal widths, so the element is only re-measured
             // when the value actually changes.

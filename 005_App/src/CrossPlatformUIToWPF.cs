@@ -12,7 +12,6 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp;
 using Microsoft.FSharp.Collections;
-using Unit = Microsoft.FSharp.Core.Unit;
 using ReactiveObservable = FSharp.Control.Reactive.ObservableModule;
 using static Microsoft.FSharp.Core.OptionModule;
 
@@ -26,13 +25,13 @@ public static partial class CrossPlatformUIToWPF{
     [System.Runtime.InteropServices.DllImport("user32.dll")]
     public static extern int SetWindowLongPtr(IntPtr hwnd, int index, int newStyle);
 
-    public static FSharpRef<FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>> setWindowLong => App.Settings.HotkeyPickerUI.DpiState.HookCallback;
-    public static FSharpRef<FSharpOption<int>> extendedStyle => App.Settings.HotkeyPickerUI.DpiState.CachedDpi;
+    public static FSharpRef<FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>> setWindowLong { get; } = new FSharpRef<FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>>(null);
+    public static FSharpRef<FSharpOption<int>> extendedStyle { get; } = new FSharpRef<FSharpOption<int>>(null);
 
     /// <summary>
     /// Animates one side of Margin only; the other three sides are those current when this is
     /// called. A None start leaves From null, so the animation starts from the current value. A
-    /// None delay gives BeginTime zero. Fade, Scale and Width reach the throw.
+    /// None delay gives BeginTime zero. Opacity, Scale and Width reach the throw.
     /// </summary>
     internal static FSharpOption<FSharpList<Timeline>> CreateMarginAnimation(FSharpOption<double> startVal, double endVal, FSharpOption<TimeSpan> delay, CrossPlatformUI.AnimationType animType, TimeSpan duration, FrameworkElement nativeGrid, ExponentialEase ease, Unit unitVar)
     {
@@ -66,7 +65,7 @@ public static partial class CrossPlatformUIToWPF{
 
     /// <summary>
     /// Puts the element at the step's starting value. It does nothing when startVal is None, and
-    /// only Fade, Scale, Left, Top and Width are applied.
+    /// only Opacity, Scale, Left, Top and Width are applied.
     /// </summary>
     internal static void ApplyAnimationStep(CrossPlatformUI.Container container, CrossPlatformUI.AnimationType animType, FSharpOption<double> startVal, double endVal, FSharpOption<TimeSpan> delay, TimeSpan duration, CrossPlatformUI.AnimationEase ease)
     {
@@ -78,7 +77,7 @@ public static partial class CrossPlatformUIToWPF{
 
         switch (animType.Tag)
         {
-            case CrossPlatformUI.AnimationType.Tags.Fade:
+            case CrossPlatformUI.AnimationType.Tags.Opacity:
                 nativeGrid.Opacity = startValRaw;
                 break;
             case CrossPlatformUI.AnimationType.Tags.Scale:
@@ -106,12 +105,12 @@ public static partial class CrossPlatformUIToWPF{
     {
         switch (fontWeight.Tag)
         {
-            case CrossPlatformUI.FontWeight.Tags.Normal:
+            case CrossPlatformUI.FontWeight.Tags.Regular:
                 return System.Windows.FontWeights.Regular;
             case CrossPlatformUI.FontWeight.Tags.Bold:
                 return System.Windows.FontWeights.Bold;
             default:
-                // Every weight other than Normal and Bold becomes SemiBold.
+                // Every weight other than Regular and Bold becomes SemiBold.
                 return System.Windows.FontWeights.SemiBold;
         }
     }

@@ -180,6 +180,14 @@ public static partial class CrossPlatformUIToWPF
         {
             this.image = image;
         }
+
+        public override Unit Invoke(Tuple<double, Tuple<bool, CrossPlatformUI.BitmapImage>> tupledArg)
+        {
+            // The bool is "uiScale > 1": the high-resolution bitmap is used above 100% scale.
+            var bitmap = tupledArg.Item2.Item2;
+            image.Source = tupledArg.Item2.Item1 ? (ImageSource)bitmap.imageX2 : (ImageSource)bitmap.image;
+            return null;
+        }
     }
 
     internal sealed class GreaterThanOneTest : FSharpFunc<double, bool>

@@ -10,7 +10,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using Microsoft.FSharp.Core;
-using App.Settings;
 using ButtonState = UIUtilsCrossPlatform.ButtonState;
 
 public static class UIUtilsWPF

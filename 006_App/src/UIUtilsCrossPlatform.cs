@@ -29,6 +29,16 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
     return ObservableModule.subscribe<T>(func1, obv);
   }
 
+  /// <summary>
+  /// As robustSubscribe, but func runs on the synchronization context of the subscribing thread
+  /// (the dispatcher, when called from a UI thread). A thread without one gets the values where
+  /// they arise.
+  /// </summary>
+  public static IDisposable subscribeOnThread<T> (FSharpFunc<T, Unit> func, IObservable<T> obv)  {
+    SynchronizationContext context = SynchronizationContext.Current;
+    return robustSubscribe<T>(func, context == null ? obv : obv.ObserveOn(context));
+  }
+
   public static ZipArchive imagesFile {get{ return ThemeResources.ImagesArchive;}}
 
   internal static string[] ImageResourceNames {get{ return ThemeResources.ExecutingResourceNames;}}
@@ -829,6 +839,8 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
         return _tag;
       }
     }
+
+    public static class Tags { public const int Normal = 0; public const int Hover = 1; public const int MouseDown = 2; }
 
     [DebuggerNonUserCode]
     internal ButtonState(int _tag) {
