@@ -322,7 +322,7 @@ public static partial class CrossPlatformUIToWPF
 
         public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
         {
-            return new EventHandler(new CrossPlatformUIToWPF.EventCallbackHolder(callback).Invoke);
+            return new EventHandler(new CrossPlatformUIToWPF.EventCallbackInvoker(callback).Invoke);
         }
     }
 }
