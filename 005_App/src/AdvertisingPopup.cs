@@ -385,7 +385,7 @@ public static class AdvertisingPopup
             // Only the Hovered state gets dark gray. Every other button state, pressed included,
             // shows cyan.
             this.advertisingPopup.actionButtonGrid.Background = UIUtilsWPF.colToBrush.Invoke(
-                state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hovered ? UIUtilsWPF.UIColors.darkGray : UIUtilsWPF.UIColors.cyan);
+                state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hover ? UIUtilsWPF.UIColors.darkGray : UIUtilsWPF.UIColors.cyan);
             return null;
         }
     }
@@ -550,7 +550,7 @@ public static class AdvertisingPopup
         public override Unit Invoke(UIUtilsCrossPlatform.ButtonState state)
         {
             this.advertisingPopup.closeButtonGrid.Background = UIUtilsWPF.colToBrush.Invoke(
-                state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hovered ? UIUtilsWPF.UIColors.darkGray : UIUtilsWPF.UIColors.cyan);
+                state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hover ? UIUtilsWPF.UIColors.darkGray : UIUtilsWPF.UIColors.cyan);
             return null;
         }
     }
