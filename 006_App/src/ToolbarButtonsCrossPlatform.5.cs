@@ -43,7 +43,7 @@ public static partial class ToolbarButtonsCrossPlatform
     /// <summary>
     /// Always returns Some, so callers never get None from this builder.
     /// </summary>
-    internal static FSharpOption<ToolbarButtonUtilsCrossPlatform.Button> CreateTextButton<Key>(ViewModel.ToolsViewModel toolsViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, Images.ImageProvider Images, FSharpFunc<FSharpList<Tuple<ViewModel.Lang, string>>, FSharpFunc<FSharpOption<System.Reactive.Subjects.BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>, IObservable<Tuple<string, FSharpOption<string>>>>> createTooltipObv, Unit unitVar)
+    internal static FSharpOption<ToolbarButtonUtilsCrossPlatform.Button> CreateTextButton<Key>(ViewModel.ToolsViewModel toolsViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, Images.ImageCache Images, FSharpFunc<FSharpList<Tuple<ViewModel.Lang, string>>, FSharpFunc<FSharpOption<System.Reactive.Subjects.BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>, IObservable<Tuple<string, FSharpOption<string>>>>> createTooltipObv, Unit unitVar)
     {
         // The tooltip is given the settingsViewModel.aex subject so its text can follow the
         // current key binding.

@@ -303,7 +303,7 @@ public static partial class ToolbarWindowCrossPlatform {
         /// reference, so every closure holding the same cell sees its updates.
         /// </summary>
         public CreateWindowParams<Key> winPars;
-        public Images.ImageProvider Images;
+        public Images.ImageCache Images;
         public BehaviorSubject<bool> isDocked;
         public ViewModel.ToolsViewModel toolsViewModel;
         public IObservable<bool> isWindowVisible;
@@ -319,7 +319,7 @@ public static partial class ToolbarWindowCrossPlatform {
         public FSharpRef<FSharpList<IDisposable>> disposables;
         public Subject<MenuButtons> buttonPressed;
         public Subject<MenuButtons> buttonHovered;
-        public ToolbarState(CreateWindowParams<Key> winPars, Images.ImageProvider Images, BehaviorSubject<bool> isDocked, ViewModel.ToolsViewModel toolsViewModel, IObservable<bool> isWindowVisible, Container toolBarWindowContainer, Window toolBarWindow, FSharpFunc<string, Content> getContent, FSharpFunc<string, Container> getContainer, FSharpFunc<string, BehaviorSubject<Content[]>> getChildren, ToolbarContent toolbarContent, Subject<Unit> mouseUpExt, FSharpRef<int> notifyIconClicksSinceDock, FSharpFunc<Unit, Unit> hideToolbar, FSharpRef<FSharpList<IDisposable>> disposables, Subject<MenuButtons> buttonPressed, Subject<MenuButtons> buttonHovered) {
+        public ToolbarState(CreateWindowParams<Key> winPars, Images.ImageCache Images, BehaviorSubject<bool> isDocked, ViewModel.ToolsViewModel toolsViewModel, IObservable<bool> isWindowVisible, Container toolBarWindowContainer, Window toolBarWindow, FSharpFunc<string, Content> getContent, FSharpFunc<string, Container> getContainer, FSharpFunc<string, BehaviorSubject<Content[]>> getChildren, ToolbarContent toolbarContent, Subject<Unit> mouseUpExt, FSharpRef<int> notifyIconClicksSinceDock, FSharpFunc<Unit, Unit> hideToolbar, FSharpRef<FSharpList<IDisposable>> disposables, Subject<MenuButtons> buttonPressed, Subject<MenuButtons> buttonHovered) {
             this.winPars = winPars;
             this.Images = Images;
             this.isDocked = isDocked;
