@@ -2795,7 +2795,8 @@ public static partial class ViewModel
   }
 
   /// <summary>
-  /// What the About window shows about the build: the source revision and, when known, the build date.
+  /// What the About window shows about the build: the source revision and, when known, the build
+  /// date; the version, the debug and test flags, and the licencing status it shows the licence from.
   /// </summary>
   [Serializable]
   [CompilationMapping(SourceConstructFlags.RecordType)]
@@ -2805,11 +2806,23 @@ public static partial class ViewModel
     internal string _gitSHA;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal FSharpOption<DateTime> _buildDate;
-    public AboutViewModel(string gitSHA, FSharpOption<DateTime> buildDate)
+    public AboutViewModel(string gitSHA, FSharpOption<DateTime> buildDate, Tuple<int, int, int> version, bool debugMode, bool testMode, BehaviorSubject<LicencingStatus> licencingStatus)
     {
       this._gitSHA = gitSHA;
       this._buildDate = buildDate;
+      this.Version = version;
+      this.DebugMode = debugMode;
+      this.TestMode = testMode;
+      this.LicencingStatus = licencingStatus;
     }
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
+    public Tuple<int, int, int> Version { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
+    public bool DebugMode { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
+    public bool TestMode { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
+    public BehaviorSubject<LicencingStatus> LicencingStatus { get; }
     [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string GitSHA
     {

@@ -6,6 +6,7 @@ using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using SideWindows;
+using FSharp.Control.Reactive;
 using App.AboutDialogs;
 using static CrossPlatformUI;
 
@@ -18,9 +19,34 @@ namespace SideWindowsCrossPlatform
         internal FSharpFunc<string, Content> getContent;
         internal FSharpFunc<string, Container> getContainer;
         internal Content aboutWindow;
-        internal Images images;
+        internal Images.ImageCache images;
 
         internal FSharpRef<FSharpList<IDisposable>> dispList;
+
+        public AboutSideWindow(CreateAboutSideWindowParam pars)
+        {
+            this.pars = pars;
+            Layout layout = loadLayout("AboutSideWindow.xaml");
+            getContent = layout.getContent;
+            getContainer = layout.getContainer;
+            aboutWindow = layout.root;
+            images = new Images.ImageCache(pars.imageFormatConverter);
+            dispList = Operators.Ref(FSharpList<IDisposable>.Empty);
+            setUpImages();
+
+            ViewModel.AboutViewModel vm = pars.viewModel;
+            foreach (var dis in new[]
+            {
+                UIUtilsCrossPlatform.robustSubscribe(new AboutWindowBindings.AboutTextUpdater { window = this },
+                    ObservableModule.combineLatest(ObservableModule.single(vm.DebugMode), ObservableModule.combineLatest(ObservableModule.single(vm.TestMode),
+                        ObservableModule.combineLatest((IObservable<ViewModel.LicencingStatus>)vm.LicencingStatus, ObservableModule.combineLatest(ObservableModule.single(vm.Version), UIUtilsCrossPlatform.langMap(pars.lang)))))),
+                UIUtilsCrossPlatform.robustSubscribe(new AboutWindowBindings.LogoStyleUpdater { window = this }, vm.LicencingStatus),
+                UIUtilsCrossPlatform.robustSubscribe(new AboutWindowBindings.UpgradeColorUpdater { window = this }, UIUtilsCrossPlatform.UIElementToButtonsStateObv(getContainer.Invoke("upgradeTextBlock"))),
+                UIUtilsCrossPlatform.robustSubscribe(new AboutWindowBindings.MouseClickAdapter(pars.upgradeClicked), getContainer.Invoke("upgradeTextBlock").mouseUp),
+                UIUtilsCrossPlatform.robustSubscribe(new AboutWindowBindings.ContentMarginUpdater { window = this }, pars.showOnRight)
+            })
+                dispList.contents = FSharpList<IDisposable>.Cons(dis, dispList.contents);
+        }
 
         /// <summary>
         /// Throws MatchFailureException when the named content is not a text block.
@@ -37,7 +63,7 @@ namespace SideWindowsCrossPlatform
         /// </summary>
         public override void Close() { getContentContainer(aboutWindow).visible.OnNext(false); }
 
-        public override Content SideWindow => aboutWindow;
+        public override Content SideWindowContent => aboutWindow;
 
         public override double GetWidth() => 256;
 

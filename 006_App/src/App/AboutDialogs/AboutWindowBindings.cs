@@ -29,9 +29,9 @@ namespace App.AboutDialogs
 
 			var imageUpdater = new ButtonStateImageUpdater(contentName, normalImage, activeImage, window);
 			var buttonState = UIElementToButtonsStateObv(container);
-			// combineLatest emits only after both window.pars.om and the button state have
+			// combineLatest emits only after both window.pars.useHighRes and the button state have
 			// produced a value, so the image does not change until both have emitted.
-			dis = robustSubscribe(imageUpdater, ObservableModule.combineLatest(window.pars.om, (IObservable<ButtonState>)buttonState));
+			dis = robustSubscribe(imageUpdater, ObservableModule.combineLatest(window.pars.useHighRes, (IObservable<ButtonState>)buttonState));
 			window.dispList.contents = FSharpList<IDisposable>.Cons(dis, window.dispList.contents);
 		}
 
@@ -57,17 +57,17 @@ namespace App.AboutDialogs
 				var versionStr = $"{translate.Invoke(Strings.about_version)} {version.Item1}.{version.Item2}.{version.Item3}";
 				var versionParts = new List<string> { versionStr };
 				if (testMode)
-					versionParts.Add(window.pars.oi.GitSHA.Substring(0, 7));
+					versionParts.Add(window.pars.viewModel.GitSHA.Substring(0, 7));
 				if (testMode)
 					versionParts.Add("TEST MODE");
 				if (debugMode)
 					versionParts.Add("DEBUG MODE");
 				// With version (2,5,1) and both flags set this gives "<about_version text> 2.5.1 -
-				// <first 7 of afr> - TEST MODE - DEBUG MODE"; with neither flag only the first
+				// <first 7 of GitSHA> - TEST MODE - DEBUG MODE"; with neither flag only the first
 				// part shows.
 				appVersionTextBlock.text.OnNext(string.Join(" - ", versionParts));
 
-				var newyear = window.pars.oi.BuildDate == null ? 2019 : window.pars.oi.BuildDate.Value.Year;
+				var newyear = window.pars.viewModel.BuildDate == null ? 2019 : window.pars.viewModel.BuildDate.Value.Year;
 				window.getTextBlock("CodeByRun").text.OnNext($"©{newyear} Contoso Corporation");
 				window.getTextBlock("licencedToTextBlock").text.OnNext(translate.Invoke(Strings.about_licencedto));
 
@@ -120,17 +120,17 @@ namespace App.AboutDialogs
 				logoTypeTextBlock.text.OnNext(isEducational ? "edu" : "pro");
 				logoTypeTextBlock.color.OnNext(status.IsNotLicenced ? new Color(255, 162, 170, 175) : isEducational ? UIColors.magenta : UIColors.cyan);
 
-				// The licensed-to lines and the upgrade text are never shown together; ou decides
+				// The licensed-to lines and the upgrade text are never shown together; hideProRelatedUI decides
 				// whether the applicable one shows at all.
 				if (status.IsNotLicenced)
 				{
 					window.getContainer.Invoke("licencedToTextBlock").visible.OnNext(false);
 					window.getContainer.Invoke("LicenceeNameTextBlock").visible.OnNext(false);
-					window.getContainer.Invoke("upgradeTextBlock").visible.OnNext(!window.pars.ou);
+					window.getContainer.Invoke("upgradeTextBlock").visible.OnNext(!window.pars.hideProRelatedUI);
 					return null;
 				}
-				window.getContainer.Invoke("licencedToTextBlock").visible.OnNext(!window.pars.ou);
-				window.getContainer.Invoke("LicenceeNameTextBlock").visible.OnNext(!window.pars.ou);
+				window.getContainer.Invoke("licencedToTextBlock").visible.OnNext(!window.pars.hideProRelatedUI);
+				window.getContainer.Invoke("LicenceeNameTextBlock").visible.OnNext(!window.pars.hideProRelatedUI);
 				window.getContainer.Invoke("upgradeTextBlock").visible.OnNext(false);
 				return null;
 			}
@@ -195,9 +195,15 @@ namespace App.AboutDialogs
 			public string url;
 			public AboutSideWindow window;
 
+			internal OpenLinkHandler(string url, AboutSideWindow window)
+			{
+				this.url = url;
+				this.window = window;
+			}
+
 			public override Unit Invoke(MouseArgs args)
 			{
-				window.pars.os.Invoke(url);
+				window.pars.openURL.Invoke(url);
 				return null;
 			}
 		}
@@ -208,6 +214,14 @@ namespace App.AboutDialogs
 			public BitmapImage normalImage;
 			public BitmapImage activeImage;
 			public AboutSideWindow window;
+
+			internal ButtonStateImageUpdater(string contentName, BitmapImage normalImage, BitmapImage activeImage, AboutSideWindow window)
+			{
+				this.contentName = contentName;
+				this.normalImage = normalImage;
+				this.activeImage = activeImage;
+				this.window = window;
+			}
 
 			public override Unit Invoke(Tuple<bool, ButtonState> tupledArg)
 			{

@@ -39,7 +39,7 @@ namespace App.AboutDialogs
             Container tbContainer = getContainer.Invoke(tupledArg1);
             // The margin is recomputed whenever the side, the shared maximum width or this text's
             // size changes. combineLatest emits nothing until every source has produced a value.
-            robustSubscribe<Tuple<bool, Tuple<double, Tuple<double, double>>>>(new TextBlockMarginUpdater(tbContainer), ObservableModule.combineLatest<bool, Tuple<double, Tuple<double, double>>>(pars.nv, ObservableModule.combineLatest<double, Tuple<double, double>>(maxWidth, t.expectedSize)));
+            robustSubscribe<Tuple<bool, Tuple<double, Tuple<double, double>>>>(new TextBlockMarginUpdater(tbContainer), ObservableModule.combineLatest<bool, Tuple<double, Tuple<double, double>>>(pars.showOnRight, ObservableModule.combineLatest<double, Tuple<double, double>>(maxWidth, t.expectedSize)));
             BehaviorSubject<ButtonState> state = UIElementToButtonsStateObv(getContainer.Invoke(tupledArg0));
             FSharpFunc<ButtonState, Unit> onStateChanged = new ButtonBackgroundUpdater(getContainer, tupledArg0);
             CommonExtensions.AddToObservable<ButtonState>(state, onStateChanged);
@@ -300,14 +300,14 @@ namespace App.AboutDialogs
                 this.@this = @this;
             }
             /// <summary>
-            /// The panel content is hidden before nx runs, and nx's result becomes this handler's
+            /// The panel content is hidden before openURL runs, and its result becomes this handler's
             /// result.
             /// </summary>
             public override Unit Invoke(MouseArgs _arg5)
             {
                 CrossPlatformUI.getContentContainer(@this.helpWindow).visible.OnNext(false);
-                // tupledArg2 identifies the help item passed on to nx.
-                return pars.nx.Invoke(tupledArg2);
+                // tupledArg2 identifies the help item passed on to openURL.
+                return pars.openURL.Invoke(tupledArg2);
             }
         }
     }
