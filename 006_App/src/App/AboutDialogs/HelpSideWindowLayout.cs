@@ -7,6 +7,7 @@ namespace App.AboutDialogs
     using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Collections;
     using FSharp.Control.Reactive;
+    using ObservableModule = FSharp.Control.Reactive.ObservableModule;
     using static CrossPlatformUI;
     using static UIUtilsCrossPlatform;
 
@@ -101,7 +102,17 @@ namespace App.AboutDialogs
             /// Lets callers skip width lists that have no entries.
             /// </summary>
             public override bool Invoke(IList<double> x)
-                => !IsEmpty(x);
+                => !SeqModule.IsEmpty(x);
+        }
+
+        [Serializable]
+        internal sealed class MaxWidthSelector : FSharpFunc<IList<double>, double>
+        {
+            /// <summary>
+            /// The widest of the button captions; every button takes this width.
+            /// </summary>
+            public override double Invoke(IList<double> x)
+                => System.Linq.Enumerable.Max(x);
         }
 
         [Serializable]
