@@ -3,7 +3,7 @@ using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
 using static ViewModel;
 using static CrossPlatformUI;
-using ToolbarButtonUtils;
+using static ToolbarButtonUtils;
 
 /// <summary>
 /// Shared popup types. Each controller pairs a popup's content with the functions that drive it.

@@ -210,6 +210,13 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 	[CompilationMapping(SourceConstructFlags.SumType)]
 	public sealed class MenuGridTypes : IEquatable<MenuGridTypes>, IComparable<MenuGridTypes>, IStructuralEquatable, IComparable, IStructuralComparable
 	{
+		public static class Tags
+		{
+			public const int Button = 0;
+			public const int LeftMenu = 1;
+			public const int RightMenu = 2;
+		}
+
 		public static MenuGridTypes Button
 		{
 			[CompilationMapping(SourceConstructFlags.UnionCase, 0)]
@@ -418,6 +425,13 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 	[CompilationMapping(SourceConstructFlags.SumType)]
 	public sealed class MenuPositionMode : IEquatable<MenuPositionMode>, IComparable<MenuPositionMode>, IStructuralEquatable, IComparable, IStructuralComparable
 	{
+		public static class Tags
+		{
+			public const int Centre = 0;
+			public const int Left = 1;
+			public const int Right = 2;
+		}
+
 		public static MenuPositionMode Centre
 		{
 			[CompilationMapping(SourceConstructFlags.UnionCase, 0)]

@@ -481,6 +481,11 @@ public static partial class ToolbarButtonUtilsCrossPlatform
         {
             this.tupledArg0 = tupledArg0;
         }
+
+        public override bool Invoke(Button b)
+        {
+            return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Button>(b, this.tupledArg0);
+        }
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using static CrossPlatformUI;
+using ObservableModule = FSharp.Control.Reactive.ObservableModule;
 
 public static partial class ToolbarButtonUtilsCrossPlatform
 {
@@ -117,12 +118,9 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             UIUtilsCrossPlatform.imageToButton(normalTab, hoverTab, pressedTab, disabledButton, null, buttonPressedInternal, null, handleDis, useHighRes, buttonContainer, buttonContainerContents);
         }
 
-        UIUtilsCrossPlatform.robustSubscribe(FuncConvert.ToFSharpFunc(new Action<bool>(value =>
-        {
-            buttonContainer.visibility.OnNext(value ? Visibility.Visible : Visibility.Hidden);
-        })), buttonPressedGeneral.ObserveOn(SynchronizationContext.Current));
+        UIUtilsCrossPlatform.robustSubscribe(new VisibilityToggler(buttonContainer), buttonPressedGeneral.ObserveOn(SynchronizationContext.Current));
 
-        UIUtilsCrossPlatform.robustSubscribe(FuncConvert.ToFSharpFunc(new Action<double>(value => buttonContainer.offsetY.OnNext(value))), offset.ObserveOn(SynchronizationContext.Current));
+        UIUtilsCrossPlatform.robustSubscribe(new MarginOffsetSetter(buttonContainer), offset.ObserveOn(SynchronizationContext.Current));
 
         var tooltipElem = createTooltipElement(normalButton.TooltipStream);
         buttonContainer.tooltip.OnNext(FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>>.Some(new Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>(normalButton.TooltipStream, tooltipElem)));
@@ -136,17 +134,17 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
         handleDis.Invoke(buttonContainer.mouseDown.Subscribe(args =>
         {
-            buttonPressed.OnNext(normalButton.menuButtonType);
+            buttonPressed.OnNext(normalButton.MenuKind);
         }));
 
         handleDis.Invoke(buttonContainer.mouseDown.Subscribe(args =>
         {
-            buttonPressed.OnNext(normalButton.menuButtonType);
+            buttonPressed.OnNext(normalButton.MenuKind);
         }));
 
         handleDis.Invoke(buttonContainer.mouseEnter.Subscribe(args =>
         {
-            buttonHovered.OnNext(normalButton.menuButtonType);
+            buttonHovered.OnNext(normalButton.MenuKind);
         }));
 
         return Content.NewGrid(buttonContainer, buttonContainerContents);
@@ -167,10 +165,10 @@ public static partial class ToolbarButtonUtilsCrossPlatform
         // Priority: the marketing index, then the index of the selected value, then
         // currentValueIndex.
         var currentIndex = showProToolMarketingIndexValue.Value == null ? (slideMenu.ValueSubject.Value == null ? currentValueIndex.Value : FindButtonIndex(slideMenu, slideMenu.ValueSubject.Value.Value)) : showProToolMarketingIndexValue.Value.Value;
-        var showingEmptyMenu = menuPosModeVar.contents.Tag == MenuPositionMode.Tags.Internal;
+        var showingEmptyMenu = menuPosModeVar.contents.Tag == MenuPositionMode.Tags.Centre;
         // FullMenu uses one past the last index so the side menus move fully past the buttons;
         // EmptyMenu uses -1.
-        var menus = positionMode.Tag == MenuPositionMode.Tags.FullMenu ? slideMenu.ItemList.Length : ((positionMode.Tag == MenuPositionMode.Tags.EmptyMenu) ? -1 : currentIndex);
+        var menus = positionMode.Tag == MenuPositionMode.Tags.Left ? slideMenu.ItemList.Length : ((positionMode.Tag == MenuPositionMode.Tags.Right) ? -1 : currentIndex);
 
         // Only Centre mode or a full animation moves the side menus; otherwise only the button
         // grid moves.
