@@ -98,12 +98,12 @@ public static partial class ToolbarButtonsCrossPlatform {
       this.colorPickerControl = colorPickerControl;
     }
     public override Unit Invoke(Unit unit){
-      // Acts as a toggle: the result of up decides whether uo or un runs, and exactly one of them
+      // Acts as a toggle: the result of isShowing decides whether hide or show runs, and exactly one of them
       // runs per click.
-      if (colorPickerControl.up.Invoke((Unit)null)) {
-        return colorPickerControl.uo.Invoke((Unit)null);
+      if (colorPickerControl.isShowing.Invoke((Unit)null)) {
+        return colorPickerControl.hide.Invoke((Unit)null);
       }
-      return colorPickerControl.un.Invoke((Unit)null);
+      return colorPickerControl.show.Invoke((Unit)null);
     }
   }
   

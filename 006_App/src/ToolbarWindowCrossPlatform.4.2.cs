@@ -225,8 +225,8 @@ public static partial class ToolbarWindowCrossPlatform {
           item3));
       BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams> item2 = this.colorPickerParams;
       ColorPickerControlCommon.ColorPickerLayoutParams value = this.colorPickerParams.Value;
-      double item31 = value.uj;
-      double item5 = value.uk;
+      double item31 = value.leftMargin;
+      double item5 = value.rightMargin;
       // The first two layout values are carried over unchanged. Only the third is set, to 148 or
       // 208, plus 15 on mobile.
       item2.OnNext(

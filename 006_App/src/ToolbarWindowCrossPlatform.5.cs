@@ -164,7 +164,7 @@ public static partial class ToolbarWindowCrossPlatform
     public override Unit Invoke(UIUtilsCrossPlatform.ButtonState state)
     {
       // A pressed button shows dark gray, and any other state shows cyan.
-      var c = (state.IsDown) ? UIUtilsCrossPlatform.UIColors.darkGray : UIUtilsCrossPlatform.UIColors.cyan;
+      var c = (state.IsMouseDown) ? UIUtilsCrossPlatform.UIColors.darkGray : UIUtilsCrossPlatform.UIColors.cyan;
       this.getTextBlock.Invoke("ignoreTextBlock").color.OnNext(c);
       return null;
     }

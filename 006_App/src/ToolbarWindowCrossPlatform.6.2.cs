@@ -118,9 +118,9 @@ public static partial class ToolbarWindowCrossPlatform
         {
             // Default maps to the normal colours and hover to the hover colours. Any other state
             // falls through to the pressed colours, including states added later.
-            grid.background.OnNext(Microsoft.FSharp.Core.FSharpOption<CrossPlatformUI.Color>.Some((state.IsDefault ? backNorm : (state.IsHover ? backHover : (backDown)))));
+            grid.background.OnNext(Microsoft.FSharp.Core.FSharpOption<CrossPlatformUI.Color>.Some((state.IsNormal ? backNorm : (state.IsHover ? backHover : (backDown)))));
             Color foreColor = default(Color);
-            foreColor = (state.IsDefault ? forNorm : (state.IsHover ? forHover : (forDown)));
+            foreColor = (state.IsNormal ? forNorm : (state.IsHover ? forHover : (forDown)));
             // Reads the children's current value on every state change, not a copy taken at setup.
             // An empty array throws IndexOutOfRangeException here.
             var firstChild = gridChildren.Value[0];

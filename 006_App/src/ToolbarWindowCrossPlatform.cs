@@ -224,7 +224,7 @@ public static partial class ToolbarWindowCrossPlatform
             var image =
                 state.IsHover ?
                     (visible ? images.EyeButtonHover() : images.EyeClosedButtonHover()) :
-                state.IsClick ?
+                state.IsMouseDown ?
                     (visible ? images.EyeButtonClick() : images.EyeClosedButtonClick()) :
                 (visible ? images.EyeButton() : images.EyeClosedButton());
 

@@ -78,9 +78,9 @@ public static partial class ToolbarWindowCrossPlatform
       // cell holds at call time. The initial one converts the color and forwards it to
       // CurrentColor.
       ColorPickerControlCommon.ColourPickerController colorPicker = FSharpFunc<ColorPickerControlCommon.CreateColorPickerParams, FSharpRef<FSharpFunc<CrossPlatformUI.Color, Unit>>>.InvokeFast<ColorPickerControlCommon.ColourPickerController>(winPars.su, colorPickerParams, Operators.Ref<FSharpFunc<CrossPlatformUI.Color, Unit>>(new ColorMappingSetter(new ColorConverter(), new CurrentColorHandler(toolsViewModel.CurrentColor))));
-      CrossPlatformUI.addChild(toolbarContent.to, colorPicker.wk);
+      CrossPlatformUI.addChild(toolbarContent.to, colorPicker.content);
 
-      IDisposable colorPickerButtonSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonHandler(new MenuButtonConverter(), colorPicker.wm), Rx.ObservableModule.filter<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonFilter(new MenuButtonEqualityPredicate(ToolbarButtonUtilsCrossPlatform.MenuButtons.ColorPickerButton), new BoolIdentity()), buttonPressed));
+      IDisposable colorPickerButtonSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonHandler(new MenuButtonConverter(), colorPicker.hide), Rx.ObservableModule.filter<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonFilter(new MenuButtonEqualityPredicate(ToolbarButtonUtilsCrossPlatform.MenuButtons.ColorPickerButton), new BoolIdentity()), buttonPressed));
       ObservableModule.Add<ViewModel.Color>(new CurrentColorBinder(findContainer), toolsViewModel.CurrentColor);
       // When winPars.sw is true the three shadow parts receive images; otherwise they are hidden,
       // never left showing without an image.

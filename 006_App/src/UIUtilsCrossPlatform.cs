@@ -31,6 +31,41 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
 
   public static ZipArchive imagesFile {get{ return ThemeResources.ImagesArchive;}}
 
+  /// <summary>
+  /// robustSubscribe with the values handed over to the synchronization context of the thread
+  /// that subscribes (the UI thread).
+  /// </summary>
+  public static IDisposable subscribeOnThread<T> (FSharpFunc<T, Unit> func, IObservable<T> obv)  {
+    return robustSubscribe<T>(func, mapOnThread<T>(obv));
+  }
+
+  /// <summary>
+  /// The stream observed on the synchronization context of the calling thread.
+  /// </summary>
+  public static IObservable<T> mapOnThread<T> (IObservable<T> obv)  {
+    return Observable.ObserveOn<T>(obv, SynchronizationContext.Current);
+  }
+
+  /// <summary>
+  /// Hands func the string lookup for the current language, and a new one on each change.
+  /// </summary>
+  public static IDisposable langSubscribe (FSharpFunc<FSharpFunc<FSharpList<Tuple<ViewModel.Lang,string>>, string>, Unit> func, BehaviorSubject<ViewModel.Lang> lang)  {
+    return robustSubscribe<FSharpFunc<FSharpList<Tuple<ViewModel.Lang,string>>, string>>(func, langMap(lang));
+  }
+
+  public static Color vmColToAbsCol (ViewModel.Color col)  {
+    return new Color(255, col.Red, col.Green, col.Blue);
+  }
+
+  public static ViewModel.Color absColToVMCol (Color col)  {
+    return new ViewModel.Color(col.R, col.G, col.B);
+  }
+
+  // Milliseconds; the set-B twins of the animations that use them spell out 200 and 280.
+  public static double animationDurationLong {get{ return 200.0;}}
+
+  public static double animationDurationVeryLong {get{ return 280.0;}}
+
   internal static string[] ImageResourceNames {get{ return ThemeResources.ExecutingResourceNames;}}
 
   internal static FSharpFunc<Tuple<b,b>, b> PickByResolution<b>(bool isHighRes) {
@@ -769,6 +804,15 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   public sealed class ButtonState : IEquatable<ButtonState>, IStructuralEquatable, IComparable<ButtonState>, IComparable, IStructuralComparable {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly int _tag;
+
+    public static class Tags {
+      public const int Normal = 0;
+      public const int Hover = 1;
+      public const int MouseDown = 2;
+      // Other files name the same two cases Hovered and Pressed.
+      public const int Hovered = 1;
+      public const int Pressed = 2;
+    }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static ButtonState Normal {
