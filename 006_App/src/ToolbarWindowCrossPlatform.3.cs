@@ -28,7 +28,7 @@ public static partial class ToolbarWindowCrossPlatform
 
 			// Add all the windows to the screen
 			var allSideWindows = windowsLazy.Select(w => w.Value).ToList();
-			var allSideWindowsContent = allSideWindows.Select(w => w.SideWindow).ToList();
+			var allSideWindowsContent = allSideWindows.Select(w => w.SideWindowContent).ToList();
 			// Each window's content is attached to "windowContainerInner" before any Close runs.
 			// The container is looked up again for every window.
 			allSideWindowsContent.ForEach(x => C.addChild(getGridChildren.Invoke("windowContainerInner"), x));

@@ -427,10 +427,10 @@ public static partial class ToolbarWindowCrossPlatform
 
             // All four panels go into "windowContainerInner" before any is closed. Each Close
             // therefore acts on a panel that is already in the tree.
-            CrossPlatformUI.addChild(getChildren.Invoke("windowContainerInner"), settings.SideWindow);
-            CrossPlatformUI.addChild(getChildren.Invoke("windowContainerInner"), helpScreen.SideWindow);
-            CrossPlatformUI.addChild(getChildren.Invoke("windowContainerInner"), aboutScreen.SideWindow);
-            CrossPlatformUI.addChild(getChildren.Invoke("windowContainerInner"), upgrade.SideWindow);
+            CrossPlatformUI.addChild(getChildren.Invoke("windowContainerInner"), settings.SideWindowContent);
+            CrossPlatformUI.addChild(getChildren.Invoke("windowContainerInner"), helpScreen.SideWindowContent);
+            CrossPlatformUI.addChild(getChildren.Invoke("windowContainerInner"), aboutScreen.SideWindowContent);
+            CrossPlatformUI.addChild(getChildren.Invoke("windowContainerInner"), upgrade.SideWindowContent);
 
             settings.Close();
             helpScreen.Close();
