@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using Microsoft.FSharp.Core;
+
+namespace DraleRel
+{
+    /// <summary>
+    /// The F# module DraleRel.MouseUtils.
+    /// </summary>
+    [CompilationMapping(SourceConstructFlags.Module)]
+    public static partial class MouseUtils
+    {
+        /// <summary>
+        /// Where a mouse drag is: pressed, moving, released, and over (nothing more to draw).
+        /// </summary>
+        [Serializable]
+        [CompilationMapping(SourceConstructFlags.SumType)]
+        public sealed class DragState : IEquatable<DragState>
+        {
+            public static class Tags
+            {
+                public const int Start = 0;
+                public const int Dragging = 1;
+                public const int End = 2;
+                public const int Finished = 3;
+            }
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal readonly int _tag;
+            internal static readonly DragState _unique_Start = new DragState(0);
+            internal static readonly DragState _unique_Dragging = new DragState(1);
+            internal static readonly DragState _unique_End = new DragState(2);
+            internal static readonly DragState _unique_Finished = new DragState(3);
+            internal DragState(int _tag) => this._tag = _tag;
+            public int Tag => _tag;
+            [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
+            public static DragState Start => _unique_Start;
+            [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
+            public static DragState Dragging => _unique_Dragging;
+            [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
+            public static DragState End => _unique_End;
+            [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
+            public static DragState Finished => _unique_Finished;
+            public bool IsStart => Tag == 0;
+            public bool IsDragging => Tag == 1;
+            public bool IsEnd => Tag == 2;
+            public bool IsFinished => Tag == 3;
+            public bool Equals(DragState obj) => obj != null && _tag == obj._tag;
+            public sealed override bool Equals(object obj) => Equals(obj as DragState);
+            public sealed override int GetHashCode() => _tag;
+        }
+    }
+}
