@@ -52,7 +52,7 @@ namespace DraleRel
                     FSharpList<InkWindow.InkWindowInfo<StrokeItem, TextItem>> windowsToDestroy = ListModule.Filter(FuncConvert.FromFunc<InkWindow.InkWindowInfo<StrokeItem, TextItem>, bool>(w => !w.inkVisible), currentInkWindows.Value);
                     // Only windows not showing ink are set invisible, each through its own invoke.
                     // The visible window is kept.
-                    ListModule.Iterate(FuncConvert.FromFunc<InkWindow.InkWindowInfo<StrokeItem, TextItem>, Unit>(window => window.invoke.Invoke(FuncConvert.FromAction(() => pars.setInkVisible(window, false)))), windowsToDestroy);
+                    ListModule.Iterate(FuncConvert.FromFunc<InkWindow.InkWindowInfo<StrokeItem, TextItem>, Unit>(window => window.invoke.Invoke(FuncConvert.FromAction(() => FSharpFunc<InkWindow.InkWindowInfo<StrokeItem, TextItem>, bool>.InvokeFast(pars.setInkVisible, window, false)))), windowsToDestroy);
                 }
                 return null;
             });

@@ -5,7 +5,7 @@ using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using InkWindow;
+using static DraleRel.InkWindow;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -128,10 +128,10 @@ namespace DraleRel
                     FSharp.Control.Reactive.ObservableModule.map<Tuple<bool, bool>, bool>(new fv(proTool),
                         FSharp.Control.Reactive.ObservableModule.combineLatest<bool, bool>(toolbarViewModel.isPro, settingsViewModel.HotkeysEnabled)));
 
-                // qi is applied to the tuple first, then to the hotKey subject. The suspension
+                // registerHotkey is applied to the tuple first, then to the hotKey subject. The suspension
                 // stream is de-duplicated so that repeated suspend signals do not toggle the
                 // hotkey again.
-                pars.qi.Invoke(Tuple.Create<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>(
+                pars.registerHotkey.Invoke(Tuple.Create<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>(
                     new fu(), clear, hotkeysAllowed,
                     Observable.DistinctUntilChanged<bool>(settingsViewModel.HotkeysTemporailySuspended))).Invoke(hotKey);
 
@@ -140,6 +140,9 @@ namespace DraleRel
             }
         }
 
+        // fy to gj repeat CloseInkWindows/ResetEpicPen (Intialise.2.2.cs), the save hooks fg, fh, fi
+        // (Intialise.4.cs) and the activation (Intialise.5.cs), which are built; fy, fz, gj lack bodies.
+#if REPEATED_RENDERING
         [Serializable]
         internal sealed class fy<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
         {
@@ -466,5 +469,6 @@ namespace DraleRel
                 this.activationCode = activationCode;
             }
         }
+#endif
     }
 }

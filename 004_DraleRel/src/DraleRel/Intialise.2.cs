@@ -1,4 +1,4 @@
-using InkWindow;
+using static DraleRel.InkWindow;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -163,13 +163,13 @@ namespace DraleRel
             }
 
             /// <summary>
-            /// Body of the delayed async. Because it is wrapped in Delay, pars.rf is called only
+            /// Body of the delayed async. Because it is wrapped in Delay, pars.takeScreenshot is called only
             /// when the async starts, not when bs builds it.
             /// </summary>
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel> arg = new Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>(rect, b, settingsViewModel, toolbarViewModel);
-                FSharpAsync<FSharpResult<Unit, string>> computation = pars.rf.Invoke(arg);
+                FSharpAsync<FSharpResult<Unit, string>> computation = pars.takeScreenshot.Invoke(arg);
                 FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> fSharpFunc = new bp(toolbarViewModel, builder);
                 return AsyncPrimitives.MakeAsync<Unit>(new bq(computation, fSharpFunc));
             }
@@ -232,7 +232,7 @@ namespace DraleRel
                     return item;
                 }
                 // The null first item is F# None for the rectangle, and false is the bool flag
-                // passed to pars.rf.
+                // passed to pars.takeScreenshot.
                 Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel> arg = new Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>(null, false, settingsViewModel, toolbarViewModel);
 
                 item = takeScreenShotInternal.Invoke(arg);
@@ -544,6 +544,8 @@ namespace DraleRel
             }
         }
 
+        // ci and cj (hotkey registration) repeat fx (Intialise.2.3.cs), which is built; cj lacks its body.
+#if REPEATED_RENDERING
         [Serializable]
         internal sealed class ci<Key, StrokeItem, TextItem> : FSharpTypeFunc
         {
@@ -585,5 +587,6 @@ namespace DraleRel
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public ci<Key, StrokeItem, TextItem> sp;
         }
+#endif
     }
 }

@@ -15,6 +15,12 @@ namespace DraleRel
     {
         internal sealed partial class eu : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public FSharpAsync<Unit> computation;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
+
             internal eu(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
@@ -51,9 +57,9 @@ namespace DraleRel
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                // The save runs to completion before the continuation et is bound and runs.
+                // The save runs to completion before the quit (QuitEpicPen) is bound and runs.
                 FSharpAsync<Unit> saving = saveSettings.Invoke(null);
-                FSharpFunc<Unit, FSharpAsync<Unit>> continuation = new Intialise.et(toolbarViewModel, builder);
+                FSharpFunc<Unit, FSharpAsync<Unit>> continuation = QuitEpicPen(toolbarViewModel);
                 FSharpFunc<AsyncActivation<Unit>, AsyncReturn> bound = new Intialise.eu(saving, continuation);
                 return AsyncPrimitives.MakeAsync(bound);
             }
@@ -302,6 +308,11 @@ namespace DraleRel
         {
             public FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings;
 
+            public fh(FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
+            {
+                this.saveSettings = saveSettings;
+            }
+
             /// <summary>
             /// Any emitted value triggers a fresh, unawaited save; errors and completion from the
             /// source are ignored.
@@ -327,6 +338,11 @@ namespace DraleRel
         internal sealed partial class fi : IObserver<bool>
         {
             public FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings;
+
+            public fi(FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
+            {
+                this.saveSettings = saveSettings;
+            }
 
             /// <summary>
             /// Same as the object observer, for sources whose Subscribe expects
@@ -464,6 +480,9 @@ namespace DraleRel
             }
         }
 
+        // fm, fn and fo (the end of an activation) repeat ActivateFirstTime (Intialise.5.cs), which is
+        // built; fo lacks its body.
+#if REPEATED_RENDERING
         [Serializable]
         internal sealed class fm : FSharpFunc<AsyncActivation<ActivationResult>, AsyncReturn>
         {
@@ -517,5 +536,6 @@ namespace DraleRel
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, FSharpAsync<ActivationResult>> binder;
         }
+#endif
     }
 }

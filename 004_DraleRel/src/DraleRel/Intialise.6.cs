@@ -3,10 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using Listener;
 using static ViewModel;
 using System.Reactive.Subjects;
-using Common;
+using static Common;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
@@ -50,8 +49,14 @@ namespace DraleRel
             }
         }
 
-        public static FSharpAsync<Unit> intialiseMelriTra<Key, StrokeItem, TextItem>(IntialiseMelriTraParams<Key, StrokeItem, TextItem> pars)
+        /// <summary>
+        /// The program's start: runs the start-up (startEpicPen) and gives the update check, for
+        /// the platform to start.
+        /// </summary>
+        public static FSharpAsync<Unit> intialiseEpicPen<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
         {
+            Tuple<ToolsViewModel, SettingsViewModel<Key>> viewModels = startEpicPen(pars);
+
             FSharpFunc<Tuple<string, string>, Unit> performUpdate(ToolsViewModel toolbarViewModel)
             {
                 return FSharpFunc<Tuple<string, string>, Unit>.FromConverter(tupledArg =>
@@ -164,7 +169,7 @@ namespace DraleRel
 
             // Delay defers the whole check until the returned async is started.
             var listenCommand = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ =>
-                FSharpAsync.AwaitTask(parseResponse(pars.settingsViewModel.Value, pars.toolbarViewModel))));
+                FSharpAsync.AwaitTask(parseResponse(viewModels.Item2, viewModels.Item1))));
 
             return listenCommand;
         }

@@ -18,7 +18,7 @@ namespace DraleRel
         }
 
         internal static async Task checkForUpdatesForever<Key, StrokeItem, TextItem>(
-                IntialiseMelriTraParams<Key, StrokeItem, TextItem> pars,
+                IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars,
                 ToolsViewModel toolbarViewModel,
                 SettingsViewModel<Key> settingsViewModel,
                 FSharpRef<string> mainWebsite,
@@ -45,7 +45,7 @@ namespace DraleRel
         }
 
         private static async Task checkForUpdate<Key, StrokeItem, TextItem>(
-                IntialiseMelriTraParams<Key, StrokeItem, TextItem> pars,
+                IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars,
                 ToolsViewModel toolbarViewModel,
                 SettingsViewModel<Key> settingsViewModel,
                 FSharpRef<string> mainWebsite,
@@ -54,15 +54,15 @@ namespace DraleRel
                 FSharpFunc<string, int[]> versionToArray)
         {
             string channel;
-            if (pars.qt.IsMac)
+            if (pars.platform.IsMac)
             {
-                channel = pars.ql ? "mac/beta" : "mac";
+                channel = pars.isBeta ? "mac/beta" : "mac";
             }
             else
             {
                 // A non-mac, non-beta channel is empty, so the request goes to the bare base path
                 // ending in "/".
-                channel = pars.ql ? "beta" : "";
+                channel = pars.isBeta ? "beta" : "";
             }
 
             var site = $"https://updates.inkboard.example/{channel}";
@@ -74,9 +74,9 @@ namespace DraleRel
             var webRequest = WebRequest.CreateHttp(site);
             webRequest.Accept = "*/*";
 
-            // The header name depends on pars.qq, and the value is always pars.qj.
-            var versionHeader = pars.qq ? "x-melritra-version" : "x-melritra--version";
-            webRequest.Headers.Add(versionHeader, pars.qj);
+            // The header name depends on pars.namedVersionHeader, and the value is always pars.appVersion.
+            var versionHeader = pars.namedVersionHeader ? "x-melritra-version" : "x-melritra--version";
+            webRequest.Headers.Add(versionHeader, pars.appVersion);
 
             var webRequestResponse = await webRequest.GetResponseAsync();
 

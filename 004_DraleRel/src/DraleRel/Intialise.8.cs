@@ -1,4 +1,4 @@
-using InkWindow;
+using static DraleRel.InkWindow;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -9,6 +9,10 @@ namespace DraleRel
 {
     public static partial class Intialise
     {
+        // Left out of the build: fr, fp, fq (screenshot) and fo, fn (undo) repeat bp to bt and bh to bo
+        // (Intialise.cs, Intialise.2.cs); fm has no body; the update loop fl to fe2 is step 7's and
+        // needs ei, fb and fd2. (fe2 to fi2 and fd2 are B2's fe to fi and fd, beside those of Intialise.4.cs.)
+#if REPEATED_RENDERING
         /// <summary>
         /// Captures the parameters for a screenshot request so the request can be rebuilt each time
         /// Invoke is called. Each invocation creates a new async.
@@ -42,13 +46,13 @@ namespace DraleRel
             }
 
             /// <summary>
-            /// Runs the screenshot computation qh with the captured tuple, then passes its result
+            /// Runs the screenshot computation takeScreenshot with the captured tuple, then passes its result
             /// to fp. The whole step is wrapped as one async, so nothing runs until the returned
             /// async is started.
             /// </summary>
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                FSharpAsync<FSharpResult<Unit, string>> computation = this.pars.qh.Invoke(Tuple.Create<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>(this.tupledArg0, this.tupledArg1, this.tupledArg2, this.tupledArg3));
+                FSharpAsync<FSharpResult<Unit, string>> computation = this.pars.takeScreenshot.Invoke(Tuple.Create<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>(this.tupledArg0, this.tupledArg1, this.tupledArg2, this.tupledArg3));
                 FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> delayedReporting = new Intialise.fp(this.tupledArg3);
                 
                 return AsyncPrimitives.MakeAsync<Unit>((FSharpFunc<AsyncActivation<Unit>, AsyncReturn>)new Intialise.fq(computation, delayedReporting));
@@ -300,7 +304,7 @@ namespace DraleRel
             }
 
             /// <summary>
-            /// One loop iteration: the update check built by fb (wrapped by fd), then the 24-hour
+            /// One loop iteration: the update check built by fb (wrapped by fd2), then the 24-hour
             /// wait. The wait is bound after the check, so the first check runs at once and each
             /// later one starts a day after the previous one finished.
             /// </summary>
@@ -310,11 +314,11 @@ namespace DraleRel
 
                 FSharpAsync<Unit> computation1 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)new fb<Key, StrokeItem, TextItem>(this.pars, this.toolbarViewModel, this.settingsViewModel, this.mainWebsite, this.latestVersion, this.latestVersionDownload));
                 
-                computation = AsyncPrimitives.MakeAsync<Unit>(new fd(computation1));
+                computation = AsyncPrimitives.MakeAsync<Unit>(new fd2(computation1));
                 
                 FSharpFunc<Unit, FSharpAsync<Unit>> part2 =
-                    new fi(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)
-                    new fh()));
+                    new fi2(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)
+                    new fh2()));
                     return AsyncPrimitives.MakeAsync<Unit>(new fj(computation, part2));
             }
         }
@@ -342,13 +346,13 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fi : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class fi2 : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation2;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fi(FSharpAsync<Unit> computation2)
+            internal fi2(FSharpAsync<Unit> computation2)
             {
                 this.computation2 = computation2;
             }
@@ -364,10 +368,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fh : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class fh2 : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fh()
+            internal fh2()
             {
             }
 
@@ -381,16 +385,16 @@ namespace DraleRel
                 computation = FSharpAsync.Sleep((int)timeSpan.TotalMilliseconds);
                 
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = (FSharpFunc<Unit, FSharpAsync<Unit>>)
-                    new ff();
-                return AsyncPrimitives.MakeAsync<Unit>(new fg(computation, binder));
+                    new ff2();
+                return AsyncPrimitives.MakeAsync<Unit>(new fg2(computation, binder));
             }
         }
 
         [Serializable]
-        internal sealed class ff : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class ff2 : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal ff()
+            internal ff2()
             {
             }
 
@@ -401,12 +405,12 @@ namespace DraleRel
             public override FSharpAsync<Unit> Invoke(Unit _arg17)
             {
                 return AsyncPrimitives.MakeAsync<Unit>((FSharpFunc<AsyncActivation<Unit>, AsyncReturn>)
-                    new fe());
+                    new fe2());
             }
         }
 
         [Serializable]
-        internal sealed class fg : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class fg2 : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -415,7 +419,7 @@ namespace DraleRel
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fg(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal fg2(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -428,10 +432,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fe : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class fe2 : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fe()
+            internal fe2()
             {
             }
 
@@ -441,6 +445,8 @@ namespace DraleRel
                 return ctxt.OnSuccess((Unit)null);
             }
         }
+
+#endif
 
         [Serializable]
         internal sealed class fs<Key> : FSharpFunc<Unit, Unit>

@@ -9,6 +9,7 @@ namespace DraleRel
     {
         internal sealed partial class bb : FSharpFunc<Unit, Unit>
         {
+            public global::ViewModel.ToolsViewModel toolbarViewModel;
             [System.Diagnostics.DebuggerNonUserCode]
             internal bb(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
             /// <summary>
@@ -392,7 +393,7 @@ namespace DraleRel
 
         [Serializable]
         internal sealed partial class bn<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<
-            int, global::InkWindow.UndoState<
+            int, InkWindow.UndoState<
                 StrokeItem, TextItem>, Unit>
         {
             /// <summary>
