@@ -42,14 +42,6 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   public static ZipArchive imagesFile {get{ return ThemeResources.ImagesArchive;}}
 
   /// <summary>
-  /// robustSubscribe with the values handed over to the synchronization context of the thread
-  /// that subscribes (the UI thread).
-  /// </summary>
-  public static IDisposable subscribeOnThread<T> (FSharpFunc<T, Unit> func, IObservable<T> obv)  {
-    return robustSubscribe<T>(func, mapOnThread<T>(obv));
-  }
-
-  /// <summary>
   /// The stream observed on the synchronization context of the calling thread.
   /// </summary>
   public static IObservable<T> mapOnThread<T> (IObservable<T> obv)  {
@@ -883,8 +875,6 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
         return _tag;
       }
     }
-
-    public static class Tags { public const int Normal = 0; public const int Hover = 1; public const int MouseDown = 2; }
 
     [DebuggerNonUserCode]
     internal ButtonState(int _tag) {

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -213,7 +214,9 @@ namespace DraleRel
                 new BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>(settings.miniColorPallet3HotKey),
                 new BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>(settings.miniColorPallet4HotKey));
             EpicPenUIViewModel epicPenUIViewModel = new EpicPenUIViewModel();
-            AboutViewModel aboutViewModel = new AboutViewModel(pars.gitSHA, pars.buildDate);
+            BehaviorSubject<LicencingStatus> licencingStatus = new BehaviorSubject<LicencingStatus>(LicencingStatus.NotLicenced);
+            int[] version = pars.appVersion.Split('.').Select(int.Parse).ToArray();
+            AboutViewModel aboutViewModel = new AboutViewModel(pars.gitSHA, pars.buildDate, new Tuple<int, int, int>(version[0], version[1], version[2]), pars.debugMode, pars.isBeta, licencingStatus);
             FSharpRef<FSharpFunc<Tuple<ushort, ushort, ushort, ushort, ushort, ushort>, FSharpAsync<ActivationResult>>> activate = new FSharpRef<FSharpFunc<Tuple<ushort, ushort, ushort, ushort, ushort, ushort>, FSharpAsync<ActivationResult>>>(null);
             UpgradeViewModel upgradeViewModel = new UpgradeViewModel(activate);
             AdvertisingViewModel advertisingViewModel = new AdvertisingViewModel(new Subject<Advertising.Advertisment>(), new Subject<Unit>());
@@ -221,7 +224,6 @@ namespace DraleRel
             // Licence: the stored licence is kept (and saved back), but only an activation through
             // the activator makes the program licenced. isPro follows the licencing status.
             FSharpRef<FSharpOption<LicenceSettings>> currentLicence = new FSharpRef<FSharpOption<LicenceSettings>>(settings.licence);
-            BehaviorSubject<LicencingStatus> licencingStatus = new BehaviorSubject<LicencingStatus>(LicencingStatus.NotLicenced);
             UIUtilsCrossPlatform.robustSubscribe(FuncConvert.FromFunc<LicencingStatus, Unit>(status => {
                 toolbarViewModel.isPro.OnNext(!status.IsNotLicenced);
                 return null;
