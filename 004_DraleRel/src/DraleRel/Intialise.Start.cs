@@ -222,7 +222,7 @@ namespace DraleRel
             // the activator makes the program licenced. isPro follows the licencing status.
             FSharpRef<FSharpOption<LicenceSettings>> currentLicence = new FSharpRef<FSharpOption<LicenceSettings>>(settings.licence);
             BehaviorSubject<LicencingStatus> licencingStatus = new BehaviorSubject<LicencingStatus>(LicencingStatus.NotLicenced);
-            UIUtilsCrossPlatform.robustSubscribe(FuncConvert.FromFunc<LicencingStatus, Unit>(status => {
+            Core.robustSubscribe(FuncConvert.FromFunc<LicencingStatus, Unit>(status => {
                 toolbarViewModel.isPro.OnNext(!status.IsNotLicenced);
                 return null;
             }), licencingStatus);
@@ -235,13 +235,13 @@ namespace DraleRel
             FSharpFunc<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack = new bk<StrokeItem, TextItem>(strokeHistory, strokeHistoryPlusHead);
             bn<StrokeItem, TextItem> newInkUndoState = new bn<StrokeItem, TextItem>(strokeHistoryPlusHead, addMapToUndoStack);
             bo<StrokeItem, TextItem> undoStateOfWindow = new bo<StrokeItem, TextItem>();
-            UIUtilsCrossPlatform.robustSubscribe(new bi<StrokeItem, TextItem>(newUndoStateObv, strokeHistory, strokeHistoryPlusHead), toolbarViewModel.UndoClicked);
-            UIUtilsCrossPlatform.robustSubscribe(new bm<StrokeItem, TextItem>(strokeHistoryPlusHead, addMapToUndoStack), toolbarViewModel.ClearClicked);
+            Core.robustSubscribe(new bi<StrokeItem, TextItem>(newUndoStateObv, strokeHistory, strokeHistoryPlusHead), toolbarViewModel.UndoClicked);
+            Core.robustSubscribe(new bm<StrokeItem, TextItem>(strokeHistoryPlusHead, addMapToUndoStack), toolbarViewModel.ClearClicked);
 
             // Screenshots: from the ink windows (a region), the toolbar's button and the hotkey.
             FSharpFunc<Tuple<FSharpOption<Rect>, bool, SettingsViewModel<Key>, ToolsViewModel>, Unit> takeScreenShotInternal = new bs<Key, StrokeItem, TextItem>(pars);
             FSharpFunc<Unit, Unit> takeScreenShot = new bt<Key>(toolbarViewModel, settingsViewModel, takeScreenShotInternal);
-            UIUtilsCrossPlatform.robustSubscribe(takeScreenShot, toolbarViewModel.TakeScreenshotClicked);
+            Core.robustSubscribe(takeScreenShot, toolbarViewModel.TakeScreenshotClicked);
 
             // One ink window per screen; the content kept from the last run goes to the first.
             StrokeItem[] initialInkStrokes = new StrokeItem[0];
@@ -288,7 +288,7 @@ namespace DraleRel
             activate.Value = Activate(ActivateFirstTime(licencingStatus, currentLicence, pars.activator, saveSettings));
 
             // The toolbar shows whenever the ink does, if the settings ask for it.
-            UIUtilsCrossPlatform.robustSubscribe(new bv(toolbarViewModel), ObservableModule.combineLatest(settingsViewModel.ToolbarAlwaysVisibleWhenInkVisible, toolbarViewModel.InkVisible));
+            Core.robustSubscribe(new bv(toolbarViewModel), ObservableModule.combineLatest(settingsViewModel.ToolbarAlwaysVisibleWhenInkVisible, toolbarViewModel.InkVisible));
 
             // Hotkeys: (requireToolbarVisible, proTool, action) for each.
             FSharpFunc<Unit, Unit> toggleInkVisible = FuncConvert.FromFunc<Unit, Unit>(unitVar => {
@@ -297,7 +297,7 @@ namespace DraleRel
             });
             FSharpRef<Color> lastColor = new FSharpRef<Color>(toolbarViewModel.CurrentColor.Value);
             FSharpRef<Color> currentColor = new FSharpRef<Color>(toolbarViewModel.CurrentColor.Value);
-            UIUtilsCrossPlatform.robustSubscribe(FuncConvert.FromFunc<Color, Unit>(color => {
+            Core.robustSubscribe(FuncConvert.FromFunc<Color, Unit>(color => {
                 if (!color.Equals(currentColor.Value))
                 {
                     lastColor.Value = currentColor.Value;
@@ -356,9 +356,9 @@ namespace DraleRel
             }
 
             // Quitting: the content is kept (when asked) before the save, the windows close last.
-            UIUtilsCrossPlatform.robustSubscribe(ResetEpicPen(pars, settingsViewModel, pars.inkFileName, pars.textFileName, currentInkWindows), toolbarViewModel.AboutToQuit);
-            UIUtilsCrossPlatform.robustSubscribe(CloseInkWindows(currentInkWindows), toolbarViewModel.Quitting);
-            UIUtilsCrossPlatform.robustSubscribe(new fb(toolbarViewModel, SynchronizationContext.Current, saveSettings), toolbarViewModel.QuitClicked);
+            Core.robustSubscribe(ResetEpicPen(pars, settingsViewModel, pars.inkFileName, pars.textFileName, currentInkWindows), toolbarViewModel.AboutToQuit);
+            Core.robustSubscribe(CloseInkWindows(currentInkWindows), toolbarViewModel.Quitting);
+            Core.robustSubscribe(new fb(toolbarViewModel, SynchronizationContext.Current, saveSettings), toolbarViewModel.QuitClicked);
 
             return new Tuple<ToolsViewModel, SettingsViewModel<Key>>(toolbarViewModel, settingsViewModel);
         }
