@@ -38,6 +38,12 @@ public static partial class ToolTipSurfaceStandard
                 return null;
         }
     }
+    /// <summary>
+    /// The text block named in a layout map. A name that is not a text block throws.
+    /// </summary>
+    internal static TextBlock getTextBlock(Microsoft.FSharp.Core.FSharpFunc<string, Content> getContent, string name) {
+        return ((Content.TextBlock)getContent.Invoke(name)).Item2;
+    }
     internal static void fadeInAndOut(Window window, Container toolTipContainer, FSharpRef<Guid> fadeOutAnimToken, FSharpRef<bool> fadeInOutAnimInProgress, Unit unitVar0) {
         // Opacity is set to 0 before the fade-in starts, so the 0.5 s animation always begins from
         // fully hidden. This also covers a container left at full opacity by an earlier cycle.
@@ -333,9 +339,9 @@ public static partial class ToolTipSurfaceStandard
             string preShiftText = parts[0];
             string shiftText = parts[1];
             string postShiftText = parts[2];
-            ToolTipSurfaceStandard.fa(this.toolTipGetContent, "preShiftTextBlock").text.OnNext(preShiftText);
-            ToolTipSurfaceStandard.fa(this.toolTipGetContent, "shiftTextBlock").text.OnNext(shiftText);
-            ToolTipSurfaceStandard.fa(this.toolTipGetContent, "postShiftTextBlock").text.OnNext(postShiftText);
+            ToolTipSurfaceStandard.getTextBlock(this.toolTipGetContent, "preShiftTextBlock").text.OnNext(preShiftText);
+            ToolTipSurfaceStandard.getTextBlock(this.toolTipGetContent, "shiftTextBlock").text.OnNext(shiftText);
+            ToolTipSurfaceStandard.getTextBlock(this.toolTipGetContent, "postShiftTextBlock").text.OnNext(postShiftText);
             return null;
         }
     }
@@ -352,7 +358,7 @@ public static partial class ToolTipSurfaceStandard
             // A mode with no tooltip text clears the text block to "" rather than leaving the
             // previous tool's name.
             string text = OptionModule.DefaultValue<string>("", OptionModule.Map<FSharpList<Tuple<Lang, string>>, string>(getString, ToolTipSurfaceStandard.getBrushModeToolTip(brushMode)));
-            ToolTipSurfaceStandard.ez(this.noToolbarToolTipGetContent, "brushModeTextBlock").text.OnNext(text);
+            ToolTipSurfaceStandard.getTextBlock(this.noToolbarToolTipGetContent, "brushModeTextBlock").text.OnNext(text);
             return null;
         }
     }
@@ -531,7 +537,7 @@ public static partial class ToolTipSurfaceStandard
         public override Unit Invoke(Microsoft.FSharp.Core.FSharpFunc<FSharpList<Tuple<Lang, string>>, string> getStr) {
             // The Esc text depends only on the language, not the brush mode, so it is set apart
             // from the tool name.
-            ToolTipSurfaceStandard.ez(this.noToolbarToolTipGetContent, "pressEscTextBlock").text.OnNext(getStr.Invoke(Strings.pressesctoexit));
+            ToolTipSurfaceStandard.getTextBlock(this.noToolbarToolTipGetContent, "pressEscTextBlock").text.OnNext(getStr.Invoke(Strings.pressesctoexit));
             return null;
         }
     }
