@@ -13,6 +13,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using FSharp.Control.Reactive;
+using ObservableModule = FSharp.Control.Reactive.ObservableModule;
 
 [CompilationMapping(SourceConstructFlags.Module)]
 public static partial class ColorPickerControl
@@ -131,6 +132,17 @@ public static partial class ColorPickerControl
     internal static void SubscribeRectangleClick(FSharpRef<FSharpFunc<CrossPlatformUI.Color, Unit>> colorPicked, ColorPickerView colorPickerControl, FSharpRef<BehaviorSubject<bool>> isShowing, Rectangle rect)
     {
         CommonExtensions.AddToObservable<MouseButtonEventArgs>(RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>(new MouseDownSubscriber(rect), new MouseDownUnsubscriber(rect), new MouseHandlerFactory()), new ColorClickHandler(colorPicked, colorPickerControl, isShowing, rect));
+    }
+
+    /// <summary>
+    /// The reverse of ShowAnimator: isShowing goes false first, then rootGrid's width slides to 0
+    /// in 200 ms, replacing the show animation that would otherwise hold the open width.
+    /// </summary>
+    internal static void ClosePicker(ColorPickerView colorPickerControl, FSharpRef<BehaviorSubject<bool>> isShowing, Unit unitVar)
+    {
+        isShowing.contents.OnNext(false);
+        DoubleAnimation doubleAnim = new DoubleAnimation(0.0, new Duration(TimeSpan.FromMilliseconds(200))) { EasingFunction = new ExponentialEase() { Exponent = 7.0 } };
+        ((UIElement)colorPickerControl.rootGrid).BeginAnimation(FrameworkElement.WidthProperty, doubleAnim);
     }
 
     [CompilationArgumentCounts(new int[] { 1, 1 })]

@@ -25,6 +25,16 @@ public static class UIUtilsWPF
     /// </summary>
     public static FSharpFunc<System.Drawing.Color, SolidColorBrush> colToBrush => FSharpFunc<System.Drawing.Color, SolidColorBrush>.FromConverter(x => new SolidColorBrush(System.Windows.Media.Color.FromRgb((x.R), (x.G), (x.B))));
 
+    /// <summary>
+    /// An opaque mask over the element's bounds and transparent outside them: moving its Transform
+    /// slides the visible part of the element, as the marketing popup's reveal does.
+    /// </summary>
+    public static Brush WindowOpacityMask()
+    {
+        var drawing = new GeometryDrawing(Brushes.Black, null, new RectangleGeometry(new Rect(0.0, 0.0, 1.0, 1.0)));
+        return new DrawingBrush(drawing) { TileMode = TileMode.None, Stretch = Stretch.Fill };
+    }
+
     public static BehaviorSubject<ButtonState> UIElementToButtonsStateObv(UIElement elem)
     {
         // Starts as Normal, so subscribers get a state at once.
