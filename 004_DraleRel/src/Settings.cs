@@ -1,3 +1,5 @@
+using System.Threading;
+using System.Collections.Generic;
 using System;
 using System.Collections;
 using System.Diagnostics;
@@ -566,13 +568,24 @@ public static partial class Settings
                 string path = filePath(tupledArg.Item1, tupledArg.Item2);
                 return builder.Return(File.Exists(path) ? FSharpOption<Stream>.Some(File.OpenRead(path)) : null);
             })));
-        FSharpFunc<Tuple<FSharpOption<string>, string, byte[]>, FSharpAsync<Unit>> writeFileAsync = FuncConvert.FromFunc<Tuple<FSharpOption<string>, string, byte[]>, FSharpAsync<Unit>>(tupledArg =>
-            builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(unitVar => {
+        // Writes run one at a time, and a write that was asked for before the last one written to
+        // the same file is dropped, so the file ends with the newest contents.
+        var lastWritten = new Dictionary<string, long>();
+        long writeCount = 0;
+        FSharpFunc<Tuple<FSharpOption<string>, string, byte[]>, FSharpAsync<Unit>> writeFileAsync = FuncConvert.FromFunc<Tuple<FSharpOption<string>, string, byte[]>, FSharpAsync<Unit>>(tupledArg => {
+            long order = Interlocked.Increment(ref writeCount);
+            return builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(unitVar => {
                 string path = filePath(tupledArg.Item1, tupledArg.Item2);
-                Directory.CreateDirectory(Path.GetDirectoryName(path));
-                File.WriteAllBytes(path, tupledArg.Item3);
+                lock (lastWritten) {
+                    if (!lastWritten.TryGetValue(path, out long last) || last < order) {
+                        Directory.CreateDirectory(Path.GetDirectoryName(path));
+                        File.WriteAllBytes(path, tupledArg.Item3);
+                        lastWritten[path] = order;
+                    }
+                }
                 return builder.Zero();
-            })));
+            }));
+        });
         FSharpFunc<EPSettings<Key>, FSharpAsync<Unit>> saveSettings = FuncConvert.FromFunc<EPSettings<Key>, FSharpAsync<Unit>>(settings =>
             writeFileAsync.Invoke(new Tuple<FSharpOption<string>, string, byte[]>(null, settingsFileName, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(settings, new Common.OptionConverter())))));
         return new EPFileSystem<Key>(load, writeFileAsync, saveSettings);
