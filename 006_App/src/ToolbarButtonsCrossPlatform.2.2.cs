@@ -3,7 +3,7 @@ using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
-using ColorPickerControlCommon;
+using static ColorPickerControlCommon;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using static ViewModel;
@@ -13,12 +13,14 @@ using Strings = UIStrings.Strings;
 using Color = ViewModel.Color;
 
 public static partial class ToolbarButtonsCrossPlatform {
+#if false // repeat of IdentityFunction<T> (ToolbarButtonsCrossPlatform.3.cs), left out of the build
   [System.Serializable]
   internal sealed partial class GenericFuncStub<T> : FSharpFunc<T, T> {
     [System.Diagnostics.DebuggerNonUserCodeAttribute]
     internal GenericFuncStub() {
     }
   }
+#endif
 
   /// <summary>
   /// Two-argument closure derived from OptimizedClosures, so InvokeFast can pass the text and the
@@ -166,6 +168,7 @@ public static partial class ToolbarButtonsCrossPlatform {
     }
   }
   
+#if false // repeats of UndoClickHandler and ClearClickHandler (ToolbarButtonsCrossPlatform.3.cs), left out of the build
   [System.Serializable]
   internal sealed class UndoClickHandler : FSharpFunc<Unit, Unit> {
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -197,6 +200,7 @@ public static partial class ToolbarButtonsCrossPlatform {
       return null;
     }
   }
+#endif
   
   [System.Serializable]
   internal sealed class IsNinthBrushMode : FSharpFunc<BrushMode, bool> {

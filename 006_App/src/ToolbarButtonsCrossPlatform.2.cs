@@ -1,7 +1,7 @@
-using ColorPickerControlCommon;
+using static ColorPickerControlCommon;
 using static CrossPlatformUI;
-using FSharp.Control.Reactive;
-using Images;
+using ObservableModule = FSharp.Control.Reactive.ObservableModule;
+using static Images;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
@@ -225,7 +225,7 @@ public static partial class ToolbarButtonsCrossPlatform
         // directly.
         Button customMenuButton = new Button(
             tooltip(UIStrings.Strings.tooltips_menu, null), null, null,
-            ButtonRenderInfo.NewCustom(new CustomMenuRenderer<Key>(toolsViewModel, settingsViewModel, handleDis, buttonPressed, makeTooltip)),
+            ButtonRenderInfo.NewCustom(new MenuCustomRenderer<Key>(toolsViewModel, settingsViewModel, buttonPressed, handleDis, makeTooltip)),
             null,
             null,
             MenuButtons.ContextMenuButton,
@@ -233,9 +233,9 @@ public static partial class ToolbarButtonsCrossPlatform
 
         Button colorPickerButton = new Button(
             tooltip(UIStrings.Strings.tooltips_menu, null), null, null,
-            ButtonRenderInfo.NewCustom(new ToolsMenuRenderer(toolsViewModel, handleDis)),
+            ButtonRenderInfo.NewCustom(new RectangleButtonFactory(toolsViewModel, handleDis)),
             null,
-            FSharpOption<FSharpFunc<Unit, Unit>>.Some(new ColorPickerOnClick(colorPickerControl)),
+            FSharpOption<FSharpFunc<Unit, Unit>>.Some(new ColorPickerClickHandler(colorPickerControl)),
             MenuButtons.ColorPickerButton,
             null);
 
@@ -243,8 +243,8 @@ public static partial class ToolbarButtonsCrossPlatform
         Button cursorButton = new Button(
             tooltip(UIStrings.Strings.tooltips_cursor, withHotkey(settingsViewModel.CursorHotkey)), null, null,
             ButtonRenderInfo.NewButtonBitmaps(bitmaps(d.CursorButton(), d.CursorButtonHover(), d.CursorButtonClick(), d.CursorButtonSelected()), null),
-            FSharpOption<IObservable<bool>>.Some(ObservableModule.map<BrushMode, bool>(new CursorModeMatcher(BrushMode.Cursor), brushModeOnThread())),
-            FSharpOption<FSharpFunc<Unit, Unit>>.Some(new CursorToggleOnClick(toolsViewModel)),
+            FSharpOption<IObservable<bool>>.Some(ObservableModule.map<BrushMode, bool>(new BrushModeEqualityPredicate(BrushMode.Cursor), brushModeOnThread())),
+            FSharpOption<FSharpFunc<Unit, Unit>>.Some(new CursorClickHandler(toolsViewModel)),
             MenuButtons.OtherButton,
             null);
 
@@ -261,18 +261,18 @@ public static partial class ToolbarButtonsCrossPlatform
             var penState = new BehaviorSubject<FSharpOption<object>>(FSharpOption<object>.Some(BrushMode.Pencil));
             // distinctUntilChanged stops repeated BrushMode values from reaching penState. The
             // filter then limits which modes the pen menu follows.
-            handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<BrushMode>(new PenModeSource(penState), ObservableModule.filter<BrushMode>(new PenBrushFilter(toolsViewModel), ObservableModule.distinctUntilChanged<BrushMode>(toolsViewModel.BrushMode))));
+            handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<BrushMode>(new BrushModeToOptionRelay(penState), ObservableModule.filter<BrushMode>(new PenModeFilter(toolsViewModel), ObservableModule.distinctUntilChanged<BrushMode>(toolsViewModel.BrushMode))));
             // A BehaviorSubject replays its current value to each new subscriber. skip(1) drops
             // that replayed Pencil seed, so building the toolbar does not push a brush mode into
             // the view model. Only later menu choices are written back.
-            handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new PenTypeObserver(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, penState)));
+            handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new BrushModeForwarder(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, penState)));
             penTypeMenu = row(RowButton.NewSlideMenu(new SlideMenu(
                 MenuButtons.PenTypeButton,
                 buttons,
                 penState,
                 null,
-                ObservableModule.map<BrushMode, bool>(new PenActiveMatcher(toolsViewModel), brushModeOnThread()),
-                slideHandlers(new PenSlideOpenHandler(toolsViewModel), new PenSlideCloseHandler(toolsViewModel)))));
+                ObservableModule.map<BrushMode, bool>(new PenSlideMenuVisibility(toolsViewModel), brushModeOnThread()),
+                slideHandlers(new PenMenuOpenHandler(toolsViewModel), new PenMenuCloseHandler(toolsViewModel)))));
         }
         else
         {
@@ -280,17 +280,17 @@ public static partial class ToolbarButtonsCrossPlatform
             // share one slide menu, pen types first.
             FSharpList<Button> sidemenuitems = ListModule.Concat(new[] { buttons, shapeButtons });
             var pencilState = new BehaviorSubject<FSharpOption<object>>(FSharpOption<object>.Some(BrushMode.Pencil));
-            handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<BrushMode>(new PencilStateSource(pencilState), ObservableModule.filter<BrushMode>(new PencilBrushFilter(toolsViewModel), ObservableModule.distinctUntilChanged<BrushMode>(toolsViewModel.BrushMode))));
+            handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<BrushMode>(new BrushModeToOption(pencilState), ObservableModule.filter<BrushMode>(new PenModeFilterCompact(toolsViewModel), ObservableModule.distinctUntilChanged<BrushMode>(toolsViewModel.BrushMode))));
             // As with the full toolbar, skip(1) keeps the Pencil seed from being written to the
             // view model at construction.
-            handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new PencilModeObserver(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, pencilState)));
+            handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new ForwardOptionBrushMode(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, pencilState)));
             penTypeMenu = row(RowButton.NewSlideMenu(new SlideMenu(
                 MenuButtons.PenTypeButton,
                 sidemenuitems,
                 pencilState,
                 null,
-                ObservableModule.map<BrushMode, bool>(new PenSlideMatcher(toolsViewModel), brushModeOnThread()),
-                slideHandlers(new ShapeSlideOpenHandler(toolsViewModel), new ShapeSlideCloseHandler(toolsViewModel)))));
+                ObservableModule.map<BrushMode, bool>(new PenSlideMenuVisibilityCompact(toolsViewModel), brushModeOnThread()),
+                slideHandlers(new PenMenuOpenHandlerCompact(toolsViewModel), new PenMenuCloseHandlerCompact(toolsViewModel)))));
         }
 
         FSharpList<RowButton> shapeMenu;
@@ -298,16 +298,16 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             // The shape menu starts on Line for the same reason the pen menu starts on Pencil.
             var shapeState = new BehaviorSubject<FSharpOption<object>>(FSharpOption<object>.Some(BrushMode.Line));
-            handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<BrushMode>(new LineModeSource(shapeState), ObservableModule.filter<BrushMode>(new LineBrushFilter(), ObservableModule.distinctUntilChanged<BrushMode>(toolsViewModel.BrushMode))));
+            handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<BrushMode>(new BrushModeToOptionRelay2(shapeState), ObservableModule.filter<BrushMode>(new IsShapeMode(), ObservableModule.distinctUntilChanged<BrushMode>(toolsViewModel.BrushMode))));
             // skip(1) drops the replayed Line seed, so only user choices reach the view model.
-            handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new LineModeObserver(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, shapeState)));
+            handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new ForwardOptionBrushModeChecked(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, shapeState)));
             shapeMenu = row(RowButton.NewSlideMenu(new SlideMenu(
                 MenuButtons.ShapeTypeButton,
                 shapeButtons,
                 shapeState,
                 null,
-                ObservableModule.map<BrushMode, bool>(new LineModeMatcher(), brushModeOnThread()),
-                slideHandlers(new LineSlideOpenHandler(toolsViewModel), new LineSlideCloseHandler(toolsViewModel)))));
+                ObservableModule.map<BrushMode, bool>(new IsEraserLikeMode(), brushModeOnThread()),
+                slideHandlers(new SelectHighlighterModeRequest(toolsViewModel), new SelectPencilModeRequest(toolsViewModel)))));
         }
         else
             shapeMenu = FSharpList<RowButton>.Empty;
@@ -332,12 +332,12 @@ public static partial class ToolbarButtonsCrossPlatform
         // size without any size or mode changing.
         var pensizes2 = ObservableModule.combineLatest(settingsViewModel.EachToolHasOwnSize, sizesAndMode);
 
-        IDisposable pensizes3 = UIUtilsCrossPlatform.robustSubscribe(new PenSizeObserver(_currentPenSize), pensizes2);
+        IDisposable pensizes3 = UIUtilsCrossPlatform.robustSubscribe(new PenSizeMonitor(_currentPenSize), pensizes2);
 
         // distinctUntilChanged passes only real size changes to the settings observer, not every
         // re-emission of the combined streams.
         IDisposable sub0 = UIUtilsCrossPlatform.robustSubscribe<PenSize>(
-            new PenSizeSettingsObserver<Key>(toolsViewModel, settingsViewModel),
+            new PenSizeHotkeyUpdater<Key>(toolsViewModel, settingsViewModel),
             ObservableModule.distinctUntilChanged<PenSize>(_currentPenSize));
 
         FSharpFunc<double, FSharpFunc<bool, BitmapSet>> penSizeIcons = new PenSizeIconFactory(dotDrawer, 30);
@@ -376,13 +376,13 @@ public static partial class ToolbarButtonsCrossPlatform
         // button is selected at once.
         var penSizeChanged = new BehaviorSubject<FSharpOption<object>>(FSharpOption<object>.Some(_currentPenSize.Value));
 
-        IDisposable sub = UIUtilsCrossPlatform.robustSubscribe<PenSize>(new PenSizeModeSync(penSizeChanged), _currentPenSize);
+        IDisposable sub = UIUtilsCrossPlatform.robustSubscribe<PenSize>(new PenSizeSync(penSizeChanged), _currentPenSize);
 
         // Together with the subscription above, this syncs _currentPenSize and penSizeChanged in
         // both directions. distinctUntilChanged ends the loop. A value coming back from
         // _currentPenSize equals the last one seen, so it is not pushed again.
         IDisposable sub2 = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(
-            new PenSizeDistinctObserver(_currentPenSize), ObservableModule.distinctUntilChanged<FSharpOption<object>>(penSizeChanged));
+            new ForwardCurrentToolSize(_currentPenSize), ObservableModule.distinctUntilChanged<FSharpOption<object>>(penSizeChanged));
         var penSizeVisible = new BehaviorSubject<bool>(false);
 
         FSharpList<RowButton> penSizeSlideMenu = row(RowButton.NewSlideMenu(new SlideMenu(
@@ -391,7 +391,7 @@ public static partial class ToolbarButtonsCrossPlatform
             penSizeChanged,
             null,
             penSizeVisible,
-            slideHandlers(new PenSizeIncreaseHandler(toolsViewModel.PenSizeIncreasedClick), new PenSizeDecreaseHandler(toolsViewModel.PenSizeDecreaseClick)))));
+            slideHandlers(new ForwardUnitSubject(toolsViewModel.PenSizeIncreasedClick), new ForwardUnitSubjectAlt(toolsViewModel.PenSizeDecreaseClick)))));
 
         FSharpList<RowButton> tools;
         if (!isMinitoolbar)
@@ -418,34 +418,33 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             // Starts on White so the board menu has a selection before the view model emits.
             var whiteboardMode = new BehaviorSubject<WhiteboardMode>(WhiteboardMode.White);
-            FSharpFunc<WhiteboardMode, bool> isOff = new WhiteboardOffMatcher(WhiteboardMode.Off);
-            FSharpFunc<bool, bool> keepValue = new BoolIdentity();
+            FSharpFunc<WhiteboardMode, bool> isOff = new WhiteboardModeEquals(WhiteboardMode.Off);
             // The filter is given a matcher for WhiteboardMode.Off. It decides which view-model
             // modes the local whiteboardMode follows, and the toggle handler below reads that
             // local subject.
-            handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<WhiteboardMode>(new WhiteboardModeSource(whiteboardMode), ObservableModule.filter<WhiteboardMode>(new WhiteboardFilter(isOff, keepValue), ObservableModule.distinctUntilChanged<WhiteboardMode>(toolsViewModel.WhiteboardMode))));
+            handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<WhiteboardMode>(new ForwardWhiteboardMode(whiteboardMode), ObservableModule.filter<WhiteboardMode>(new WhiteboardModeFilter(isOff), ObservableModule.distinctUntilChanged<WhiteboardMode>(toolsViewModel.WhiteboardMode))));
 
             var newWhiteboardState = new BehaviorSubject<FSharpOption<object>>(FSharpOption<object>.Some(whiteboardMode.Value));
-            IDisposable newWhiteboardStateSubscription = UIUtilsCrossPlatform.robustSubscribe<WhiteboardMode>(new WhiteboardModeSync(newWhiteboardState), whiteboardMode);
+            IDisposable newWhiteboardStateSubscription = UIUtilsCrossPlatform.robustSubscribe<WhiteboardMode>(new WhiteboardModeToOption(newWhiteboardState), whiteboardMode);
             // Same two-way sync as the pen size menu: distinctUntilChanged breaks the echo between
             // whiteboardMode and newWhiteboardState.
-            IDisposable newWhiteboardStateSubscription_ = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new WhiteboardModeObserver(whiteboardMode), ObservableModule.distinctUntilChanged<FSharpOption<object>>(newWhiteboardState));
+            IDisposable newWhiteboardStateSubscription_ = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new ForwardOptionWhiteboardMode(whiteboardMode), ObservableModule.distinctUntilChanged<FSharpOption<object>>(newWhiteboardState));
             // skip(1) drops the White seed that newWhiteboardState replays on subscribe. This
             // keeps construction from switching the board on.
-            handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new WhiteboardSkipObserver(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, newWhiteboardState)));
+            handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new WhiteboardMenuSync(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, newWhiteboardState)));
 
             whiteboardButton = row(RowButton.NewSlideMenu(new SlideMenu(
                 MenuButtons.WhiteboardTypeButton,
                 newWhiteboardButtons,
                 newWhiteboardState,
-                FSharpOption<FSharpFunc<Unit, Unit>>.Some(new WhiteboardToggleHandler(toolsViewModel, whiteboardMode)),
-                ObservableModule.map<WhiteboardMode, bool>(new WhiteboardMapper(), UIUtilsCrossPlatform.mapOnThread<WhiteboardMode>(toolsViewModel.WhiteboardMode)),
-                slideHandlers(new WhiteboardSlideOpenHandler(toolsViewModel), new WhiteboardSlideCloseHandler(toolsViewModel)))));
+                FSharpOption<FSharpFunc<Unit, Unit>>.Some(new WhiteboardModeToggle(toolsViewModel, whiteboardMode)),
+                ObservableModule.map<WhiteboardMode, bool>(new IsWhiteboardActive(), UIUtilsCrossPlatform.mapOnThread<WhiteboardMode>(toolsViewModel.WhiteboardMode)),
+                slideHandlers(new SelectWhiteMode(toolsViewModel), new SelectBlackMode(toolsViewModel)))));
         }
         else
             whiteboardButton = FSharpList<RowButton>.Empty;
 
-        var screenshotFilter = new ScreenshotRowFilter();
+        var screenshotFilter = new IdentityRowButton();
         FSharpOption<RowButton> optScreenshot = enableScreenshotTool
             ? FSharpOption<RowButton>.Some(RowButton.NewNormalButton(cameraButton))
             : null;
@@ -471,7 +470,7 @@ public static partial class ToolbarButtonsCrossPlatform
                 tooltip(UIStrings.Strings.tooltips_menu, null), null, null,
                 ButtonRenderInfo.NewButtonBitmaps(bitmaps(d.EyeButton(), d.EyeButtonHover(), d.EyeButtonClick(), d.EyeButtonClick()), null),
                 null,
-                FSharpOption<FSharpFunc<Unit, Unit>>.Some(new EyeButtonClickHandler(toolsViewModel)),
+                FSharpOption<FSharpFunc<Unit, Unit>>.Some(new EyeClickHandler(toolsViewModel)),
                 MenuButtons.ContextMenuButton,
                 null)));
         }
@@ -497,16 +496,18 @@ public static partial class ToolbarButtonsCrossPlatform
 
         // The grids, edge distances, hover and press subjects and pro flag are bundled once here.
         // The resulting function then takes an index and a row button.
-        FSharpFunc<int, FSharpFunc<RowButton, Unit>> act1 = new RowButtonInitialiser<a, b, c>(
-            new Tuple<BehaviorSubject<Content[]>, BehaviorSubject<Content[]>, BehaviorSubject<Content[]>, BehaviorSubject<bool>, IObservable<Tuple<int, int, a, b>>, Subject<MenuButtons>, Subject<MenuButtons>, Tuple<FSharpFunc<IDisposable, Unit>, FSharpFunc<ProButtonParams, Unit>, bool, IObservable<c>>>(
-                translatingGrid1Children,
-                leftMenuGrid,
-                rightMenuGrid,
-                toolsViewModel.isPro,
-                screenEdgeDist,
-                buttonHovered,
-                buttonPressed,
-                Tuple.Create(handleDis, showMarketingPopup, may2019Update, useHighRes)));
+        FSharpFunc<int, FSharpFunc<RowButton, Unit>> act1 = new RowButtonInitializer<a, b, c>(
+            translatingGrid1Children,
+            leftMenuGrid,
+            rightMenuGrid,
+            screenEdgeDist,
+            buttonHovered,
+            buttonPressed,
+            handleDis,
+            showMarketingPopup,
+            may2019Update,
+            useHighRes,
+            toolsViewModel.isPro);
 
         // The index is each row button's position in buttonsFull, counting a whole slide menu as
         // one. For example, the full toolbar with every option enabled gives: cursor 0, pen menu

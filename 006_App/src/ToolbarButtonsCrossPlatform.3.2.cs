@@ -321,8 +321,8 @@ public static partial class ToolbarButtonsCrossPlatform
         }
 
         /// <summary>
-        /// Unpacks the nested tuple in a fixed order: the per-tool flag, then the ellipse,
-        /// rectangle, arrow, line, highlighter, rubber and pen sizes, with the current mode last.
+        /// Unpacks the nested tuple in a fixed order: the per-tool flag, then the rectangle,
+        /// ellipse, arrow, line, highlighter, rubber and pen sizes, with the current mode last.
         /// All seven sizes share one type, so if the producer's field order changes and these reads
         /// do not, the code still compiles but shows another tool's size.
         /// </summary>
@@ -330,8 +330,8 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             bool sizePerTool = sizes.Item1;
             var rest = sizes.Item2;
-            PenSize ellipseSize = rest.Item1;
-            PenSize rectangleSize = rest.Item2.Item1;
+            PenSize rectangleSize = rest.Item1;
+            PenSize ellipseSize = rest.Item2.Item1;
             PenSize arrowSize = rest.Item2.Item2.Item1;
             PenSize lineSize = rest.Item2.Item2.Item2.Item1;
             PenSize highlighterSize = rest.Item2.Item2.Item2.Item2.Item1;

@@ -14,6 +14,11 @@ public static partial class ToolbarButtonsCrossPlatform
         internal IdentityFunction()
         {
         }
+
+        public override T Invoke(T x)
+        {
+            return x;
+        }
     }
 
     /* Creates the observable tooltip text of a button from its descriptions and its hotkey */
@@ -274,7 +279,7 @@ public static partial class ToolbarButtonsCrossPlatform
             handleDis.Invoke(c.mouseEnter.Subscribe(new LeftClickHandler(click).Invoke));
 
             /* Add our newly created element to our child components */
-            CrossPlatformUI.addChild(gridChildren, CrossPlatformUI.Content.NewRectangle(d: c));
+            CrossPlatformUI.addChild(gridChildren, CrossPlatformUI.Content.NewRectangle(item: c));
             return null;
         }
     }
@@ -336,6 +341,7 @@ public static partial class ToolbarButtonsCrossPlatform
         }
     }
 
+#if false // set-A twin of MenuCustomRenderer<Key> (ToolbarButtonsCrossPlatform.2.2.cs), which has the body; left out of the build
     internal sealed partial class CustomMenuRenderer<Key> : FSharpFunc<Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>, bool>, Unit>
     {
         public ToolsViewModel toolsViewModel;
@@ -361,4 +367,5 @@ public static partial class ToolbarButtonsCrossPlatform
             this.createTooltipObv = createTooltipObv;
         }
     }
+#endif
 }

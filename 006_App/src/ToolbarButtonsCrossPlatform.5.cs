@@ -9,7 +9,7 @@ public static partial class ToolbarButtonsCrossPlatform
 {
     public static FSharpFunc<T, T> CreateIdentityFunction<T>()
     {
-        return new GenericFuncStub<T>();
+        return new IdentityFunction<T>();
     }
     /// <summary>
     /// Places one 15x15 colour square in a two-column grid: even i goes at left 0, odd i at left

@@ -2,8 +2,6 @@ using static CrossPlatformUI;
 using Microsoft.FSharp.Core;
 using Newtonsoft.Json;
 using System.Reactive;
-using UIComponents.ToolbarButtons;
-using static CrossPlatformUI.Pure;
 
 [CompilationMapping(SourceConstructFlags.Module)]
 public static partial class ToolbarButtonsCrossPlatform
