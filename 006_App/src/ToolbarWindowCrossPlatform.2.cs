@@ -1,10 +1,11 @@
 using System;
 using System.Reactive.Subjects;
 using static ViewModel;
-using ColorPickerControlCommon;
+using static ColorPickerControlCommon;
 using Microsoft.FSharp.Core;
 
 using static UIUtilsCrossPlatform;
+using static DebugToFileFunctions;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;
 using static CrossPlatformUI;
@@ -175,7 +176,7 @@ public static partial class ToolbarWindowCrossPlatform
             trace("InkVisible " + (visible ? "true" : "false") + " " + DateTime.UtcNow.ToString("o"));
 
             // Each false flag adds 30. With all three false, g is 90; with all true, g is 0.
-            double g = (winPars.te ? 0.0 : 30.0) + (winPars.tg ? 0.0 : 30.0) + (winPars.th ? 0.0 : 30.0);
+            double g = (winPars.enableShapeTools ? 0.0 : 30.0) + (winPars.enableScreenshotTool ? 0.0 : 30.0) + (winPars.enableWhiteboardTool ? 0.0 : 30.0);
             // Worked example: g = 90 with pro tools shown gives 90 - 360 = -270. g = 0 with pro
             // tools hidden gives -300. The range is -360 to -210.
             double hiddenOffset = g + (!toolsViewModel.HideProTools.Value ? -330.0 - proToolsHeight : -300.0);
@@ -254,6 +255,7 @@ public static partial class ToolbarWindowCrossPlatform
         }
     }
 
+#if false // set-A twin of ColorPickerLayoutUpdater (ToolbarWindowCrossPlatform.4.2.cs), which has the body; left out of the build
     [Serializable]
     internal sealed partial class ColorPickerLayoutHandler<Key> : FSharpFunc<Tuple<bool, Tuple<bool, bool>>, Unit>
     {
@@ -268,4 +270,5 @@ public static partial class ToolbarWindowCrossPlatform
             this.colorPickerParams = colorPickerParams;
         }
     }
+#endif
 }

@@ -232,6 +232,20 @@ public static partial class ToolbarWindowCrossPlatform
             this.getContainer = getContainer;
             this.getChildren = getChildren;
         }
+
+        /// <summary>
+        /// Places the side menu beside the toolbar: on its right when it fits there, otherwise
+        /// on its left, one menu width from the toolbar's left edge (as the side windows are
+        /// placed, 570 or 520 minus their width). The top margin is kept.
+        /// </summary>
+        public override Unit Invoke(bool fitsRight)
+        {
+            Container slidingMenuGrid = getContainer.Invoke("slidingMenuGrid");
+            Tuple<double, double, double, double> margin = slidingMenuGrid.margin.Value;
+            double menuWidth = getContainer.Invoke("menuStackPanel").actualWidth.Value;
+            slidingMenuGrid.margin.OnNext(new Tuple<double, double, double, double>(fitsRight ? 574.0 : 526.0 - menuWidth, margin.Item2, margin.Item3, margin.Item4));
+            return null;
+        }
     }
     [Serializable]
     internal sealed class BoolToStringWrapper : FSharpFunc<bool, string>
@@ -426,6 +440,7 @@ public static partial class ToolbarWindowCrossPlatform
             return null;
         }
     }
+#if false // set-B twin of HideProToolsHandler (ToolbarWindowCrossPlatform.cs), which has the body; left out of the build
     [Serializable]
     internal sealed partial class ShadowVisibilityHandler<Key> : FSharpFunc<bool, Unit>
     {
@@ -440,4 +455,5 @@ public static partial class ToolbarWindowCrossPlatform
             this.getContainer = getContainer;
         }
     }
+#endif
 }

@@ -19,6 +19,26 @@ public static partial class ToolbarWindowCrossPlatform
 	/// </summary>
 	internal sealed partial class CloseSideWindows : FSharpFunc<Unit, FSharpAsync<Unit>>
 	{
+		public FSharpFunc<string, BehaviorSubject<C.Content[]>> getGridChildren;
+		public Lazy<SideWindows.SideWindow> settingsWindowController;
+		public Lazy<SideWindows.SideWindow> helpWindow;
+		public Lazy<SideWindows.SideWindow> upgradeWindow;
+		public Lazy<SideWindows.SideWindow> aboutWindow;
+		public FSharpAsyncBuilder CloseBuilder;
+
+		internal CloseSideWindows(
+			FSharpFunc<string, BehaviorSubject<C.Content[]>> getGridChildren,
+			Lazy<SideWindows.SideWindow> settingsWindowController, Lazy<SideWindows.SideWindow> helpWindow, Lazy<SideWindows.SideWindow> upgradeWindow, Lazy<SideWindows.SideWindow> aboutWindow,
+			FSharpAsyncBuilder builder)
+		{
+			this.getGridChildren = getGridChildren;
+			this.settingsWindowController = settingsWindowController;
+			this.helpWindow = helpWindow;
+			this.upgradeWindow = upgradeWindow;
+			this.aboutWindow = aboutWindow;
+			CloseBuilder = builder;
+		}
+
 		public override FSharpAsync<Unit> Invoke(Unit _arg6)
 		{
 			// Reading Value on each Lazy creates any window not yet built, so all four windows

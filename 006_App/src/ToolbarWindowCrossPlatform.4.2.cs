@@ -7,6 +7,7 @@ using System.Reactive.Linq;
 
 public static partial class ToolbarWindowCrossPlatform {
 
+#if false // set-B twin of InkVisibilityChangeHandler (ToolbarWindowCrossPlatform.2.cs), its fields never declared; left out of the build
   internal sealed partial class ToolbarLayoutHandler<Key> : FSharpFunc<bool, Unit>
   {
     internal ToolbarLayoutHandler
@@ -143,6 +144,7 @@ public static partial class ToolbarWindowCrossPlatform {
                      setVal2}));
       // F# Unit is represented as null in C#.
       return null; }}
+#endif
 
   internal sealed class ButtonDisposableCollector : FSharpFunc<IDisposable, Unit>
   {

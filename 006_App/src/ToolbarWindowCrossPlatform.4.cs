@@ -5,12 +5,9 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
 
 using static ViewModel.Lang;
-using static ViewModelExtCrossPlatform;
 using static CrossPlatformUI;
 using static CrossPlatformUI.Content;
-using static FinishedExtraCrossPlatform;
 using static ToolbarButtonUtilsCrossPlatform;
-using static MouseExtraUtilsCrossPlatform;
 using static DebugToFileFunctions;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 
@@ -194,9 +191,9 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
  this.getGridContainer = getGridContainer;
  }
  public override Unit Invoke(bool enabled) {
-     // Upgrade and Activate Pro entries show only when both enabled and winPars.td are true. For
+     // Upgrade and Activate Pro entries show only when both enabled and winPars.enableUpgradeAndActivateProWindow are true. For
      // example, enabled = true with td = false gives visible false and height Some(0.0).
-     bool showUpgrade = enabled && winPars.td;
+     bool showUpgrade = enabled && winPars.enableUpgradeAndActivateProWindow;
      // Hidden entries get a height of 0 so they collapse rather than keep their 30-high slot. The
      // value is always Some, never None.
      FSharpOption<double> upgradeHeight = FSharpOption<double>.Some(showUpgrade ? 30.0 : 0.0);
@@ -211,15 +208,15 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
      getGridContainer.Invoke("menuUpgradeTextBlockBGParent").height.OnNext(upgradeHeight);
      getGridContainer.Invoke("menuActivateProTextBlockParent").height.OnNext(upgradeHeight);
      getGridContainer.Invoke("menuActivateProTextBlockBGParent").height.OnNext(upgradeHeight);
-     // Settings entries depend only on winPars.tc and ignore the enabled argument.
-     getGridContainer.Invoke("menuSettingsTextBlockParent").visible.OnNext(winPars.tc);
-     getGridContainer.Invoke("menuSettingsTextBlockBGParent").visible.OnNext(winPars.tc);
-     getGridContainer.Invoke("menuSettingsTextBlockBGParentParent").visible.OnNext(winPars.tc);
+     // Settings entries depend only on winPars.enableSettingsWindow and ignore the enabled argument.
+     getGridContainer.Invoke("menuSettingsTextBlockParent").visible.OnNext(winPars.enableSettingsWindow);
+     getGridContainer.Invoke("menuSettingsTextBlockBGParent").visible.OnNext(winPars.enableSettingsWindow);
+     getGridContainer.Invoke("menuSettingsTextBlockBGParentParent").visible.OnNext(winPars.enableSettingsWindow);
      System.Reactive.Subjects.BehaviorSubject<FSharpOption<double>> settingsHeight = getGridContainer.Invoke("menuSettingsTextBlockParent").height;
      // Same 30 or 0 rule as the upgrade entries, applied to the settings row and its background.
-     settingsHeight.OnNext(FSharpOption<double>.Some(winPars.tc ? 30.0 : 0.0));
+     settingsHeight.OnNext(FSharpOption<double>.Some(winPars.enableSettingsWindow ? 30.0 : 0.0));
      System.Reactive.Subjects.BehaviorSubject<FSharpOption<double>> settingsBackgroundHeight = getGridContainer.Invoke("menuSettingsTextBlockBGParent").height;
-     settingsBackgroundHeight.OnNext(FSharpOption<double>.Some(winPars.tc ? 30.0 : 0.0));
+     settingsBackgroundHeight.OnNext(FSharpOption<double>.Some(winPars.enableSettingsWindow ? 30.0 : 0.0));
      return null;
  }
  }
@@ -292,7 +289,7 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
  public override Unit Invoke(string message) {
      // The heading is looked up in the language current at call time. The error message is passed
      // through unchanged as the second element.
-     return winPars.tl.Invoke(new Tuple<string, string>(UIStrings.getString(toolsViewModel.Lang.Value, UIStrings.Strings.screenshot_errorsavingscreenshot), message));
+     return winPars.showError.Invoke(new Tuple<string, string>(UIStrings.getString(toolsViewModel.Lang.Value, UIStrings.Strings.screenshot_errorsavingscreenshot), message));
  }
  }
  [SerializableAttribute]

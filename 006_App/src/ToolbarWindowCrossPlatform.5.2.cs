@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Reactive.Subjects;
 using System.Threading;
 using static CrossPlatformUI;
-using static SideWindows;
+using SideWindows;
 
 public static partial class ToolbarWindowCrossPlatform
 {
@@ -393,7 +393,7 @@ public static partial class ToolbarWindowCrossPlatform
         {
             // Reading upgradeWindow.Value here forces creation of the upgrade panel if the attach
             // workflow has not run yet.
-            pu(getContainer, buttonPressed, sideWindowWidth, canMenuFitRight, previousWindow, upgradeWindow.Value, null);
+            showSideWindow(getContainer, buttonPressed, sideWindowWidth, canMenuFitRight, previousWindow, upgradeWindow.Value, null);
             return null;
         }
     }

@@ -5,6 +5,7 @@ using Microsoft.FSharp.Collections;
 using System.Reactive.Subjects;
 using static CrossPlatformUI;
 using static ToolbarButtonUtilsCrossPlatform;
+using static Images;
 using static ViewModel;
 using Color = CrossPlatformUI.Color;
 
@@ -27,7 +28,7 @@ public static partial class ToolbarWindowCrossPlatform
       // The prefix test accepts both http and https addresses.
       if (url.IsWellFormedOriginalString() && url.OriginalString.StartsWith("http"))
       {
-        this.winPars.ta.Invoke(this.downloadURL);
+        this.winPars.openURL.Invoke(this.downloadURL);
         // The panel is dismissed only after the link has been handed over. On the failure branch
         // it stays visible.
         return this.dismissUpdateUI.Invoke(null);

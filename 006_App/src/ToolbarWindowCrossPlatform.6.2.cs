@@ -88,6 +88,7 @@ public static partial class ToolbarWindowCrossPlatform
         }
     }
     
+#if false // repeat of ButtonStateColorUpdater (ToolbarWindowCrossPlatform.3.cs), left out of the build
     /// <summary>
     /// Repaints one menu item from its button state. The background is set on the grid and the
     /// foreground on the label text block.
@@ -137,7 +138,9 @@ public static partial class ToolbarWindowCrossPlatform
             throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\ToolbarWindowCrossPlatform.fs", 1553, 22);
         }
     }
+#endif
     
+#if false // repeat of GridWidthUpdater (ToolbarWindowCrossPlatform.3.cs), left out of the build
     /// <summary>
     /// Keeps the item's grid as wide as its label plus the label container's horizontal margins.
     /// </summary>
@@ -163,6 +166,7 @@ public static partial class ToolbarWindowCrossPlatform
             return null;
         }
     }
+#endif
     
     /// <summary>
     /// The mouse-up action for one menu item: it runs the item's action and then hides the side

@@ -42,7 +42,7 @@ public static partial class ToolbarWindowCrossPlatform {
         public override Unit Invoke(Unit unitVar0) {
             // upgradeWindow.Value is read only here, so the lazy panel is built when it is first
             // shown rather than when this closure is created.
-            ShowSideWindow(this.getContainer, this.buttonPressed, this.sideWindowWidth, this.canMenuFitRight,
+            showSideWindow(this.getContainer, this.buttonPressed, this.sideWindowWidth, this.canMenuFitRight,
                   this.previousWindow, this.upgradeWindow.Value, FSharpOption<object>.Some((object)true));
             return null;
         }
@@ -281,6 +281,7 @@ public static partial class ToolbarWindowCrossPlatform {
         }
     }
 
+#if false // repeat of ClickThroughSetter (ToolbarWindowCrossPlatform.5.cs), left out of the build
     [Serializable]
     internal sealed class ClickThroughSetter : FSharpFunc<bool, Unit> {
         public Window toolBarWindow;
@@ -294,7 +295,9 @@ public static partial class ToolbarWindowCrossPlatform {
             return null;
         }
     }
+#endif
 
+#if false // second version of ToolbarState's fields (set B); the build uses ToolbarWindowCrossPlatform.5.cs with the Invoke in .fs.cs
     [Serializable]
     [CompilationMapping(SourceConstructFlags.Closure)]
     internal sealed partial class ToolbarState<Key> {
@@ -339,4 +342,5 @@ public static partial class ToolbarWindowCrossPlatform {
             this.buttonHovered = buttonHovered;
         }
     }
+#endif
 }

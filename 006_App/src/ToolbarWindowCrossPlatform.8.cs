@@ -197,6 +197,7 @@ public static partial class ToolbarWindowCrossPlatform
         }
     }
 
+#if false // repeat of EpicPenUI.IntialiseEpicPenUIParams (ToolbarWindowCrossPlatform.6.cs), left out of the build
     public static class EpicPenUI
     {
         /// <summary>
@@ -299,4 +300,5 @@ public static partial class ToolbarWindowCrossPlatform
             }
         }
     }
+#endif
 }

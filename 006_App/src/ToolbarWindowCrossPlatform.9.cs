@@ -11,9 +11,7 @@ using static ViewModel;
 using Color = CrossPlatformUI.Color;
 using static CrossPlatformUI;
 using static UIUtilsCrossPlatform;
-using Unit = Microsoft.FSharp.Core.Unit;
 
-using ToolbarButtonUtils = ToolbarButtonUtilsCrossPlatform;
 using ColorPickerControl = ColorPickerControlCommon;
 using Popup = PopupCommon;
 
@@ -256,10 +254,10 @@ public static partial class ToolbarWindowCrossPlatform
         getContainer.Invoke("updateGrid").animate.OnNext(transforms);
     }
 
-    internal static void ActivateToolbar(ToolsViewModel toolsViewModel, Window toolBarWindow, Subject<ToolbarButtonUtils.MenuButtons> buttonPressed, Unit unitVar0)
+    internal static void ActivateToolbar(ToolsViewModel toolsViewModel, Window toolBarWindow, Subject<ToolbarButtonUtilsCrossPlatform.MenuButtons> buttonPressed, Unit unitVar0)
     {
         // The button press is pushed first, before the window is made visible again.
-        buttonPressed.OnNext(ToolbarButtonUtils.MenuButtons.OtherButton);
+        buttonPressed.OnNext(ToolbarButtonUtilsCrossPlatform.MenuButtons.OtherButton);
         // 1 / (double)30 is about 33.3 ms; with integer division, 1 / 30 would be 0 and there
         // would be no delay. The task is not awaited, so this method returns before the topmost
         // dispatch runs.
@@ -288,7 +286,7 @@ public static partial class ToolbarWindowCrossPlatform
     internal static FSharpFunc<T, T> CreateIdentity<T>()
     {
         // Each call returns a new function object, so two identities never share an instance.
-        return new IdentityFunction<T>();
+        return new ToolbarButtonsCrossPlatform.IdentityFunction<T>();
     }
 
     internal static FSharpFunc<string, Unit> GetTextBlockTextSetter(FSharpFunc<string, Content> getContent, string str)

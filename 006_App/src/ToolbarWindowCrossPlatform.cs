@@ -137,19 +137,19 @@ public static partial class ToolbarWindowCrossPlatform
         public override Unit Invoke(bool hidePro)
         {
             // The conditional binds before the additions, so the base is 327 when pro tools are
-            // hidden and 387 otherwise. Each of isLinux, isMac and isWindows that is false takes
+            // hidden and 387 otherwise. Each of the shape, screenshot and whiteboard tools that is disabled takes
             // off 30. With exactly one flag true: 327 - 60 = 267 hidden, 387 - 60 = 327 shown.
             getGridContainer.Invoke("middleShadow").height.OnNext(FSharpOption<double>.Some((hidePro ? 327 : 357 + 30) +
-                                                                                             (winPars.isLinux ? 0 : -30) +
-                                                                                             (winPars.isMac ? 0 : -30) +
-                                                                                             (winPars.isWindows ? 0 : -30)));
+                                                                                             (winPars.enableShapeTools ? 0 : -30) +
+                                                                                             (winPars.enableScreenshotTool ? 0 : -30) +
+                                                                                             (winPars.enableWhiteboardTool ? 0 : -30)));
             // The second margin value repeats the middle shadow height formula, so it moves with
             // that height. Both expressions must change together.
             getGridContainer.Invoke("BottomShadow").margin.OnNext(new Tuple<double, double, double, double>(526,
                                                                                                              (hidePro ? 327 : 357 + 30) +
-                                                                                                             (winPars.isLinux ? 0 : -30) +
-                                                                                                             (winPars.isMac ? 0 : -30) +
-                                                                                                             (winPars.isWindows ? 0 : -30), 0, 0));
+                                                                                                             (winPars.enableShapeTools ? 0 : -30) +
+                                                                                                             (winPars.enableScreenshotTool ? 0 : -30) +
+                                                                                                             (winPars.enableWhiteboardTool ? 0 : -30), 0, 0));
             return null;
         }
     }

@@ -17,16 +17,16 @@ public static partial class ToolbarWindowCrossPlatform
     /// </summary>
     internal void Invoke(Unit _arg30)
     {
-      IDisposable item = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new ContainerCloseHandler(toolBarWindowContainer), toolsViewModel.AboutToQuit);
-      IDisposable item2 = UIUtilsCrossPlatform.subscribeOnThread<bool>(new ToolbarContentVisibilityHandler(toolbarContent), isWindowVisible);
-      CommonExtensions.AddToObservable<CrossPlatformUI.MouseArgs>(toolBarWindowContainer.mouseUp, new MouseUpSubscriber(new MouseUpHandler(), new ToolbarClickedHandler(toolsViewModel.ToolbarClicked)));
-      FSharpFunc<string, CrossPlatformUI.Container> findContainer = new ContainerLookup(getContainer);
-      FSharpFunc<string, BehaviorSubject<CrossPlatformUI.Content[]>> findChildren = new ChildrenLookup(getChildren);
+      IDisposable item = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new ContainerRefreshHandler(toolBarWindowContainer), toolsViewModel.AboutToQuit);
+      IDisposable item2 = UIUtilsCrossPlatform.subscribeOnThread<bool>(new ContentVisibilityHandler(toolbarContent), isWindowVisible);
+      CommonExtensions.AddToObservable<CrossPlatformUI.MouseArgs>(toolBarWindowContainer.mouseUp, new ComposedMouseHandler(new NoOpMouseHandler(), new UnitSubjectForwarder(toolsViewModel.ToolbarClicked)));
+      FSharpFunc<string, CrossPlatformUI.Container> findContainer = getContainer;
+      FSharpFunc<string, BehaviorSubject<CrossPlatformUI.Content[]>> findChildren = getChildren;
       FSharpFunc<string, FSharpFunc<CrossPlatformUI.BitmapImage, Unit>> setImage = new ContentLookup(getContent);
 
       CrossPlatformUI.BitmapImage toolbarLogo = this.Images.ToolbarLogo();
       setImage.Invoke("logoEllipseImage").Invoke(toolbarLogo);
-      IDisposable item3 = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new LogoClickHandler(toolsViewModel, toolBarWindow, buttonPressed, buttonHovered), mouseUpExt);
+      IDisposable item3 = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new OtherButtonHoverPressHandler(toolsViewModel, toolBarWindow, buttonPressed, buttonHovered), mouseUpExt);
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Unit>(new ToolbarClosedHandler(new ToolbarHideCondition(), hideToolbar), toolBarWindow.closed));
       FSharpOption<Tuple<int, int>> startUpPosition = toolsViewModel.StartUpPosition.Value;
       // F# None is null, so with no saved position the window keeps its default placement.
@@ -40,18 +40,18 @@ public static partial class ToolbarWindowCrossPlatform
         toolBarWindow.top.OnNext((double)value);
       }
 
-      handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<FSharpFunc<FileStream, Unit>>(new ScreenShotSaveHandler<Key>(winPars, toolsViewModel, makeTopMost), toolsViewModel.getScreenShotSaveStream));
-      handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Unit>(new PenStrokeHandler(toolBarWindow), toolsViewModel.PenStrokeCompleted));
+      handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<FSharpFunc<FileStream, Unit>>(new FileDropHandler<Key>(winPars, toolsViewModel, toolBarWindow), toolsViewModel.getScreenShotSaveStream));
+      handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Unit>(new ActivateWindowHandler(toolBarWindow), toolsViewModel.PenStrokeCompleted));
       FSharpFunc<string, FSharpFunc<string, Unit>> tooltipTextCallback = new LanguageTextHandler(getContent);
       FSharpFunc<string, CrossPlatformUI.TextBlock> textBlockOf = new TextBlockLookup(getContent);
-      handleDis.Invoke(UIUtilsCrossPlatform.langSubscribe(new LanguageSubscriber(tooltipTextCallback), toolsViewModel.Lang));
+      handleDis.Invoke(UIUtilsCrossPlatform.langSubscribe(new LanguageStringsHandler(getContent), toolsViewModel.Lang));
       BehaviorSubject<Tuple<int, int, int, int>> screenEdgeDist = toolBarWindow.screenEdgeDist;
       BehaviorSubject<double> uiScale = toolBarWindow.uiScale;
       // isScale1 is a single derived stream shared by the upgrade and about side windows.
-      IObservable<bool> isScale1 = Rx.ObservableModule.map<double, bool>(new ScaleToBoolMapper(), uiScale);
+      IObservable<bool> isScale1 = Rx.ObservableModule.map<double, bool>(new ScaleAboveOneTest(), uiScale);
       // combineLatest emits only after both uiScale and screenEdgeDist have a value, then again
       // whenever either changes.
-      IDisposable scaleSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, Tuple<int, int, int, int>>>(new ScreenEdgeHandler(tooltipTextCallback), Rx.ObservableModule.combineLatest<double, Tuple<int, int, int, int>>(uiScale, screenEdgeDist));
+      IDisposable scaleSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, Tuple<int, int, int, int>>>(new MarginDebugPrinter(getContent), Rx.ObservableModule.combineLatest<double, Tuple<int, int, int, int>>(uiScale, screenEdgeDist));
       ListModule.Iterate<string>(new ContainerDebugHandler<Key>(winPars, getContainer), ListModule.OfArray<string>(new string[]
       {
         "debugTextBlockBorder1",
@@ -61,30 +61,30 @@ public static partial class ToolbarWindowCrossPlatform
       toolBarWindow.safeRegion.OnNext(FSharpOption<CrossPlatformUI.Rectangle>.Some(new CrossPlatformUI.Rectangle(540.0, 40.0, 30.0, 80.0)));
       // Announces a layout change once during setup, after the safe region is published.
       toolsViewModel.ScreenLayoutChanged.OnNext(null);
-      ObservableModule.Add<Tuple<double, double>>(new ToolbarSizeHandler(toolsViewModel), Rx.ObservableModule.combineLatest<double, double>(toolBarWindow.left, toolBarWindow.top));
-      IDisposable item6 = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<Tuple<int, int>>>(new WindowPositionHandler(), toolsViewModel.WindowPosition);
+      ObservableModule.Add<Tuple<double, double>>(new AdjustmentPublisher(toolsViewModel), Rx.ObservableModule.combineLatest<double, double>(toolBarWindow.left, toolBarWindow.top));
+      IDisposable item6 = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<Tuple<int, int>>>(new DockedPositionHandler(), toolsViewModel.WindowPosition);
       // combineLatest waits until both screenEdgeDist and the menu panel's actualWidth have
       // emitted. distinctUntilChanged rebuilds the menu layout only when the computed bool flips,
       // not on every resize.
-      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new MenuLayoutHandler(findContainer, findChildren), UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new MenuWidthMapper(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, findContainer.Invoke("menuStackPanel").actualWidth))))));
-      findContainer.Invoke("menuStackPanelBG").visible.OnNext(winPars.sx);
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new ChildrenRefreshHandler(findContainer, findChildren), UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new MenuFitPredicate(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, findContainer.Invoke("menuStackPanel").actualWidth))))));
+      findContainer.Invoke("menuStackPanelBG").visible.OnNext(winPars.renderMenuDropShadow);
       // Initial layout for the color picker. ColorPickerLayoutHandler below pushes new values into
       // this subject when isPro, HideProTools or expandedColors change.
       BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams> subject = new BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams>(new ColorPickerControlCommon.ColorPickerLayoutParams(576.0, 590.0, 150.0));
-      IObservable<bool> colorPickerVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<bool, Tuple<int, int, int, int>>, bool>(new ColorPickerVisibilityMapper(), Rx.ObservableModule.combineLatest<bool, Tuple<int, int, int, int>>(toolsViewModel.isPro, screenEdgeDist)));
+      IObservable<bool> colorPickerVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<bool, Tuple<int, int, int, int>>, bool>(new ColorPickerVisibilityPredicate(), Rx.ObservableModule.combineLatest<bool, Tuple<int, int, int, int>>(toolsViewModel.isPro, screenEdgeDist)));
       ObservableModule.Add<bool>(new ColorPickerVisibilityHandler(findContainer), colorPickerVisible);
       ColorPickerControlCommon.CreateColorPickerParams colorPickerParams = new ColorPickerControlCommon.CreateColorPickerParams(subject, colorPickerVisible, toolsViewModel.isPro);
       // The color callback is handed over in a ref cell, so the picker calls whatever function the
       // cell holds at call time. The initial one converts the color and forwards it to
       // CurrentColor.
-      ColorPickerControlCommon.ColourPickerController colorPicker = FSharpFunc<ColorPickerControlCommon.CreateColorPickerParams, FSharpRef<FSharpFunc<CrossPlatformUI.Color, Unit>>>.InvokeFast<ColorPickerControlCommon.ColourPickerController>(winPars.su, colorPickerParams, Operators.Ref<FSharpFunc<CrossPlatformUI.Color, Unit>>(new ColorMappingSetter(new ColorConverter(), new CurrentColorHandler(toolsViewModel.CurrentColor))));
-      CrossPlatformUI.addChild(toolbarContent.to, colorPicker.content);
+      ColorPickerControlCommon.ColourPickerController colorPicker = FSharpFunc<ColorPickerControlCommon.CreateColorPickerParams, FSharpRef<FSharpFunc<CrossPlatformUI.Color, Unit>>>.InvokeFast<ColorPickerControlCommon.ColourPickerController>(winPars.createColorPicker, colorPickerParams, Operators.Ref<FSharpFunc<CrossPlatformUI.Color, Unit>>(new AbsoluteColorConverter(new ColorPickerColorHandler(toolsViewModel.CurrentColor))));
+      CrossPlatformUI.addChild(toolbarContent.rootGridChildren, colorPicker.content);
 
       IDisposable colorPickerButtonSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonHandler(new MenuButtonConverter(), colorPicker.hide), Rx.ObservableModule.filter<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonFilter(new MenuButtonEqualityPredicate(ToolbarButtonUtilsCrossPlatform.MenuButtons.ColorPickerButton), new BoolIdentity()), buttonPressed));
       ObservableModule.Add<ViewModel.Color>(new CurrentColorBinder(findContainer), toolsViewModel.CurrentColor);
-      // When winPars.sw is true the three shadow parts receive images; otherwise they are hidden,
+      // When winPars.renderDropShadow is true the three shadow parts receive images; otherwise they are hidden,
       // never left showing without an image.
-      if (winPars.sw)
+      if (winPars.renderDropShadow)
       {
         CrossPlatformUI.BitmapImage toolbarShadowTop = this.Images.ShadowTop();
         setImage.Invoke("topShadow").Invoke(toolbarShadowTop);
@@ -139,7 +139,7 @@ public static partial class ToolbarWindowCrossPlatform
       handleDis.Invoke(findContainer.Invoke("eyeImage").mouseEnter.Subscribe(new ButtonHoveredForwarder(buttonHovered).Invoke));
       // The tooltip text includes the hotkey currently bound to ink visibility, passed as Some so
       // the hotkey part is shown.
-      IObservable<Tuple<string, FSharpOption<string>>> tooltipObv = ToolbarButtonUtilsCrossPlatform.createTooltipObv<Key>(toolsViewModel, winPars.sk, winPars.tb, UIStrings.Strings.tooltips_inkvisible, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(winPars.sk.InkVisibleHotkey));
+      IObservable<Tuple<string, FSharpOption<string>>> tooltipObv = ToolbarButtonUtilsCrossPlatform.createTooltipObv<Key>(toolsViewModel, winPars.settingsViewModel, winPars.hotKeyToStr, UIStrings.Strings.tooltips_inkvisible, FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>.Some(winPars.settingsViewModel.InkVisibleHotkey));
       Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tooltip = new Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>(tooltipObv, ToolbarButtonUtilsCrossPlatform.createTooltipElement(tooltipObv));
       findContainer.Invoke("eyeImage").tooltip.OnNext(FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>>.Some(tooltip));
       // The Guid sits in a ref cell shared by AnimateToolbarDown and InkVisibilityChangeHandler,
@@ -164,7 +164,7 @@ public static partial class ToolbarWindowCrossPlatform
       // passIndent appends each disposable to disposeIndents. Anything that must be released with
       // the button set goes through it rather than handleDis.
       FSharpFunc<IDisposable, Unit> passIndent = new CollectButtonDisposable(disposeIndents);
-      passIndent.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Tuple<bool, Tuple<bool, bool>>>(new ColorPickerLayoutHandler<Key>(winPars, findContainer, subject), Rx.ObservableModule.combineLatest<bool, Tuple<bool, bool>>(toolsViewModel.isPro, Rx.ObservableModule.combineLatest<bool, bool>(toolsViewModel.HideProTools, toolsViewModel.expandedColors))));
+      passIndent.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Tuple<bool, Tuple<bool, bool>>>(new ColorPickerLayoutUpdater<Key>(winPars, findContainer, subject), Rx.ObservableModule.combineLatest<bool, Tuple<bool, bool>>(toolsViewModel.isPro, Rx.ObservableModule.combineLatest<bool, bool>(toolsViewModel.HideProTools, toolsViewModel.expandedColors))));
       // The three button panels are emptied before createButtons fills them, so buttons are only
       // ever added to empty child lists.
       findChildren.Invoke("translatingGrid1Children").OnNext(new CrossPlatformUI.Content[0]);
@@ -172,78 +172,78 @@ public static partial class ToolbarWindowCrossPlatform
       findChildren.Invoke("rightMenuGrid").OnNext(new CrossPlatformUI.Content[0]);
 
       Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>> tuple2;
-      FSharpOption<FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController>> addWithCustomContent = winPars.so;
+      FSharpOption<FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController>> addWithCustomContent = winPars.createCreateProToolMarketingPopup;
       // F# None is null in .NET, so a null check is the None test. Without a popup factory, the
       // pro handlers become no-ops, so button code can call them unconditionally.
       if (addWithCustomContent != null)
       {
         FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController> createProPopup = addWithCustomContent.Value;
-        IObservable<bool> proPopupVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<int, int, int, int>, bool>(new MarginToBoolMapper(), screenEdgeDist));
-        PopupCommon.ProToolMarketingPopupController proPopupController = createProPopup.Invoke(new PopupCommon.CreateProToolMarketingPopupParams(proPopupVisible, toolsViewModel.isPro, toolsViewModel.Lang, new ProPopupScreenshotHandler(upgradeRequested), uiScale, new ProPopupHoverHandler(buttonHovered)));
-        CrossPlatformUI.Content item15 = proPopupController.marketingPopupContent;
+        IObservable<bool> proPopupVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<int, int, int, int>, bool>(new ProPopupFitPredicate(), screenEdgeDist));
+        PopupCommon.ProToolMarketingPopupController proPopupController = createProPopup.Invoke(new PopupCommon.CreateProToolMarketingPopupParams(proPopupVisible, toolsViewModel.isPro, toolsViewModel.Lang, new ProPopupTrigger(upgradeRequested), uiScale, new HoverOtherButtonForwarder(buttonHovered)));
+        CrossPlatformUI.Content item15 = proPopupController.proToolMarketingPopup;
         CrossPlatformUI.addChild(findChildren.Invoke("rootGrid"), item15);
-        tuple2 = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(proPopupController.showHandler, proPopupController.hideHandler);
+        tuple2 = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(proPopupController.show, proPopupController.hide);
       }
       else
       {
-        tuple2 = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(new EmptyProButtonHandler(), new EmptyUnitHandler());
+        tuple2 = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(new NoOpProButtonHandler(), new NoOpUnitHandler());
       }
 
       FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit> item16 = tuple2.Item1;
       FSharpFunc<Unit, Unit> item17 = tuple2.Item2;
       // Adapts the popup show handler to the cross-platform ProButtonParams type expected by
       // createButtons.
-      FSharpFunc<ToolbarButtonUtilsCrossPlatform.ProButtonParams, Unit> arg4 = new ProButtonHandler(item16);
+      FSharpFunc<ToolbarButtonUtilsCrossPlatform.ProButtonParams, Unit> arg4 = new ProButtonParamsAdapter(item16);
 
-      FSharpOption<FSharpFunc<PopupCommon.CreateAdvertisingPopupParams, PopupCommon.AdvertisingPopupController>> adOption = winPars.sp;
+      FSharpOption<FSharpFunc<PopupCommon.CreateAdvertisingPopupParams, PopupCommon.AdvertisingPopupController>> adOption = winPars.createAdvertisingPopup;
       if (adOption != null)
       {
         FSharpFunc<PopupCommon.CreateAdvertisingPopupParams, PopupCommon.AdvertisingPopupController> adFunc = adOption.Value;
-        IObservable<bool> adVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<int, int, int, int>, bool>(new MarginToBoolMapperAd(), screenEdgeDist));
-        // Cached advert content lives in an "advertisingCache" folder under winPars.ti.
-        PopupCommon.CreateAdvertisingPopupParams adParams = new PopupCommon.CreateAdvertisingPopupParams(adVisible, toolsViewModel.isPro, toolsViewModel.Lang, winPars.sn, uiScale, Path.Combine(winPars.ti, "advertisingCache"), new AdPressedHandler(buttonPressed), new AdHoverHandler(buttonHovered));
+        IObservable<bool> adVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<int, int, int, int>, bool>(new AdPopupFitPredicate(), screenEdgeDist));
+        // Cached advert content lives in an "advertisingCache" folder under winPars.localStorageDir.
+        PopupCommon.CreateAdvertisingPopupParams adParams = new PopupCommon.CreateAdvertisingPopupParams(adVisible, toolsViewModel.isPro, toolsViewModel.Lang, winPars.advertisingViewModel, uiScale, Path.Combine(winPars.localStorageDir, "advertisingCache"), new AdPopupPressHandler(buttonPressed), new AdPopupHoverHandler(buttonHovered));
         PopupCommon.AdvertisingPopupController advertisingPopupController = adFunc.Invoke(adParams);
-        CrossPlatformUI.Content item18 = advertisingPopupController.advertisingContent;
+        CrossPlatformUI.Content item18 = advertisingPopupController.advertisingPopup;
         CrossPlatformUI.addChild(findChildren.Invoke("advertisingGridContainer"), item18);
-        // Only Advertising button presses reach the ad hide action; the filter drops all other
-        // buttons.
-        IDisposable item19 = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonHandler(new AdButtonConverter(), advertisingPopupController.hideAction), Rx.ObservableModule.filter<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonFilter(new AdButtonMatcher(ToolbarButtonUtilsCrossPlatform.MenuButtons.Advertising), new AdBoolIdentity()), buttonPressed));
+        // Presses of any button but the advert itself hide the advert; the filter drops the
+        // Advertising presses.
+        IDisposable item19 = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonSource(advertisingPopupController.hide), Rx.ObservableModule.filter<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonFilter(new AdButtonMatcher(ToolbarButtonUtilsCrossPlatform.MenuButtons.Advertising)), buttonPressed));
       }
       // Every button press goes to the dispatcher together with item17, the popup hide handler or
       // its no-op.
-      IDisposable buttonPressedSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new ButtonPressedDispatcher(new ButtonPressedLogger(), item17), buttonPressed);
-      ToolbarButtonsCrossPlatform.createButtons<Key, int, int, bool>(false, findChildren.Invoke("translatingGrid1Children"), findChildren.Invoke("leftMenuGrid"), findChildren.Invoke("rightMenuGrid"), toolsViewModel, winPars.sk, screenEdgeDist, buttonHovered, buttonPressed, passIndent, arg4, true, new BehaviorSubject<bool>(true), colorPicker, new CreateButtonsHandler(expandedColors), this.Images, winPars.sz, winPars.tb, winPars.te, winPars.tf, winPars.th, winPars.tg);
-      passIndent.Invoke(UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new ButtonPressedHandler(expandedColors), buttonPressed));
-      passIndent.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new TopMostHandler(findContainer), expandedColors));
-      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Tuple<int, int, int, int>>(new ScreenEdgeLogger(), screenEdgeDist));
-      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Unit>(new DisposeOnCloseHandler(disposables), toolBarWindow.closed));
+      IDisposable buttonPressedSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonsToHidePopupAdapter(item17), buttonPressed);
+      ToolbarButtonsCrossPlatform.createButtons<Key, int, int, bool>(false, findChildren.Invoke("translatingGrid1Children"), findChildren.Invoke("leftMenuGrid"), findChildren.Invoke("rightMenuGrid"), toolsViewModel, winPars.settingsViewModel, screenEdgeDist, buttonHovered, buttonPressed, passIndent, arg4, true, new BehaviorSubject<bool>(true), colorPicker, new CreateButtonsHandler(expandedColors), this.Images, winPars.createDotImage, winPars.hotKeyToStr, winPars.enableShapeTools, winPars.enableTextTool, winPars.enableWhiteboardTool, winPars.enableScreenshotTool);
+      passIndent.Invoke(UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new SetSideMenuVisibleFalse(expandedColors), buttonPressed));
+      passIndent.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new MenuVisibilityHandler(findContainer), expandedColors));
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Tuple<int, int, int, int>>(new ScreenEdgeDistanceLogger(), screenEdgeDist));
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Unit>(new ClosedDisposer(disposables), toolBarWindow.closed));
       BehaviorSubject<double> menuIsOpenedTimestamp = new BehaviorSubject<double>(0.0);
       BehaviorSubject<bool> canMenuFitRight = new BehaviorSubject<bool>(true);
       // menuIsOpenedTimestamp starts at 0.0, so combineLatest can emit as soon as screenEdgeDist
       // has a value. Only changes of the mapped bool reach canMenuFitRight.
-      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new ActiveStateHandler(canMenuFitRight), Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new SizeToBoolMapper(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, menuIsOpenedTimestamp)))));
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new BoolSubjectPusher(canMenuFitRight), Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new IsDistanceBelowEdge(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, menuIsOpenedTimestamp)))));
       FSharpRef<bool> menuFitsRight = Operators.Ref<bool>(true);
-      IDisposable fitSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new RightFitHandler(menuFitsRight), canMenuFitRight);
-      IDisposable marginSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, bool>>(new MarginChangeHandler(findContainer), Rx.ObservableModule.combineLatest<double, bool>(menuIsOpenedTimestamp, canMenuFitRight));
+      IDisposable fitSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new SetCanMenuFitRight(menuFitsRight), canMenuFitRight);
+      IDisposable marginSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, bool>>(new DoubleBoolHandler(findContainer), Rx.ObservableModule.combineLatest<double, bool>(menuIsOpenedTimestamp, canMenuFitRight));
       FSharpFunc<bool, string> formatFit = ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<bool, string>>(new PrintfFormat<FSharpFunc<bool, string>, Unit, string, string, bool>("canMenuFitRight: %b"));
-      IDisposable fitLogSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new FitLogHandler(new FormatMessageHandler(formatFit), new ConsoleLogger()), canMenuFitRight);
-      IDisposable mouseEnterSubscription = UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new WindowMouseEnterHandler(buttonHovered), findContainer.Invoke("windowContainer").mouseEnter);
-      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new WindowMouseEnterHoverHandler(buttonHovered), findContainer.Invoke("windowContainer").mouseEnter));
+      IDisposable fitLogSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new MenuFitLogHandler(formatFit), canMenuFitRight);
+      IDisposable mouseEnterSubscription = UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new OtherButtonHoverForward(buttonHovered), findContainer.Invoke("windowContainer").mouseEnter);
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new OtherButtonHoverSecondary(buttonHovered), findContainer.Invoke("windowContainer").mouseEnter));
 
       // null is the F# None here: no side window is open at startup.
       FSharpRef<FSharpOption<SideWindows.SideWindow>> openSideWindow = Operators.Ref<FSharpOption<SideWindows.SideWindow>>(null);
-      SideWindows.CreateSettingsSideWindowParam<Key> settingsParams = new SideWindows.CreateSettingsSideWindowParam<Key>(winPars.sk, winPars.tb, toolsViewModel.Lang, toolsViewModel.SystemLang, toolsViewModel.isPro, canMenuFitRight, uiScale, true, winPars.sv, winPars.sw);
+      SideWindows.CreateSettingsSideWindowParam<Key> settingsParams = new SideWindows.CreateSettingsSideWindowParam<Key>(winPars.settingsViewModel, winPars.hotKeyToStr, toolsViewModel.Lang, toolsViewModel.SystemLang, toolsViewModel.isPro, canMenuFitRight, uiScale, true, winPars.imageFormatConverter, winPars.renderDropShadow);
       // Each side window is wrapped in Lazy, so it is built at most once, on first Force, however
       // many paths reach it.
       Lazy<SideWindows.SideWindow> settingsWindow = LazyExtensions.Create<SideWindows.SideWindow>(new SettingsSideWindowFactory<Key>(winPars, settingsParams));
-      SideWindows.CreateHelpSideWindowParam helpParams = new SideWindows.CreateHelpSideWindowParam(toolsViewModel.Lang, canMenuFitRight, winPars.sw, winPars.ta);
+      SideWindows.CreateHelpSideWindowParam helpParams = new SideWindows.CreateHelpSideWindowParam(toolsViewModel.Lang, canMenuFitRight, winPars.renderDropShadow, winPars.openURL);
       Lazy<SideWindows.SideWindow> helpWindow = LazyExtensions.Create<SideWindows.SideWindow>(new HelpSideWindowFactory<Key>(winPars, helpParams));
-      SideWindows.CreateUpgradeSideWindowParam upgradeParams = new SideWindows.CreateUpgradeSideWindowParam(winPars.sm, toolsViewModel.Lang, canMenuFitRight, uiScale, isScale1, this.Images, winPars.sw, winPars.ta);
+      SideWindows.CreateUpgradeSideWindowParam upgradeParams = new SideWindows.CreateUpgradeSideWindowParam(winPars.upgradeViewModel, toolsViewModel.Lang, canMenuFitRight, uiScale, isScale1, this.Images, winPars.renderDropShadow, winPars.openURL);
       Lazy<SideWindows.SideWindow> upgradeSideWindow = LazyExtensions.Create<SideWindows.SideWindow>(new UpgradeSideWindowFactory<Key>(winPars, upgradeParams));
-      SideWindows.CreateAboutSideWindowParam aboutParams = new SideWindows.CreateAboutSideWindowParam(winPars.sl, toolsViewModel.Lang, canMenuFitRight, isScale1, new AboutSubjectHandler(upgradeRequested), winPars.sv, winPars.sw, winPars.ta, new DispatchHandler(toolBarWindow.dispatch), winPars.tk);
+      SideWindows.CreateAboutSideWindowParam aboutParams = new SideWindows.CreateAboutSideWindowParam(winPars.aboutViewModel, toolsViewModel.Lang, canMenuFitRight, isScale1, new AboutSideWindowTrigger(upgradeRequested), winPars.imageFormatConverter, winPars.renderDropShadow, winPars.openURL, new DispatchAdapter(toolBarWindow.dispatch), winPars.hideProRelatedUI);
       Lazy<SideWindows.SideWindow> aboutWindow = LazyExtensions.Create<SideWindows.SideWindow>(new AboutSideWindowFactory<Key>(winPars, aboutParams));
       FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindowHandler = new SideWindowOpenHandler(buttonPressed, findContainer, menuIsOpenedTimestamp, canMenuFitRight, openSideWindow);
-      IDisposable upgradeSubscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new SideWindowAsyncHandler(upgradeSideWindow, openSideWindowHandler), upgradeRequested);
+      IDisposable upgradeSubscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new SideWindowsHandler(findContainer, buttonPressed, menuIsOpenedTimestamp, canMenuFitRight, openSideWindow, upgradeSideWindow), upgradeRequested);
       FSharpAsyncBuilder asyncBuilder = ExtraTopLevelOperators.DefaultAsyncBuilder;
       FSharpAsync<Unit> createSideWindows = asyncBuilder.Delay<Unit>(new CaptureContextAndSleep(findChildren, settingsWindow, helpWindow, upgradeSideWindow, aboutWindow, asyncBuilder));
       // StartImmediate begins the side-window creation on the calling thread instead of the thread
