@@ -1,8 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
+using System.Linq;
+using System.Reactive.Subjects;
+using System.Reflection;
+using System.Threading;
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xunit;
+using static CrossPlatformUI;
+using static ViewModel;
+using Color = CrossPlatformUI.Color;
 
 public class ToolbarTests {
     static byte[] ReadAll(Stream s) { var m = new MemoryStream(); s.CopyTo(m); return m.ToArray(); }
@@ -15,5 +23,173 @@ public class ToolbarTests {
         var image = new Images.ImageCache(Bytes).PenMenuButtonClick();
         Assert.Equal(ReadAll(UIUtilsCrossPlatform.imagesFile.GetEntry("pen_menu_button_click.png").Open()), (byte[])image.image);
         Assert.Equal(ReadAll(UIUtilsCrossPlatform.imagesFile.GetEntry("pen_menu_button_click@2x.png").Open()), (byte[])image.imageX2);
+    }
+
+    // The UI thread's context as the renderer gives it: posts run at once, on the caller.
+    sealed class InlineContext : SynchronizationContext {
+        public override void Post(SendOrPostCallback d, object state) => d(state);
+    }
+
+    // A view model with a fresh subject for every member: unions start on their first case.
+    static object Make(Type t, int depth = 0) {
+        if (t == typeof(bool)) return false;
+        if (t == typeof(string)) return "";
+        if (t.IsPrimitive) return Convert.ChangeType(0, t);
+        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(FSharpOption<>)) return null;
+        if (t.IsAbstract || depth > 6) return null;
+        var first = t.GetProperties(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(p => p.PropertyType == t);
+        if (first != null) return first.GetValue(null);
+        if (t.IsValueType) return Activator.CreateInstance(t);
+        var ctor = t.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First();
+        return ctor.Invoke(ctor.GetParameters().Select(p => Make(p.ParameterType, depth + 1)).ToArray());
+    }
+    static T Make<T>() => (T)Make(typeof(T));
+
+    sealed class Side : SideWindows.SideWindow {
+        public override void Reset(FSharpOption<object> arg) { }
+        public override void Dispose() { }
+        public override void Close() { }
+        public override Content SideWindowContent => Content.NewGrid(createNewContainer(), new BehaviorSubject<Content[]>(new Content[0]));
+        public override double GetWidth() => 200.0;
+    }
+
+    sealed class Toolbar {
+        public ToolsViewModel Tools = Make<ToolsViewModel>();
+        public List<ToolbarButtonUtils.ProButtonParams> Marketing = new List<ToolbarButtonUtils.ProButtonParams>();
+        public bool PickerShown;
+        public Window Window;
+        public FSharpFunc<Unit, Unit> TrayClick;
+        public Dictionary<string, Container> Named = new Dictionary<string, Container>();
+        public List<Content> Row;
+
+        public Toolbar(bool pro) {
+            SynchronizationContext.SetSynchronizationContext(new InlineContext());
+            Tools.isPro.OnNext(pro);
+            var none = FuncConvert.FromAction<Unit>(_ => { });
+            var grid = Content.NewGrid(createNewContainer(), new BehaviorSubject<Content[]>(new Content[0]));
+            FSharpFunc<T, SideWindows.SideWindow> side<T>() => FuncConvert.FromFunc<T, SideWindows.SideWindow>(_ => new Side());
+            var pars = new ToolbarWindowCrossPlatform.CreateWindowParams<int>(
+                Make<EpicPenUIViewModel>(), Tools, Make<SettingsViewModel<int>>(), Make<AboutViewModel>(), Make<UpgradeViewModel>(), Make<AdvertisingViewModel>(),
+                FSharpOption<FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController>>.Some(
+                    FuncConvert.FromFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController>(_ => new PopupCommon.ProToolMarketingPopupController(
+                        grid, FuncConvert.FromAction<ToolbarButtonUtils.ProButtonParams>(Marketing.Add), none, FuncConvert.FromFunc<Unit, bool>(_ => Marketing.Count > 0)))),
+                null, side<SideWindows.CreateHelpSideWindowParam>(), side<SideWindows.CreateSettingsSideWindowParam<int>>(),
+                side<SideWindows.CreateAboutSideWindowParam>(), side<SideWindows.CreateUpgradeSideWindowParam>(),
+                FuncConvert.FromFunc<ColorPickerControlCommon.CreateColorPickerParams, FSharpRef<FSharpFunc<Color, Unit>>, ColorPickerControlCommon.ColourPickerController>((p, picked) =>
+                    new ColorPickerControlCommon.ColourPickerController(grid, FuncConvert.FromAction<Unit>(_ => PickerShown = true), FuncConvert.FromAction<Unit>(_ => PickerShown = false), FuncConvert.FromFunc<Unit, bool>(_ => PickerShown))),
+                Bytes, true, true, false,
+                FuncConvert.FromFunc<Tuple<int, double, Color, Color>, BitmapImage>(_ => new BitmapImage(new byte[0], new byte[0])),
+                FuncConvert.FromAction<string>(_ => { }), FuncConvert.FromFunc<Tuple<int, FSharpList<int>, bool>, string>(k => k.Item1.ToString()),
+                true, true, true, true, true, true, Path.GetTempPath(), 1.0, false,
+                FuncConvert.FromAction<Tuple<string, string>>(_ => { }), FuncConvert.FromFunc<Tuple<string, string>, FSharpOption<FSharpResult<FileStream, string>>>(_ => null));
+            var result = ToolbarWindowCrossPlatform.createWindow<int>(pars);
+            Window = ((Content.Window)result.Item1).Item3;
+            TrayClick = result.Item2;
+            Walk(result.Item1);
+            Row = Children(contents[Named["translatingGrid1Children"]]);
+        }
+
+        Dictionary<Container, Content> contents = new Dictionary<Container, Content>();
+        void Walk(Content c) {
+            var container = Box(c);
+            if (container == null) return;
+            contents[container] = c;
+            if (container.name.Value != null) Named[container.name.Value.Value] = container;
+            foreach (var child in Children(c)) Walk(child);
+        }
+        static Container Box(Content c) => c.GetType().GetProperties().Select(p => p.GetValue(c)).OfType<Container>().FirstOrDefault();
+        public static List<Content> Children(Content c) {
+            var list = new List<Content>();
+            foreach (var p in c.GetType().GetProperties()) {
+                var v = p.GetValue(c);
+                if (v is BehaviorSubject<Content[]> many) list.AddRange(many.Value);
+                else if (v is BehaviorSubject<Content> one) list.Add(one.Value);
+            }
+            return list;
+        }
+
+        public static void Press(Content c) {
+            var container = Box(c);
+            var args = new MouseArgs(new Point(1.0, 1.0), true);
+            container.mouseDown.OnNext(args);
+            container.mouseUp.OnNext(args);
+        }
+        public void Press(int row) => Press(Row[row]);
+        // A slide menu's cell holds the strip of its buttons.
+        public void Press(int row, int item) => Press(Children(Children(Row[row])[0])[item]);
+    }
+
+    [Fact]
+    public void SlideMenuToolsSetTheirModeAndSize() {
+        var t = new Toolbar(pro: true);
+        var tools = new (int row, int item, BrushMode mode)[] {
+            (1, 0, BrushMode.Pencil), (1, 1, BrushMode.Highlighter), (1, 2, BrushMode.Text),
+            (2, 0, BrushMode.Line), (2, 1, BrushMode.Ellipse), (2, 2, BrushMode.Rectangle), (2, 3, BrushMode.Arrow) };
+        foreach (var (row, item, mode) in tools) {
+            t.Press(row, item);
+            Assert.Equal(mode, t.Tools.BrushMode.Value);
+        }
+        t.Press(4, 4);
+        Assert.Equal(PenSize.VeryLarge, t.Tools.PenSize.Value);
+        t.Tools.WhiteboardMode.OnNext(WhiteboardMode.Off);
+        t.Press(7, 1);
+        Assert.Equal(WhiteboardMode.Black, t.Tools.WhiteboardMode.Value);
+        t.Press(7, 0);
+        Assert.Equal(WhiteboardMode.White, t.Tools.WhiteboardMode.Value);
+    }
+
+    [Fact]
+    public void ButtonsPushTheirJobOntoTheViewModel() {
+        var t = new Toolbar(pro: false);
+        var count = new Dictionary<string, int>();
+        void Count(string name, IObservable<Unit> s) { count[name] = 0; s.Subscribe(_ => count[name]++); }
+        Count("undo", t.Tools.UndoClicked); Count("clear", t.Tools.ClearClicked); Count("shot", t.Tools.TakeScreenshotClicked);
+        var pallet = new[] { t.Tools.MiniColorPallet1Clicked, t.Tools.MiniColorPallet2Clicked, t.Tools.MiniColorPallet3Clicked, t.Tools.MiniColorPallet4Clicked };
+        for (int i = 0; i < 4; i++) Count("colour" + i, pallet[i]);
+
+        t.Press(3);
+        Assert.Equal(BrushMode.Eraser, t.Tools.BrushMode.Value);
+        t.Press(0);
+        Assert.Equal(BrushMode.Cursor, t.Tools.BrushMode.Value);
+        t.Press(5); t.Press(6); t.Press(8);
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { count["undo"], count["clear"], count["shot"] });
+        t.Press(9);
+        Assert.True(t.Named["slidingMenuGrid"].visible.Value);
+        var squares = Toolbar.Children(t.Row[10]);
+        for (int i = 0; i < 4; i++) Toolbar.Press(squares[i]);
+        Assert.Equal(new[] { 1, 1, 1, 1 }, Enumerable.Range(0, 4).Select(i => count["colour" + i]));
+        t.Press(11);
+        Assert.True(t.PickerShown);
+        var ink = t.Tools.InkVisible.Value;
+        Toolbar.Press(Content.NewImage(t.Named["eyeImage"], null));
+        Assert.Equal(!ink, t.Tools.InkVisible.Value);
+    }
+
+    [Fact]
+    public void FreeUserPressOnProToolShowsMarketingAndKeepsTheMode() {
+        var t = new Toolbar(pro: false);
+        t.Tools.WhiteboardMode.OnNext(WhiteboardMode.Off);
+        var before = t.Tools.BrushMode.Value;
+        t.Press(1, 2);
+        t.Press(2, 0);
+        t.Press(7, 0);
+        Assert.Equal(new[] { "text", "line", "whiteboard" }, t.Marketing.Select(p => p.video).Distinct());
+        Assert.Equal(before, t.Tools.BrushMode.Value);
+        Assert.Equal(WhiteboardMode.Off, t.Tools.WhiteboardMode.Value);
+    }
+
+    [Fact]
+    public void TrayClickReopensAndTheLogoDragsTheWindow() {
+        var t = new Toolbar(pro: false);
+        t.Window.dispatch.Subscribe(f => f.Invoke(null));
+        var drags = 0;
+        t.Window.dragMove.Subscribe(_ => drags++);
+        t.Tools.Visible.OnNext(false);
+        t.Tools.InkVisible.OnNext(false);
+        t.TrayClick.Invoke(null);
+        Assert.True(t.Tools.InkVisible.Value);
+        Assert.True(SpinWait.SpinUntil(() => t.Tools.Visible.Value, 2000));
+        t.Named["logoEllipse"].mouseDown.OnNext(new MouseArgs(new Point(0.0, 0.0), true));
+        Assert.Equal(1, drags);
     }
 }
