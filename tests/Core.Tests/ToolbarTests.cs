@@ -57,6 +57,7 @@ public class ToolbarTests {
         public ToolsViewModel Tools = Make<ToolsViewModel>();
         public List<ToolbarButtonUtils.ProButtonParams> Marketing = new List<ToolbarButtonUtils.ProButtonParams>();
         public bool PickerShown;
+        public FSharpRef<FSharpFunc<Color, Unit>> Picked;
         public Window Window;
         public FSharpFunc<Unit, Unit> TrayClick;
         public Dictionary<string, Container> Named = new Dictionary<string, Container>();
@@ -76,7 +77,7 @@ public class ToolbarTests {
                 null, side<SideWindows.CreateHelpSideWindowParam>(), side<SideWindows.CreateSettingsSideWindowParam<int>>(),
                 side<SideWindows.CreateAboutSideWindowParam>(), side<SideWindows.CreateUpgradeSideWindowParam>(),
                 FuncConvert.FromFunc<ColorPickerControlCommon.CreateColorPickerParams, FSharpRef<FSharpFunc<Color, Unit>>, ColorPickerControlCommon.ColourPickerController>((p, picked) =>
-                    new ColorPickerControlCommon.ColourPickerController(grid, FuncConvert.FromAction<Unit>(_ => PickerShown = true), FuncConvert.FromAction<Unit>(_ => PickerShown = false), FuncConvert.FromFunc<Unit, bool>(_ => PickerShown))),
+                    { Picked = picked; return new ColorPickerControlCommon.ColourPickerController(grid, FuncConvert.FromAction<Unit>(_ => PickerShown = true), FuncConvert.FromAction<Unit>(_ => PickerShown = false), FuncConvert.FromFunc<Unit, bool>(_ => PickerShown)); }),
                 Bytes, true, true, false,
                 FuncConvert.FromFunc<Tuple<int, double, Color, Color>, BitmapImage>(_ => new BitmapImage(new byte[0], new byte[0])),
                 FuncConvert.FromAction<string>(_ => { }), FuncConvert.FromFunc<Tuple<int, FSharpList<int>, bool>, string>(k => k.Item1.ToString()),
@@ -160,6 +161,8 @@ public class ToolbarTests {
         Assert.Equal(new[] { 1, 1, 1, 1 }, Enumerable.Range(0, 4).Select(i => count["colour" + i]));
         t.Press(11);
         Assert.True(t.PickerShown);
+        t.Picked.contents.Invoke(new Color(255, 1, 2, 3));
+        Assert.Equal(new ViewModel.Color(1, 2, 3), t.Tools.CurrentColor.Value);
         var ink = t.Tools.InkVisible.Value;
         Toolbar.Press(Content.NewImage(t.Named["eyeImage"], null));
         Assert.Equal(!ink, t.Tools.InkVisible.Value);
