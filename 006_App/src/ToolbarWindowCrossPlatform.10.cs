@@ -1,12 +1,10 @@
 using System;
-using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static CrossPlatformUI;
 using static ToolbarButtonUtilsCrossPlatform;
 using SideWindow = SideWindows.SideWindow;
-using Rx = FSharp.Control.Reactive;
 
 public static partial class ToolbarWindowCrossPlatform
 {
@@ -35,17 +33,17 @@ public static partial class ToolbarWindowCrossPlatform
 
         Images.ImageCache images = new Images.ImageCache(winPars.imageFormatConverter);
         BehaviorSubject<bool> isDocked = new BehaviorSubject<bool>(false);
-        // The toolbar shows while the view model wants it visible and the ink is shown.
-        IObservable<bool> isWindowVisible = Rx.ObservableModule.map<Tuple<bool, bool>, bool>(new TupleAndPredicate(), Rx.ObservableModule.combineLatest<bool, bool>(toolsViewModel.Visible, toolsViewModel.InkVisible));
+        // The toolbar shows while the view model wants it visible; hidden ink only rolls it up.
+        IObservable<bool> isWindowVisible = toolsViewModel.Visible;
         FSharpFunc<Unit, Unit> makeTopMost = new ActivateToolbarWindow(toolBarWindow);
         FSharpFunc<Unit, Unit> hideToolbar = new DockClickResetHandler(toolsViewModel, Operators.Ref<int>(0));
         FSharpRef<FSharpList<IDisposable>> disposables = Operators.Ref<FSharpList<IDisposable>>(FSharpList<IDisposable>.Empty);
         FSharpFunc<IDisposable, Unit> handleDis = new CollectButtonDisposable(disposables);
         Subject<MenuButtons> buttonPressed = new Subject<MenuButtons>();
         Subject<MenuButtons> buttonHovered = new Subject<MenuButtons>();
-        // Mouse-ups outside the toolbar's own elements: the window's mouse-up.
+        // Mouse-ups outside the toolbar window. No cross-platform source exists for them (the
+        // platform's global mouse hook is not handed to createWindow), so nothing feeds it here.
         Subject<Unit> mouseUpExt = new Subject<Unit>();
-        handleDis.Invoke(toolBarWindowContainer.mouseUp.Select(_ => (Unit)null).Subscribe(mouseUpExt));
 
         ToolbarState<Key> state = new ToolbarState<Key>(winPars, images, isDocked, toolsViewModel, isWindowVisible, toolBarWindowContainer, toolBarWindow,
             layout.getContent, layout.getContainer, layout.getChildren, toolbarContent, makeTopMost, mouseUpExt, hideToolbar, disposables, handleDis, buttonPressed, buttonHovered);
