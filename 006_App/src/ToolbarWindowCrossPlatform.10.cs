@@ -27,7 +27,7 @@ public static partial class ToolbarWindowCrossPlatform
             new BehaviorSubject<FSharpOption<Rectangle>>(null), new Subject<Unit>(), new Subject<Unit>(), new Subject<Unit>(),
             new Subject<FSharpFunc<Unit, Unit>>(), new BehaviorSubject<bool>(false), new BehaviorSubject<bool>(true),
             new BehaviorSubject<Tuple<int, int, int, int>>(new Tuple<int, int, int, int>(0, 0, 0, 0)), new Subject<Unit>(), new Subject<Unit>(), new Subject<Unit>(),
-            new BehaviorSubject<double>(1.0), new BehaviorSubject<string>("Epic Pen"), new Subject<Unit>());
+            new BehaviorSubject<double>(1.0), new BehaviorSubject<string>(""), new Subject<Unit>());
         Content windowContent = Content.NewWindow(toolBarWindowContainer, root.Item2, toolBarWindow);
         ToolbarContent toolbarContent = new ToolbarContent(layout.getContainer.Invoke("rootGrid"), layout.getChildren.Invoke("rootGrid"));
 

@@ -5,7 +5,7 @@ using static ColorPickerControlCommon;
 using Microsoft.FSharp.Core;
 
 using static UIUtilsCrossPlatform;
-using static DebugToFileFunctions;
+using static DraleRel.Core;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;
 using static CrossPlatformUI;

@@ -8,7 +8,7 @@ using static ViewModel.Lang;
 using static CrossPlatformUI;
 using static CrossPlatformUI.Content;
 using static ToolbarButtonUtilsCrossPlatform;
-using static DebugToFileFunctions;
+using static DraleRel.Core;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 
  public static partial class ToolbarWindowCrossPlatform {
