@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class LayoutTests {
     const string Xaml = @"<Window xmlns=""http://schemas.microsoft.com/winfx/2006/xaml/presentation"" xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">
   <Grid x:Name=""root"" Margin=""1,2,3,4"">
