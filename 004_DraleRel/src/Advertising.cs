@@ -9,7 +9,9 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Reflection;
 
-using Common;
+using Newtonsoft.Json;
+using static Common;
+using static Settings;
 using static ViewModel;
 
 public static partial class Advertising
@@ -36,7 +38,7 @@ public static partial class Advertising
 
             // The media id alone forms the remote path, so the normal and high resolution files
             // are fetched as separate requests by their own ids.
-            var request = createWebRequest.Invoke("https://static.advertising.example/" + wy.ToString());
+            var request = createWebRequest.Invoke(advertServerUrl + wy.ToString());
             var getResponse = WebExtensions.AsyncGetResponse(request);
             // The response is written into the advertising cache folder under localPath, the same
             // name the cache lookup used, so the next run finds it and skips the download.
@@ -366,5 +368,108 @@ public static partial class Advertising
         {
             xd = builder;
         }
+
+        public override FSharpAsync<Unit> Invoke(Unit unitVar)
+        {
+            return AsyncPrimitives.MakeAsync<Unit>(new Advertising.mp());
+        }
+    }
+
+    internal partial class mc<HK>
+    {
+        public EPFileSystem<HK> fileSystem;
+        public FSharpFunc<string, HttpWebRequest> createWebRequest;
+        public string advertisingCacheFolderName;
+        public FSharpAsyncBuilder wx;
+        public Guid wy;
+        public string localPath;
+    }
+
+    [Serializable]
+    internal class ma<HK> : FSharpFunc<WebResponse, FSharpAsync<Unit>>
+    {
+        public EPFileSystem<HK> fileSystem;
+        public string advertisingCacheFolderName;
+        public FSharpAsyncBuilder builder;
+        public string localPath;
+        [DebuggerNonUserCode()]
+        internal ma(EPFileSystem<HK> fileSystem, string advertisingCacheFolderName, FSharpAsyncBuilder builder, string localPath) : base()
+        {
+            this.fileSystem = fileSystem;
+            this.advertisingCacheFolderName = advertisingCacheFolderName;
+            this.builder = builder;
+            this.localPath = localPath;
+        }
+
+        public override FSharpAsync<Unit> Invoke(WebResponse response)
+        {
+            // The downloaded media is written whole into the advertising cache folder.
+            using (var stream = response.GetResponseStream())
+            using (var memory = new MemoryStream())
+            {
+                stream.CopyTo(memory);
+                return fileSystem.writeFileAsync.Invoke(new Tuple<FSharpOption<string>, string, byte[]>(FSharpOption<string>.Some(advertisingCacheFolderName), localPath, memory.ToArray()));
+            }
+        }
+    }
+
+    [Serializable]
+    internal class mb : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+    {
+        public FSharpAsync<WebResponse> computation;
+        public FSharpFunc<WebResponse, FSharpAsync<Unit>> binder;
+        [DebuggerNonUserCode()]
+        internal mb(FSharpAsync<WebResponse> computation, FSharpFunc<WebResponse, FSharpAsync<Unit>> binder) : base()
+        {
+            this.computation = computation;
+            this.binder = binder;
+        }
+
+        public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
+        {
+            return AsyncPrimitives.Bind(ctxt, computation, binder);
+        }
+    }
+
+    /// <summary>
+    /// The adverts the advert server lists (adverts.json).
+    /// </summary>
+    public static FSharpAsync<FSharpList<Advertisment>> getAdvertisments(FSharpFunc<string, HttpWebRequest> createWebRequest)
+    {
+        FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
+        return builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<FSharpList<Advertisment>>>(unitVar =>
+            builder.Bind(WebExtensions.AsyncGetResponse(createWebRequest.Invoke(advertServerUrl + "adverts.json")), FuncConvert.FromFunc<WebResponse, FSharpAsync<FSharpList<Advertisment>>>(response => {
+                using (var reader = new StreamReader(response.GetResponseStream()))
+                {
+                    return builder.Return(JsonConvert.DeserializeObject<FSharpList<Advertisment>>(reader.ReadToEnd()));
+                }
+            }))));
+    }
+
+    /// <summary>
+    /// One of the adverts, at random; None when there are none.
+    /// </summary>
+    public static FSharpOption<Advertisment> chooseAdvertisment(FSharpList<Advertisment> advertisments)
+    {
+        return advertisments.IsEmpty ? null : FSharpOption<Advertisment>.Some(ListModule.Item(new Random().Next(advertisments.Length), advertisments));
+    }
+
+    /// <summary>
+    /// Picks an advert from the advert server, caches its media in the advertising cache folder
+    /// (downloading what is not there yet), and publishes it to the view model unless the user is
+    /// Pro.
+    /// </summary>
+    public static FSharpAsync<Unit> showAdvertisment<HK>(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, string advertisingCacheFolderName, BehaviorSubject<bool> isPro, AdvertisingViewModel viewModel, FSharpFunc<string, FSharpFunc<Advertisment, FSharpFunc<Unit, Unit>>> getAdvertisingReportingFunction)
+    {
+        FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
+        return builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(unitVar =>
+            builder.Bind(getAdvertisments(createWebRequest), FuncConvert.FromFunc<FSharpList<Advertisment>, FSharpAsync<Unit>>(advertisments => {
+                FSharpOption<Advertisment> matchValue = chooseAdvertisment(advertisments);
+                if (matchValue == null)
+                    return builder.Delay(new Advertising.mq(builder));
+                Advertisment chosenAdvertisment = matchValue.Value;
+                FSharpAsync<ViewModel.Advertising.Media> media = builder.Delay(new Advertising.mj<HK>(fileSystem, createWebRequest, chosenAdvertisment, advertisingCacheFolderName, builder));
+                return AsyncPrimitives.MakeAsync<Unit>(new Advertising.mo(media, new Advertising.mn(viewModel, isPro, getAdvertisingReportingFunction, builder, chosenAdvertisment)));
+            }))));
     }
 }

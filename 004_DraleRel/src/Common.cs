@@ -10,6 +10,18 @@ using Newtonsoft.Json;
 public static partial class Common
 {
     /// <summary>
+    /// The update server's base address: the environment variable UPDATE_SERVER_URL, or the
+    /// update server's own address.
+    /// </summary>
+    public static string updateServerUrl => Environment.GetEnvironmentVariable("UPDATE_SERVER_URL") ?? "https://updates.inkboard.example/";
+
+    /// <summary>
+    /// The advert server's base address: the environment variable ADVERT_SERVER_URL, or the advert
+    /// server's own address.
+    /// </summary>
+    public static string advertServerUrl => Environment.GetEnvironmentVariable("ADVERT_SERVER_URL") ?? "https://static.advertising.example/";
+
+    /// <summary>
     /// Newtonsoft converter for F# options: None is JSON null, Some x is x itself.
     /// </summary>
     public class OptionConverter : JsonConverter

@@ -50,14 +50,41 @@ namespace DraleRel
         }
 
         /// <summary>
-        /// The program's start: runs the start-up (startEpicPen) and gives the update check, for
-        /// the platform to start.
+        /// The program's start: runs the start-up (startEpicPen) and gives the update check, every
+        /// 24 hours, and the advert, for the platform to start.
         /// </summary>
         public static FSharpAsync<Unit> intialiseEpicPen<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
         {
-            Tuple<ToolsViewModel, SettingsViewModel<Key>> viewModels = startEpicPen(pars);
+            Tuple<ToolsViewModel, SettingsViewModel<Key>, AdvertisingViewModel> viewModels = startEpicPen(pars);
 
-            FSharpFunc<Tuple<string, string>, Unit> performUpdate(ToolsViewModel toolbarViewModel)
+            var mainWebsite = new FSharpRef<string>("");
+            var latestVersion = new FSharpRef<string>("");
+            var latestVersionDownload = new FSharpRef<string>("");
+
+            // Splits on dots and parses each part, so "1.10.3" becomes [1, 10, 3]. A
+            // non-numeric part makes Int32.Parse throw.
+            FSharpFunc<string, int[]> versionToArray = FuncConvert.FromFunc<string, int[]>(version => version.Split('.').Select(part => Int32.Parse(part)).ToArray());
+
+            // Delay defers the whole check until the returned async is started.
+            var listenCommand = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ =>
+                FSharpAsync.AwaitTask(checkForUpdatesForever(pars, viewModels.Item1, viewModels.Item2, mainWebsite, latestVersion, latestVersionDownload, versionToArray))));
+
+            // The advert is fetched once; like a failed update check, a failed advert is ignored.
+            var advertCommand = FSharpAsync.Ignore(FSharpAsync.Catch(Advertising.showAdvertisment(pars.persistence, FuncConvert.FromFunc<string, HttpWebRequest>(url => WebRequest.CreateHttp(url)), "advertisingCache", viewModels.Item1.isPro, viewModels.Item3, reportAdvertisment)));
+
+            return FSharpAsync.Ignore(FSharpAsync.Parallel(new[] { listenCommand, advertCommand }));
+        }
+
+        /// <summary>
+        /// An advert's impression or click, written to the trace.
+        /// </summary>
+        private static FSharpFunc<string, FSharpFunc<Advertisment, FSharpFunc<Unit, Unit>>> reportAdvertisment =>
+            FuncConvert.FromFunc<string, FSharpFunc<Advertisment, FSharpFunc<Unit, Unit>>>(kind => FuncConvert.FromFunc<Advertisment, FSharpFunc<Unit, Unit>>(advertisment => FuncConvert.FromFunc<Unit, Unit>(unitVar => {
+                Core.trace("advert " + kind + ": " + advertisment.ClientUrl);
+                return null;
+            })));
+
+            private static FSharpFunc<Tuple<string, string>, Unit> performUpdate<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars, ToolsViewModel toolbarViewModel)
             {
                 return FSharpFunc<Tuple<string, string>, Unit>.FromConverter(tupledArg =>
                 {
@@ -81,33 +108,34 @@ namespace DraleRel
                 });
             }
 
-            async Task parseResponse(SettingsViewModel<Key> settingsViewModel, ToolsViewModel toolbarViewModel)
+            internal static async Task<string> readUpdateResponse(WebResponse reponse)
             {
-                var mainWebsite = "";
-                var latestVersion = "";
-                var latestVersionDownload = "";
-
-                // Splits on dots and parses each part, so "1.10.3" becomes [1, 10, 3]. A
-                // non-numeric part makes Int32.Parse throw.
-                Func<string, int[]> versionToArray = (version => version.Split('.').Select(part => Int32.Parse(part)).ToArray());
-
-                var req = WebRequest.Create(new Uri("https://api.updatehost.example/account"));
-                var reponse = await req.GetResponseAsync();
-
                 string response;
                 using (var stream = new StreamReader(reponse.GetResponseStream()))
                 {
                     response = await stream.ReadToEndAsync();
                 }
+                return response;
+            }
 
+            internal static async Task applyUpdateResponse<Key, StrokeItem, TextItem>(
+                IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars,
+                ToolsViewModel toolbarViewModel,
+                SettingsViewModel<Key> settingsViewModel,
+                FSharpRef<string> mainWebsite,
+                FSharpRef<string> latestVersion,
+                FSharpRef<string> latestVersionDownload,
+                FSharpFunc<string, int[]> versionToArray,
+                string response)
+            {
                 var responseObj = Newtonsoft.Json.JsonConvert.DeserializeObject<UpdateReponse>(response, new Newtonsoft.Json.JsonConverter[] { new OptionConverter() });
 
-                mainWebsite = responseObj.mainWebsite;
-                latestVersion = responseObj.latestVersion;
+                mainWebsite.Value = responseObj.mainWebsite;
+                latestVersion.Value = responseObj.latestVersion;
                 // Pro users get the pro Windows download.
-                latestVersionDownload = toolbarViewModel.isPro.Value ? responseObj.latestProWindows : responseObj.latestWindows;
+                latestVersionDownload.Value = toolbarViewModel.isPro.Value ? responseObj.latestProWindows : responseObj.latestWindows;
 
-                var shutdown = performUpdate(toolbarViewModel);
+                var shutdown = performUpdate(pars, toolbarViewModel);
 
                 if (responseObj.shutdownVersions != null)
                 {
@@ -155,23 +183,16 @@ namespace DraleRel
                     }
                 }
 
-                bool newAvailable = intArrayCompare(versionToArray(latestVersion), versionToArray(pars.appVersion), 0);
+                bool newAvailable = intArrayCompare(versionToArray.Invoke(latestVersion.Value), versionToArray.Invoke(pars.appVersion), 0);
                         
                 // Store installs never see the offer, whatever the version or setting.
                 if (newAvailable && settingsViewModel.checkForUpdates.Value && !pars.isMSStore)
                 {
                     // For example, with appVersion 2.1.0 this appends "&clientVersion=2.1.0" to
                     // the download address, which must already contain a query string.
-                    var upgradeDesc = string.Format("{0}&clientVersion={1}", latestVersionDownload, pars.appVersion);
-                    toolbarViewModel.ShowUpdateScreen.OnNext(new UpdateScreenInfo(pars.appVersion, latestVersion, upgradeDesc));
+                    var upgradeDesc = string.Format("{0}&clientVersion={1}", latestVersionDownload.Value, pars.appVersion);
+                    toolbarViewModel.ShowUpdateScreen.OnNext(new UpdateScreenInfo(pars.appVersion, latestVersion.Value, upgradeDesc));
                 }
             }
-
-            // Delay defers the whole check until the returned async is started.
-            var listenCommand = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ =>
-                FSharpAsync.AwaitTask(parseResponse(viewModels.Item2, viewModels.Item1))));
-
-            return listenCommand;
-        }
     }
 }

@@ -65,7 +65,7 @@ namespace DraleRel
                 channel = pars.isBeta ? "beta" : "";
             }
 
-            var site = $"https://updates.inkboard.example/{channel}";
+            var site = $"{Common.updateServerUrl}{channel}";
 
             // These ServicePointManager settings are process-wide, so every later request through
             // this stack also gets TLS 1.2 only and Expect: 100-continue.

@@ -103,9 +103,9 @@ namespace DraleRel
         /// <summary>
         /// The start-up, up to the update check: settings, language, view models, licence, undo
         /// store and ink windows, screenshots, toolbar UI, hotkeys, saving and quitting. Gives the
-        /// toolbar's and the settings' view models.
+        /// toolbar's, the settings' and the advertising view models.
         /// </summary>
-        internal static Tuple<ToolsViewModel, SettingsViewModel<Key>> startEpicPen<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
+        internal static Tuple<ToolsViewModel, SettingsViewModel<Key>, AdvertisingViewModel> startEpicPen<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
         {
             List<string> globalTraceStack = new List<string>();
 
@@ -219,7 +219,7 @@ namespace DraleRel
             AboutViewModel aboutViewModel = new AboutViewModel(pars.gitSHA, pars.buildDate, new Tuple<int, int, int>(version[0], version[1], version[2]), pars.debugMode, pars.isBeta, licencingStatus);
             FSharpRef<FSharpFunc<Tuple<ushort, ushort, ushort, ushort, ushort, ushort>, FSharpAsync<ActivationResult>>> activate = new FSharpRef<FSharpFunc<Tuple<ushort, ushort, ushort, ushort, ushort, ushort>, FSharpAsync<ActivationResult>>>(null);
             UpgradeViewModel upgradeViewModel = new UpgradeViewModel(activate);
-            AdvertisingViewModel advertisingViewModel = new AdvertisingViewModel(new Subject<Advertising.Advertisment>(), new Subject<Unit>());
+            AdvertisingViewModel advertisingViewModel = new AdvertisingViewModel(new Subject<ViewModel.Advertising.Advertisment>(), new Subject<Unit>());
 
             // Licence: the stored licence is kept (and saved back), but only an activation through
             // the activator makes the program licenced. isPro follows the licencing status.
@@ -362,7 +362,7 @@ namespace DraleRel
             Core.robustSubscribe(CloseInkWindows(currentInkWindows), toolbarViewModel.Quitting);
             Core.robustSubscribe(new fb(toolbarViewModel, SynchronizationContext.Current, saveSettings), toolbarViewModel.QuitClicked);
 
-            return new Tuple<ToolsViewModel, SettingsViewModel<Key>>(toolbarViewModel, settingsViewModel);
+            return new Tuple<ToolsViewModel, SettingsViewModel<Key>, AdvertisingViewModel>(toolbarViewModel, settingsViewModel, advertisingViewModel);
         }
     }
 }
