@@ -30,7 +30,7 @@ public class StartupTests {
                 key(1), key(2), key(3), key(4), key(5), key(6), key(7), key(8), key(9), key(10), key(11), key(12),
                 key(13), key(14), key(15), key(16), key(17), key(18), key(19), key(20), key(21), key(22), key(23), "shots");
             var pars = new Intialise.IntialiseEpicPenParams<int, string, string>(
-                global::Settings.createFileSystem<int>(Dir), defaults, "ink", "text",
+                global::Settings.createFileSystem<int>(Dir), Dir, defaults, "ink", "text",
                 F<IEnumerable<string>, byte[]>(s => Encoding.UTF8.GetBytes(string.Join("\n", s))),
                 F<IEnumerable<string>, byte[]>(s => Encoding.UTF8.GetBytes(string.Join("\n", s))),
                 F<byte[], string[]>(b => Encoding.UTF8.GetString(b).Split('\n')),
@@ -60,10 +60,10 @@ public class StartupTests {
                     Press[hotKey] = () => { if (allowed && !suspended) t.Item2.Invoke(null); };
                     return null;
                 })),
-                F<Tuple<ViewModel.EpicPenUIViewModel, ViewModel.ToolsViewModel, ViewModel.SettingsViewModel<int>, ViewModel.AboutViewModel, ViewModel.UpgradeViewModel, ViewModel.AdvertisingViewModel, double>, BehaviorSubject<double>>(ui => {
-                    Tools = ui.Item2;
-                    Settings = ui.Item3;
-                    return new BehaviorSubject<double>(ui.Item7);
+                F<ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<int>, BehaviorSubject<double>>(ui => {
+                    Tools = ui.toolsViewModel;
+                    Settings = ui.settingsViewModel;
+                    return new BehaviorSubject<double>(ui.initialToolbarUIScaleHint);
                 }),
                 new Licensing.Activator(), new string[0], "install", "1.0.0", false, true, Intialise.Platform.Windows, false,
                 F<Tuple<string, string, bool>, Unit>(_ => null), F<string, Unit>(_ => null), "sha", null, false);

@@ -34,7 +34,7 @@ public class UpdateAndLicenceTests {
             var k = new HotKey(0, FSharpList<int>.Empty, false);
             var defaults = new global::Settings.CreateDefaultSettingsParams<int>(k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, "shots");
             Checks = Intialise.intialiseEpicPen(new Intialise.IntialiseEpicPenParams<int, string, string>(
-                persistence, defaults, "ink", "text",
+                persistence, Dir, defaults, "ink", "text",
                 F<IEnumerable<string>, byte[]>(s => new byte[0]), F<IEnumerable<string>, byte[]>(s => new byte[0]),
                 F<byte[], string[]>(b => new string[0]), F<byte[], string[]>(b => new string[0]),
                 F<HotKey, HotKey>(h => h),
@@ -44,9 +44,9 @@ public class UpdateAndLicenceTests {
                 F<InkWindow.InkWindowInfo<string, string>, FSharpFunc<bool, Unit>>(w => F<bool, Unit>(_ => null)),
                 F<Tuple<FSharpOption<InkWindow.Rect>, bool, ViewModel.SettingsViewModel<int>, ViewModel.ToolsViewModel>, FSharpAsync<FSharpResult<Unit, string>>>(_ => null),
                 F<Tuple<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>, FSharpFunc<System.Reactive.Subjects.BehaviorSubject<HotKey>, Unit>>(t => F<System.Reactive.Subjects.BehaviorSubject<HotKey>, Unit>(h => null)),
-                F<Tuple<ViewModel.EpicPenUIViewModel, ViewModel.ToolsViewModel, ViewModel.SettingsViewModel<int>, ViewModel.AboutViewModel, ViewModel.UpgradeViewModel, ViewModel.AdvertisingViewModel, double>, System.Reactive.Subjects.BehaviorSubject<double>>(ui => {
-                    (Tools, About, Upgrade, Adverts) = (ui.Item2, ui.Item4, ui.Item5, ui.Item6);
-                    return new System.Reactive.Subjects.BehaviorSubject<double>(ui.Item7);
+                F<ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<int>, System.Reactive.Subjects.BehaviorSubject<double>>(ui => {
+                    (Tools, About, Upgrade, Adverts) = (ui.toolsViewModel, ui.aboutViewModel, ui.upgradeViewModel, ui.advertisingViewModel);
+                    return new System.Reactive.Subjects.BehaviorSubject<double>(ui.initialToolbarUIScaleHint);
                 }),
                 new Licensing.Activator(), args, "install", "2.1.0", false, true, Intialise.Platform.Windows, false,
                 F<Tuple<string, string, bool>, Unit>(_ => null), F<string, Unit>(_ => null), "sha", null, false));

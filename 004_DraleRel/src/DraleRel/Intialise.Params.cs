@@ -52,6 +52,7 @@ namespace DraleRel
         {
             public IntialiseEpicPenParams(
                 EPFileSystem<Key> persistence,
+                string localStorageDir,
                 CreateDefaultSettingsParams<Key> createDefaultSettingsParams,
                 string inkFileName,
                 string textFileName,
@@ -66,7 +67,7 @@ namespace DraleRel
                 FSharpFunc<InkWindowInfo<StrokeItem, TextItem>, FSharpFunc<bool, Unit>> setInkVisible,
                 FSharpFunc<Tuple<FSharpOption<Rect>, bool, SettingsViewModel<Key>, ToolsViewModel>, FSharpAsync<FSharpResult<Unit, string>>> takeScreenshot,
                 FSharpFunc<Tuple<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>, FSharpFunc<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>, Unit>> registerHotkey,
-                FSharpFunc<Tuple<EpicPenUIViewModel, ToolsViewModel, SettingsViewModel<Key>, AboutViewModel, UpgradeViewModel, AdvertisingViewModel, double>, BehaviorSubject<double>> initialiseUI,
+                FSharpFunc<ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<Key>, BehaviorSubject<double>> initialiseUI,
                 Licensing.Activator activator,
                 string[] commandLineArgs,
                 string parsedSettingsFile,
@@ -82,6 +83,7 @@ namespace DraleRel
                 bool debugMode)
             {
                 this.persistence = persistence;
+                this.localStorageDir = localStorageDir;
                 this.createDefaultSettingsParams = createDefaultSettingsParams;
                 this.inkFileName = inkFileName;
                 this.textFileName = textFileName;
@@ -113,6 +115,7 @@ namespace DraleRel
             }
             /// <summary>The program's storage (settings, ink and text files, advert cache).</summary>
             public EPFileSystem<Key> persistence { get; }
+            public string localStorageDir { get; }
             /// <summary>The platform's default hotkeys and screenshot folder.</summary>
             public CreateDefaultSettingsParams<Key> createDefaultSettingsParams { get; }
             /// <summary>The files the ink and text are kept in between runs.</summary>
@@ -135,7 +138,7 @@ namespace DraleRel
             /// <summary>Registers a global hotkey: (key up, key down, allowed, suspended), then the hotkey.</summary>
             public FSharpFunc<Tuple<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>, FSharpFunc<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>, Unit>> registerHotkey { get; }
             /// <summary>Starts the toolbar UI with the view models and the last UI scale; gives the UI scale.</summary>
-            public FSharpFunc<Tuple<EpicPenUIViewModel, ToolsViewModel, SettingsViewModel<Key>, AboutViewModel, UpgradeViewModel, AdvertisingViewModel, double>, BehaviorSubject<double>> initialiseUI { get; }
+            public FSharpFunc<ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<Key>, BehaviorSubject<double>> initialiseUI { get; }
             public Licensing.Activator activator { get; }
             public string[] commandLineArgs { get; }
             /// <summary>Stored as the settings' install id.</summary>

@@ -285,7 +285,7 @@ namespace DraleRel
             addMapToUndoStack.Invoke(initialState);
 
             // The toolbar UI; it gives the UI scale that the settings keep.
-            BehaviorSubject<double> toolbarUIScale = pars.initialiseUI.Invoke(new Tuple<EpicPenUIViewModel, ToolsViewModel, SettingsViewModel<Key>, AboutViewModel, UpgradeViewModel, AdvertisingViewModel, double>(epicPenUIViewModel, toolbarViewModel, settingsViewModel, aboutViewModel, upgradeViewModel, advertisingViewModel, settings.lastUIScale));
+            BehaviorSubject<double> toolbarUIScale = pars.initialiseUI.Invoke(new ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<Key>(epicPenUIViewModel, toolbarViewModel, settingsViewModel, aboutViewModel, upgradeViewModel, advertisingViewModel, null, pars.localStorageDir, settings.lastUIScale, FuncConvert.FromAction<string>(Core.trace), pars.debugMode));
             FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings = SaveSettings(pars, toolbarViewModel, systemLang, settingsViewModel, currentLicence, toolbarUIScale);
             activate.Value = Activate(ActivateFirstTime(licencingStatus, currentLicence, pars.activator, saveSettings));
 
