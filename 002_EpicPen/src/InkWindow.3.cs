@@ -53,12 +53,12 @@ public static partial class InkWindow
         }
 
         /// <summary>
-        /// Subscribes func to obv through ads and returns the IDisposable; disposing it ends the
+        /// Subscribes func to obv through SubscribeOnThread and returns the IDisposable; disposing it ends the
         /// subscription.
         /// </summary>
         public override IDisposable Invoke(FSharpFunc<T, Unit> func, IObservable<T> obv)
         {
-            return ads<T>(func).Invoke(obv);
+            return SubscribeOnThread<T>(func).Invoke(obv);
         }
     }
 

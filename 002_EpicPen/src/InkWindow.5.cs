@@ -17,6 +17,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using ObservableModule = FSharp.Control.Reactive.ObservableModule;
 using RuntimeHelpers = Microsoft.FSharp.Core.CompilerServices.RuntimeHelpers;
+using Core = DraleRel.Core;
 
 public static partial class InkWindow
 {
@@ -66,7 +67,7 @@ public static partial class InkWindow
             // starts pushing.
             Subject<Tuple<double, FSharpOption<_RECT>>> dpiMessages = new Subject<Tuple<double, FSharpOption<_RECT>>>();
             this.addToDispList.Invoke(Core.robustSubscribe<Tuple<double, FSharpOption<_RECT>>>(
-              (IObserver<Tuple<double, FSharpOption<_RECT>>>)(object)new InkWindow.UiScaleObserver(this.uiScale), (IObservable<Tuple<double, FSharpOption<_RECT>>>)dpiMessages));
+              new InkWindow.UiScaleObserver(this.uiScale), (IObservable<Tuple<double, FSharpOption<_RECT>>>)dpiMessages));
             FSharpFunc<IDisposable, Unit> addScaleSubscription = this.addToDispList;
             // combineLatest emits only after both uiScale and dpiScales have produced a value. The
             // BehaviorSubject seeds the DPI side, and uiScale gets its first value further down,

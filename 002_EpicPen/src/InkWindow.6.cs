@@ -615,7 +615,7 @@ public static partial class InkWindow {
             IObservable<bool> clickThrough = Observable.DistinctUntilChanged(ObservableModule.map<Tuple<WhiteboardMode, BrushMode>, bool>(isInkModeActive, ObservableModule.combineLatest<WhiteboardMode, BrushMode>(whiteboardMode, brushMode)));
             // The subscription goes into the disposal list so that closing the window stops it.
             // Every write uses the hwnd read at Loaded time.
-            return addDisposable.Invoke(InkWindow.ads<bool>(new ClickThroughToggle(setWindowLong, extendedStyle, hwnd)).Invoke(clickThrough));
+            return addDisposable.Invoke(InkWindow.SubscribeOnThread<bool>(new ClickThroughToggle(setWindowLong, extendedStyle, hwnd)).Invoke(clickThrough));
         }
     }
 

@@ -18,7 +18,6 @@ using System.Windows.Input.StylusPlugIns;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Media.Media3D;
-using System.Windows.Input.StylusPointDescriptions;
 using static DraleRel.Core;
 
 public static partial class InkWindow
@@ -53,7 +52,7 @@ public static partial class InkWindow
     /// to device pixels. Stylus device id 0 and any reflection failure both use the identity
     /// matrix, so those points pass through unchanged.
     /// </summary>
-    internal static void TransformStylusPoints(PropertyInfo ReportProperty, PropertyInfo StylusDeviceProperty, PropertyInfo StylusDeviceImplProperty, FieldInfo StylusLogicField, FieldInfo TransformToDeviceField, DynamicRenderer tupledArg0, RawStylusInput tupledArg1)
+    internal static void updateStylusPoints(PropertyInfo ReportProperty, PropertyInfo StylusDeviceProperty, PropertyInfo StylusDeviceImplProperty, FieldInfo StylusLogicField, FieldInfo TransformToDeviceField, DynamicRenderer tupledArg0, RawStylusInput tupledArg1)
     {
         var points = tupledArg1.GetStylusPoints();
         // The transformer reads the original points and writes into this copy. The source
@@ -123,7 +122,7 @@ public static partial class InkWindow
         return new ClearInkCanvasAction<T>(inkCanvas, undoInProgress, clearText);
     }
 
-    internal static void UpdateTouchStroke(InkCanvas inkCanvas, Dictionary<Tuple<Type, int>, Stroke> touchStrokes, Dictionary<Tuple<Type, int>, System.Windows.Point> touchDowns, Type tupledArg0_, int tupledArg1_, FSharpFunc<InkCanvas, StylusPointCollection> tupledArg2)
+    internal static void StartTouchStroke(InkCanvas inkCanvas, Dictionary<Tuple<Type, int>, Stroke> touchStrokes, Dictionary<Tuple<Type, int>, System.Windows.Point> touchDowns, Type tupledArg0_, int tupledArg1_, FSharpFunc<InkCanvas, StylusPointCollection> tupledArg2)
     {
         // Any stroke already tracked under this source type and device id is forgotten here. The
         // stroke itself stays on the canvas.
@@ -153,7 +152,7 @@ public static partial class InkWindow
     /// The key pairs the concrete event-args type with the device id, so a touch id and a stylus id
     /// with the same number don't share a stroke.
     /// </summary>
-    internal static Tuple<Type, int, FSharpFunc<T, StylusPointCollection>> GetInputSourceKey<T>(EventArgs te) where T : System.Windows.IInputElement
+    internal static Tuple<Type, int, FSharpFunc<T, StylusPointCollection>> GetTouchInfo<T>(EventArgs te) where T : System.Windows.IInputElement
     {
         var t = te.GetType();
         Tuple<int, FSharpFunc<T, StylusPointCollection>> t_;
@@ -243,7 +242,7 @@ public static partial class InkWindow
 
     }
 
-    internal static FSharpFunc<IObservable<T>, IDisposable> CreateSubscriber<T>(FSharpFunc<T, Unit> func)
+    internal static FSharpFunc<IObservable<T>, IDisposable> SubscribeOnThread<T>(FSharpFunc<T, Unit> func)
     {
         return new ObservableSubscriber<T>(func);
     }

@@ -13,9 +13,9 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
-using FSharp.Control.Reactive;
+using Core = DraleRel.Core;
 using static ViewModel;
-using DraleRel.Intialise;
+using static DraleRel.InkWindow;
 using ObservableModule = FSharp.Control.Reactive.ObservableModule;
 
 public static partial class TextSurface
@@ -69,7 +69,7 @@ public static partial class TextSurface
             SelectionOpacity = 1.0,
             Margin = margin,
             UseLayoutRounding = true,
-            Tag = new TextItem("", textFont.Value, new CrossPlatformUI.Point(0.0, 0.0), UIUtilsWPF.vmColorToCPCol(penColor.Value)),
+            Tag = new TextItem("", textFont.Value, new CrossPlatformUI.Point(0.0, 0.0), UIUtilsCrossPlatform.vmColToAbsCol(penColor.Value)),
         };
         // textDisplay is not hit-testable, so clicks pass through it to the text box beneath it in
         // the grid.
@@ -115,7 +115,7 @@ public static partial class TextSurface
         {
             HorizontalAlignment = HorizontalAlignment.Left,
             VerticalAlignment = VerticalAlignment.Top,
-            Cursor = Cursors.Hand,
+            Cursor = System.Windows.Input.Cursors.Hand,
             Visibility = Visibility.Hidden,
         };
         BehaviorSubject<bool> moveCirclePressed = new BehaviorSubject<bool>(false);
@@ -162,7 +162,7 @@ public static partial class TextSurface
         panelTemp = draw.Children.Add((UIElement)textGrid);
         // The cursor is added after textGrid, so it draws above the text.
         panelTemp = draw.Children.Add((UIElement)cursor);
-        draw.Cursor = Cursors.IBeam;
+        draw.Cursor = System.Windows.Input.Cursors.IBeam;
         CommonExtensions.AddToObservable<MouseEventArgs>((IObservable<MouseEventArgs>)RuntimeHelpers.CreateEvent<MouseEventHandler, MouseEventArgs>((FSharpFunc<MouseEventHandler, Unit>)new TextSurface.CanvasIBeamMouseAdd(draw), (FSharpFunc<MouseEventHandler, Unit>)new TextSurface.CanvasIBeamMouseRemove(draw), (FSharpFunc<FSharpFunc<object, FSharpFunc<MouseEventArgs, Unit>>, MouseEventHandler>)new TextSurface.CanvasIBeamMouseConverter()), (FSharpFunc<MouseEventArgs, Unit>)new TextSurface.CanvasIBeamMouseHandler(draw, cursor));
         // This block is invisible and never hit-tested. It is measured with a single character,
         // lives in textCanvas, and is excluded from every undo snapshot by UndoElementPredicate.

@@ -10,8 +10,8 @@ using DraleRel;
 using Microsoft.FSharp.Core;
 using System.Windows.Input.StylusPlugIns;
 using System.Reflection;
+using InkCanvas = System.Windows.Controls.InkCanvas;
 
-namespace EpicPen {
     public static partial class InkWindow {
 
         internal sealed partial class CloseWindowAction : FSharpFunc<Unit, Unit> {
@@ -226,7 +226,7 @@ namespace EpicPen {
         }
 
         [Serializable]
-        internal sealed class StylusRawInputRenderer : DynamicRenderer {
+        internal sealed partial class StylusRawInputRenderer : DynamicRenderer {
             public PropertyInfo ReportProperty;
             public PropertyInfo StylusDeviceProperty;
             public PropertyInfo StylusDeviceImplProperty;
@@ -416,5 +416,3 @@ namespace EpicPen {
             }
         }
     }
-
-}
