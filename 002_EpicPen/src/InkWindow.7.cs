@@ -170,12 +170,9 @@ public static partial class InkWindow
 
     internal static void EndTouchStroke(LoadWindowParams pars, Dictionary<Tuple<Type, int>, Stroke> touchStrokes, Type tupledArg0_, int tupledArg1_, FSharpFunc<IInputElement, StylusPointCollection> tupledArg2)
     {
-        // The lifted contact's stroke is finished: it is no longer tracked.
-        Tuple<Type, int> key = new Tuple<Type, int>(tupledArg0_, tupledArg1_);
-        if (touchStrokes.Remove(key))
-        {
-            pars.viewModel.PenStrokeCompleted.OnNext(null);
-        }
+        // The lifted contact's stroke is finished: it is no longer tracked. (The mouse up WPF
+        // promotes from it reports the finished stroke, through MouseButtonForwarder.)
+        touchStrokes.Remove(new Tuple<Type, int>(tupledArg0_, tupledArg1_));
     }
 
     /// <summary>

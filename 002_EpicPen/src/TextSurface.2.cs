@@ -325,7 +325,7 @@ public static partial class TextSurface
     }
 
     /// <summary>
-    /// Once the text box is loaded, the drawn text follows the pen colour.
+    /// Once the text box is loaded, the drawn text takes the pen colour (ColorSubscriber keeps it).
     /// </summary>
     internal sealed class TextBoxLoadedSubscriber : FSharpFunc<RoutedEventArgs, Unit>
     {
@@ -344,7 +344,8 @@ public static partial class TextSurface
 
         public override Unit Invoke(RoutedEventArgs e)
         {
-            return addToDispList.Invoke(Core.robustSubscribe<ViewModel.Color>(new ColorSubscriber(textBox, textDisplay, null), penColor));
+            textDisplay.Foreground = ColorToBrush(penColor.Value);
+            return null;
         }
     }
 
@@ -747,10 +748,7 @@ public static partial class TextSurface
             textDisplay.Foreground = ColorToBrush(color);
             TextItem item = (TextItem)textBox.Tag;
             textBox.Tag = new TextItem(item.text, item.size, item.position, UIUtilsCrossPlatform.vmColToAbsCol(color));
-            if (moveCircle != null)
-            {
-                moveCircle.circle.Fill = ColorToBrush(color);
-            }
+            moveCircle.circle.Fill = ColorToBrush(color);
             return null;
         }
     }
