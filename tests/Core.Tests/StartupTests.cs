@@ -13,72 +13,9 @@ using Xunit;
 using HotKey = System.Tuple<int, Microsoft.FSharp.Collections.FSharpList<int>, bool>;
 
 public class StartupTests {
-    static FSharpFunc<A, B> F<A, B>(Func<A, B> f) => FuncConvert.FromFunc(f);
-
-    /// <summary>A platform for the start-up: a temp folder, fake ink windows, a recording hotkey registrar.</summary>
-    class Platform {
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "startup-tests-" + Guid.NewGuid().ToString("N"));
-        public ViewModel.ToolsViewModel Tools;
-        public ViewModel.SettingsViewModel<int> Settings;
-        public readonly List<List<string>> Windows = new List<List<string>>();
-        public readonly List<InkWindow.LoadWindowParams<string, string>> WindowParams = new List<InkWindow.LoadWindowParams<string, string>>();
-        public readonly Dictionary<BehaviorSubject<HotKey>, Action> Press = new Dictionary<BehaviorSubject<HotKey>, Action>();
-
-        public Platform(int screens) {
-            HotKey key(int k) => new HotKey(k, FSharpList<int>.Empty, true);
-            var defaults = new global::Settings.CreateDefaultSettingsParams<int>(
-                key(1), key(2), key(3), key(4), key(5), key(6), key(7), key(8), key(9), key(10), key(11), key(12),
-                key(13), key(14), key(15), key(16), key(17), key(18), key(19), key(20), key(21), key(22), key(23), "shots");
-            var pars = new Intialise.IntialiseEpicPenParams<int, string, string>(
-                global::Settings.createFileSystem<int>(Dir), Dir, defaults, "ink", "text",
-                F<IEnumerable<string>, byte[]>(s => Encoding.UTF8.GetBytes(string.Join("\n", s))),
-                F<IEnumerable<string>, byte[]>(s => Encoding.UTF8.GetBytes(string.Join("\n", s))),
-                F<byte[], string[]>(b => Encoding.UTF8.GetString(b).Split('\n')),
-                F<byte[], string[]>(b => Encoding.UTF8.GetString(b).Split('\n')),
-                F<HotKey, HotKey>(h => h),
-                F<Unit, Tuple<int, int>>(_ => new Tuple<int, int>(1920, 1080)),
-                F<Unit, FSharpList<InkWindow.ScreenInfo>>(_ => ListModule.OfSeq(Enumerable.Range(0, screens).Select(i =>
-                    new InkWindow.ScreenInfo("screen " + i, new InkWindow.Rect(1920 * i, 0, 1920, 1080))))),
-                F<InkWindow.LoadWindowParams<string, string>, InkWindow.InkWindowInfo<string, string>>(p => {
-                    // Like a real ink window: it shows the undo states it is sent and clears itself on Clear.
-                    var strokes = new List<string>(p.initialInkStrokes);
-                    p.newUndoState.Subscribe(state => { strokes.Clear(); strokes.AddRange(state.Item1); });
-                    p.viewModel.ClearClicked.Subscribe(_ => strokes.Clear());
-                    Windows.Add(strokes);
-                    WindowParams.Add(p);
-                    return new InkWindow.InkWindowInfo<string, string>(F<FSharpFunc<Unit, Unit>, Unit>(f => f.Invoke(null)), F<Unit, Unit>(_ => null), true,
-                        F<Unit, IEnumerable<string>>(_ => strokes.ToArray()), F<Unit, IEnumerable<string>>(_ => new string[0]));
-                }),
-                F<InkWindow.InkWindowInfo<string, string>, FSharpFunc<bool, Unit>>(w => F<bool, Unit>(_ => null)),
-                F<Tuple<FSharpOption<InkWindow.Rect>, bool, ViewModel.SettingsViewModel<int>, ViewModel.ToolsViewModel>, FSharpAsync<FSharpResult<Unit, string>>>(_ =>
-                    ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpResult<Unit, string>.NewOk(null))),
-                F<Tuple<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>, FSharpFunc<BehaviorSubject<HotKey>, Unit>>(t => F<BehaviorSubject<HotKey>, Unit>(hotKey => {
-                    // Like a real registrar: a key press runs the action while the hotkey is allowed and not suspended.
-                    bool allowed = false, suspended = false;
-                    t.Item3.Subscribe(b => allowed = b);
-                    t.Item4.Subscribe(b => suspended = b);
-                    Press[hotKey] = () => { if (allowed && !suspended) t.Item2.Invoke(null); };
-                    return null;
-                })),
-                F<ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<int>, BehaviorSubject<double>>(ui => {
-                    Tools = ui.toolsViewModel;
-                    Settings = ui.settingsViewModel;
-                    return new BehaviorSubject<double>(ui.initialToolbarUIScaleHint);
-                }),
-                new Licensing.Activator(), new string[0], "install", "1.0.0", false, true, Intialise.Platform.Windows, false,
-                F<Tuple<string, string, bool>, Unit>(_ => null), F<string, Unit>(_ => null), "sha", null, false);
-            Intialise.intialiseEpicPen(pars);
-        }
-
-        public void Draw(int window, string stroke) {
-            Windows[window].Add(stroke);
-            WindowParams[window].newInkUndoState.Invoke(InkWindow.UndoState<string, string>.NewStroke(Windows[window].ToArray()));
-        }
-    }
-
     [Fact]
     public void UndoGivesBackTheFirstStrokeAndThenTheEmptyWindow() {
-        var p = new Platform(1);
+        var p = new StartupPlatform(1);
         p.Draw(0, "a");
         p.Draw(0, "b");
         p.Tools.UndoClicked.OnNext(null);
@@ -89,7 +26,7 @@ public class StartupTests {
 
     [Fact]
     public void UndoAfterClearBringsEveryWindowsStrokesBack() {
-        var p = new Platform(2);
+        var p = new StartupPlatform(2);
         p.Draw(0, "a");
         p.Draw(1, "b");
         p.Tools.ClearClicked.OnNext(null);
@@ -101,7 +38,7 @@ public class StartupTests {
 
     [Fact]
     public void HotkeysRunTheirActionButProToolsNotForAFreeUser() {
-        var p = new Platform(1);
+        var p = new StartupPlatform(1);
         p.Press[p.Settings.PencilHotkey]();
         Assert.Equal(ViewModel.BrushMode.Pencil, p.Tools.BrushMode.Value);
         p.Press[p.Settings.LineHotKey]();
@@ -110,7 +47,7 @@ public class StartupTests {
 
     [Fact]
     public void ChangingASettingWritesTheSettingsFile() {
-        var p = new Platform(1);
+        var p = new StartupPlatform(1);
         string file = Path.Combine(p.Dir, global::Settings.settingsFileName);
         p.Settings.HotkeysEnabled.OnNext(false);
         for (int i = 0; i < 100 && !(File.Exists(file) && ReadOrEmpty(file).Contains("\"enableHotkeys\":false")); i++) {

@@ -17,42 +17,6 @@ using HotKey = System.Tuple<int, Microsoft.FSharp.Collections.FSharpList<int>, b
 public class UpdateAndLicenceTests {
     static FSharpFunc<A, B> F<A, B>(Func<A, B> f) => FuncConvert.FromFunc(f);
 
-    /// <summary>The start-up on a temp folder with no screens; counts the settings saves.</summary>
-    class App {
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "update-tests-" + Guid.NewGuid().ToString("N"));
-        public ViewModel.ToolsViewModel Tools;
-        public ViewModel.AboutViewModel About;
-        public ViewModel.UpgradeViewModel Upgrade;
-        public ViewModel.AdvertisingViewModel Adverts;
-        public int Saves;
-        public readonly FSharpAsync<Unit> Checks;
-
-        public App(params string[] args) {
-            var files = global::Settings.createFileSystem<int>(Dir);
-            var persistence = new global::Settings.EPFileSystem<int>(files.Load, files.writeFileAsync,
-                F<global::Settings.EPSettings<int>, FSharpAsync<Unit>>(s => { Interlocked.Increment(ref Saves); return files.saveSettings.Invoke(s); }));
-            var k = new HotKey(0, FSharpList<int>.Empty, false);
-            var defaults = new global::Settings.CreateDefaultSettingsParams<int>(k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, k, "shots");
-            Checks = Intialise.intialiseEpicPen(new Intialise.IntialiseEpicPenParams<int, string, string>(
-                persistence, Dir, defaults, "ink", "text",
-                F<IEnumerable<string>, byte[]>(s => new byte[0]), F<IEnumerable<string>, byte[]>(s => new byte[0]),
-                F<byte[], string[]>(b => new string[0]), F<byte[], string[]>(b => new string[0]),
-                F<HotKey, HotKey>(h => h),
-                F<Unit, Tuple<int, int>>(_ => new Tuple<int, int>(1920, 1080)),
-                F<Unit, FSharpList<InkWindow.ScreenInfo>>(_ => FSharpList<InkWindow.ScreenInfo>.Empty),
-                F<InkWindow.LoadWindowParams<string, string>, InkWindow.InkWindowInfo<string, string>>(p => null),
-                F<InkWindow.InkWindowInfo<string, string>, FSharpFunc<bool, Unit>>(w => F<bool, Unit>(_ => null)),
-                F<Tuple<FSharpOption<InkWindow.Rect>, bool, ViewModel.SettingsViewModel<int>, ViewModel.ToolsViewModel>, FSharpAsync<FSharpResult<Unit, string>>>(_ => null),
-                F<Tuple<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>, FSharpFunc<System.Reactive.Subjects.BehaviorSubject<HotKey>, Unit>>(t => F<System.Reactive.Subjects.BehaviorSubject<HotKey>, Unit>(h => null)),
-                F<ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<int>, System.Reactive.Subjects.BehaviorSubject<double>>(ui => {
-                    (Tools, About, Upgrade, Adverts) = (ui.toolsViewModel, ui.aboutViewModel, ui.upgradeViewModel, ui.advertisingViewModel);
-                    return new System.Reactive.Subjects.BehaviorSubject<double>(ui.initialToolbarUIScaleHint);
-                }),
-                new Licensing.Activator(), args, "install", "2.1.0", false, true, Intialise.Platform.Windows, false,
-                F<Tuple<string, string, bool>, Unit>(_ => null), F<string, Unit>(_ => null), "sha", null, false));
-        }
-    }
-
     /// <summary>Serves the given paths on a free loopback port; both servers' addresses point at it.</summary>
     static HttpListener Serve(Dictionary<string, byte[]> files) {
         var free = new TcpListener(IPAddress.Loopback, 0);
@@ -81,7 +45,7 @@ public class UpdateAndLicenceTests {
 
     [Fact]
     public void ACodeEnteredIsRefusedAndTheSettingsAreSaved() {
-        var app = new App();
+        var app = new StartupPlatform(0);
         int saves = app.Saves;
         var result = FSharpAsync.RunSynchronously(app.Upgrade.Activate.Value.Invoke(Tuple.Create<ushort, ushort, ushort, ushort, ushort, ushort>(1, 2, 3, 4, 5, 6)), null, null);
         Assert.True(((ViewModel.ActivationResult.Failure)result).Item.IsInvalidCode);
@@ -92,7 +56,7 @@ public class UpdateAndLicenceTests {
 
     [Fact]
     public void AMalformedCodeOnTheCommandLineIsRefusedBeforeAnyCall() {
-        var app = new App("-a", "12-34-zz-1-2-3");
+        var app = new StartupPlatform(0, "-a", "12-34-zz-1-2-3");
         int saves = app.Saves;
         Thread.Sleep(300);
         Assert.Equal(saves, app.Saves);
@@ -103,7 +67,7 @@ public class UpdateAndLicenceTests {
     [InlineData("3.0.0", true, "pro?x=1&clientVersion=2.1.0")]
     [InlineData("2.0.9", false, null)]
     public void AnUpdateResponseNewerThanTheAppGivesTheNotice(string latest, bool pro, string link) {
-        var app = new App();
+        var app = new StartupPlatform(0);
         app.Tools.isPro.OnNext(pro);
         var json = "{\"mainWebsite\":\"site\",\"latestVersion\":\"" + latest + "\",\"latestWindows\":\"free?x=1\",\"latestProWindows\":\"pro?x=1\"}";
         using (Serve(new Dictionary<string, byte[]> { ["/"] = Encoding.UTF8.GetBytes(json) })) {
@@ -117,7 +81,7 @@ public class UpdateAndLicenceTests {
     [InlineData(false)]
     [InlineData(true)]
     public void AnAdvertIsPublishedForAFreeUserOnly(bool pro) {
-        var app = new App();
+        var app = new StartupPlatform(0);
         app.Tools.isPro.OnNext(pro);
         Guid id = Guid.NewGuid(), id2 = Guid.NewGuid();
         var ads = "[{\"Media\":{\"Case\":\"Image\",\"Fields\":[\"" + id + "\",\"" + id2 + "\"]},\"ClientUrl\":\"client\",\"LocalTitle\":\"title\",\"LocalUrls\":[{\"Item1\":\"de\",\"Item2\":\"Titel\"}]}]";
