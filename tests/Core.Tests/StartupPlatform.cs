@@ -21,6 +21,7 @@ public class StartupPlatform {
     public ViewModel.AboutViewModel About;
     public ViewModel.UpgradeViewModel Upgrade;
     public ViewModel.AdvertisingViewModel Adverts;
+    public ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<int> UI;
     public int Saves;
     public readonly FSharpAsync<Unit> Checks;
     public readonly List<List<string>> Windows = new List<List<string>>();
@@ -67,7 +68,7 @@ public class StartupPlatform {
                 return null;
             })),
             F<ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<int>, BehaviorSubject<double>>(ui => {
-                (Tools, Settings, About, Upgrade, Adverts) = (ui.toolsViewModel, ui.settingsViewModel, ui.aboutViewModel, ui.upgradeViewModel, ui.advertisingViewModel);
+                (UI, Tools, Settings, About, Upgrade, Adverts) = (ui, ui.toolsViewModel, ui.settingsViewModel, ui.aboutViewModel, ui.upgradeViewModel, ui.advertisingViewModel);
                 return new BehaviorSubject<double>(ui.initialToolbarUIScaleHint);
             }),
             new Licensing.Activator(), args, "install", "2.1.0", false, true, Intialise.Platform.Windows, false,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reactive.Subjects;
-using System.Reflection;
 using System.Threading;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -30,21 +29,6 @@ public class ToolbarTests {
         public override void Post(SendOrPostCallback d, object state) => d(state);
     }
 
-    // A view model with a fresh subject for every member: unions start on their first case.
-    static object Make(Type t, int depth = 0) {
-        if (t == typeof(bool)) return false;
-        if (t == typeof(string)) return "";
-        if (t.IsPrimitive) return Convert.ChangeType(0, t);
-        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(FSharpOption<>)) return null;
-        if (t.IsAbstract || depth > 6) return null;
-        var first = t.GetProperties(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(p => p.PropertyType == t);
-        if (first != null) return first.GetValue(null);
-        if (t.IsValueType) return Activator.CreateInstance(t);
-        var ctor = t.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First();
-        return ctor.Invoke(ctor.GetParameters().Select(p => Make(p.ParameterType, depth + 1)).ToArray());
-    }
-    static T Make<T>() => (T)Make(typeof(T));
-
     sealed class Side : SideWindows.SideWindow {
         public override void Reset(FSharpOption<object> arg) { }
         public override void Dispose() { }
@@ -54,7 +38,9 @@ public class ToolbarTests {
     }
 
     sealed class Toolbar {
-        public ToolsViewModel Tools = Make<ToolsViewModel>();
+        // The view models as the start-up makes them.
+        readonly StartupPlatform App = new StartupPlatform(0);
+        public ToolsViewModel Tools;
         public List<ToolbarButtonUtils.ProButtonParams> Marketing = new List<ToolbarButtonUtils.ProButtonParams>();
         public bool PickerShown;
         public FSharpRef<FSharpFunc<Color, Unit>> Picked;
@@ -64,13 +50,14 @@ public class ToolbarTests {
         public List<Content> Row;
 
         public Toolbar(bool pro) {
+            Tools = App.Tools;
             SynchronizationContext.SetSynchronizationContext(new InlineContext());
             Tools.isPro.OnNext(pro);
             var none = FuncConvert.FromAction<Unit>(_ => { });
             var grid = Content.NewGrid(createNewContainer(), new BehaviorSubject<Content[]>(new Content[0]));
             FSharpFunc<T, SideWindows.SideWindow> side<T>() => FuncConvert.FromFunc<T, SideWindows.SideWindow>(_ => new Side());
             var pars = new ToolbarWindowCrossPlatform.CreateWindowParams<int>(
-                Make<EpicPenUIViewModel>(), Tools, Make<SettingsViewModel<int>>(), Make<AboutViewModel>(), Make<UpgradeViewModel>(), Make<AdvertisingViewModel>(),
+                App.UI.epicPenUIViewModel, Tools, App.Settings, App.About, App.Upgrade, App.Adverts,
                 FSharpOption<FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController>>.Some(
                     FuncConvert.FromFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController>(_ => new PopupCommon.ProToolMarketingPopupController(
                         grid, FuncConvert.FromAction<ToolbarButtonUtils.ProButtonParams>(Marketing.Add), none, FuncConvert.FromFunc<Unit, bool>(_ => Marketing.Count > 0)))),
