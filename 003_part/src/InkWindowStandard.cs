@@ -7,10 +7,10 @@ using System.Reactive.Subjects;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using FSharp.Control.Reactive;
-using Utils = EpicPenCommonUtils.Utils;
-using LoadWindowParams = DraleRel.InkWindow.LoadWindowParams;
+using Utils = UIUtilsCrossPlatform;
+using LoadWindowParams = DraleRel.InkWindow.LoadWindowParams<DraleRel.InkCanvas.Stroke, DraleRel.InkWindow.TextItem>;
 using ScreenInfo = DraleRel.InkWindow.ScreenInfo;
-using UndoState = DraleRel.InkWindow.UndoState;
+using UndoState = DraleRel.InkWindow.UndoState<DraleRel.InkCanvas.Stroke, DraleRel.InkWindow.TextItem>;
 using TextItem = DraleRel.InkWindow.TextItem;
 using Rect = DraleRel.InkWindow.Rect;
 using Stroke = DraleRel.InkCanvas.Stroke;
@@ -23,8 +23,11 @@ using Colors = CrossPlatformUI.Colors;
 using Point = CrossPlatformUI.Point;
 using BrushMode = ViewModel.BrushMode;
 using WhiteboardMode = ViewModel.WhiteboardMode;
+// The ink and shapes surfaces (InkSurfaceStandard, ShapesSurfaceStandard) are not in the tree: what uses them is left out.
+#if INK_SURFACE_STANDARD
 using InkSurfaceController = InkSurfaceStandard.InkSurfaceController;
 using DrawnShape = ShapesSurfaceStandard.DrawnShape;
+#endif
 
 public static partial class InkWindowStandard
 {
@@ -100,7 +103,7 @@ public static partial class InkWindowStandard
 				windowContainer.opacity.OnNext(0.0);
 				window.title.OnNext("Epic Pen Content Surface: " + (screenInfo.freindlyName ?? ""));
 				// this is the placeholder in content container.
-				getContentByName(getContent, "titleTextBlock").text.OnNext(string.Format(CultureInfo.InvariantCulture, "Device Name: {0}\rUI Scale: {1:F2}", screenInfo.freindlyName, 1.0));
+				ToolTipSurfaceStandard.getTextBlock(getContent, "titleTextBlock").text.OnNext(string.Format(CultureInfo.InvariantCulture, "Device Name: {0}\rUI Scale: {1:F2}", screenInfo.freindlyName, 1.0));
 				window.left.OnNext(screenInfo.bounds.x);
 				window.top.OnNext(screenInfo.bounds.y);
 				windowContainer.opacity.OnNext(1.0);
@@ -214,6 +217,7 @@ public static partial class InkWindowStandard
 		);
 	}
 
+#if INK_SURFACE_STANDARD
 	public static FSharpFunc<Unit, Unit> newStrokeUndoState(FSharpRef<bool> undoInProgress, InkSurfaceController inkCanvasController, FSharpFunc<Stroke[], Unit> newInkUndoState)
 	{
 		return FSharpFunc<Unit, Unit>.FromConverter(
@@ -230,7 +234,9 @@ public static partial class InkWindowStandard
 			}
 		);
 	}
+#endif
 
+#if INK_SURFACE_STANDARD
 	public static FSharpFunc<Tuple<Stroke[], TextItem[]>, Unit> newUndoState(FSharpRef<bool> undoInProgress, Subject<TextItem[]> newTextUndoState, InkSurfaceController inkCanvasController)
 	{
 		return FSharpFunc<Tuple<Stroke[], TextItem[]>, Unit>.FromConverter(
@@ -251,8 +257,10 @@ public static partial class InkWindowStandard
 		}
 		);
 	}
+#endif
 
 	// Draw the shape in the ink canvas
+#if INK_SURFACE_STANDARD
 	internal static FSharpFunc<Tuple<DrawnShape, Color, double>, Unit> drawShape(FSharpFunc<Stroke[], Unit> newInkUndoState, InkSurfaceController inkCanvasController, Point[] circlePoints)
 	{
 		return FSharpFunc<Tuple<DrawnShape, Color, double>, Unit>.FromConverter(
@@ -322,8 +330,9 @@ public static partial class InkWindowStandard
 			}
 		);
 	}
+#endif
 
-	internal static FSharpFunc<BrushMode, Unit> trackBrushMode(FSharpRef<BrushMode> previousBrushMode, FSharpRef<BrushMode> curBrushMode)
+	public static FSharpFunc<BrushMode, Unit> trackBrushMode(FSharpRef<BrushMode> previousBrushMode, FSharpRef<BrushMode> curBrushMode)
 	{
 		return FSharpFunc<BrushMode, Unit>.FromConverter(
 			delegate (BrushMode brushMode)
@@ -337,7 +346,7 @@ public static partial class InkWindowStandard
 		);
 	}
 
-	internal static FSharpFunc<Tuple<FSharpOption<Rect>, bool>, Unit> takeScreenshot(LoadWindowParams pars, Window window, FSharpRef<BrushMode> previousBrushMode)
+	public static FSharpFunc<Tuple<FSharpOption<Rect>, bool>, Unit> takeScreenshot<StrokeItem, TextItem>(DraleRel.InkWindow.LoadWindowParams<StrokeItem, TextItem> pars, Window window, FSharpRef<BrushMode> previousBrushMode)
 	{
 		return FSharpFunc<Tuple<FSharpOption<Rect>, bool>, Unit>.FromConverter(
 			delegate (Tuple<FSharpOption<Rect>, bool> tupledArg)
@@ -364,7 +373,7 @@ public static partial class InkWindowStandard
 	}
 
 	// force set brush mode
-	internal static FSharpFunc<Unit, Unit> restoreBrushMode(LoadWindowParams pars, FSharpRef<BrushMode> previousBrushMode)
+	public static FSharpFunc<Unit, Unit> restoreBrushMode<StrokeItem, TextItem>(DraleRel.InkWindow.LoadWindowParams<StrokeItem, TextItem> pars, FSharpRef<BrushMode> previousBrushMode)
 	{
 		return FSharpFunc<Unit, Unit>.FromConverter(
 			delegate (Unit unitVar0)
@@ -447,7 +456,7 @@ public static partial class InkWindowStandard
 		);
 	}
 
-	internal static FSharpFunc<Unit, Unit> forwardUnit(Subject<Unit> subject)
+	internal static FSharpFunc<Unit, Unit> forwardUnit(System.Reactive.Subjects.Subject<Unit> subject)
 	{
 		return FSharpFunc<Unit, Unit>.FromConverter(
 			delegate (Unit arg00)
@@ -489,6 +498,7 @@ public static partial class InkWindowStandard
 		);
 	}
 
+#if INK_SURFACE_STANDARD
 	internal static FSharpFunc<bool, Unit> clearInkOnLastScreen(FSharpRef<bool> undoInProgress, InkSurfaceController inkCanvasController)
 	{
 		return FSharpFunc<bool, Unit>.FromConverter(
@@ -503,6 +513,7 @@ public static partial class InkWindowStandard
 			}
 		);
 	}
+#endif
 
 	public static FSharpFunc<Tuple<Point, Point, DragState>, bool> actionModeFilter()
 	{

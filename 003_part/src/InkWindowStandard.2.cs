@@ -1,0 +1,53 @@
+using System;
+using System.Reactive.Subjects;
+using Microsoft.FSharp.Core;
+using static CrossPlatformUI;
+using Utils = UIUtilsCrossPlatform;
+using Rect = DraleRel.InkWindow.Rect;
+using DragState = DraleRel.MouseUtils.DragState;
+using BrushMode = ViewModel.BrushMode;
+
+/// <summary>
+/// The part of the ink window's composition that every platform's ink window shares: the
+/// surfaces laid over the ink.
+/// </summary>
+public static partial class InkWindowStandard
+{
+    /// <summary>
+    /// Builds the capture surface and the tool tips of one ink window, for its LoadWindowParams.
+    /// Save and Copy hand the selected region to pars.takeScreenshot (through takeScreenshot, in
+    /// screen coordinates from window.left and window.top) and bring back the previous brush mode;
+    /// Cancel brings it back. size gives the window's (height, width); drag the drags on the
+    /// capture surface's captureGrid. Returns the capture surface's layout and the two tool tips'
+    /// roots (Shift hint, tool notice).
+    /// </summary>
+    public static Tuple<Layout, Content, Content> createSurfaces<StrokeItem, TextItem>(DraleRel.InkWindow.LoadWindowParams<StrokeItem, TextItem> pars, Window window, IObservable<Tuple<double, double>> size, IObservable<Tuple<Point, Point, DragState>> drag, FSharpFunc<IDisposable, Unit> addToDispList)
+    {
+        FSharpRef<BrushMode> previousBrushMode = new FSharpRef<BrushMode>(pars.viewModel.BrushMode.Value);
+        FSharpRef<BrushMode> curBrushMode = new FSharpRef<BrushMode>(pars.viewModel.BrushMode.Value);
+        addToDispList.Invoke(Utils.subscribeOnThread(trackBrushMode(previousBrushMode, curBrushMode), pars.viewModel.BrushMode));
+        // The start-up enters Screenshot mode only to take a region (ScreenshotOfRegion on), so
+        // here that mode always means a region.
+        Layout captureSurface = CaptureSurfaceStandard.createCaptureSurface(window, pars.viewModel, new BehaviorSubject<bool>(true), size, drag, takeScreenshot(pars, window, previousBrushMode), restoreBrushMode(pars, previousBrushMode), addToDispList);
+        // The capture surface's container spans the window. LoadWindowParams carries no setting
+        // for the tool notices, so they stay on.
+        Tuple<Content, Content> toolTips = ToolTipSurfaceStandard.createToolTipSurface(window, captureSurface.getContainer.Invoke("captureSurfaceContainer"), pars.viewModel, new BehaviorSubject<bool>(true), addToDispList);
+        return new Tuple<Layout, Content, Content>(captureSurface, toolTips.Item1, toolTips.Item2);
+    }
+
+    /// <summary>
+    /// The surfaces' window state for a platform ink window that is not itself a CrossPlatformUI
+    /// window: its place on the screen and its UI scale; the platform runs what is pushed on
+    /// dispatch.
+    /// </summary>
+    public static Window surfaceWindow(double left, double top, BehaviorSubject<double> uiScale, string title)
+    {
+        return new Window(new System.Reactive.Subjects.Subject<Unit>(), new BehaviorSubject<TopMostMode>(TopMostMode.NotTopMost), new BehaviorSubject<bool>(false),
+            new BehaviorSubject<double>(top), new BehaviorSubject<double>(left), new BehaviorSubject<double>(0.0), new BehaviorSubject<double>(0.0),
+            new BehaviorSubject<double>(0.0), new BehaviorSubject<double>(0.0), uiScale, new BehaviorSubject<double>(uiScale.Value),
+            new BehaviorSubject<FSharpOption<Rectangle>>(null), new System.Reactive.Subjects.Subject<Unit>(), new System.Reactive.Subjects.Subject<Unit>(), new System.Reactive.Subjects.Subject<Unit>(),
+            new System.Reactive.Subjects.Subject<FSharpFunc<Unit, Unit>>(), new BehaviorSubject<bool>(false), new BehaviorSubject<bool>(true),
+            new BehaviorSubject<Tuple<int, int, int, int>>(new Tuple<int, int, int, int>(0, 0, 0, 0)), new System.Reactive.Subjects.Subject<Unit>(), new System.Reactive.Subjects.Subject<Unit>(), new System.Reactive.Subjects.Subject<Unit>(),
+            new BehaviorSubject<double>(1.0), new BehaviorSubject<string>(title), new System.Reactive.Subjects.Subject<Unit>());
+    }
+}
