@@ -137,6 +137,8 @@ public static partial class InkWindow
 
         BehaviorSubject<double> uiScale = new BehaviorSubject<double>(1.0);
         InstallDynamicRenderer(uiScale, window, addToDispList, inkCanvas, null);
+        // The capture surface (region screenshots: Save, Copy, Cancel) and the tool tips, over the ink.
+        AddSurfaces(pars, window, uiScale, addToDispList);
         AttachMouseWheelHandler(pars, inkCanvas);
 
         object inkPresenter = typeof(InkCanvas).GetProperty("InkPresenter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inkCanvas);
