@@ -308,6 +308,21 @@ public static partial class EpicPenUI
     {
       this.pars = pars;
     }
+
+    /// <summary>
+    /// The image format converter: an image file's stream (named by the file) becomes a WPF
+    /// BitmapImage, read at once and frozen so any thread may use it.
+    /// </summary>
+    public override object Invoke(Tuple<string, Stream> tupledArg)
+    {
+      var bitmap = new System.Windows.Media.Imaging.BitmapImage();
+      bitmap.BeginInit();
+      bitmap.CacheOption = System.Windows.Media.Imaging.BitmapCacheOption.OnLoad;
+      bitmap.StreamSource = tupledArg.Item2;
+      bitmap.EndInit();
+      bitmap.Freeze();
+      return bitmap;
+    }
   }
 
   internal sealed partial class LocalFileResolver : FSharpFunc<Tuple<string, string>, FSharpOption<FSharpResult<FileStream, string>>>
@@ -315,6 +330,60 @@ public static partial class EpicPenUI
     internal LocalFileResolver()
     {
     }
+
+    /// <summary>
+    /// Asks where to save a screenshot (title, file description): None when the dialog is
+    /// cancelled, the new file's stream, or the error met creating it.
+    /// </summary>
+    public override FSharpOption<FSharpResult<FileStream, string>> Invoke(Tuple<string, string> tupledArg)
+    {
+      var dialog = new Microsoft.Win32.SaveFileDialog();
+      dialog.Title = tupledArg.Item1;
+      dialog.Filter = tupledArg.Item2 + "|*.png";
+      dialog.DefaultExt = ".png";
+      if (dialog.ShowDialog() != true)
+        return null;
+      try
+      {
+        return FSharpOption<FSharpResult<FileStream, string>>.Some(FSharpResult<FileStream, string>.NewOk(new FileStream(dialog.FileName, FileMode.Create, FileAccess.Write)));
+      }
+      catch (Exception e)
+      {
+        return FSharpOption<FSharpResult<FileStream, string>>.Some(FSharpResult<FileStream, string>.NewError(e.Message));
+      }
+    }
+  }
+
+  /// <summary>
+  /// A tray icon embedded in this assembly under its file name.
+  /// </summary>
+  private static System.Drawing.Icon loadTrayIcon(ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<Keys> pars, string fileName)
+  {
+    using (var stream = typeof(EpicPenUI).Assembly.GetManifestResourceStream(fileName))
+    {
+      return new System.Drawing.Icon(stream);
+    }
+  }
+
+  /// <summary>
+  /// The toolbar's colour-dot image: a square size units wide filled with the background colour,
+  /// with a centred dot of the dot colour whose diameter is scale times the size. It has size times
+  /// resolutionMultiplier pixels, at the DPI that keeps it size units wide.
+  /// </summary>
+  private static object createTrayIconImage(ToolbarWindowCrossPlatform.EpicPenUI.IntialiseEpicPenUIParams<Keys> pars, int size, double scale, CrossPlatformUI.Color background, CrossPlatformUI.Color dot, int resolutionMultiplier)
+  {
+    int pixels = size * resolutionMultiplier;
+    var visual = new System.Windows.Media.DrawingVisual();
+    using (var context = visual.RenderOpen())
+    {
+      context.DrawRectangle(new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(background.A, background.R, background.G, background.B)), null, new System.Windows.Rect(0.0, 0.0, size, size));
+      double radius = size * scale / 2.0;
+      context.DrawEllipse(new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(dot.A, dot.R, dot.G, dot.B)), null, new System.Windows.Point(size / 2.0, size / 2.0), radius, radius);
+    }
+    var bitmap = new System.Windows.Media.Imaging.RenderTargetBitmap(pixels, pixels, 96.0 * resolutionMultiplier, 96.0 * resolutionMultiplier, System.Windows.Media.PixelFormats.Pbgra32);
+    bitmap.Render(visual);
+    bitmap.Freeze();
+    return bitmap;
   }
 
   [Microsoft.FSharp.Core.CompilerServices.TypeProviderXmlDocAttribute("Viewbox defined in penIcon.xaml")]

@@ -99,6 +99,13 @@ namespace App.Settings
 
             public global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<global::ViewModel.Lang, string>> name;
 
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal PickerTitleUpdater(global::SideWindows.SettingsSideWindow @this, global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<global::ViewModel.Lang, string>> name)
+            {
+                this.@this = @this;
+                this.name = name;
+            }
+
             /// <summary>
             /// Runs on every value from the language stream, so the title follows language changes
             /// while the picker is open. getStr picks the string for the current language out of
@@ -116,6 +123,12 @@ namespace App.Settings
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::SideWindows.SettingsSideWindow @this;
+
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal OkayButtonStateUpdater(global::SideWindows.SettingsSideWindow @this)
+            {
+                this.@this = @this;
+            }
 
             /// <summary>
             /// While keys are held the button shows one fixed look, whatever its mouse state: no
@@ -223,7 +236,12 @@ namespace App.Settings
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
         internal sealed partial class KeyListenerDisposable : global::System.IDisposable
         {
-            public global::KeyListener.KeyListener<global::System.Windows.Forms.Keys> listener;
+            public global::KeyListener.Listener<global::System.Windows.Forms.Keys> listener;
+
+            public KeyListenerDisposable(global::KeyListener.Listener<global::System.Windows.Forms.Keys> listener)
+            {
+                this.listener = listener;
+            }
 
             void global::System.IDisposable.Dispose()
             {
@@ -242,6 +260,15 @@ namespace App.Settings
             public global::System.Reactive.Subjects.Subject<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, global::System.Windows.Forms.Keys>> validKeyComboPressed;
 
             public global::ViewModel.SettingsViewModel<global::System.Windows.Forms.Keys> settingsViewModel;
+
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal HotKeySubscriptionsDisposer(global::SideWindows.SettingsSideWindow @this, global::SideWindows.CreateSettingsSideWindowParam<global::System.Windows.Forms.Keys> pars, global::System.Reactive.Subjects.Subject<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, global::System.Windows.Forms.Keys>> validKeyComboPressed, global::ViewModel.SettingsViewModel<global::System.Windows.Forms.Keys> settingsViewModel)
+            {
+                this.@this = @this;
+                this.pars = pars;
+                this.validKeyComboPressed = validKeyComboPressed;
+                this.settingsViewModel = settingsViewModel;
+            }
 
             public override global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable> Invoke(global::Microsoft.FSharp.Core.FSharpOption<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::System.Tuple<global::ViewModel.Lang, string>>, global::System.Reactive.Subjects.BehaviorSubject<global::System.Tuple<global::System.Windows.Forms.Keys, global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, bool>>, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> o)
             {
@@ -273,7 +300,7 @@ namespace App.Settings
                 // Hotkeys are suspended before the listener is created, so pressing the
                 // combination being recorded does not trigger the existing hotkey.
                 settingsViewModel.HotkeysTemporailySuspended.OnNext(true);
-                global::KeyListener.KeyListener<global::System.Windows.Forms.Keys> keyListener = global::KeyListener.createKeyListener<global::System.Windows.Forms.Keys>();
+                global::KeyListener.Listener<global::System.Windows.Forms.Keys> keyListener = global::KeyListener.createKeyListener<global::System.Windows.Forms.Keys>();
                 global::System.Tuple<global::System.Windows.Forms.Keys, global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, bool> currentHotKey = hotKey.Value;
                 // Read once when the picker opens. Later changes to hotKey.Value do not reach this
                 // copy.

@@ -178,6 +178,11 @@ internal sealed class FolderLocationStyler : FSharpFunc<bool, Unit>
 {
     [DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::SideWindows.SettingsSideWindow @this;
+    [DebuggerNonUserCode]
+    internal FolderLocationStyler(global::SideWindows.SettingsSideWindow @this)
+    {
+        this.@this = @this;
+    }
     public override Unit Invoke(bool folderEnabled)
     {
         // RGB (0, 173, 237) marks the folder path as active, and dark grey marks it as inactive.
@@ -197,6 +202,11 @@ internal sealed class ButtonStateColorizer : FSharpFunc<UIUtilsCrossPlatform.But
 {
     [DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::SideWindows.SettingsSideWindow @this;
+    [DebuggerNonUserCode]
+    internal ButtonStateColorizer(global::SideWindows.SettingsSideWindow @this)
+    {
+        this.@this = @this;
+    }
     public override Unit Invoke(UIUtilsCrossPlatform.ButtonState state)
     {
         // Tag 0 gives a very light grey background, tag 2 gives dark grey, and any other tag gives
@@ -225,6 +235,22 @@ internal sealed partial class FolderLocationClickHandler : FSharpFunc<global::Sy
     internal FolderLocationClickHandler(global::SideWindows.CreateSettingsSideWindowParam<global::System.Windows.Forms.Keys> pars)
     {
         this.pars = pars;
+    }
+    /// <summary>
+    /// Asks for the folder screenshots are saved to, starting at the current one. A cancelled
+    /// dialog changes nothing.
+    /// </summary>
+    public override Unit Invoke(global::System.Windows.Input.MouseButtonEventArgs _arg1)
+    {
+        using (var dialog = new global::System.Windows.Forms.FolderBrowserDialog())
+        {
+            dialog.SelectedPath = pars.settingsViewModel.SaveScreenFolderPath.Value;
+            if (dialog.ShowDialog() == global::System.Windows.Forms.DialogResult.OK)
+            {
+                pars.settingsViewModel.SaveScreenFolderPath.OnNext(dialog.SelectedPath);
+            }
+        }
+        return null;
     }
 }
 [Serializable]
@@ -312,6 +338,11 @@ internal sealed class FolderPathHandler : FSharpFunc<Tuple<FSharpFunc<FSharpList
 {
     [DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::SideWindows.SettingsSideWindow @this;
+    [DebuggerNonUserCode]
+    internal FolderPathHandler(global::SideWindows.SettingsSideWindow @this)
+    {
+        this.@this = @this;
+    }
     public override Unit Invoke(Tuple<FSharpFunc<FSharpList<Tuple<ViewModel.Lang, string>>, string>, string> tupledArg)
     {
         FSharpFunc<FSharpList<Tuple<ViewModel.Lang, string>>, string> getStr = tupledArg.Item1;

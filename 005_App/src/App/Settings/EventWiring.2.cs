@@ -348,6 +348,15 @@ namespace App.Settings
 
             public FSharpRef<Tuple<Keys, FSharpList<Keys>, bool>> newHotkey;
 
+            [DebuggerNonUserCode]
+            internal HotkeyTextVisibilityUpdater(SettingsSideWindow @this, CreateSettingsSideWindowParam<Keys> pars, bool hotKeyEnabled, FSharpRef<Tuple<Keys, FSharpList<Keys>, bool>> newHotkey)
+            {
+                this.@this = @this;
+                this.pars = pars;
+                this.hotKeyEnabled = hotKeyEnabled;
+                this.newHotkey = newHotkey;
+            }
+
             public override Unit Invoke(Tuple<Keys, FSharpList<Keys>, bool> tupledArg)
             {
                 Keys item = tupledArg.Item1;

@@ -41,6 +41,13 @@ namespace App.Settings {
             /// </summary>
             public FSharpList<Tuple<System.Windows.Controls.Grid, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpOption<BehaviorSubject<bool>>, FSharpList<Tuple<Lang, string>>, FSharpList<Lang>>> hotKeyGrids;
             public Subject<Tuple<FSharpList<Keys>, Keys>> validKeyComboPressed;
+
+            internal SettingsLoadedHandler(SettingsSideWindow @this, CreateSettingsSideWindowParam<Keys> pars, FSharpList<Tuple<System.Windows.Controls.Grid, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpOption<BehaviorSubject<bool>>, FSharpList<Tuple<Lang, string>>, FSharpList<Lang>>> hotKeyGrids, Subject<Tuple<FSharpList<Keys>, Keys>> validKeyComboPressed) {
+                this.@this = @this;
+                this.pars = pars;
+                this.hotKeyGrids = hotKeyGrids;
+                this.validKeyComboPressed = validKeyComboPressed;
+            }
         }
     }
 }

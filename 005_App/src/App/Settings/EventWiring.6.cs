@@ -45,6 +45,15 @@ namespace App.Settings
             internal KeyComboListAction()
             {
             }
+
+            /// <summary>
+            /// Traces the keys held on the settings view: modifiers, then the other keys.
+            /// </summary>
+            public override Unit Invoke(Tuple<FSharpList<Keys>, FSharpList<Keys>> tupledArg)
+            {
+                DraleRel.Core.trace("settings keys: " + string.Join(" + ", tupledArg.Item1) + "; " + string.Join(", ", tupledArg.Item2));
+                return null;
+            }
         }
 
         internal sealed class PressedKeyHandler
@@ -290,6 +299,11 @@ namespace App.Settings
         internal sealed class HotKeyValidator : FSharpFunc<Keys, bool>
         {
             public SideWindows.SettingsSideWindow sideWindow;
+
+            internal HotKeyValidator(SideWindows.SettingsSideWindow sideWindow)
+            {
+                this.sideWindow = sideWindow;
+            }
 
             public override bool Invoke(Keys key)
             {

@@ -57,6 +57,11 @@ namespace App.Settings
             public SettingsSideWindow sideWindow;
             public DeactivationFailure Failure;
 
+            internal DeactivationErrorTextUpdater(SettingsSideWindow sideWindow, DeactivationFailure failure) {
+                this.sideWindow = sideWindow;
+                this.Failure = failure;
+            }
+
             internal void Invoke() {
                 TextBlock errorTextBlock = sideWindow.settingsWindow.deactivateErrorTextBlock;
                 string text;
@@ -73,6 +78,10 @@ namespace App.Settings
 
         internal sealed partial class DeactivationFailureHandler : FSharpFunc<FSharpResult<Unit, DeactivationFailure>, FSharpAsync<Unit>> {
             public SettingsSideWindow sideWindow;
+
+            internal DeactivationFailureHandler(SettingsSideWindow sideWindow) {
+                this.sideWindow = sideWindow;
+            }
 
             public override FSharpAsync<Unit> Invoke(FSharpResult<Unit, DeactivationFailure> result) {
                 // FSharpResult tag 1 is Error. On Ok nothing is written, so text left over from an
@@ -109,6 +118,11 @@ namespace App.Settings
             public SettingsSideWindow sideWindow;
             public CreateSettingsSideWindowParam<Keys> pars;
 
+            internal DeactivateClickAsync(SettingsSideWindow sideWindow, CreateSettingsSideWindowParam<Keys> pars) {
+                this.sideWindow = sideWindow;
+                this.pars = pars;
+            }
+
             public override FSharpAsync<Unit> Invoke(Unit unitVar) {
                 // DeactivateClick is read through .contents when the click happens, so a function
                 // stored in that cell later is the one that runs.
@@ -122,6 +136,11 @@ namespace App.Settings
         internal sealed class DeactivateAction : FSharpFunc<Unit, Unit> {
             public SettingsSideWindow sideWindow;
             public CreateSettingsSideWindowParam<Keys> pars;
+
+            internal DeactivateAction(SettingsSideWindow sideWindow, CreateSettingsSideWindowParam<Keys> pars) {
+                this.sideWindow = sideWindow;
+                this.pars = pars;
+            }
 
             public override Unit Invoke(Unit unitVar) {
                 // Delay defers building the deactivation until the work starts. Start runs it

@@ -743,7 +743,7 @@ namespace App.Settings
         internal sealed class SocialLogoUpdater : FSharpFunc<FSharpFunc<Tuple<BitmapSource, BitmapSource>, BitmapSource>, Unit>
         {
             public UpgradeSideWindow owner;
-            public Images.Images images;
+            public Images.ImageCache images;
 
             public override Unit Invoke(FSharpFunc<Tuple<BitmapSource, BitmapSource>, BitmapSource> pick)
             {
