@@ -83,10 +83,10 @@ public static class KeyListener
     /// <summary>
     /// The start-up's hotkey registrar (IntialiseEpicPenParams.registerHotkey): given (up, down,
     /// enabled, suspended) and a hotkey subject, it calls down when the hotkey's key goes down with
-    /// exactly its modifiers held (in any order), and up when that key is released, while the last enabled was
-    /// true and the last suspended false. The subject is read at each key press, so a hotkey
-    /// changed in the settings takes effect at once. Every hotkey shares one hook, set on the
-    /// thread of the first registration.
+    /// exactly its modifiers held (in any order), and up when that key is released, while the last
+    /// enabled was true and the last suspended false. The subject is read at each key press, so a
+    /// hotkey changed in the settings takes effect at once. Every hotkey shares one hook, set on
+    /// the thread of the first registration, which must pump messages (the UI thread).
     /// </summary>
     public static readonly FSharpFunc<Tuple<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>, FSharpFunc<BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, Unit>> registerHotkey =
         FSharpFunc<Tuple<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>, FSharpFunc<BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, Unit>>.FromConverter(
