@@ -139,6 +139,8 @@ public static partial class InkWindow
         InstallDynamicRenderer(uiScale, window, addToDispList, inkCanvas, null);
         // The capture surface (region screenshots: Save, Copy, Cancel) and the tool tips, over the ink.
         AddSurfaces(pars, window, uiScale, addToDispList);
+        // The shape tools: a drag on the ink draws the line, ellipse, rectangle or arrow into it.
+        AddShapesSurface(pars, inkCanvas, addToDispList);
         AttachMouseWheelHandler(pars, inkCanvas);
 
         object inkPresenter = typeof(InkCanvas).GetProperty("InkPresenter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inkCanvas);

@@ -1,6 +1,9 @@
 using System;
+using System.Linq;
 using System.Reactive.Subjects;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
 using System.Windows.Input;
 using Microsoft.FSharp.Core;
 using Core = DraleRel.Core;
@@ -33,6 +36,48 @@ public static partial class InkWindow
         captureGrid.MouseLeftButtonDown += dragSource.Down;
         captureGrid.MouseMove += dragSource.Move;
         captureGrid.MouseLeftButtonUp += dragSource.Up;
+    }
+
+    /// <summary>
+    /// Joins the shapes surface (InkWindowStandard.createShapesSurface) to the ink canvas: while a
+    /// shape tool is chosen (the canvas then draws no ink itself, see BrushModeObserver), a
+    /// left-button drag on the canvas draws the tool's shape into its strokes, with the pen size's
+    /// width, and the strokes become a new undo state.
+    /// </summary>
+    internal static void AddShapesSurface(LoadWindowParams pars, InkCanvas inkCanvas, FSharpFunc<IDisposable, Unit> addToDispList)
+    {
+        InkSurfaceStandard.InkSurfaceController<Stroke> inkCanvasController = new InkSurfaceStandard.InkSurfaceController<Stroke>(
+            FuncConvert.FromFunc<Unit, Stroke[]>(_ => inkCanvas.Strokes.ToArray()),
+            FuncConvert.FromFunc<Stroke[], Unit>(strokes => { inkCanvas.Strokes = new StrokeCollection(strokes); return null; }),
+            FuncConvert.FromFunc<Tuple<CrossPlatformUI.Point[], CrossPlatformUI.Color, double>, Unit>(shape => { inkCanvas.Strokes.Add(ShapeStroke(shape.Item1, shape.Item2, shape.Item3)); return null; }));
+        Subject<Drag> drag = new Subject<Drag>();
+        InkWindowStandard.createShapesSurface(pars, inkCanvasController, drag, FuncConvert.FromFunc<ViewModel.PenSize, double>(PenSizeToWidth), addToDispList);
+        CaptureDragSource dragSource = new CaptureDragSource(inkCanvas, drag);
+        inkCanvas.MouseLeftButtonDown += (sender, e) =>
+        {
+            int tag = pars.viewModel.BrushMode.Value.Tag;
+            if (tag == ViewModel.BrushMode.Tags.Line || tag == ViewModel.BrushMode.Tags.Ellipse || tag == ViewModel.BrushMode.Tags.Rectangle || tag == ViewModel.BrushMode.Tags.Arrow)
+            {
+                dragSource.Down(sender, e);
+            }
+        };
+        inkCanvas.MouseMove += dragSource.Move;
+        inkCanvas.MouseLeftButtonUp += dragSource.Up;
+    }
+
+    /// <summary>
+    /// A stroke through the points, in the colour, as wide as thickness whatever the pressure.
+    /// </summary>
+    internal static Stroke ShapeStroke(CrossPlatformUI.Point[] points, CrossPlatformUI.Color color, double thickness)
+    {
+        DrawingAttributes attributes = new DrawingAttributes()
+        {
+            Color = System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B),
+            Width = thickness,
+            Height = thickness,
+            IgnorePressure = true,
+        };
+        return new Stroke(new StylusPointCollection(points.Select(p => new StylusPoint(p.X, p.Y))), attributes);
     }
 
     /// <summary>

@@ -36,6 +36,32 @@ public static partial class InkWindowStandard
     }
 
     /// <summary>
+    /// Joins the shapes surface of one ink window to its LoadWindowParams: a drag (drag, in the ink
+    /// canvas's coordinates) that ends while a shape tool is chosen draws the shape into the ink
+    /// canvas (inkCanvasController) through drawShape, with the thickness penSizeToWidth gives the
+    /// pen size, and the canvas's strokes become a new undo state (pars.newInkUndoState).
+    /// </summary>
+    public static void createShapesSurface<StrokeItem, TextItem>(DraleRel.InkWindow.LoadWindowParams<StrokeItem, TextItem> pars, InkSurfaceStandard.InkSurfaceController<StrokeItem> inkCanvasController, IObservable<Tuple<Point, Point, DragState>> drag, FSharpFunc<ViewModel.PenSize, double> penSizeToWidth, FSharpFunc<IDisposable, Unit> addToDispList)
+    {
+        ShapesSurfaceStandard.createShapesSurface(pars.viewModel, drag, penSizeToWidth, drawShape(newStrokeUndo(pars.newInkUndoState), inkCanvasController, circlePoints), addToDispList);
+    }
+
+    /// <summary>
+    /// The unit circle as 73 points, one every 5 degrees, the last repeating the first so that
+    /// an ellipse drawn through them is closed.
+    /// </summary>
+    internal static readonly Point[] circlePoints = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 73), i => new Point(Math.Cos(i * Math.PI / 36.0), Math.Sin(i * Math.PI / 36.0))));
+
+    /// <summary>
+    /// Maps a point on the unit circle onto the ellipse with the centre and radii. Example:
+    /// unitPoint (0.5, -1), radiusX 10, radiusY 4 and center (100, 50) give (105, 46).
+    /// </summary>
+    internal static Point calculateScreenPosition(double radiusX, double radiusY, Point center, Point unitPoint)
+    {
+        return new Point(unitPoint.X * radiusX + center.X, unitPoint.Y * radiusY + center.Y);
+    }
+
+    /// <summary>
     /// The surfaces' window state for a platform ink window that is not itself a CrossPlatformUI
     /// window: its place on the screen and its UI scale; the platform runs what is pushed on
     /// dispatch.

@@ -23,10 +23,11 @@ using Colors = CrossPlatformUI.Colors;
 using Point = CrossPlatformUI.Point;
 using BrushMode = ViewModel.BrushMode;
 using WhiteboardMode = ViewModel.WhiteboardMode;
-// The ink and shapes surfaces (InkSurfaceStandard, ShapesSurfaceStandard) are not in the tree: what uses them is left out.
-#if INK_SURFACE_STANDARD
-using InkSurfaceController = InkSurfaceStandard.InkSurfaceController;
 using DrawnShape = ShapesSurfaceStandard.DrawnShape;
+// newStrokeUndoState, newUndoState and clearInkOnLastScreen drive an ink canvas of the cross-platform
+// Stroke, which no platform has (the WPF ink window keeps its own undo and clear): they are left out.
+#if INK_SURFACE_STANDARD
+using InkSurfaceController = InkSurfaceStandard.InkSurfaceController<DraleRel.InkCanvas.Stroke>;
 #endif
 
 public static partial class InkWindowStandard
@@ -61,12 +62,12 @@ public static partial class InkWindowStandard
 	}
 
 	// will be sent up main stream
-	internal static FSharpFunc<Stroke[], Unit> newStrokeUndo(FSharpFunc<UndoState, Unit> newInkUndoState)
+	internal static FSharpFunc<StrokeItem[], Unit> newStrokeUndo<StrokeItem, TextItem>(FSharpFunc<DraleRel.InkWindow.UndoState<StrokeItem, TextItem>, Unit> newInkUndoState)
 	{
-		return FSharpFunc<Stroke[], Unit>.FromConverter(
-			delegate (Stroke[] x)
+		return FSharpFunc<StrokeItem[], Unit>.FromConverter(
+			delegate (StrokeItem[] x)
 			{
-				var undoState = UndoState.NewStroke(x);
+				var undoState = DraleRel.InkWindow.UndoState<StrokeItem, TextItem>.NewStroke(x);
 				return newInkUndoState.Invoke(undoState);
 			}
 		);
@@ -260,8 +261,7 @@ public static partial class InkWindowStandard
 #endif
 
 	// Draw the shape in the ink canvas
-#if INK_SURFACE_STANDARD
-	internal static FSharpFunc<Tuple<DrawnShape, Color, double>, Unit> drawShape(FSharpFunc<Stroke[], Unit> newInkUndoState, InkSurfaceController inkCanvasController, Point[] circlePoints)
+	internal static FSharpFunc<Tuple<DrawnShape, Color, double>, Unit> drawShape<StrokeItem>(FSharpFunc<StrokeItem[], Unit> newInkUndoState, InkSurfaceStandard.InkSurfaceController<StrokeItem> inkCanvasController, Point[] circlePoints)
 	{
 		return FSharpFunc<Tuple<DrawnShape, Color, double>, Unit>.FromConverter(
 			delegate (Tuple<DrawnShape, Color, double> tupledArg)
@@ -330,7 +330,6 @@ public static partial class InkWindowStandard
 			}
 		);
 	}
-#endif
 
 	public static FSharpFunc<BrushMode, Unit> trackBrushMode(FSharpRef<BrushMode> previousBrushMode, FSharpRef<BrushMode> curBrushMode)
 	{
