@@ -45,6 +45,23 @@ public class SurfaceTests {
     }
 
     [Fact]
+    public void AShapeDragDrawsOneShapeOfTheToolColourAndPenSizeThatUndoTakesAway() {
+        SynchronizationContext.SetSynchronizationContext(null);
+        var ink = p.Windows[1];
+        var shapeDrag = new Subject<Drag>();
+        var canvas = new InkSurfaceStandard.InkSurfaceController<string>(FuncConvert.FromFunc<Unit, string[]>(_ => ink.ToArray()), null,
+            FuncConvert.FromFunc<Tuple<Point[], CrossPlatformUI.Color, double>, Unit>(s => { ink.Add($"{s.Item1.Length} points {s.Item2.R},{s.Item2.G},{s.Item2.B} {s.Item3}"); return null; }));
+        InkWindowStandard.createShapesSurface(p.WindowParams[1], canvas, shapeDrag, FuncConvert.FromFunc<ViewModel.PenSize, double>(size => size.Tag), FuncConvert.FromFunc<IDisposable, Unit>(_ => null));
+        p.Tools.CurrentColor.OnNext(new ViewModel.Color(255, 0, 0));
+        p.Tools.PenSize.OnNext(ViewModel.PenSize.Large);
+        p.Tools.BrushMode.OnNext(ViewModel.BrushMode.Rectangle);
+        shapeDrag.OnNext(new Drag(new Point(300, 200), new Point(100, 50), MouseUtils.DragState.End));
+        Assert.Equal(new[] { "5 points 255,0,0 3" }, ink);
+        p.Tools.UndoClicked.OnNext(null);
+        Assert.Empty(ink);
+    }
+
+    [Fact]
     public void CancelTakesNothingAndGivesThePenBack() {
         Click("closeButtonGrid", 400);
         Assert.Empty(shots);
