@@ -24,11 +24,7 @@ using Point = CrossPlatformUI.Point;
 using BrushMode = ViewModel.BrushMode;
 using WhiteboardMode = ViewModel.WhiteboardMode;
 using DrawnShape = ShapesSurfaceStandard.DrawnShape;
-// newStrokeUndoState, newUndoState and clearInkOnLastScreen drive an ink canvas of the cross-platform
-// Stroke, which no platform has (the WPF ink window keeps its own undo and clear): they are left out.
-#if INK_SURFACE_STANDARD
 using InkSurfaceController = InkSurfaceStandard.InkSurfaceController<DraleRel.InkCanvas.Stroke>;
-#endif
 
 public static partial class InkWindowStandard
 {
@@ -218,7 +214,6 @@ public static partial class InkWindowStandard
 		);
 	}
 
-#if INK_SURFACE_STANDARD
 	public static FSharpFunc<Unit, Unit> newStrokeUndoState(FSharpRef<bool> undoInProgress, InkSurfaceController inkCanvasController, FSharpFunc<Stroke[], Unit> newInkUndoState)
 	{
 		return FSharpFunc<Unit, Unit>.FromConverter(
@@ -235,10 +230,8 @@ public static partial class InkWindowStandard
 			}
 		);
 	}
-#endif
 
-#if INK_SURFACE_STANDARD
-	public static FSharpFunc<Tuple<Stroke[], TextItem[]>, Unit> newUndoState(FSharpRef<bool> undoInProgress, Subject<TextItem[]> newTextUndoState, InkSurfaceController inkCanvasController)
+	public static FSharpFunc<Tuple<Stroke[], TextItem[]>, Unit> newUndoState(FSharpRef<bool> undoInProgress, System.Reactive.Subjects.Subject<TextItem[]> newTextUndoState, InkSurfaceController inkCanvasController)
 	{
 		return FSharpFunc<Tuple<Stroke[], TextItem[]>, Unit>.FromConverter(
 		delegate (Tuple<Stroke[], TextItem[]> tupledArg)
@@ -258,7 +251,6 @@ public static partial class InkWindowStandard
 		}
 		);
 	}
-#endif
 
 	// Draw the shape in the ink canvas
 	internal static FSharpFunc<Tuple<DrawnShape, Color, double>, Unit> drawShape<StrokeItem>(FSharpFunc<StrokeItem[], Unit> newInkUndoState, InkSurfaceStandard.InkSurfaceController<StrokeItem> inkCanvasController, Point[] circlePoints)
@@ -497,7 +489,6 @@ public static partial class InkWindowStandard
 		);
 	}
 
-#if INK_SURFACE_STANDARD
 	internal static FSharpFunc<bool, Unit> clearInkOnLastScreen(FSharpRef<bool> undoInProgress, InkSurfaceController inkCanvasController)
 	{
 		return FSharpFunc<bool, Unit>.FromConverter(
@@ -512,7 +503,6 @@ public static partial class InkWindowStandard
 			}
 		);
 	}
-#endif
 
 	public static FSharpFunc<Tuple<Point, Point, DragState>, bool> actionModeFilter()
 	{

@@ -29,7 +29,7 @@ public static class Program
     public static void Main(string[] args)
     {
         var app = new EpicPenUI.App();
-        app.Startup += (sender, e) => FSharpAsync.Start(Intialise.intialiseEpicPen(StartParams(args)), null);
+        app.Startup += (sender, e) => FSharpAsync.Start(Intialise.intialiseMelriTra(StartParams(args)), null);
         app.Run();
     }
 

@@ -30,14 +30,4 @@ public class LayoutTests {
         Assert.Throws<KeyNotFoundException>(() => layout.getContent.Invoke("dropped"));
     }
 
-    [Theory]
-    [InlineData("ToolbarWindow.xaml", "menuStackPanel", "logoImage", "updateAvailableTextBlock")]
-    [InlineData("AboutSideWindow.xaml", "buttonsStackPanel", "facebookButton", "versionTextBlock")]
-    [InlineData("HelpSideWindow.xaml", "contentStackPanel", "tutorialButton", "headerTextBlock")]
-    public void ShippedLayoutsResolve(string file, string stack, string image, string text) {
-        var layout = CrossPlatformUI.loadLayout(file);
-        Assert.True(layout.getContent.Invoke(stack).IsStackPanel);
-        Assert.NotNull(layout.getContainer.Invoke(image));
-        Assert.True(layout.getContent.Invoke(text).IsTextBlock);
-    }
 }

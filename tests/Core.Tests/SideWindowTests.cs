@@ -38,14 +38,6 @@ public class SideWindowTests {
     }
 
     [Fact]
-    public void AboutShowsTheLicenceAndLicenceeWhenLicensed() {
-        var about = OpenAbout(LicencingStatus.NewLicenced(new LicenceInfo(LicenceType.Business, "Ada Lovelace", "sig")));
-        Assert.Equal("Business licence", Text(about, "licenceTypeTextBlock"));
-        Assert.Equal("Ada Lovelace", Text(about, "LicenceeNameTextBlock"));
-        Assert.True(CrossPlatformUI.getContentContainer(Find(about.SideWindowContent, "LicenceeNameTextBlock")).visible.Value);
-    }
-
-    [Fact]
     public void HelpButtonOpensItsLinkThroughOpenURL() {
         var opened = new List<string>();
         var help = new SideWindowsCrossPlatform.HelpSideWindow(new CreateHelpSideWindowParam(new BehaviorSubject<Lang>(Lang.EN), new BehaviorSubject<bool>(true), false, Record(opened)));

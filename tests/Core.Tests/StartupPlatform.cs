@@ -73,7 +73,7 @@ public class StartupPlatform {
             }),
             new Licensing.Activator(), args, "install", "2.1.0", false, true, Intialise.Platform.Windows, false,
             F<Tuple<string, string, bool>, Unit>(_ => null), F<string, Unit>(_ => null), "sha", null, false);
-        Checks = Intialise.intialiseEpicPen(pars);
+        Checks = Intialise.intialiseMelriTra(pars);
     }
 
     public void Draw(int window, string stroke) {

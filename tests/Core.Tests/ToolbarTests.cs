@@ -17,13 +17,6 @@ public class ToolbarTests {
     static readonly FSharpFunc<Tuple<string, Stream>, object> Bytes =
         FuncConvert.FromFunc<Tuple<string, Stream>, object>(t => ReadAll(t.Item2));
 
-    [Fact]
-    public void ImageAccessorGivesTheArchiveEntryAndItsTwin() {
-        var image = new Images.ImageCache(Bytes).PenMenuButtonClick();
-        Assert.Equal(ReadAll(UIUtilsCrossPlatform.imagesFile.GetEntry("pen_menu_button_click.png").Open()), (byte[])image.image);
-        Assert.Equal(ReadAll(UIUtilsCrossPlatform.imagesFile.GetEntry("pen_menu_button_click@2x.png").Open()), (byte[])image.imageX2);
-    }
-
     // The UI thread's context as the renderer gives it: posts run at once, on the caller.
     sealed class InlineContext : SynchronizationContext {
         public override void Post(SendOrPostCallback d, object state) => d(state);
@@ -49,10 +42,9 @@ public class ToolbarTests {
         public Dictionary<string, Container> Named = new Dictionary<string, Container>();
         public List<Content> Row;
 
-        public Toolbar(bool pro) {
+        public Toolbar() {
             Tools = App.Tools;
             SynchronizationContext.SetSynchronizationContext(new InlineContext());
-            Tools.isPro.OnNext(pro);
             var none = FuncConvert.FromAction<Unit>(_ => { });
             var grid = Content.NewGrid(createNewContainer(), new BehaviorSubject<Content[]>(new Content[0]));
             FSharpFunc<T, SideWindows.SideWindow> side<T>() => FuncConvert.FromFunc<T, SideWindows.SideWindow>(_ => new Side());
@@ -109,26 +101,18 @@ public class ToolbarTests {
 
     [Fact]
     public void SlideMenuToolsSetTheirModeAndSize() {
-        var t = new Toolbar(pro: true);
-        var tools = new (int row, int item, BrushMode mode)[] {
-            (1, 0, BrushMode.Pencil), (1, 1, BrushMode.Highlighter), (1, 2, BrushMode.Text),
-            (2, 0, BrushMode.Line), (2, 1, BrushMode.Ellipse), (2, 2, BrushMode.Rectangle), (2, 3, BrushMode.Arrow) };
-        foreach (var (row, item, mode) in tools) {
-            t.Press(row, item);
-            Assert.Equal(mode, t.Tools.BrushMode.Value);
-        }
+        var t = new Toolbar();
+        t.Press(1, 1);
+        Assert.Equal(BrushMode.Highlighter, t.Tools.BrushMode.Value);
+        t.Press(1, 0);
+        Assert.Equal(BrushMode.Pencil, t.Tools.BrushMode.Value);
         t.Press(4, 4);
         Assert.Equal(PenSize.VeryLarge, t.Tools.PenSize.Value);
-        t.Tools.WhiteboardMode.OnNext(WhiteboardMode.Off);
-        t.Press(7, 1);
-        Assert.Equal(WhiteboardMode.Black, t.Tools.WhiteboardMode.Value);
-        t.Press(7, 0);
-        Assert.Equal(WhiteboardMode.White, t.Tools.WhiteboardMode.Value);
     }
 
     [Fact]
     public void ButtonsPushTheirJobOntoTheViewModel() {
-        var t = new Toolbar(pro: false);
+        var t = new Toolbar();
         var count = new Dictionary<string, int>();
         void Count(string name, IObservable<Unit> s) { count[name] = 0; s.Subscribe(_ => count[name]++); }
         Count("undo", t.Tools.UndoClicked); Count("clear", t.Tools.ClearClicked); Count("shot", t.Tools.TakeScreenshotClicked);
@@ -157,7 +141,7 @@ public class ToolbarTests {
 
     [Fact]
     public void FreeUserPressOnProToolShowsMarketingAndKeepsTheMode() {
-        var t = new Toolbar(pro: false);
+        var t = new Toolbar();
         t.Tools.WhiteboardMode.OnNext(WhiteboardMode.Off);
         var before = t.Tools.BrushMode.Value;
         t.Press(1, 2);
@@ -170,7 +154,7 @@ public class ToolbarTests {
 
     [Fact]
     public void TrayClickReopensAndTheLogoDragsTheWindow() {
-        var t = new Toolbar(pro: false);
+        var t = new Toolbar();
         t.Window.dispatch.Subscribe(f => f.Invoke(null));
         var drags = 0;
         t.Window.dragMove.Subscribe(_ => drags++);

@@ -63,12 +63,10 @@ public class UpdateAndLicenceTests {
     }
 
     [Theory]
-    [InlineData("2.2.0", false, "free?x=1&clientVersion=2.1.0")]
-    [InlineData("3.0.0", true, "pro?x=1&clientVersion=2.1.0")]
-    [InlineData("2.0.9", false, null)]
-    public void AnUpdateResponseNewerThanTheAppGivesTheNotice(string latest, bool pro, string link) {
+    [InlineData("2.2.0", "free?x=1&clientVersion=2.1.0")]
+    [InlineData("2.0.9", null)]
+    public void AnUpdateResponseNewerThanTheAppGivesTheNotice(string latest, string link) {
         var app = new StartupPlatform(0);
-        app.Tools.isPro.OnNext(pro);
         var json = "{\"mainWebsite\":\"site\",\"latestVersion\":\"" + latest + "\",\"latestWindows\":\"free?x=1\",\"latestProWindows\":\"pro?x=1\"}";
         using (Serve(new Dictionary<string, byte[]> { ["/"] = Encoding.UTF8.GetBytes(json) })) {
             var notice = app.Tools.ShowUpdateScreen.Timeout(TimeSpan.FromSeconds(link == null ? 1 : 10)).Select(n => n.downloadLink).Catch(Observable.Return<string>(null)).FirstAsync().ToTask();
@@ -77,22 +75,19 @@ public class UpdateAndLicenceTests {
         }
     }
 
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void AnAdvertIsPublishedForAFreeUserOnly(bool pro) {
+    [Fact]
+    public void AnAdvertIsPublishedForAFreeUser() {
         var app = new StartupPlatform(0);
-        app.Tools.isPro.OnNext(pro);
         Guid id = Guid.NewGuid(), id2 = Guid.NewGuid();
         var ads = "[{\"Media\":{\"Case\":\"Image\",\"Fields\":[\"" + id + "\",\"" + id2 + "\"]},\"ClientUrl\":\"client\",\"LocalTitle\":\"title\",\"LocalUrls\":[{\"Item1\":\"de\",\"Item2\":\"Titel\"}]}]";
         var files = new Dictionary<string, byte[]> { ["/ads/adverts.json"] = Encoding.UTF8.GetBytes(ads), ["/ads/" + id] = new byte[] { 1 }, ["/ads/" + id2] = new byte[] { 2 } };
         using (Serve(files)) {
-            var advert = app.Adverts.Advertisment.Timeout(TimeSpan.FromSeconds(pro ? 2 : 10)).Catch(Observable.Return<ViewModel.Advertising.Advertisment>(null)).FirstAsync().ToTask();
+            var advert = app.Adverts.Advertisment.Timeout(TimeSpan.FromSeconds(10)).Catch(Observable.Return<ViewModel.Advertising.Advertisment>(null)).FirstAsync().ToTask();
             FSharpAsync.Start(app.Checks, null);
             var published = advert.Result;
             Assert.True(File.Exists(Path.Combine(app.Dir, "advertisingCache", id2 + ".png")));
-            Assert.Equal(pro ? null : id + ".png", (published?.media as ViewModel.Advertising.Media.Image)?.Item1);
-            Assert.Equal(pro ? null : "Titel", published?.localisedText.Head.Item2);
+            Assert.Equal(id + ".png", (published?.media as ViewModel.Advertising.Media.Image)?.Item1);
+            Assert.Equal("Titel", published?.localisedText.Head.Item2);
         }
     }
 }

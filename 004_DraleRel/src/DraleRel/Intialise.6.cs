@@ -50,12 +50,12 @@ namespace DraleRel
         }
 
         /// <summary>
-        /// The program's start: runs the start-up (startEpicPen) and gives the update check, every
+        /// The program's start: runs the start-up (startMelriTra) and gives the update check, every
         /// 24 hours, and the advert, for the platform to start.
         /// </summary>
-        public static FSharpAsync<Unit> intialiseEpicPen<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
+        public static FSharpAsync<Unit> intialiseMelriTra<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
         {
-            Tuple<ToolsViewModel, SettingsViewModel<Key>, AdvertisingViewModel> viewModels = startEpicPen(pars);
+            Tuple<ToolsViewModel, SettingsViewModel<Key>, AdvertisingViewModel> viewModels = startMelriTra(pars);
 
             var mainWebsite = new FSharpRef<string>("");
             var latestVersion = new FSharpRef<string>("");

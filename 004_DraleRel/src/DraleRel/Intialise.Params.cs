@@ -42,7 +42,7 @@ namespace DraleRel
         }
 
         /// <summary>
-        /// What a platform hands the start-up (intialiseEpicPen): its storage, ink windows,
+        /// What a platform hands the start-up (intialiseMelriTra): its storage, ink windows,
         /// screenshot, hotkey registrar, UI and build facts. Key, StrokeItem and TextItem are the
         /// platform's key, stroke and text types (on Windows: Keys, Stroke, UIElement).
         /// </summary>

@@ -105,7 +105,7 @@ namespace DraleRel
         /// store and ink windows, screenshots, toolbar UI, hotkeys, saving and quitting. Gives the
         /// toolbar's, the settings' and the advertising view models.
         /// </summary>
-        internal static Tuple<ToolsViewModel, SettingsViewModel<Key>, AdvertisingViewModel> startEpicPen<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
+        internal static Tuple<ToolsViewModel, SettingsViewModel<Key>, AdvertisingViewModel> startMelriTra<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
         {
             List<string> globalTraceStack = new List<string>();
 
