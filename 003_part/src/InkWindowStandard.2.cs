@@ -29,9 +29,8 @@ public static partial class InkWindowStandard
         // The start-up enters Screenshot mode only to take a region (ScreenshotOfRegion on), so
         // here that mode always means a region.
         Layout captureSurface = CaptureSurfaceStandard.createCaptureSurface(window, pars.viewModel, new BehaviorSubject<bool>(true), size, drag, takeScreenshot(pars, window, previousBrushMode), restoreBrushMode(pars, previousBrushMode), addToDispList);
-        // The capture surface's container spans the window. LoadWindowParams carries no setting
-        // for the tool notices, so they stay on.
-        Tuple<Content, Content> toolTips = ToolTipSurfaceStandard.createToolTipSurface(window, captureSurface.getContainer.Invoke("captureSurfaceContainer"), pars.viewModel, new BehaviorSubject<bool>(true), addToDispList);
+        // The capture surface's container spans the window.
+        Tuple<Content, Content> toolTips = ToolTipSurfaceStandard.createToolTipSurface(window, captureSurface.getContainer.Invoke("captureSurfaceContainer"), pars.viewModel, pars.showTooltipForCurrentTool, addToDispList);
         return new Tuple<Layout, Content, Content>(captureSurface, toolTips.Item1, toolTips.Item2);
     }
 

@@ -340,6 +340,11 @@ public static partial class ToolbarButtonsCrossPlatform
             new PenSizeHotkeyUpdater<Key>(toolsViewModel, settingsViewModel),
             ObservableModule.distinctUntilChanged<PenSize>(_currentPenSize));
 
+        // The size hotkeys and the mouse wheel step the current tool's size, written back as above, on
+        // the toolbar's thread.
+        handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Unit>(new PenSizeStep(_currentPenSize, 1), toolsViewModel.PenSizeIncreasedClick));
+        handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Unit>(new PenSizeStep(_currentPenSize, -1), toolsViewModel.PenSizeDecreaseClick));
+
         FSharpFunc<double, FSharpFunc<bool, BitmapSet>> penSizeIcons = new PenSizeIconFactory(dotDrawer, 30);
 
         Button penSizeButton(FSharpList<Tuple<Lang, string>> sizeName, PenSize size, double scale)

@@ -412,6 +412,29 @@ public static partial class ToolbarButtonsCrossPlatform
         }
     }
 
+    internal sealed class PenSizeStep : FSharpFunc<Unit, Unit>
+    {
+        public BehaviorSubject<PenSize> currentToolSize;
+        public int step;
+
+        internal PenSizeStep(BehaviorSubject<PenSize> currentToolSize, int step)
+        {
+            this.currentToolSize = currentToolSize;
+            this.step = step;
+        }
+
+        /// <summary>
+        /// Moves the current tool's size by step through the PenSize cases, in their order; at
+        /// VerySmall or VeryLarge it stays.
+        /// </summary>
+        public override Unit Invoke(Unit unit)
+        {
+            PenSize[] sizes = { PenSize.VerySmall, PenSize.Small, PenSize.Medium, PenSize.Large, PenSize.VeryLarge };
+            currentToolSize.OnNext(sizes[Math.Max(0, Math.Min(sizes.Length - 1, currentToolSize.Value.Tag + step))]);
+            return null;
+        }
+    }
+
     internal sealed class PenSizeSync : FSharpFunc<PenSize, Unit>
     {
         public BehaviorSubject<FSharpOption<object>> OptionSubject;

@@ -190,10 +190,10 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
  this.winPars = winPars;
  this.getGridContainer = getGridContainer;
  }
- public override Unit Invoke(bool enabled) {
-     // Upgrade and Activate Pro entries show only when both enabled and winPars.enableUpgradeAndActivateProWindow are true. For
-     // example, enabled = true with td = false gives visible false and height Some(0.0).
-     bool showUpgrade = enabled && winPars.enableUpgradeAndActivateProWindow;
+ public override Unit Invoke(bool isPro) {
+     // Upgrade and Activate Pro entries show only to a user without a licence (isPro false), and only when
+     // winPars.enableUpgradeAndActivateProWindow is true. For example, isPro = true gives visible false and height Some(0.0).
+     bool showUpgrade = !isPro && winPars.enableUpgradeAndActivateProWindow;
      // Hidden entries get a height of 0 so they collapse rather than keep their 30-high slot. The
      // value is always Some, never None.
      FSharpOption<double> upgradeHeight = FSharpOption<double>.Some(showUpgrade ? 30.0 : 0.0);
@@ -208,7 +208,7 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
      getGridContainer.Invoke("menuUpgradeTextBlockBGParent").height.OnNext(upgradeHeight);
      getGridContainer.Invoke("menuActivateProTextBlockParent").height.OnNext(upgradeHeight);
      getGridContainer.Invoke("menuActivateProTextBlockBGParent").height.OnNext(upgradeHeight);
-     // Settings entries depend only on winPars.enableSettingsWindow and ignore the enabled argument.
+     // Settings entries depend only on winPars.enableSettingsWindow and ignore the isPro argument.
      getGridContainer.Invoke("menuSettingsTextBlockParent").visible.OnNext(winPars.enableSettingsWindow);
      getGridContainer.Invoke("menuSettingsTextBlockBGParent").visible.OnNext(winPars.enableSettingsWindow);
      getGridContainer.Invoke("menuSettingsTextBlockBGParentParent").visible.OnNext(winPars.enableSettingsWindow);

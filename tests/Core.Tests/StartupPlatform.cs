@@ -15,7 +15,7 @@ using HotKey = System.Tuple<int, Microsoft.FSharp.Collections.FSharpList<int>, b
 public class StartupPlatform {
     static FSharpFunc<A, B> F<A, B>(Func<A, B> f) => FuncConvert.FromFunc(f);
 
-    public readonly string Dir = Path.Combine(Path.GetTempPath(), "startup-tests-" + Guid.NewGuid().ToString("N"));
+    public readonly string Dir;
     public ViewModel.ToolsViewModel Tools;
     public ViewModel.SettingsViewModel<int> Settings;
     public ViewModel.AboutViewModel About;
@@ -28,7 +28,11 @@ public class StartupPlatform {
     public readonly List<InkWindow.LoadWindowParams<string, string>> WindowParams = new List<InkWindow.LoadWindowParams<string, string>>();
     public readonly Dictionary<BehaviorSubject<HotKey>, Action> Press = new Dictionary<BehaviorSubject<HotKey>, Action>();
 
-    public StartupPlatform(int screens, params string[] args) {
+    public StartupPlatform(int screens, params string[] args) : this(Path.Combine(Path.GetTempPath(), "startup-tests-" + Guid.NewGuid().ToString("N")), screens, args) { }
+
+    /// <summary>A start with the storage folder dir, as a restart finds it.</summary>
+    public StartupPlatform(string dir, int screens, params string[] args) {
+        Dir = dir;
         HotKey key(int k) => new HotKey(k, FSharpList<int>.Empty, true);
         var defaults = new global::Settings.CreateDefaultSettingsParams<int>(
             key(1), key(2), key(3), key(4), key(5), key(6), key(7), key(8), key(9), key(10), key(11), key(12),
@@ -47,8 +51,10 @@ public class StartupPlatform {
             F<Unit, FSharpList<InkWindow.ScreenInfo>>(_ => ListModule.OfSeq(Enumerable.Range(0, screens).Select(i =>
                 new InkWindow.ScreenInfo("screen " + i, new InkWindow.Rect(1920 * i, 0, 1920, 1080))))),
             F<InkWindow.LoadWindowParams<string, string>, InkWindow.InkWindowInfo<string, string>>(p => {
-                // Like a real ink window: it shows the undo states it is sent and clears itself on Clear.
+                // Like a real ink window: it shows the undo states it is sent and clears itself on Clear;
+                // like the WPF text surface, it reports its first texts while it is made.
                 var strokes = new List<string>(p.initialInkStrokes);
+                p.newInkUndoState.Invoke(InkWindow.UndoState<string, string>.NewText(p.initialTextItems));
                 p.newUndoState.Subscribe(state => { strokes.Clear(); strokes.AddRange(state.Item1); });
                 p.viewModel.ClearClicked.Subscribe(_ => strokes.Clear());
                 Windows.Add(strokes);

@@ -37,6 +37,36 @@ public class StartupTests {
     }
 
     [Fact]
+    public void UndoAfterARestartKeepsTheRestoredStrokes() {
+        var first = new StartupPlatform(1);
+        first.Settings.RememberContentWhenClosed.OnNext(true);
+        first.Draw(0, "a");
+        first.Tools.AboutToQuit.OnNext(null);
+        WaitForSettings(first, "\"rememberContentWhenClosed\":true");
+        var p = new StartupPlatform(first.Dir, 1);
+        Assert.Equal(new[] { "a" }, p.Windows[0]);
+        p.Tools.UndoClicked.OnNext(null);
+        Assert.Equal(new[] { "a" }, p.Windows[0]);
+        p.Draw(0, "b");
+        p.Tools.UndoClicked.OnNext(null);
+        Assert.Equal(new[] { "a" }, p.Windows[0]);
+    }
+
+    [Fact]
+    public void EachResetBringsItsPartOfTheSettingsBack() {
+        var p = new StartupPlatform(1);
+        bool remember = p.Settings.RememberContentWhenClosed.Value;
+        var pencil = p.Settings.PencilHotkey.Value;
+        p.Settings.RememberContentWhenClosed.OnNext(!remember);
+        p.Settings.PencilHotkey.OnNext(new HotKey(99, FSharpList<int>.Empty, true));
+        p.Settings.ResetGeneralSettingsClick.OnNext(null);
+        Assert.Equal(remember, p.Settings.RememberContentWhenClosed.Value);
+        Assert.Equal(99, p.Settings.PencilHotkey.Value.Item1);
+        p.Settings.ResetHotkeysClick.OnNext(null);
+        Assert.Equal(pencil, p.Settings.PencilHotkey.Value);
+    }
+
+    [Fact]
     public void HotkeysRunTheirActionButProToolsNotForAFreeUser() {
         var p = new StartupPlatform(1);
         p.Press[p.Settings.PencilHotkey]();
@@ -48,12 +78,16 @@ public class StartupTests {
     [Fact]
     public void ChangingASettingWritesTheSettingsFile() {
         var p = new StartupPlatform(1);
-        string file = Path.Combine(p.Dir, global::Settings.settingsFileName);
         p.Settings.HotkeysEnabled.OnNext(false);
-        for (int i = 0; i < 100 && !(File.Exists(file) && ReadOrEmpty(file).Contains("\"enableHotkeys\":false")); i++) {
+        WaitForSettings(p, "\"enableHotkeys\":false");
+    }
+
+    static void WaitForSettings(StartupPlatform p, string text) {
+        string file = Path.Combine(p.Dir, global::Settings.settingsFileName);
+        for (int i = 0; i < 100 && !ReadOrEmpty(file).Contains(text); i++) {
             Thread.Sleep(50);
         }
-        Assert.Contains("\"enableHotkeys\":false", ReadOrEmpty(file));
+        Assert.Contains(text, ReadOrEmpty(file));
     }
 
     static string ReadOrEmpty(string file) {

@@ -15,15 +15,17 @@ public class SurfaceTests {
     readonly List<Shot> shots = new List<Shot>();
     readonly Subject<Drag> drag = new Subject<Drag>();
     readonly CrossPlatformUI.Layout capture;
+    readonly CrossPlatformUI.Content notice;
 
     public SurfaceTests() {
         SynchronizationContext.SetSynchronizationContext(null);
         var w = p.WindowParams[1];
         var pars = new InkWindow.LoadWindowParams<string, string>(w.viewModel, w.screenInfo, w.initialInkStrokes, w.initialTextItems, w.debugMode, w.newUndoState, w.newInkUndoState,
-            w.mouseWheelChangesSize, w.penSizeUp, w.penSizeDown, w.toolsTrackTheirOwnSize, FuncConvert.FromFunc<Shot, Unit>(s => { lock (shots) shots.Add(s); return null; }));
+            w.mouseWheelChangesSize, w.penSizeUp, w.penSizeDown, w.toolsTrackTheirOwnSize, FuncConvert.FromFunc<Shot, Unit>(s => { lock (shots) shots.Add(s); return null; }), w.showTooltipForCurrentTool);
         var window = InkWindowStandard.surfaceWindow(w.screenInfo.bounds.x, w.screenInfo.bounds.y, new BehaviorSubject<double>(1.0), "ink");
         window.dispatch.Subscribe(f => f.Invoke(null));
-        capture = InkWindowStandard.createSurfaces(pars, window, new BehaviorSubject<Tuple<double, double>>(Tuple.Create(1080.0, 1920.0)), drag, FuncConvert.FromFunc<IDisposable, Unit>(_ => null)).Item1;
+        var surfaces = InkWindowStandard.createSurfaces(pars, window, new BehaviorSubject<Tuple<double, double>>(Tuple.Create(1080.0, 1920.0)), drag, FuncConvert.FromFunc<IDisposable, Unit>(_ => null));
+        (capture, notice) = (surfaces.Item1, surfaces.Item3);
         p.Tools.BrushMode.OnNext(ViewModel.BrushMode.Pencil);
         p.Settings.ScreenshotOfRegion.OnNext(true);
         p.Tools.TakeScreenshotClicked.OnNext(null);
@@ -59,6 +61,18 @@ public class SurfaceTests {
         Assert.Equal(new[] { "5 points 255,0,0 3" }, ink);
         p.Tools.UndoClicked.OnNext(null);
         Assert.Empty(ink);
+    }
+
+    [Fact]
+    public void TheToolNoticeFollowsItsSetting() {
+        var shown = CrossPlatformUI.getContentContainer(notice).visible;
+        p.Settings.showTooltipForCurrentTool.OnNext(false);
+        p.Tools.Visible.OnNext(false);
+        p.Tools.BrushMode.OnNext(ViewModel.BrushMode.Highlighter);
+        Assert.False(shown.Value);
+        p.Settings.showTooltipForCurrentTool.OnNext(true);
+        p.Tools.BrushMode.OnNext(ViewModel.BrushMode.Pencil);
+        Assert.True(shown.Value);
     }
 
     [Fact]

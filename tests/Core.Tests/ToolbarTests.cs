@@ -32,7 +32,7 @@ public class ToolbarTests {
 
     sealed class Toolbar {
         // The view models as the start-up makes them.
-        readonly StartupPlatform App = new StartupPlatform(0);
+        public readonly StartupPlatform App = new StartupPlatform(0);
         public ToolsViewModel Tools;
         public List<ToolbarButtonUtils.ProButtonParams> Marketing = new List<ToolbarButtonUtils.ProButtonParams>();
         public bool PickerShown;
@@ -116,8 +116,6 @@ public class ToolbarTests {
         var count = new Dictionary<string, int>();
         void Count(string name, IObservable<Unit> s) { count[name] = 0; s.Subscribe(_ => count[name]++); }
         Count("undo", t.Tools.UndoClicked); Count("clear", t.Tools.ClearClicked); Count("shot", t.Tools.TakeScreenshotClicked);
-        var pallet = new[] { t.Tools.MiniColorPallet1Clicked, t.Tools.MiniColorPallet2Clicked, t.Tools.MiniColorPallet3Clicked, t.Tools.MiniColorPallet4Clicked };
-        for (int i = 0; i < 4; i++) Count("colour" + i, pallet[i]);
 
         t.Press(3);
         Assert.Equal(BrushMode.Eraser, t.Tools.BrushMode.Value);
@@ -128,8 +126,11 @@ public class ToolbarTests {
         t.Press(9);
         Assert.True(t.Named["slidingMenuGrid"].visible.Value);
         var squares = Toolbar.Children(t.Row[10]);
-        for (int i = 0; i < 4; i++) Toolbar.Press(squares[i]);
-        Assert.Equal(new[] { 1, 1, 1, 1 }, Enumerable.Range(0, 4).Select(i => count["colour" + i]));
+        var slots = t.Tools.ColorPallet.Value;
+        Toolbar.Press(squares[1]);
+        Assert.Equal(slots.Item2, t.Tools.CurrentColor.Value);
+        Toolbar.Press(squares[3]);
+        Assert.Equal(slots.Item4, t.Tools.CurrentColor.Value);
         t.Press(11);
         Assert.True(t.PickerShown);
         t.Picked.contents.Invoke(new Color(255, 1, 2, 3));
@@ -137,6 +138,30 @@ public class ToolbarTests {
         var ink = t.Tools.InkVisible.Value;
         Toolbar.Press(Content.NewImage(t.Named["eyeImage"], null));
         Assert.Equal(!ink, t.Tools.InkVisible.Value);
+    }
+
+    [Fact]
+    public void SizeStepsMoveTheCurrentToolsSizeAndStopAtTheEnds() {
+        var t = new Toolbar();
+        var up = t.App.Press[t.App.Settings.StrokeSizeUpHotkey];
+        t.Tools.PenSize.OnNext(PenSize.Large);
+        up(); up();
+        Assert.Equal(PenSize.VeryLarge, t.Tools.PenSize.Value);
+        for (int i = 0; i < 5; i++) t.Tools.PenSizeDecreaseClick.OnNext(null);
+        Assert.Equal(PenSize.VerySmall, t.Tools.PenSize.Value);
+        t.App.Settings.EachToolHasOwnSize.OnNext(true);
+        t.Tools.HighlighterSize.OnNext(PenSize.Medium);
+        t.Tools.BrushMode.OnNext(BrushMode.Highlighter);
+        up();
+        Assert.Equal(PenSize.Large, t.Tools.HighlighterSize.Value);
+        Assert.Equal(PenSize.VerySmall, t.Tools.PenSize.Value);
+    }
+
+    [Fact]
+    public void AFreeUsersSideMenuOffersUpgradeAndActivate() {
+        var t = new Toolbar();
+        Assert.True(t.Named["menuUpgradeTextBlockParent"].visible.Value);
+        Assert.True(t.Named["menuActivateProTextBlockParent"].visible.Value);
     }
 
     [Fact]

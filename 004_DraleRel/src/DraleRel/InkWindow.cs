@@ -200,7 +200,9 @@ namespace DraleRel
             internal BehaviorSubject<bool> _toolsTrackTheirOwnSize;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal FSharpFunc<Tuple<FSharpOption<Rect>, bool>, Unit> _takeScreenshot;
-            public LoadWindowParams(ViewModel.ToolsViewModel viewModel, ScreenInfo screenInfo, StrokeItem[] initialInkStrokes, TextItem[] initialTextItems, bool debugMode, IObservable<Tuple<StrokeItem[], TextItem[]>> newUndoState, FSharpFunc<UndoState<StrokeItem, TextItem>, Unit> newInkUndoState, BehaviorSubject<bool> mouseWheelChangesSize, FSharpFunc<Unit, Unit> penSizeUp, FSharpFunc<Unit, Unit> penSizeDown, BehaviorSubject<bool> toolsTrackTheirOwnSize, FSharpFunc<Tuple<FSharpOption<Rect>, bool>, Unit> takeScreenshot)
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            internal BehaviorSubject<bool> _showTooltipForCurrentTool;
+            public LoadWindowParams(ViewModel.ToolsViewModel viewModel, ScreenInfo screenInfo, StrokeItem[] initialInkStrokes, TextItem[] initialTextItems, bool debugMode, IObservable<Tuple<StrokeItem[], TextItem[]>> newUndoState, FSharpFunc<UndoState<StrokeItem, TextItem>, Unit> newInkUndoState, BehaviorSubject<bool> mouseWheelChangesSize, FSharpFunc<Unit, Unit> penSizeUp, FSharpFunc<Unit, Unit> penSizeDown, BehaviorSubject<bool> toolsTrackTheirOwnSize, FSharpFunc<Tuple<FSharpOption<Rect>, bool>, Unit> takeScreenshot, BehaviorSubject<bool> showTooltipForCurrentTool)
             {
                 this._viewModel = viewModel;
                 this._screenInfo = screenInfo;
@@ -214,6 +216,7 @@ namespace DraleRel
                 this._penSizeDown = penSizeDown;
                 this._toolsTrackTheirOwnSize = toolsTrackTheirOwnSize;
                 this._takeScreenshot = takeScreenshot;
+                this._showTooltipForCurrentTool = showTooltipForCurrentTool;
             }
             /// <summary>The toolbar's view model: tool, colour, sizes, ink visibility.</summary>
             [CompilationMapping(SourceConstructFlags.Field, 0)]
@@ -245,6 +248,9 @@ namespace DraleRel
             /// <summary>Takes a screenshot of a region (None: the whole screen); the bool asks for the clipboard.</summary>
             [CompilationMapping(SourceConstructFlags.Field, 11)]
             public FSharpFunc<Tuple<FSharpOption<Rect>, bool>, Unit> takeScreenshot => this._takeScreenshot;
+            /// <summary>The setting that shows the notice of the current tool.</summary>
+            [CompilationMapping(SourceConstructFlags.Field, 12)]
+            public BehaviorSubject<bool> showTooltipForCurrentTool => this._showTooltipForCurrentTool;
         }
 
         /// <summary>

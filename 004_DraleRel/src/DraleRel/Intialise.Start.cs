@@ -101,6 +101,27 @@ namespace DraleRel
         }
 
         /// <summary>
+        /// The general settings of the settings window, by their names in SettingsViewModel.
+        /// </summary>
+        private static readonly string[] generalSettings = { "RememberContentWhenClosed", "EachToolHasOwnSize", "StartOnWindowsLogin", "SendCrashDataToTANK", "mouseWheelAdjustPenSize", "checkForUpdates" };
+
+        /// <summary>
+        /// Sets the settings that part chooses back to their values in defaults; the save follows as
+        /// for any change.
+        /// </summary>
+        private static FSharpFunc<Unit, Unit> resetSettings<Key>(SettingsViewModel<Key> settingsViewModel, SettingsViewModel<Key> defaults, Func<PropertyInfo, bool> part)
+        {
+            return FuncConvert.FromFunc<Unit, Unit>(unitVar => {
+                foreach (PropertyInfo property in typeof(SettingsViewModel<Key>).GetProperties().Where(part))
+                {
+                    object value = property.PropertyType.GetProperty("Value").GetValue(property.GetValue(defaults));
+                    property.PropertyType.GetMethod("OnNext").Invoke(property.GetValue(settingsViewModel), new[] { value });
+                }
+                return null;
+            });
+        }
+
+        /// <summary>
         /// The start-up, up to the update check: settings, language, view models, licence, undo
         /// store and ink windows, screenshots, toolbar UI, hotkeys, saving and quitting. Gives the
         /// toolbar's, the settings' and the advertising view models.
@@ -171,7 +192,7 @@ namespace DraleRel
                 new BehaviorSubject<bool>(defaultArg(settings.ellipseToolTipShown, false)),
                 new BehaviorSubject<bool>(defaultArg(settings.rectangleToolTipShown, false)),
                 new BehaviorSubject<bool>(defaultArg(settings.arrowToolTipShown, false)));
-            SettingsViewModel<Key> settingsViewModel = new SettingsViewModel<Key>(
+            SettingsViewModel<Key> settingsViewModelOf(EPSettings<Key> settings) => new SettingsViewModel<Key>(
                 new BehaviorSubject<bool>(settings.rememberContentWhenClosed),
                 new BehaviorSubject<bool>(defaultArg(settings.eachToolTracksItsOwnSize, false)),
                 new BehaviorSubject<bool>(defaultArg(settings.toolbarAlwaysVisibleWhenInkVisible, true)),
@@ -213,6 +234,7 @@ namespace DraleRel
                 new BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>(settings.miniColorPallet2HotKey),
                 new BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>(settings.miniColorPallet3HotKey),
                 new BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>(settings.miniColorPallet4HotKey));
+            SettingsViewModel<Key> settingsViewModel = settingsViewModelOf(settings);
             EpicPenUIViewModel epicPenUIViewModel = new EpicPenUIViewModel();
             BehaviorSubject<LicencingStatus> licencingStatus = new BehaviorSubject<LicencingStatus>(LicencingStatus.NotLicenced);
             int[] version = pars.appVersion.Split('.').Select(int.Parse).ToArray();
@@ -277,11 +299,16 @@ namespace DraleRel
                     new bg(toolbarViewModel.PenSizeDecreaseClick),
                     settingsViewModel.EachToolHasOwnSize,
                     FuncConvert.FromFunc<Tuple<FSharpOption<Rect>, bool>, Unit>(tupledArg =>
-                        takeScreenShotInternal.Invoke(new Tuple<FSharpOption<Rect>, bool, SettingsViewModel<Key>, ToolsViewModel>(tupledArg.Item1, tupledArg.Item2, settingsViewModel, toolbarViewModel))));
+                        takeScreenShotInternal.Invoke(new Tuple<FSharpOption<Rect>, bool, SettingsViewModel<Key>, ToolsViewModel>(tupledArg.Item1, tupledArg.Item2, settingsViewModel, toolbarViewModel))),
+                    settingsViewModel.showTooltipForCurrentTool);
                 inkWindows.Add(pars.createInkWindow.Invoke(loadWindowParams));
                 index = index + 1;
             }
             FSharpRef<FSharpList<InkWindowInfo<StrokeItem, TextItem>>> currentInkWindows = new FSharpRef<FSharpList<InkWindowInfo<StrokeItem, TextItem>>>(ListModule.OfSeq(inkWindows));
+            // A window may report a first state while it is made (the WPF text surface does, with
+            // no strokes): the restored state is the first one that undo keeps.
+            strokeHistory.Value = FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty;
+            strokeHistoryPlusHead.Value = FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty;
             addMapToUndoStack.Invoke(initialState);
 
             // The toolbar UI; it gives the UI scale that the settings keep.
@@ -340,6 +367,18 @@ namespace DraleRel
             setHotKey(true, false, new bc(toolbarViewModel), settingsViewModel.MiniColorPallet2HotKey);
             setHotKey(true, false, new bd(toolbarViewModel), settingsViewModel.MiniColorPallet3HotKey);
             setHotKey(true, false, new be(toolbarViewModel), settingsViewModel.MiniColorPallet4HotKey);
+
+            // The palette squares set the colour of their slot, as their hotkeys do.
+            Core.robustSubscribe(new bb(toolbarViewModel), toolbarViewModel.MiniColorPallet1Clicked);
+            Core.robustSubscribe(new bc(toolbarViewModel), toolbarViewModel.MiniColorPallet2Clicked);
+            Core.robustSubscribe(new bd(toolbarViewModel), toolbarViewModel.MiniColorPallet3Clicked);
+            Core.robustSubscribe(new be(toolbarViewModel), toolbarViewModel.MiniColorPallet4Clicked);
+
+            // The settings window's resets: the hotkeys, or the general settings, back to those of a
+            // first run.
+            SettingsViewModel<Key> defaultSettings = settingsViewModelOf(createDefaultSettings(pars.createDefaultSettingsParams));
+            Core.robustSubscribe(resetSettings(settingsViewModel, defaultSettings, property => property.PropertyType == typeof(BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>)), settingsViewModel.ResetHotkeysClick);
+            Core.robustSubscribe(resetSettings(settingsViewModel, defaultSettings, property => generalSettings.Contains(property.Name)), settingsViewModel.ResetGeneralSettingsClick);
 
             // Saving: every change of a setting, and of the colour.
             ArrayModule.Iterate(new fj<Key>(settingsViewModel, saveSettings), typeof(SettingsViewModel<Key>).GetProperties());
