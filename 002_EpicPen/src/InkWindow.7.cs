@@ -142,6 +142,12 @@ public static partial class InkWindow
         // The shape tools: a drag on the ink draws the line, ellipse, rectangle or arrow into it.
         AddShapesSurface(pars, inkCanvas, addToDispList);
         AttachMouseWheelHandler(pars, inkCanvas);
+        // While a pen, mouse or touch stroke lasts on the ink (touch comes as a stylus), the toolbar
+        // is raised and lets the pointer through (ToolbarState listens to InkWindowPressed).
+        inkCanvas.PreviewMouseDown += (sender, e) => pars.viewModel.InkWindowPressed.OnNext(true);
+        inkCanvas.PreviewStylusDown += (sender, e) => pars.viewModel.InkWindowPressed.OnNext(true);
+        inkCanvas.PreviewMouseUp += (sender, e) => pars.viewModel.InkWindowPressed.OnNext(false);
+        inkCanvas.PreviewStylusUp += (sender, e) => pars.viewModel.InkWindowPressed.OnNext(false);
 
         object inkPresenter = typeof(InkCanvas).GetProperty("InkPresenter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inkCanvas);
         object inkRenderer = typeof(InkPresenter).GetField("_renderer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inkPresenter);

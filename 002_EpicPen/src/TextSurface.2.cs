@@ -71,21 +71,33 @@ public static partial class TextSurface
         TextItem item = (TextItem)textBox.Tag;
         double x = translate.X + textBox.Margin.Left + 3.0;
         double y = translate.Y + textBox.Margin.Top + 1.0;
-        TextBlock text = new TextBlock()
-        {
-            Text = textBox.Text,
-            FontFamily = textBox.FontFamily,
-            FontWeight = textBox.FontWeight,
-            FontSize = textBox.FontSize,
-            Foreground = ColorToBrush(color),
-            UseLayoutRounding = true,
-            Tag = new TextItem(textBox.Text, item.size, new CrossPlatformUI.Point(x, y), UIUtilsCrossPlatform.vmColToAbsCol(color)),
-        };
-        Canvas.SetLeft(text, x);
-        Canvas.SetTop(text, y);
+        TextBlock text = TextBlockOf(new TextItem(textBox.Text, item.size, new CrossPlatformUI.Point(x, y), UIUtilsCrossPlatform.vmColToAbsCol(color)));
+        text.FontSize = textBox.FontSize;
         textCanvas.Children.Add(text);
         textBox.Text = "";
         addNewUndoState.Invoke(TextItems(textCanvas));
+    }
+
+    /// <summary>
+    /// A committed text as textCanvas holds it: a TextBlock of the item's text, in its size and
+    /// colour, where the item stands, tagged with the item. The program rebuilds the texts kept
+    /// between runs with it.
+    /// </summary>
+    internal static TextBlock TextBlockOf(TextItem item)
+    {
+        TextBlock text = new TextBlock()
+        {
+            Text = item.text,
+            FontFamily = new FontFamily("Segoe UI"),
+            FontWeight = FontWeights.SemiBold,
+            FontSize = PenSizeToFontSize(item.size),
+            Foreground = ColorToBrush(UIUtilsCrossPlatform.absColToVMCol(item.color)),
+            UseLayoutRounding = true,
+            Tag = item,
+        };
+        Canvas.SetLeft(text, item.position.X);
+        Canvas.SetTop(text, item.position.Y);
+        return text;
     }
 
     /// <summary>

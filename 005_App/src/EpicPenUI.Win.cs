@@ -245,8 +245,26 @@ public static partial class EpicPenUI
       )
     );
 
-    // Shown only after every subscription is wired, so early tray clicks are not lost.
+    // "Start on Windows login": the program stands in the current user's Run key while the setting
+    // is on, under its own file name.
+    UIUtilsCrossPlatform.robustSubscribe<bool>(
+      FuncConvert.FromAction<bool>(startOnLogin =>
+      {
+        string name = Path.GetFileNameWithoutExtension(Application.ExecutablePath);
+        using (var run = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"))
+        {
+          if (startOnLogin)
+            run.SetValue(name, "\"" + Application.ExecutablePath + "\"");
+          else
+            run.DeleteValue(name, false);
+        }
+      }),
+      pars.settingsViewModel.StartOnWindowsLogin);
+
+    // Shown only after every subscription is wired, so early tray clicks are not lost; then raised
+    // above the ink windows, which are topmost too.
     mainToolbarWindowWPF.Show();
+    win.makeTopMost.OnNext(null);
 
     // The caller receives the toolbar's live UI scale subject.
     return win.uiScale;

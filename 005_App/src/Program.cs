@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Ink;
-using System.Windows.Markup;
 using DraleRel;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
@@ -51,9 +50,10 @@ public static class Program
         return new Intialise.IntialiseEpicPenParams<Keys, Stroke, UIElement>(
             storage, localStorageDir, defaults, "ink.isf", "text.json",
             F<IEnumerable<Stroke>, byte[]>(strokes => { var stream = new MemoryStream(); new StrokeCollection(strokes).Save(stream); return stream.ToArray(); }),
-            F<IEnumerable<UIElement>, byte[]>(texts => System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(texts.Select(XamlWriter.Save).ToArray()))),
+            // A text is kept as the TextItem its TextBlock is tagged with (text, size, position, colour).
+            F<IEnumerable<UIElement>, byte[]>(texts => System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(texts.Select(text => (DraleRel.InkWindow.TextItem)((FrameworkElement)text).Tag).ToArray()))),
             F<byte[], Stroke[]>(bytes => new StrokeCollection(new MemoryStream(bytes)).ToArray()),
-            F<byte[], UIElement[]>(bytes => JsonConvert.DeserializeObject<string[]>(System.Text.Encoding.UTF8.GetString(bytes)).Select(xaml => (UIElement)XamlReader.Parse(xaml)).ToArray()),
+            F<byte[], UIElement[]>(bytes => JsonConvert.DeserializeObject<DraleRel.InkWindow.TextItem[]>(System.Text.Encoding.UTF8.GetString(bytes)).Select(item => (UIElement)TextSurface.TextBlockOf(item)).ToArray()),
             F<HotKey, HotKey>(hotkey => hotkey),
             F<Unit, Tuple<int, int>>(_ => new Tuple<int, int>(SystemInformation.VirtualScreen.Width, SystemInformation.VirtualScreen.Height)),
             F<Unit, FSharpList<DraleRel.InkWindow.ScreenInfo>>(_ => ListModule.OfSeq(Screen.AllScreens.Select(screen =>

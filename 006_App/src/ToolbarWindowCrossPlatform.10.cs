@@ -35,7 +35,10 @@ public static partial class ToolbarWindowCrossPlatform
         BehaviorSubject<bool> isDocked = new BehaviorSubject<bool>(false);
         // The toolbar shows while the view model wants it visible; hidden ink only rolls it up.
         IObservable<bool> isWindowVisible = toolsViewModel.Visible;
-        FSharpFunc<Unit, Unit> makeTopMost = new ActivateToolbarWindow(toolBarWindow);
+        // Raises the toolbar above the topmost ink windows, whatever DelayedShowHandler is handed;
+        // a hidden toolbar stays hidden.
+        FSharpFunc<bool, Unit> raiseToolbar = new DelayedShowHandler(toolBarWindow);
+        FSharpFunc<Unit, Unit> makeTopMost = FuncConvert.FromAction<Unit>(_ => raiseToolbar.Invoke(true));
         FSharpFunc<Unit, Unit> hideToolbar = new DockClickResetHandler(toolsViewModel, Operators.Ref<int>(0));
         FSharpRef<FSharpList<IDisposable>> disposables = Operators.Ref<FSharpList<IDisposable>>(FSharpList<IDisposable>.Empty);
         FSharpFunc<IDisposable, Unit> handleDis = new CollectButtonDisposable(disposables);
