@@ -47,7 +47,9 @@ public static partial class ToolTipSurfaceStandard
     internal static void fadeInAndOut(Window window, Container toolTipContainer, FSharpRef<Guid> fadeOutAnimToken, FSharpRef<bool> fadeInOutAnimInProgress, Unit unitVar0) {
         // Opacity is set to 0 before the fade-in starts, so the 0.5 s animation always begins from
         // fully hidden. This also covers a container left at full opacity by an earlier cycle.
-        toolTipContainer.opacity.OnNext(0.0);
+        if (!fadeInOutAnimInProgress.contents) {
+            toolTipContainer.opacity.OnNext(0.0);
+        }
         // A fresh token is made on every call, whether or not a fade-in starts. The timer below
         // captures it, which makes every earlier timer stale.
         Guid currentToken = Guid.NewGuid();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Threading;
 using DraleRel;
@@ -15,7 +16,7 @@ public class SurfaceTests {
     readonly List<Shot> shots = new List<Shot>();
     readonly Subject<Drag> drag = new Subject<Drag>();
     readonly CrossPlatformUI.Layout capture;
-    readonly CrossPlatformUI.Content notice;
+    readonly CrossPlatformUI.Content shiftHint, notice;
 
     public SurfaceTests() {
         SynchronizationContext.SetSynchronizationContext(null);
@@ -25,7 +26,7 @@ public class SurfaceTests {
         var window = InkWindowStandard.surfaceWindow(w.screenInfo.bounds.x, w.screenInfo.bounds.y, new BehaviorSubject<double>(1.0), "ink");
         window.dispatch.Subscribe(f => f.Invoke(null));
         var surfaces = InkWindowStandard.createSurfaces(pars, window, new BehaviorSubject<Tuple<double, double>>(Tuple.Create(1080.0, 1920.0)), drag, FuncConvert.FromFunc<IDisposable, Unit>(_ => null));
-        (capture, notice) = (surfaces.Item1, surfaces.Item3);
+        (capture, shiftHint, notice) = (surfaces.Item1, surfaces.Item2, surfaces.Item3);
         p.Tools.BrushMode.OnNext(ViewModel.BrushMode.Pencil);
         p.Settings.ScreenshotOfRegion.OnNext(true);
         p.Tools.TakeScreenshotClicked.OnNext(null);
@@ -73,6 +74,17 @@ public class SurfaceTests {
         p.Settings.showTooltipForCurrentTool.OnNext(true);
         p.Tools.BrushMode.OnNext(ViewModel.BrushMode.Pencil);
         Assert.True(shown.Value);
+    }
+
+    [Fact]
+    public void AShapeToolPickedWhileAnotherHintFadesDoesNotHideTheHint() {
+        var hint = CrossPlatformUI.getContentContainer(shiftHint);
+        int hidden = 0, fadeIns = 0;
+        hint.opacity.Skip(1).Subscribe(o => hidden += o == 0.0 ? 1 : 0);
+        hint.animate.Subscribe(_ => fadeIns++);
+        p.Tools.BrushMode.OnNext(ViewModel.BrushMode.Line);
+        p.Tools.BrushMode.OnNext(ViewModel.BrushMode.Ellipse);
+        Assert.Equal((1, 1), (hidden, fadeIns));
     }
 
     [Fact]
