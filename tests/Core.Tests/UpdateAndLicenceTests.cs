@@ -64,6 +64,7 @@ public class UpdateAndLicenceTests {
 
     [Theory]
     [InlineData("2.2.0", "free?x=1&clientVersion=2.1.0")]
+    [InlineData("2.1.0.1", "free?x=1&clientVersion=2.1.0")]
     [InlineData("2.0.9", null)]
     public void AnUpdateResponseNewerThanTheAppGivesTheNotice(string latest, string link) {
         var app = new StartupPlatform(0);

@@ -160,8 +160,7 @@ namespace DraleRel
 
                 // Returns true only when ver1 is strictly greater at the first index where the two
                 // differ. For example, 1.2.10 against 1.2.9 gives true, and 1.2.0 against 1.2.0
-                // reaches the end of ver1 and gives false. Only ver1's length is checked, so ver2
-                // must be at least as long.
+                // reaches the end of ver1 and gives false. Parts missing from ver2 count as zero.
                 bool intArrayCompare(int[] ver1, int[] ver2, int index)
                 {
                     while (true)
@@ -170,11 +169,12 @@ namespace DraleRel
                         {
                             return false;
                         }
-                        if (ver1[index] > ver2[index])
+                        var part2 = index < ver2.Length ? ver2[index] : 0;
+                        if (ver1[index] > part2)
                         {
                             return true;
                         }
-                        if (ver1[index] < ver2[index])
+                        if (ver1[index] < part2)
                         {
                             return false;
                         }
