@@ -40,6 +40,7 @@ public static partial class CrossPlatformUIToWPF
             // least once. After that, a change in any of them re-runs it.
             IObservable<Tuple<double, Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>>>> source3 = ObservableModule.combineLatest(this.win.uiScale, source2);
             IDisposable dispose = UIUtilsCrossPlatform.subscribeOnThread(placementUpdater, source3);
+            this.dispList.contents = FSharpList<IDisposable>.Cons(dispose, this.dispList.contents);
             // This is queued rather than run inline, so the opacity reset happens after this
             // Loaded handler and the subscriptions above are in place.
             System.Windows.Threading.DispatcherOperation dispatcherOperation = this.window.Dispatcher.InvokeAsync(new Action(new OpacityResetter(this.window).Invoke));
