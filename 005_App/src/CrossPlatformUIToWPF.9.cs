@@ -102,6 +102,7 @@ public static partial class CrossPlatformUIToWPF
                 BitmapCache bitmapCache2 = new BitmapCache();
                 var uiScale = win.Value.uiScale;
                 IDisposable item = UIUtilsCrossPlatform.robustSubscribe(new RenderScaleSetter(bitmapCache2), uiScale);
+                dispList.contents = FSharpList<IDisposable>.Cons(item, dispList.contents);
 
                 @object.CacheMode = (BitmapCache)bitmapCache2;
             }
@@ -139,6 +140,8 @@ public static partial class CrossPlatformUIToWPF
             // Opacity has no DistinctUntilChanged, so every emission is applied, including
             // repeats.
             var item5 = UIUtilsCrossPlatform.robustSubscribe(new OpacitySetter(grid), abs.opacity);
+
+            dispList.contents = FSharpList<IDisposable>.Cons(item5, dispList.contents);
 
             var item6 = UIUtilsCrossPlatform.robustSubscribe(new BackgroundUpdater(optionToNullable, grid), Observable.DistinctUntilChanged(abs.background));
 
