@@ -17,7 +17,7 @@ using static CrossPlatformUI;
 using static UIUtilsCrossPlatform;
 
 [CompilationMapping(SourceConstructFlags.Module)]
-public static class EpicPenUIImplementationUtils
+public static partial class EpicPenUIImplementationUtils
 {
     /// <summary>
     /// A previous child still present in children is kept. Otherwise its native control is removed
