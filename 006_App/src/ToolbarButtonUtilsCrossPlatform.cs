@@ -47,8 +47,8 @@ public static partial class ToolbarButtonUtilsCrossPlatform
   }
   public static CrossPlatformUI.Content createNormalButtonUI<a>(System.IObservable<double> offset, System.Reactive.Subjects.SubjectBase<MenuButtons> buttonHovered, System.Reactive.Subjects.SubjectBase<MenuButtons> buttonPressed, bool may2019Update, FSharpFunc<IDisposable, Unit> handleDis, System.IObservable<a>  useHighRes, Button normalButton)
   {    FSharpOption<System.Reactive.Subjects.BehaviorSubject<bool>> disposableSpotForColorChange = new FSharpOption<System.Reactive.Subjects.BehaviorSubject<bool>>(new System.Reactive.Subjects.BehaviorSubject<bool>(false));
-    // A button with no Enabled stream is treated as disabled.
-    System.IObservable<bool> enabled = normalButton.Enabled != null ? normalButton.Enabled.Value : new System.Reactive.Subjects.BehaviorSubject<bool>(false);
+    // A button with no Enabled stream is treated as enabled.
+    System.IObservable<bool> enabled = normalButton.Enabled != null ? normalButton.Enabled.Value : new System.Reactive.Subjects.BehaviorSubject<bool>(true);
     Tuple<CrossPlatformUI.Container, System.Reactive.Subjects.BehaviorSubject<CrossPlatformUI.Content[]>> tuple_12860_;
     {
 	CrossPlatformUI.Container container = CrossPlatformUI.createNewContainer();
@@ -101,9 +101,9 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 	// Every subscription goes to handleDis, which decides when it is disposed.
 	handleDis.Invoke(System.ObservableExtensions.Subscribe<CrossPlatformUI.MouseArgs>((System.IObservable<CrossPlatformUI.MouseArgs>)container_3_.mouseUp, new System.Action<CrossPlatformUI.MouseArgs>(new ClickActionInvoker(doThisFunction).Invoke)));
     }
-    // Two separate handlers are attached to mouseDown.
+    // The pressed state is set on mouseDown and cleared on mouseUp.
     handleDis.Invoke(System.ObservableExtensions.Subscribe<CrossPlatformUI.MouseArgs>((System.IObservable<CrossPlatformUI.MouseArgs>)container_3_.mouseDown, new System.Action<CrossPlatformUI.MouseArgs>(new PressedStateHandler(buttonPressed, normalButton).Invoke)));
-    handleDis.Invoke(System.ObservableExtensions.Subscribe<CrossPlatformUI.MouseArgs>((System.IObservable<CrossPlatformUI.MouseArgs>)container_3_.mouseDown, new System.Action<CrossPlatformUI.MouseArgs>(new PressedStateClearer(buttonPressed, normalButton).Invoke)));
+    handleDis.Invoke(System.ObservableExtensions.Subscribe<CrossPlatformUI.MouseArgs>((System.IObservable<CrossPlatformUI.MouseArgs>)container_3_.mouseUp, new System.Action<CrossPlatformUI.MouseArgs>(new PressedStateClearer(buttonPressed, normalButton).Invoke)));
     handleDis.Invoke(System.ObservableExtensions.Subscribe<CrossPlatformUI.MouseArgs>((System.IObservable<CrossPlatformUI.MouseArgs>)container_3_.mouseEnter, new System.Action<CrossPlatformUI.MouseArgs>(new HoverStateHandler(buttonHovered, normalButton).Invoke)));
     return CrossPlatformUI.Content.NewGrid(container_3_, bs_4_);
   }
