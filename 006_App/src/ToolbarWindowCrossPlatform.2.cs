@@ -181,12 +181,12 @@ public static partial class ToolbarWindowCrossPlatform
             // tools hidden gives -300. The range is -360 to -210.
             double hiddenOffset = g + (!toolsViewModel.HideProTools.Value ? -330.0 - proToolsHeight : -300.0);
 
-            // When becoming visible, the toolbar slides from the hidden offset down to its margin.
-            // When hiding, it slides from 0 to the hidden offset plus the margin.
+            // When becoming visible, the toolbar slides from the hidden offset plus the margin down
+            // to its margin. When hiding, it slides from its margin to the hidden offset plus the margin.
             var t = new AnimationStep(
                 getGridContainer.Invoke("translatingGrid1"),
                 AnimationType.Top,
-                FSharpOption<double>.Some(visible ? hiddenOffset : 0.0),
+                FSharpOption<double>.Some((visible ? hiddenOffset : 0.0) + topMarginOriginal),
                 (visible ? 0.0 : hiddenOffset) + topMarginOriginal,
                 null,
                 TimeSpan.FromMilliseconds(animationDurationLong),

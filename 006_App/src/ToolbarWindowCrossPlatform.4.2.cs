@@ -102,9 +102,9 @@ public static partial class ToolbarWindowCrossPlatform {
       // Final slide offset. For example, adl false with all rows enabled gives -360, and adl true
       // with all rows disabled gives -300 + 90 = -210.
       reminder = topMarginR1 + topMarginR3R2R1;
-      // Showing animates from the offset to topMarginOriginal. Hiding animates from 0 to the
-      // offset plus topMarginOriginal, so the grid moves up by the offset.
-      var setVal = new Tuple<CrossPlatformUI.Container, CrossPlatformUI.AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, CrossPlatformUI.AnimationEase>(this.getContainer.Invoke("translatingGrid1"), (CrossPlatformUI.AnimationType.Top), FSharpOption<double>.Some(visible ? (reminder) : (0.0)), (visible ? (0.0) : (reminder)) + this.topMarginOriginal, null, TimeSpan.FromMilliseconds(200.0), UIUtilsCrossPlatform.animationEase);
+      // Showing animates from the offset plus topMarginOriginal to topMarginOriginal. Hiding animates
+      // from topMarginOriginal to the offset plus topMarginOriginal, so the grid moves up by the offset.
+      var setVal = new Tuple<CrossPlatformUI.Container, CrossPlatformUI.AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, CrossPlatformUI.AnimationEase>(this.getContainer.Invoke("translatingGrid1"), (CrossPlatformUI.AnimationType.Top), FSharpOption<double>.Some((visible ? (reminder) : (0.0)) + this.topMarginOriginal), (visible ? (0.0) : (reminder)) + this.topMarginOriginal, null, TimeSpan.FromMilliseconds(200.0), UIUtilsCrossPlatform.animationEase);
       // Only a docked toolbar moves its clip grid, by 480 - 120 = 360 over 200 ms. Undocked, both
       // ends and the duration are 0, so nothing visibly moves.
       var setVal1 = new Tuple<CrossPlatformUI.Container, CrossPlatformUI.AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, CrossPlatformUI.AnimationEase>(this.getContainer.Invoke("toolbarVerticleClipTranslationGrid"), (CrossPlatformUI.AnimationType.Top), FSharpOption<double>.Some(visible ? (this.isDocked.Value ? ((480.0) - 120.0) : (0.0)) : (0.0)), (visible ? (0.0) : (this.isDocked.Value ? ((480.0) - 120.0) : (0.0))), null, TimeSpan.FromMilliseconds(this.isDocked.Value ? (200.0) : (0.0)), UIUtilsCrossPlatform.animationEase);

@@ -158,6 +158,17 @@ public class ToolbarTests {
     }
 
     [Fact]
+    public void HidingTheInkSlidesTheToolbarAndItsShadowFromWhereTheyRest() {
+        var t = new Toolbar();
+        var grids = new[] { t.Named["translatingGrid1"], t.Named["translatingShawdowGrid"] };
+        t.Tools.InkVisible.OnNext(true);
+        var starts = new List<Tuple<Container, double>>();
+        grids[0].animate.Subscribe(steps => starts.AddRange(steps.Where(s => grids.Contains(s.Item1)).Select(s => Tuple.Create(s.Item1, s.Item3.Value))));
+        t.Tools.InkVisible.OnNext(false);
+        Assert.Equal(grids.Select(g => Tuple.Create(g, g.margin.Value.Item2)), starts);
+    }
+
+    [Fact]
     public void AFreeUsersSideMenuOffersUpgradeAndActivate() {
         var t = new Toolbar();
         Assert.True(t.Named["menuUpgradeTextBlockParent"].visible.Value);
