@@ -4,7 +4,7 @@ using Microsoft.FSharp.Core;
 
 /// <summary>
 /// The colour picker as the toolbar sees it: the parameters it is built from and the controller
-/// it hands back. The picker itself is built by the platform side (005 ColorPickerControl).
+/// it hands back. The picker itself is built by the platform side (Win ColorPickerControl).
 /// </summary>
 public static class ColorPickerControlCommon
 {

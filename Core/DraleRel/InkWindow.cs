@@ -8,7 +8,7 @@ namespace DraleRel
 {
     /// <summary>
     /// The F# module DraleRel.InkWindow: what the start-up and the ink windows of every platform
-    /// share. (Not the WPF window class InkWindow of 002.)
+    /// share. (Not the WPF window class InkWindow in Win.)
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Module)]
     public static partial class InkWindow

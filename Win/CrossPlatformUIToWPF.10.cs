@@ -8,7 +8,7 @@ using Microsoft.FSharp.Core;
 
 /// <summary>
 /// The toolbar window module's RECT, as WM_DPICHANGED passes it in lParam (left, top, right,
-/// bottom). InkWindow._RECT (002) is the ink window's copy of the same struct.
+/// bottom). InkWindow._RECT (Win) is the ink window's copy of the same struct.
 /// </summary>
 public static class ToolbarWindow
 {

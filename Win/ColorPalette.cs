@@ -2,7 +2,7 @@ using System.Drawing;
 
 /// <summary>
 /// The palette that UIUtilsWPF.UIColors names, as System.Drawing colours. The values and their
-/// order are those of App.AboutDialogs.ThemeResources (006), where Cyan is LightBlueColor, Gray is
+/// order are those of App.AboutDialogs.ThemeResources (Core), where Cyan is LightBlueColor, Gray is
 /// LightGrayColor and PaleGray is LightSystemGrayColor.
 /// </summary>
 internal static class ColorPalette
