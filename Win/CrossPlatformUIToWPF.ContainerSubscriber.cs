@@ -44,17 +44,17 @@ public static partial class CrossPlatformUIToWPF
             // "BitmapCache" never matches.
             while (true)
             {
-                bool flag13;
+                bool keepScanning;
                 if (bitmapCache)
                 {
-                    flag13 = false;
+                    keepScanning = false;
                 }
                 else
                 {
-                    flag13 = index < tags.Length;
+                    keepScanning = index < tags.Length;
                 }
 
-                if (!flag13)
+                if (!keepScanning)
                 {
                     break;
                 }
@@ -75,17 +75,17 @@ public static partial class CrossPlatformUIToWPF
             index = 0;
             while (true)
             {
-                bool flag9;
+                bool keepScanning;
                 if (shadow)
                 {
-                    flag9 = false;
+                    keepScanning = false;
                 }
                 else
                 {
-                    flag9 = index < tags.Length;
+                    keepScanning = index < tags.Length;
                 }
 
-                if (!flag9)
+                if (!keepScanning)
                 {
                     break;
                 }
@@ -99,12 +99,12 @@ public static partial class CrossPlatformUIToWPF
             if (bitmapCache)
             {
                 FrameworkElement @object = grid;
-                BitmapCache bitmapCache2 = new BitmapCache();
+                BitmapCache cache = new BitmapCache();
                 var uiScale = win.Value.uiScale;
-                IDisposable item = UIUtilsCrossPlatform.robustSubscribe(new RenderScaleSetter(bitmapCache2), uiScale);
-                dispList.contents = FSharpList<IDisposable>.Cons(item, dispList.contents);
+                IDisposable renderScaleSubscription = UIUtilsCrossPlatform.robustSubscribe(new RenderScaleSetter(cache), uiScale);
+                dispList.contents = FSharpList<IDisposable>.Cons(renderScaleSubscription, dispList.contents);
 
-                @object.CacheMode = (BitmapCache)bitmapCache2;
+                @object.CacheMode = (BitmapCache)cache;
             }
 
             // A depth of 0 centres the shadow under the element, so it spreads evenly on all sides
@@ -127,68 +127,68 @@ public static partial class CrossPlatformUIToWPF
 
             // DistinctUntilChanged drops repeated equal widths, so the element is only re-measured
             // when the value actually changes.
-            var item3 = UIUtilsCrossPlatform.robustSubscribe(new WidthSetter(grid), Observable.DistinctUntilChanged(abs.width));
+            var widthSubscription = UIUtilsCrossPlatform.robustSubscribe(new WidthSetter(grid), Observable.DistinctUntilChanged(abs.width));
 
             // Keeping the subscription in dispList lets disposing that list detach the element
             // from the model.
-            dispList.contents = FSharpList<IDisposable>.Cons(item3, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(widthSubscription, dispList.contents);
 
-            var item4 = UIUtilsCrossPlatform.robustSubscribe(new HeightSetter(grid), Observable.DistinctUntilChanged(abs.height));
+            var heightSubscription = UIUtilsCrossPlatform.robustSubscribe(new HeightSetter(grid), Observable.DistinctUntilChanged(abs.height));
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item4, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(heightSubscription, dispList.contents);
 
             // Opacity has no DistinctUntilChanged, so every emission is applied, including
             // repeats.
-            var item5 = UIUtilsCrossPlatform.robustSubscribe(new OpacitySetter(grid), abs.opacity);
+            var opacitySubscription = UIUtilsCrossPlatform.robustSubscribe(new OpacitySetter(grid), abs.opacity);
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item5, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(opacitySubscription, dispList.contents);
 
-            var item6 = UIUtilsCrossPlatform.robustSubscribe(new BackgroundUpdater(optionToNullable, grid), Observable.DistinctUntilChanged(abs.background));
+            var backgroundSubscription = UIUtilsCrossPlatform.robustSubscribe(new BackgroundUpdater(optionToNullable, grid), Observable.DistinctUntilChanged(abs.background));
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item6, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(backgroundSubscription, dispList.contents);
 
-            var item7 = UIUtilsCrossPlatform.robustSubscribe(new ToolTipSetter(grid), tooltip);
+            var toolTipSubscription = UIUtilsCrossPlatform.robustSubscribe(new ToolTipSetter(grid), tooltip);
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item7, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(toolTipSubscription, dispList.contents);
 
-            var item8 = UIUtilsCrossPlatform.robustSubscribe(new HorizontalAlignmentSetter(grid),
+            var horizontalAlignmentSubscription = UIUtilsCrossPlatform.robustSubscribe(new HorizontalAlignmentSetter(grid),
                 Observable.DistinctUntilChanged(abs.horozontalAlignment));
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item8, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(horizontalAlignmentSubscription, dispList.contents);
 
-            var item9 = UIUtilsCrossPlatform.robustSubscribe(new VerticalAlignmentSetter(grid),
+            var verticalAlignmentSubscription = UIUtilsCrossPlatform.robustSubscribe(new VerticalAlignmentSetter(grid),
                 Observable.DistinctUntilChanged(abs.verticalAlignment));
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item9, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(verticalAlignmentSubscription, dispList.contents);
 
-            var item10 = UIUtilsCrossPlatform.robustSubscribe(new MarginSetter(grid),
+            var marginSubscription = UIUtilsCrossPlatform.robustSubscribe(new MarginSetter(grid),
                 Observable.DistinctUntilChanged(abs.margin));
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item10, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(marginSubscription, dispList.contents);
 
-            var item11 = UIUtilsCrossPlatform.robustSubscribe(new CursorSetter(grid),
+            var cursorSubscription = UIUtilsCrossPlatform.robustSubscribe(new CursorSetter(grid),
                 Observable.DistinctUntilChanged(abs.cursor));
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item11, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(cursorSubscription, dispList.contents);
 
-            var item12 = UIUtilsCrossPlatform.robustSubscribe(new VisibilitySetter(grid),
+            var visibleSubscription = UIUtilsCrossPlatform.robustSubscribe(new VisibilitySetter(grid),
                 Observable.DistinctUntilChanged(abs.visible));
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item12, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(visibleSubscription, dispList.contents);
 
-            var item13 = UIUtilsCrossPlatform.robustSubscribe(new ClipToBoundsSetter(grid),
+            var clipToBoundsSubscription = UIUtilsCrossPlatform.robustSubscribe(new ClipToBoundsSetter(grid),
                 Observable.DistinctUntilChanged(abs.clipToBounds));
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item13, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(clipToBoundsSubscription, dispList.contents);
 
-            var item14 = UIUtilsCrossPlatform.robustSubscribe(new HitTestVisibleSetter(grid),
+            var hitTestVisibleSubscription = UIUtilsCrossPlatform.robustSubscribe(new HitTestVisibleSetter(grid),
                 Observable.DistinctUntilChanged(abs.hitTestVisible));
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item14, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(hitTestVisibleSubscription, dispList.contents);
 
             // CreateEvent turns the add/remove pair into an observable. Disposing the subscription
             // calls the remover, which unhooks the handler from the grid.
-            var item15 = ObservableExtensions.Subscribe<SizeChangedEventArgs>(
+            var sizeChangedSubscription = ObservableExtensions.Subscribe<SizeChangedEventArgs>(
                 RuntimeHelpers.CreateEvent<SizeChangedEventHandler, SizeChangedEventArgs>(
                     new SizeChangedAdder(grid),
                     new SizeChangedRemover(grid),
@@ -197,9 +197,9 @@ public static partial class CrossPlatformUIToWPF
                 new Action<SizeChangedEventArgs>(new ActualWidthPublisher(abs, grid).Invoke)
             );
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item15, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(sizeChangedSubscription, dispList.contents);
 
-            var item16 = ObservableExtensions.Subscribe<MouseButtonEventArgs>(
+            var mouseDownSubscription = ObservableExtensions.Subscribe<MouseButtonEventArgs>(
                 RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>(
                     new MouseDownAdder(grid),
                     new MouseDownRemover(grid),
@@ -208,9 +208,9 @@ public static partial class CrossPlatformUIToWPF
                 new Action<MouseButtonEventArgs>(new MouseDownHandler(abs).Invoke)
             );
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item16, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(mouseDownSubscription, dispList.contents);
 
-            var item17 = ObservableExtensions.Subscribe<MouseButtonEventArgs>(
+            var mouseUpSubscription = ObservableExtensions.Subscribe<MouseButtonEventArgs>(
                 RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>(
                     new MouseUpAdder(grid),
                     new MouseUpDetacher(grid),
@@ -219,9 +219,9 @@ public static partial class CrossPlatformUIToWPF
                 new Action<MouseButtonEventArgs>(new MouseUpHandler(abs).Invoke)
             );
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item17, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(mouseUpSubscription, dispList.contents);
 
-            var item18 = ObservableExtensions.Subscribe<MouseEventArgs>(
+            var mouseEnterSubscription = ObservableExtensions.Subscribe<MouseEventArgs>(
                 RuntimeHelpers.CreateEvent<MouseEventHandler, MouseEventArgs>(
                     new MouseEnterAttacher(grid),
                     new MouseEnterDetacher(grid),
@@ -230,9 +230,9 @@ public static partial class CrossPlatformUIToWPF
                 new Action<MouseEventArgs>(new MouseEnterPublisher(abs).Invoke)
             );
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item18, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(mouseEnterSubscription, dispList.contents);
 
-            var item19 = ObservableExtensions.Subscribe<MouseEventArgs>(
+            var mouseLeaveSubscription = ObservableExtensions.Subscribe<MouseEventArgs>(
                 RuntimeHelpers.CreateEvent<MouseEventHandler, MouseEventArgs>(
                     new MouseLeaveAttacher(grid),
                     new MouseLeaveDetacher(grid),
@@ -241,9 +241,9 @@ public static partial class CrossPlatformUIToWPF
                 new Action<MouseEventArgs>(new MouseLeavePublisher(abs).Invoke)
             );
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item19, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(mouseLeaveSubscription, dispList.contents);
 
-            var item20 = ObservableExtensions.Subscribe<StylusDownEventArgs>(
+            var stylusDownSubscription = ObservableExtensions.Subscribe<StylusDownEventArgs>(
                 RuntimeHelpers.CreateEvent<StylusDownEventHandler, StylusDownEventArgs>(
                     new StylusDownAdder(grid),
                     new StylusDownDetacher(grid),
@@ -252,9 +252,9 @@ public static partial class CrossPlatformUIToWPF
                 new Action<StylusDownEventArgs>(new StylusDownHandler(abs).Invoke)
             );
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item20, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(stylusDownSubscription, dispList.contents);
 
-            var item21 = ObservableExtensions.Subscribe<StylusEventArgs>(
+            var stylusUpSubscription = ObservableExtensions.Subscribe<StylusEventArgs>(
                 RuntimeHelpers.CreateEvent<StylusEventHandler, StylusEventArgs>(
                     new StylusAdder(grid),
                     new StylusRemover(grid),
@@ -263,9 +263,9 @@ public static partial class CrossPlatformUIToWPF
                 new Action<StylusEventArgs>(new StylusHandler(abs).Invoke)
             );
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item21, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(stylusUpSubscription, dispList.contents);
 
-            var item22 = ObservableExtensions.Subscribe<MouseWheelEventArgs>(
+            var mouseWheelSubscription = ObservableExtensions.Subscribe<MouseWheelEventArgs>(
                 RuntimeHelpers.CreateEvent<MouseWheelEventHandler, MouseWheelEventArgs>(
                     new MouseWheelAdder(grid),
                     new MouseWheelDetacher(grid),
@@ -274,9 +274,9 @@ public static partial class CrossPlatformUIToWPF
                 new Action<MouseWheelEventArgs>(new MouseWheelHandler(abs).Invoke)
             );
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item22, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(mouseWheelSubscription, dispList.contents);
 
-            var item23 = ObservableExtensions.Subscribe<RoutedEventArgs>(
+            var loadedSubscription = ObservableExtensions.Subscribe<RoutedEventArgs>(
                 RuntimeHelpers.CreateEvent<RoutedEventHandler, RoutedEventArgs>(
                     new LoadedAttacher2(grid),
                     new LoadedHandlerRemover(grid),
@@ -285,13 +285,13 @@ public static partial class CrossPlatformUIToWPF
                 new Action<RoutedEventArgs>(new LoadedSignalForwarder(abs).Invoke)
             );
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item23, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(loadedSubscription, dispList.contents);
             // Animation requests from the model are handled as they arrive for as long as this
             // subscription lives.
-            var item24 =
+            var animateSubscription =
                 UIUtilsCrossPlatform.robustSubscribe(new AnimationQueueHandler(), abs.animate);
 
-            dispList.contents = FSharpList<IDisposable>.Cons(item24, dispList.contents);
+            dispList.contents = FSharpList<IDisposable>.Cons(animateSubscription, dispList.contents);
 
             // Null is the F# unit value.
             return null;
@@ -315,18 +315,18 @@ public static partial class CrossPlatformUIToWPF
         /// (1920-300-867)/1.5 = 502, top 200/1.5 = 133 and bottom (1040-200-567)/1.5 = 182. A scale
         /// of 0 makes the divisor infinite, and converting that to int gives an unspecified value.
         /// </summary>
-        public override Tuple<int, int, int, int> Invoke(Tuple<double, Tuple<Rectangle, Rectangle>> tupledArg)
+        public override Tuple<int, int, int, int> Invoke(Tuple<double, Tuple<Rectangle, Rectangle>> scaleAndBounds)
         {
-            double item = tupledArg.Item1;
-            Tuple<Rectangle, Rectangle> tuple = tupledArg.Item2;
-            Rectangle item2 = tuple.Item1;
-            Rectangle item3 = tuple.Item2;
+            double scale = scaleAndBounds.Item1;
+            Tuple<Rectangle, Rectangle> bounds = scaleAndBounds.Item2;
+            Rectangle workArea = bounds.Item1;
+            Rectangle windowRect = bounds.Item2;
 
             return new Tuple<int, int, int, int>(
-                (int)(1.0 / item * (item3.Left - item2.Left + (int)(540.0 * item))), 
-                (int)(1.0 / item * (item2.Right - item3.Left - (int)(578.0 * item))),
-                (int)(1.0 / item * (item3.Top - item2.Top + (int)(0.0 * item))),
-                (int)(1.0 / item * (item2.Bottom - item3.Top - (int)(378.0 * item))));
+                (int)(1.0 / scale * (windowRect.Left - workArea.Left + (int)(540.0 * scale))), 
+                (int)(1.0 / scale * (workArea.Right - windowRect.Left - (int)(578.0 * scale))),
+                (int)(1.0 / scale * (windowRect.Top - workArea.Top + (int)(0.0 * scale))),
+                (int)(1.0 / scale * (workArea.Bottom - windowRect.Top - (int)(378.0 * scale))));
         }
     }
 
@@ -344,7 +344,7 @@ public static partial class CrossPlatformUIToWPF
         /// <summary>
         /// Returns the desktop work area and the window's screen rectangle, in that order.
         /// </summary>
-        public override Tuple<Rectangle, Rectangle> Invoke(Unit _arg5)
+        public override Tuple<Rectangle, Rectangle> Invoke(Unit unitVar)
         {
             Window hostWindow = Window.GetWindow((FrameworkElement)window.Content);
             // PointToScreen throws when the window has no presentation source, for example before
@@ -380,7 +380,7 @@ public static partial class CrossPlatformUIToWPF
         /// <summary>
         /// Event arguments are ignored; only the fact that the event fired matters.
         /// </summary>
-        public override Unit Invoke(EventArgs _arg1)
+        public override Unit Invoke(EventArgs args)
         {
             return null;
         }
@@ -445,9 +445,9 @@ public static partial class CrossPlatformUIToWPF
         /// Adapts the curried F# callback (sender, then args) to the EventHandler signature.
         /// InvokeFast passes both arguments at once rather than building a partial application.
         /// </summary>
-        internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+        internal void Invoke(object sender, EventArgs args)
         {
-            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, sender, args);
         }
     }
 }
