@@ -106,15 +106,15 @@ public static partial class CrossPlatformUIToWPF
         /// scale is set back to 1, then the renderer, world transform and window settings are
         /// told. Runs from SourceInitialized, when the presentation source exists.
         /// </summary>
-        public override Unit Invoke(EventArgs _arg1)
+        public override Unit Invoke(EventArgs args)
         {
-            var c = PresentationSource.FromVisual(window).CompositionTarget;
-            var mgr = currentDPIScale.GetValue(c);
+            var compositionTarget = PresentationSource.FromVisual(window).CompositionTarget;
+            var mgr = currentDPIScale.GetValue(compositionTarget);
             var dpiScaleField = mgr.GetType().GetField("dpiScale", BindingFlags.NonPublic | BindingFlags.Instance);
             dpiScaleField.SetValue(mgr, new DpiScale(1, 1));
-            NotifyRendererOfDpiChange.Invoke(c, new object[] { true });
-            UpdateWorldTransform.Invoke(c, new object[] { mgr });
-            UpdateWindowSettings.Invoke(c, new object[] { });
+            NotifyRendererOfDpiChange.Invoke(compositionTarget, new object[] { true });
+            UpdateWorldTransform.Invoke(compositionTarget, new object[] { mgr });
+            UpdateWindowSettings.Invoke(compositionTarget, new object[] { });
             return (Unit) null;
         }
     }
@@ -137,10 +137,10 @@ public static partial class CrossPlatformUIToWPF
         /// The new scale goes into the shared cell and the scale subject. The suggested rectangle
         /// is dropped: the toolbar places itself from its screen-edge distances.
         /// </summary>
-        public override Unit Invoke(Tuple<double, FSharpOption<ToolbarWindow._RECT>> tupledArg)
+        public override Unit Invoke(Tuple<double, FSharpOption<ToolbarWindow._RECT>> dpiChange)
         {
-            dpiScale.contents = tupledArg.Item1;
-            uiScale.OnNext(tupledArg.Item1);
+            dpiScale.contents = dpiChange.Item1;
+            uiScale.OnNext(dpiChange.Item1);
             return (Unit) null;
         }
     }
@@ -204,7 +204,7 @@ public static partial class CrossPlatformUIToWPF
             this.windowChanges = windowChanges;
         }
 
-        public override Unit Invoke(EventArgs _arg1)
+        public override Unit Invoke(EventArgs args)
         {
             HwndSource.FromHwnd(new WindowInteropHelper(window).Handle).AddHook(new HwndSourceHook(Hook));
             return (Unit) null;
@@ -291,7 +291,7 @@ public static partial class CrossPlatformUIToWPF
         /// starts the scale from it. Where GetDpiForMonitor is missing, the screen's device caps
         /// (LOGPIXELSX) are read instead.
         /// </summary>
-        public override Unit Invoke(RoutedEventArgs _arg1)
+        public override Unit Invoke(RoutedEventArgs args)
         {
             IntPtr monitor = MonitorFromWindow(new WindowInteropHelper(window).Handle, 2U);
             uint dpiX = 0U;

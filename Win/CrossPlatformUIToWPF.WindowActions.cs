@@ -17,30 +17,30 @@ public static partial class CrossPlatformUIToWPF
     {
         public override Unit Invoke(RoutedEventArgs args)
         {
-            IObservable<Tuple<int, int, int, int>> source = CrossPlatformUIToWPF.CreateToolbarBoundsStream(this.uiScale, this.window);
-            IDisposable item1 = UIUtilsCrossPlatform.robustSubscribe(new BoundsSubjectPusher(this.win.screenEdgeDist), source);
+            IObservable<Tuple<int, int, int, int>> toolbarBounds = CrossPlatformUIToWPF.CreateToolbarBoundsStream(this.uiScale, this.window);
+            IDisposable boundsSubscription = UIUtilsCrossPlatform.robustSubscribe(new BoundsSubjectPusher(this.win.screenEdgeDist), toolbarBounds);
             // The subscription is prepended to the shared list, so disposing that list ends it
             // along with the other window subscriptions.
-            this.dispList.contents = FSharpList<IDisposable>.Cons(item1, this.dispList.contents);
+            this.dispList.contents = FSharpList<IDisposable>.Cons(boundsSubscription, this.dispList.contents);
             // Each bounds tuple is reduced to an optional set of four flags. The stream below
             // reacts to these flags and not to every position change.
-            IObservable<FSharpOption<Tuple<bool, bool, bool, bool>>> source1 = ObservableModule.map(new OutOfRangeChecker(), source);
+            IObservable<FSharpOption<Tuple<bool, bool, bool, bool>>> outOfRangeFlags = ObservableModule.map(new OutOfRangeChecker(), toolbarBounds);
             // The cast throws InvalidCastException if the content is not a Grid.
             // ContentSwapSubscriber can replace the content at any time.
-            Grid content = (Grid) this.window.Content;
-            // The same ref cell is handed to the placement updater, so its dragging state persists
-            // across emissions.
-            FSharpRef<bool> dragging = new FSharpRef<bool>(false);
-            ToolbarPlacementUpdater placementUpdater = new ToolbarPlacementUpdater(this.window, content, dragging);
+            Grid rootGrid = (Grid) this.window.Content;
+            // The same ref cell is handed to the placement updater, so its out-of-range state
+            // persists across emissions.
+            FSharpRef<bool> isToolbarOutOfRange = new FSharpRef<bool>(false);
+            ToolbarPlacementUpdater placementUpdater = new ToolbarPlacementUpdater(this.window, rootGrid, isToolbarOutOfRange);
             // DistinctUntilChanged passes a value on only when the option or its flags differ, and
             // tuples and options compare by value. combineLatest emits nothing until both the safe
             // region and the flags have produced a value.
-            IObservable<Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>>> source2 = ObservableModule.combineLatest(this.win.safeRegion, System.Reactive.Linq.Observable.DistinctUntilChanged(source1));
+            IObservable<Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>>> regionAndFlags = ObservableModule.combineLatest(this.win.safeRegion, System.Reactive.Linq.Observable.DistinctUntilChanged(outOfRangeFlags));
             // Placement waits until uiScale, the safe region and the flags have each emitted at
             // least once. After that, a change in any of them re-runs it.
-            IObservable<Tuple<double, Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>>>> source3 = ObservableModule.combineLatest(this.win.uiScale, source2);
-            IDisposable dispose = UIUtilsCrossPlatform.subscribeOnThread(placementUpdater, source3);
-            this.dispList.contents = FSharpList<IDisposable>.Cons(dispose, this.dispList.contents);
+            IObservable<Tuple<double, Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>>>> placementInputs = ObservableModule.combineLatest(this.win.uiScale, regionAndFlags);
+            IDisposable placementSubscription = UIUtilsCrossPlatform.subscribeOnThread(placementUpdater, placementInputs);
+            this.dispList.contents = FSharpList<IDisposable>.Cons(placementSubscription, this.dispList.contents);
             // This is queued rather than run inline, so the opacity reset happens after this
             // Loaded handler and the subscriptions above are in place.
             System.Windows.Threading.DispatcherOperation dispatcherOperation = this.window.Dispatcher.InvokeAsync(new Action(new OpacityResetter(this.window).Invoke));
@@ -106,9 +106,9 @@ public static partial class CrossPlatformUIToWPF
         /// <summary>
         /// Adapts the curried two-argument F# callback to the (sender, args) shape of EventHandler.
         /// </summary>
-        internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+        internal void Invoke(object sender, EventArgs args)
         {
-            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, sender, args);
         }
     }
 
@@ -197,9 +197,9 @@ public static partial class CrossPlatformUIToWPF
 
         public SecondEventCallbackHolder(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback) => this.callback = callback;
 
-        internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+        internal void Invoke(object sender, EventArgs args)
         {
-            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, sender, args);
         }
     }
 
@@ -287,9 +287,9 @@ public static partial class CrossPlatformUIToWPF
 
         public ThirdEventCallbackHolder(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback) => this.callback = callback;
 
-        internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+        internal void Invoke(object sender, EventArgs args)
         {
-            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, sender, args);
         }
     }
 
@@ -315,11 +315,11 @@ public static partial class CrossPlatformUIToWPF
         {
         }
 
-        public override int Invoke(Tuple<IntPtr, int, int> tupledArg)
+        public override int Invoke(Tuple<IntPtr, int, int> args)
         {
-            IntPtr hwnd = tupledArg.Item1;
-            int nIndex = tupledArg.Item2;
-            int dwNewLong = tupledArg.Item3;
+            IntPtr hwnd = args.Item1;
+            int nIndex = args.Item2;
+            int dwNewLong = args.Item3;
             return CrossPlatformUIToWPF.SetWindowLongPtr(hwnd, nIndex, dwNewLong);
         }
     }
@@ -332,11 +332,11 @@ public static partial class CrossPlatformUIToWPF
         {
         }
 
-        public override int Invoke(Tuple<IntPtr, int, int> tupledArg)
+        public override int Invoke(Tuple<IntPtr, int, int> args)
         {
-            IntPtr hwnd = tupledArg.Item1;
-            int nIndex = tupledArg.Item2;
-            int dwNewLong = tupledArg.Item3;
+            IntPtr hwnd = args.Item1;
+            int nIndex = args.Item2;
+            int dwNewLong = args.Item3;
             return CrossPlatformUIToWPF.SetWindowLong(hwnd, nIndex, dwNewLong);
         }
     }
@@ -363,25 +363,25 @@ public static partial class CrossPlatformUIToWPF
         {
             if (enabled)
             {
-                FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>> contents = this.setWindowLong.contents;
+                FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>> setterOption = this.setWindowLong.contents;
                 // If no setter has been chosen yet, the request is ignored here and not queued.
-                if (contents == null)
+                if (setterOption == null)
                     return (Unit) null;
-                FSharpFunc<Tuple<IntPtr, int, int>, int> fsharpFunc = contents.Value;
+                FSharpFunc<Tuple<IntPtr, int, int>, int> setter = setterOption.Value;
                 // Turning click-through on ORs 32 onto the style captured at setup, not onto the
                 // window's current style. That captured value must already be present, because
                 // `.Value` on an unset option throws. ClickThroughSetup fills both refs before it
                 // subscribes, so this holds.
-                int num = fsharpFunc.Invoke(new Tuple<IntPtr, int, int>(this.hwnd, -20, this.extendedStyle.contents.Value | 32));
+                int previousStyle = setter.Invoke(new Tuple<IntPtr, int, int>(this.hwnd, -20, this.extendedStyle.contents.Value | 32));
                 return (Unit) null;
             }
-            FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>> contents1 = this.setWindowLong.contents;
-            if (contents1 == null)
+            FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>> restoreSetterOption = this.setWindowLong.contents;
+            if (restoreSetterOption == null)
                 return (Unit) null;
-            FSharpFunc<Tuple<IntPtr, int, int>, int> fsharpFunc1 = contents1.Value;
+            FSharpFunc<Tuple<IntPtr, int, int>, int> restoreSetter = restoreSetterOption.Value;
             // Turning it off writes back the captured style unchanged, since `| 0` adds nothing.
             // Any bit set by the branch above is dropped this way, whatever its earlier value.
-            int num1 = fsharpFunc1.Invoke(new Tuple<IntPtr, int, int>(this.hwnd, -20, this.extendedStyle.contents.Value | 0));
+            int replacedStyle = restoreSetter.Invoke(new Tuple<IntPtr, int, int>(this.hwnd, -20, this.extendedStyle.contents.Value | 0));
             return (Unit) null;
         }
     }
@@ -412,37 +412,37 @@ public static partial class CrossPlatformUIToWPF
 
         public override Unit Invoke(EventArgs args)
         {
-            bool flag;
-            Type typeFromHandle = typeof (IntPtr);
-            Type type;
-            if (typeFromHandle.IsGenericType)
-                type = typeFromHandle.GetGenericTypeDefinition();
+            bool is64Bit;
+            Type intPtrType = typeof (IntPtr);
+            Type sizedType;
+            if (intPtrType.IsGenericType)
+                sizedType = intPtrType.GetGenericTypeDefinition();
             else
-                type = typeFromHandle;
+                sizedType = intPtrType;
             // A pointer size of 8 means a 64-bit process, which selects the pointer-sized entry
             // points. Otherwise the 32-bit ones are used.
-            flag = Marshal.SizeOf(type) == 8;
+            is64Bit = Marshal.SizeOf(sizedType) == 8;
             // The handle is valid only once the native window exists, so this must run from
             // SourceInitialized or later.
-            IntPtr handle1 = new WindowInteropHelper(this.window).Handle;
-            if (flag)
+            IntPtr hwnd = new WindowInteropHelper(this.window).Handle;
+            if (is64Bit)
             {
                 this.setWindowLong.contents = FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>.Some((FSharpFunc<Tuple<IntPtr, int, int>, int>) new SetWindowLongPtrInvoker());
-                int windowLongPtr = CrossPlatformUIToWPF.GetWindowLongPtr(handle1, -20);
+                int windowLongPtr = CrossPlatformUIToWPF.GetWindowLongPtr(hwnd, -20);
                 this.extendedStyle.contents = FSharpOption<int>.Some(windowLongPtr);
             }
             else
             {
                 this.setWindowLong.contents = FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>.Some((FSharpFunc<Tuple<IntPtr, int, int>, int>) new SetWindowLongInvoker());
-                int windowLong = CrossPlatformUIToWPF.GetWindowLong(handle1, -20);
+                int windowLong = CrossPlatformUIToWPF.GetWindowLong(hwnd, -20);
                 this.extendedStyle.contents = FSharpOption<int>.Some(windowLong);
             }
             BehaviorSubject<bool> clickThrough = this.win.clickThrough;
             // The subscription starts only after both refs are set. `clickThrough` is a
             // BehaviorSubject, so its current value is replayed at once and a request made before
             // the handle existed still gets applied.
-            IDisposable dispose = UIUtilsCrossPlatform.robustSubscribe(new ClickThroughToggle(this.setWindowLong, this.extendedStyle, handle1), (IObservable<bool>) clickThrough);
-            this.dispList.contents = FSharpList<IDisposable>.Cons(dispose, this.dispList.contents);
+            IDisposable clickThroughSubscription = UIUtilsCrossPlatform.robustSubscribe(new ClickThroughToggle(this.setWindowLong, this.extendedStyle, hwnd), (IObservable<bool>) clickThrough);
+            this.dispList.contents = FSharpList<IDisposable>.Cons(clickThroughSubscription, this.dispList.contents);
             return (Unit) null;
         }
     }
@@ -458,7 +458,7 @@ public static partial class CrossPlatformUIToWPF
             this.window = window;
         }
 
-        public override Unit Invoke(Unit x)
+        public override Unit Invoke(Unit unit)
         {
             this.window.Activate();
             return (Unit) null;

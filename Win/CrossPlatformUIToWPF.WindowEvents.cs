@@ -140,12 +140,12 @@ public static partial class CrossPlatformUIToWPF
     internal sealed class DoubleSubjectPusher : FSharpFunc<double, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public BehaviorSubject<double>  objectArg;
+      public BehaviorSubject<double>  subject;
 
       [DebuggerNonUserCode]
-      internal DoubleSubjectPusher(BehaviorSubject<double>  objectArg)
+      internal DoubleSubjectPusher(BehaviorSubject<double>  subject)
       {
-        this.objectArg = objectArg;
+        this.subject = subject;
       }
 
       /// <summary>
@@ -153,7 +153,7 @@ public static partial class CrossPlatformUIToWPF
       /// </summary>
       public override Unit Invoke(double value)
       {
-            this.objectArg.OnNext(value);
+            this.subject.OnNext(value);
         // F# represents unit as null, so null is the only result these functions return.
         return null;
       }
@@ -195,9 +195,9 @@ public static partial class CrossPlatformUIToWPF
       /// Setting Top can raise LocationChanged, which can feed the position back into the
       /// description.
       /// </summary>
-      public override Unit Invoke(double t)
+      public override Unit Invoke(double top)
       {
-        this.window.Top = t;
+        this.window.Top = top;
         return (Unit) null;
       }
     }
@@ -216,9 +216,9 @@ public static partial class CrossPlatformUIToWPF
       /// <summary>
       /// Setting Left can raise LocationChanged, just as Top does.
       /// </summary>
-      public override Unit Invoke(double l)
+      public override Unit Invoke(double left)
       {
-        this.window.Left = l;
+        this.window.Left = left;
         return (Unit) null;
       }
     }
@@ -234,9 +234,9 @@ public static partial class CrossPlatformUIToWPF
         this.window = window;
       }
 
-      public override Unit Invoke(string l)
+      public override Unit Invoke(string title)
       {
-        this.window.Title = l;
+        this.window.Title = title;
         return (Unit) null;
       }
     }
@@ -522,12 +522,12 @@ public static partial class CrossPlatformUIToWPF
     internal sealed class BoundsSubjectPusher : FSharpFunc<Tuple<int, int, int, int>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public BehaviorSubject<Tuple<int, int, int, int>>  objectArg;
+      public BehaviorSubject<Tuple<int, int, int, int>>  subject;
 
       [DebuggerNonUserCode]
-      internal BoundsSubjectPusher(BehaviorSubject<Tuple<int, int, int, int>>  objectArg)
+      internal BoundsSubjectPusher(BehaviorSubject<Tuple<int, int, int, int>>  subject)
       {
-        this.objectArg = objectArg;
+        this.subject = subject;
       }
 
       /// <summary>
@@ -535,7 +535,7 @@ public static partial class CrossPlatformUIToWPF
       /// </summary>
       public override Unit Invoke(Tuple<int, int, int, int> bounds)
       {
-        this.objectArg.OnNext(bounds);
+        this.subject.OnNext(bounds);
         return (Unit) null;
       }
     }
@@ -589,20 +589,20 @@ public static partial class CrossPlatformUIToWPF
       /// </summary>
       public override Unit Invoke(Tuple<double, Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>>> state)
       {
-        double itemstickyDiff = state.Item1;
-        Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>> tuple = state.Item2;
-        FSharpOption<CrossPlatformUI.Rectangle> option1 = tuple.Item1;
-        FSharpOption<Tuple<bool, bool, bool, bool>> isOutOfRange = tuple.Item2;
-        if (option1 == null)
+        double uiScale = state.Item1;
+        Tuple<FSharpOption<CrossPlatformUI.Rectangle>, FSharpOption<Tuple<bool, bool, bool, bool>>> regionAndFlags = state.Item2;
+        FSharpOption<CrossPlatformUI.Rectangle> safeRegion = regionAndFlags.Item1;
+        FSharpOption<Tuple<bool, bool, bool, bool>> isOutOfRange = regionAndFlags.Item2;
+        if (safeRegion == null)
           return (Unit) null;
-        FSharpOption<CrossPlatformUI.Rectangle> option2 = option1;
+        FSharpOption<CrossPlatformUI.Rectangle> option2 = safeRegion;
         CrossPlatformUI.Rectangle rect = option2.Value;
         // Written through the shared ref cell, so every closure holding the same FSharpRef sees
         // the new value.
         this.isToolbarOutOfRangeVar.contents = isOutOfRange != null;
         if (isOutOfRange == null)
           return (Unit) null;
-        CrossPlatformUIToWPF.PositionToolbarWindow(this.window, this.rootGrid, itemstickyDiff, isOutOfRange, rect, (Unit) null);
+        CrossPlatformUIToWPF.PositionToolbarWindow(this.window, this.rootGrid, uiScale, isOutOfRange, rect, (Unit) null);
         return (Unit) null;
       }
     }
