@@ -49,10 +49,10 @@ public static partial class CrossPlatformUIToWPF
       this.callback = callback;
     }
 
-    internal void Invoke(object obj, RoutedEventArgs v)
+    internal void Invoke(object sender, RoutedEventArgs args)
     {
       // This applies the curried callback to both arguments in a single call.
-      FSharpFunc<object, RoutedEventArgs>.InvokeFast<Unit>(callback, obj, v);
+      FSharpFunc<object, RoutedEventArgs>.InvokeFast<Unit>(callback, sender, args);
     }
   }
 
@@ -78,7 +78,7 @@ public static partial class CrossPlatformUIToWPF
       this.container = container;
     }
 
-    internal void Invoke(RoutedEventArgs _arg3)
+    internal void Invoke(RoutedEventArgs args)
     {
       // Each call pushes another value to the loaded subject, not just the first.
       container.loaded.OnNext(null);
@@ -114,15 +114,15 @@ public static partial class CrossPlatformUIToWPF
     {
     }
 
-    public override FSharpOption<FSharpList<Timeline>> Invoke(AnimationTuple tupledArg)
+    public override FSharpOption<FSharpList<Timeline>> Invoke(AnimationTuple request)
     {
-      Container nativeContainer = tupledArg.Item1;
-      AnimationType animationType = tupledArg.Item2;
-      FSharpOption<double> fromValue = tupledArg.Item3;
-      double toValue = tupledArg.Item4;
-      FSharpOption<System.TimeSpan> delay = tupledArg.Item5;
-      System.TimeSpan duration = tupledArg.Item6;
-      AnimationEase animEase = tupledArg.Item7;
+      Container nativeContainer = request.Item1;
+      AnimationType animationType = request.Item2;
+      FSharpOption<double> fromValue = request.Item3;
+      double toValue = request.Item4;
+      FSharpOption<System.TimeSpan> delay = request.Item5;
+      System.TimeSpan duration = request.Item6;
+      AnimationEase animEase = request.Item7;
       // This scales every duration by 1, so 250 ms stays 250 ms. It is the single place where all
       // durations could be scaled.
       System.TimeSpan actualDuration = TimeSpan.FromMilliseconds(duration.TotalMilliseconds * 1);

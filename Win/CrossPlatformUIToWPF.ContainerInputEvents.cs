@@ -325,7 +325,7 @@ public static partial class CrossPlatformUIToWPF
         {
             this.abs = abs;
         }
-        internal void Invoke(StylusDownEventArgs _arg2)
+        internal void Invoke(StylusDownEventArgs args)
         {
             // A stylus-down is always published as pressed, at (0, 0); pen position and pressure
             // are not forwarded.

@@ -22,9 +22,9 @@ public static partial class CrossPlatformUIToWPF
             this.innerHandler = innerHandler;
         }
 
-        public override Unit Invoke(Ellipse rect)
+        public override Unit Invoke(Ellipse ellipse)
         {
-            return innerHandler.Invoke(rect);
+            return innerHandler.Invoke(ellipse);
         }
     }
 
@@ -88,9 +88,9 @@ public static partial class CrossPlatformUIToWPF
             this.win = win;
         }
 
-        public override UIElement Invoke(Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tupledArg)
+        public override UIElement Invoke(Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tooltipPair)
         {
-            CrossPlatformUI.Content content = tupledArg.Item2;
+            CrossPlatformUI.Content content = tooltipPair.Item2;
             // Only Item2 is converted. The same window option is passed on to every nested
             // conversion.
             return abstractToWPF(content, win);
@@ -132,20 +132,20 @@ public static partial class CrossPlatformUIToWPF
     internal sealed class EllipseBackgroundSubscriber : FSharpFunc<FSharpOption<CrossPlatformUI.Color>, Unit>
     {
         public FSharpTypeFunc optionToNullable;
-        public Ellipse rect;
+        public Ellipse ellipse;
 
-        internal EllipseBackgroundSubscriber(FSharpTypeFunc optionToNullable, Ellipse rect)
+        internal EllipseBackgroundSubscriber(FSharpTypeFunc optionToNullable, Ellipse ellipse)
         {
             this.optionToNullable = optionToNullable;
-            this.rect = rect;
+            this.ellipse = ellipse;
         }
 
-        public override Unit Invoke(FSharpOption<CrossPlatformUI.Color> h)
+        public override Unit Invoke(FSharpOption<CrossPlatformUI.Color> color)
         {
             // Some colour becomes Some brush and None stays None before OptionToNullable converts
             // it for SetValue.
-            FSharpOption<SolidColorBrush> brush = OptionModule.Map(new FillBrushConverter(), h);
-            rect.SetValue(Shape.FillProperty, OptionToNullable(brush));
+            FSharpOption<SolidColorBrush> brush = OptionModule.Map(new FillBrushConverter(), color);
+            ellipse.SetValue(Shape.FillProperty, OptionToNullable(brush));
             return null;
         }
     }
@@ -159,7 +159,7 @@ public static partial class CrossPlatformUIToWPF
             this.grid = grid;
         }
 
-        public override FSharpOption<object> Invoke(Unit unitVar0)
+        public override FSharpOption<object> Invoke(Unit unitVar)
         {
             // Always returns Some with the same grid captured at construction.
             return FSharpOption<object>.Some(grid);
@@ -175,11 +175,11 @@ public static partial class CrossPlatformUIToWPF
             this.cache = cache;
         }
 
-        public override Unit Invoke(double o)
+        public override Unit Invoke(double scale)
         {
             // The scale is rounded up to a whole number, e.g. 1.25 becomes 2.0 and 3.0 stays 3.0,
             // so the cache never renders below the requested scale.
-            cache.RenderAtScale = Math.Ceiling(o);
+            cache.RenderAtScale = Math.Ceiling(scale);
             return null;
         }
     }
@@ -228,12 +228,12 @@ public static partial class CrossPlatformUIToWPF
             this.grid = grid;
         }
 
-        public override Unit Invoke(double o)
+        public override Unit Invoke(double opacity)
         {
             // Clearing any animation first is needed because a running or held animation takes
             // precedence over the local value, so SetValue alone would not show the new opacity.
             grid.BeginAnimation(UIElement.OpacityProperty, null);
-            grid.SetValue(UIElement.OpacityProperty, o);
+            grid.SetValue(UIElement.OpacityProperty, opacity);
             return null;
         }
     }
@@ -265,11 +265,11 @@ public static partial class CrossPlatformUIToWPF
             this.grid = grid;
         }
 
-        public override Unit Invoke(FSharpOption<CrossPlatformUI.Color> h)
+        public override Unit Invoke(FSharpOption<CrossPlatformUI.Color> color)
         {
             // Some colour becomes Some brush and None stays None. The result is passed through
             // OptionToNullable before it is stored.
-            FSharpOption<SolidColorBrush> brush = OptionModule.Map(new BackgroundBrushConverter(), h);
+            FSharpOption<SolidColorBrush> brush = OptionModule.Map(new BackgroundBrushConverter(), color);
             grid.SetValue(Panel.BackgroundProperty, OptionToNullable(brush));
             return null;
         }
@@ -303,9 +303,9 @@ public static partial class CrossPlatformUIToWPF
             this.grid = grid;
         }
 
-        public override Unit Invoke(CrossPlatformUI.HorizontalAlignment h)
+        public override Unit Invoke(CrossPlatformUI.HorizontalAlignment alignment)
         {
-            grid.SetValue(FrameworkElement.HorizontalAlignmentProperty, ToHorizontalAlignment(h));
+            grid.SetValue(FrameworkElement.HorizontalAlignmentProperty, ToHorizontalAlignment(alignment));
             return null;
         }
     }
@@ -319,9 +319,9 @@ public static partial class CrossPlatformUIToWPF
             this.grid = grid;
         }
 
-        public override Unit Invoke(CrossPlatformUI.VerticalAlignment v)
+        public override Unit Invoke(CrossPlatformUI.VerticalAlignment alignment)
         {
-            grid.SetValue(FrameworkElement.VerticalAlignmentProperty, ToVerticalAlignment(v));
+            grid.SetValue(FrameworkElement.VerticalAlignmentProperty, ToVerticalAlignment(alignment));
             return null;
         }
     }
@@ -335,16 +335,16 @@ public static partial class CrossPlatformUIToWPF
             this.grid = grid;
         }
 
-        public override Unit Invoke(Tuple<double, double, double, double> tupledArg)
+        public override Unit Invoke(Tuple<double, double, double, double> margin)
         {
-            var a = tupledArg.Item1;
-            var b = tupledArg.Item2;
-            var c = tupledArg.Item3;
-            var d = tupledArg.Item4;
+            var left = margin.Item1;
+            var top = margin.Item2;
+            var right = margin.Item3;
+            var bottom = margin.Item4;
             // Same as for opacity: the margin animation is removed first, or an animated margin
             // would hide the value set below.
             grid.BeginAnimation(FrameworkElement.MarginProperty, null);
-            grid.SetValue(FrameworkElement.MarginProperty, new Thickness(a, b, c, d));
+            grid.SetValue(FrameworkElement.MarginProperty, new Thickness(left, top, right, bottom));
             return null;
         }
     }

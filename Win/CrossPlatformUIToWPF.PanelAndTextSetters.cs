@@ -32,10 +32,10 @@ public static partial class CrossPlatformUIToWPF
             this.win = win;
         }
 
-        public override UIElement Invoke(Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tupledArg)
+        public override UIElement Invoke(Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tooltipPair)
         {
-            IObservable<Tuple<string, FSharpOption<string>>> tooltip = tupledArg.Item1;
-            CrossPlatformUI.Content content = tupledArg.Item2;
+            IObservable<Tuple<string, FSharpOption<string>>> tooltip = tooltipPair.Item1;
+            CrossPlatformUI.Content content = tooltipPair.Item2;
             return abstractToWPF(content, win);
         }
     }
@@ -99,11 +99,11 @@ public static partial class CrossPlatformUIToWPF
             this.addChild = addChild;
         }
 
-        public override Unit Invoke(UIElement x)
+        public override Unit Invoke(UIElement element)
         {
             // The index returned by the add function is dropped. Only the side effect of adding
             // the element matters here.
-            int index = addChild.Invoke(x);
+            int index = addChild.Invoke(element);
             // F# represents the unit value as null, so returning null is the normal Unit result
             // for these setters.
             return null;
@@ -198,10 +198,10 @@ public static partial class CrossPlatformUIToWPF
             this.win = win;
         }
 
-        public override UIElement Invoke(Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tupledArg)
+        public override UIElement Invoke(Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tooltipPair)
         {
-            IObservable<Tuple<string, FSharpOption<string>>> tooltip = tupledArg.Item1;
-            CrossPlatformUI.Content content = tupledArg.Item2;
+            IObservable<Tuple<string, FSharpOption<string>>> tooltip = tooltipPair.Item1;
+            CrossPlatformUI.Content content = tooltipPair.Item2;
             return abstractToWPF(content, win);
         }
     }
@@ -319,10 +319,10 @@ public static partial class CrossPlatformUIToWPF
             this.win = win;
         }
 
-        public override UIElement Invoke(Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tupledArg)
+        public override UIElement Invoke(Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tooltipPair)
         {
-            IObservable<Tuple<string, FSharpOption<string>>> tooltip = tupledArg.Item1;
-            CrossPlatformUI.Content content = tupledArg.Item2;
+            IObservable<Tuple<string, FSharpOption<string>>> tooltip = tooltipPair.Item1;
+            CrossPlatformUI.Content content = tooltipPair.Item2;
             return abstractToWPF(content, win);
         }
     }
@@ -352,9 +352,9 @@ public static partial class CrossPlatformUIToWPF
             this.border = border;
         }
 
-        public override Unit Invoke(CrossPlatformUI.Color col)
+        public override Unit Invoke(CrossPlatformUI.Color color)
         {
-            border.BorderBrush = new ColorToBrushConverter().Invoke(col);
+            border.BorderBrush = new ColorToBrushConverter().Invoke(color);
             return null;
         }
     }
@@ -368,14 +368,14 @@ public static partial class CrossPlatformUIToWPF
             this.border = border;
         }
 
-        public override Unit Invoke(Tuple<double, double, double, double> tupledArg)
+        public override Unit Invoke(Tuple<double, double, double, double> thickness)
         {
             // The tuple is read as left, top, right, bottom, which is the order the Thickness
             // constructor expects. For example, (1, 0, 1, 0) draws only the left and right edges.
-            double left = tupledArg.Item1;
-            double top = tupledArg.Item2;
-            double right = tupledArg.Item3;
-            double bottom = tupledArg.Item4;
+            double left = thickness.Item1;
+            double top = thickness.Item2;
+            double right = thickness.Item3;
+            double bottom = thickness.Item4;
             // Each update replaces the border's thickness as a whole. No earlier side values are
             // kept.
             border.BorderThickness = new Thickness(left, top, right, bottom);
@@ -412,9 +412,9 @@ public static partial class CrossPlatformUIToWPF
             this.textBlock = textBlock;
         }
 
-        public override Unit Invoke(string str)
+        public override Unit Invoke(string text)
         {
-            textBlock.Text = str;
+            textBlock.Text = text;
             return null;
         }
     }
@@ -428,11 +428,11 @@ public static partial class CrossPlatformUIToWPF
             this.textBlock = textBlock;
         }
 
-        public override Unit Invoke(string str)
+        public override Unit Invoke(string fontFamily)
         {
             // A new FontFamily is created from the name on every update. The string is passed
             // through unchanged.
-            textBlock.FontFamily = new System.Windows.Media.FontFamily(str);
+            textBlock.FontFamily = new System.Windows.Media.FontFamily(fontFamily);
             return null;
         }
     }
@@ -498,14 +498,14 @@ public static partial class CrossPlatformUIToWPF
             this.textBlock = textBlock;
         }
 
-        public override Unit Invoke(CrossPlatformUI.TextAlignment a)
+        public override Unit Invoke(CrossPlatformUI.TextAlignment textAlignment)
         {
             TextBlock target = textBlock;
             System.Windows.TextAlignment alignment;
             // Tag 1 maps to Center and tag 2 to Right. Every other tag, including 0, falls back to
             // Left, so any further case on the cross-platform type shows as left-aligned until it
             // gets its own branch here.
-            switch (a.Tag)
+            switch (textAlignment.Tag)
             {
                 case 1:
                     alignment = System.Windows.TextAlignment.Center;

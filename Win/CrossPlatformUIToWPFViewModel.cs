@@ -94,11 +94,11 @@ public static partial class CrossPlatformUIToWPF
             this.win = win;
         }
 
-        public override UIElement Invoke(ContentPair tupledArg)
+        public override UIElement Invoke(ContentPair tooltipPair)
         {
             // The result depends only on the content and the window; the stream in Item1 plays no
             // part in the conversion.
-            CrossPlatformUI.Content content = tupledArg.Item2;
+            CrossPlatformUI.Content content = tooltipPair.Item2;
             return abstractToWPF(content, win);
         }
     }
@@ -126,10 +126,10 @@ public static partial class CrossPlatformUIToWPF
         {
         }
 
-        public override Tuple<double, double> Invoke(Tuple<FSharpOption<double>, Tuple<bool, Tuple<CrossPlatformUI.FontWeight, Tuple<string, Tuple<double, string>>>>> tupledArg)
+        public override Tuple<double, double> Invoke(Tuple<FSharpOption<double>, Tuple<bool, Tuple<CrossPlatformUI.FontWeight, Tuple<string, Tuple<double, string>>>>> layout)
         {
-            FSharpOption<double> maxWidth = tupledArg.Item1;
-            Tuple<bool, Tuple<CrossPlatformUI.FontWeight, Tuple<string, Tuple<double, string>>>> rest = tupledArg.Item2;
+            FSharpOption<double> maxWidth = layout.Item1;
+            Tuple<bool, Tuple<CrossPlatformUI.FontWeight, Tuple<string, Tuple<double, string>>>> rest = layout.Item2;
             bool wrap = rest.Item1;
             // The tuple nests as (maxWidth, (wrap, (fontWeight, (fontFamily, (fontSize, text))))),
             // so the text is the innermost second item and the font size is its sibling.
@@ -181,11 +181,11 @@ public static partial class CrossPlatformUIToWPF
             this.image = image;
         }
 
-        public override Unit Invoke(Tuple<double, Tuple<bool, CrossPlatformUI.BitmapImage>> tupledArg)
+        public override Unit Invoke(Tuple<double, Tuple<bool, CrossPlatformUI.BitmapImage>> scaleAndBitmap)
         {
             // The bool is "uiScale > 1": the high-resolution bitmap is used above 100% scale.
-            var bitmap = tupledArg.Item2.Item2;
-            image.Source = tupledArg.Item2.Item1 ? (ImageSource)bitmap.imageX2 : (ImageSource)bitmap.image;
+            var bitmap = scaleAndBitmap.Item2.Item2;
+            image.Source = scaleAndBitmap.Item2.Item1 ? (ImageSource)bitmap.imageX2 : (ImageSource)bitmap.image;
             return null;
         }
     }
@@ -196,10 +196,10 @@ public static partial class CrossPlatformUIToWPF
         {
         }
 
-        public override bool Invoke(double s)
+        public override bool Invoke(double scale)
         {
             // The comparison is strict, so a value of exactly 1 fails.
-            return s > 1d;
+            return scale > 1d;
         }
     }
 
@@ -266,9 +266,9 @@ public static partial class CrossPlatformUIToWPF
             this.win = win;
         }
 
-        public override UIElement Invoke(ContentPair tupledArg)
+        public override UIElement Invoke(ContentPair tooltipPair)
         {
-            CrossPlatformUI.Content content = tupledArg.Item2;
+            CrossPlatformUI.Content content = tooltipPair.Item2;
             return abstractToWPF(content, win);
         }
     }
@@ -351,9 +351,9 @@ public static partial class CrossPlatformUIToWPF
             this.win = win;
         }
 
-        public override UIElement Invoke(ContentPair tupledArg)
+        public override UIElement Invoke(ContentPair tooltipPair)
         {
-            CrossPlatformUI.Content content = tupledArg.Item2;
+            CrossPlatformUI.Content content = tooltipPair.Item2;
             return abstractToWPF(content, win);
         }
     }
@@ -398,9 +398,9 @@ public static partial class CrossPlatformUIToWPF
             this.rect = rect;
         }
 
-        public override Unit Invoke(FSharpOption<CrossPlatformUI.Color> h)
+        public override Unit Invoke(FSharpOption<CrossPlatformUI.Color> color)
         {
-            FSharpOption<SolidColorBrush> brush = OptionModule.Map<CrossPlatformUI.Color, SolidColorBrush>(new ColorToBrushConverter(), h);
+            FSharpOption<SolidColorBrush> brush = OptionModule.Map<CrossPlatformUI.Color, SolidColorBrush>(new ColorToBrushConverter(), color);
             // None becomes a null Fill, which clears any previous brush rather than leaving the
             // old colour in place.
             rect.SetValue(Shape.FillProperty, OptionToNullable<SolidColorBrush>(brush));
