@@ -68,15 +68,15 @@ public static class UIUtilsWPF
         var tickSubscription = UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<bool, Unit>.FromConverter(ticked =>
         {
             // With flipVal set, the cross is shown when the value is false.
-            var ticked2 = flipVal ? !ticked : ticked;
-            ((Grid)checkBoxGrid.Children[0]).Children.Cast<Line>().ToList().ForEach(l => l.Visibility = (ticked2 ? Visibility.Visible : Visibility.Hidden));
+            var showCross = flipVal ? !ticked : ticked;
+            ((Grid)checkBoxGrid.Children[0]).Children.Cast<Line>().ToList().ForEach(l => l.Visibility = (showCross ? Visibility.Visible : Visibility.Hidden));
             return null;
         }), boolVal);
 
         var leftButtonDown = Observable.Merge(
             Observable.FromEventPattern<MouseButtonEventHandler, MouseButtonEventArgs>(h => checkBoxGrid.MouseLeftButtonDown += h, h => checkBoxGrid.MouseLeftButtonDown -= h).Select(ev => ev.EventArgs),
             Observable.FromEventPattern<MouseButtonEventHandler, MouseButtonEventArgs>(h => textBlock.MouseLeftButtonDown += h, h => textBlock.MouseLeftButtonDown -= h).Select(ev => ev.EventArgs));
-        var animationSubscription = UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<MouseButtonEventArgs, Unit>.FromConverter(_arg1 =>
+        var animationSubscription = UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<MouseButtonEventArgs, Unit>.FromConverter(args =>
         {
             // The draw-in animation runs only when the box currently shows no cross, honouring
             // flipVal; the value itself changes later, on button up.
@@ -97,11 +97,11 @@ public static class UIUtilsWPF
             return null;
         }), leftButtonDown);
 
-        var buttonState = UIUtilsWPF.UIElementToButtonsStateObv(checkBoxGrid);
-        var buttonState2 = UIUtilsWPF.UIElementToButtonsStateObv(textBlock);
-        var hoverSubscription = UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<ButtonState, Unit>.FromConverter(_arg1 =>
+        var boxButtonState = UIUtilsWPF.UIElementToButtonsStateObv(checkBoxGrid);
+        var labelButtonState = UIUtilsWPF.UIElementToButtonsStateObv(textBlock);
+        var hoverSubscription = UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<ButtonState, Unit>.FromConverter(btnState =>
             {
-                switch (_arg1.Tag)
+                switch (btnState.Tag)
                 {
                     // Hover and press share the lighter fill, 204, against 184 at rest; box and
                     // label feed the same handler.
@@ -115,12 +115,12 @@ public static class UIUtilsWPF
                         checkBoxGrid.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(184, 184, 184));
                         return null;
                 }
-            }), Observable.Merge<ButtonState>(buttonState, buttonState2));
+            }), Observable.Merge<ButtonState>(boxButtonState, labelButtonState));
 
         var leftButtonUp = Observable.Merge(
             Observable.FromEventPattern<MouseButtonEventHandler, MouseButtonEventArgs>(h => checkBoxGrid.MouseLeftButtonUp += h, h => checkBoxGrid.MouseLeftButtonUp -= h).Select(ev => ev.EventArgs),
             Observable.FromEventPattern<MouseButtonEventHandler, MouseButtonEventArgs>(h => textBlock.MouseLeftButtonUp += h, h => textBlock.MouseLeftButtonUp -= h).Select(ev => ev.EventArgs));
-        var toggleSubscription = UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<MouseButtonEventArgs, Unit>.FromConverter(_arg2 =>
+        var toggleSubscription = UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<MouseButtonEventArgs, Unit>.FromConverter(args =>
         {
             // Every left button up on the box or its label inverts the value, whatever the display
             // flip.
@@ -138,7 +138,7 @@ public static class UIUtilsWPF
         var bigCircle = ((Ellipse)(circleGrid.Children.Cast<UIElement>().ElementAt(0)));
         var circle = new Ellipse { Fill = System.Windows.Media.Brushes.Black, Width = 12, Height = 12, VerticalAlignment = VerticalAlignment.Center, HorizontalAlignment = HorizontalAlignment.Center };
 
-        var cir = circleGrid.Children.Add(circle);
+        var circleIndex = circleGrid.Children.Add(circle);
         var tickSubscription = UIUtilsCrossPlatform.subscribeOnThread(FSharpFunc<bool, Unit>.FromConverter(selected =>
         {
             circle.Visibility = selected ? Visibility.Visible : Visibility.Hidden;
@@ -165,7 +165,7 @@ public static class UIUtilsWPF
         var leftButtonUp = Observable.Merge(
             Observable.FromEventPattern<MouseButtonEventHandler, MouseButtonEventArgs>(h => circleGrid.MouseLeftButtonUp += h, h => circleGrid.MouseLeftButtonUp -= h).Select(ev => ev.EventArgs),
             Observable.FromEventPattern<MouseButtonEventHandler, MouseButtonEventArgs>(h => textBlock.MouseLeftButtonUp += h, h => textBlock.MouseLeftButtonUp -= h).Select(ev => ev.EventArgs));
-        var clickSubscription = UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<MouseButtonEventArgs, Unit>.FromConverter(_arg1 =>
+        var clickSubscription = UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<MouseButtonEventArgs, Unit>.FromConverter(args =>
         {
             // Clicking an already selected option still pushes the value again to every
             // subscriber.
