@@ -49,7 +49,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.SourceInitialized += eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -66,7 +66,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.SourceInitialized -= eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -115,7 +115,7 @@ public static partial class CrossPlatformUIToWPF
             NotifyRendererOfDpiChange.Invoke(compositionTarget, new object[] { true });
             UpdateWorldTransform.Invoke(compositionTarget, new object[] { mgr });
             UpdateWindowSettings.Invoke(compositionTarget, new object[] { });
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -141,7 +141,7 @@ public static partial class CrossPlatformUIToWPF
         {
             dpiScale.contents = dpiChange.Item1;
             uiScale.OnNext(dpiChange.Item1);
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -158,7 +158,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.SourceInitialized += eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -175,7 +175,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.SourceInitialized -= eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -207,7 +207,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventArgs args)
         {
             HwndSource.FromHwnd(new WindowInteropHelper(window).Handle).AddHook(new HwndSourceHook(Hook));
-            return (Unit) null;
+            return null;
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(RoutedEventHandler eventDelegate)
         {
             this.window.Loaded += eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -255,7 +255,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(RoutedEventHandler eventDelegate)
         {
             this.window.Loaded -= eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -309,7 +309,7 @@ public static partial class CrossPlatformUIToWPF
             }
             dpiScale.contents = dpiX / 96.0;
             uiScale.OnNext(dpiScale.contents);
-            return (Unit) null;
+            return null;
         }
     }
 

@@ -44,7 +44,7 @@ public static partial class CrossPlatformUIToWPF
             // This is queued rather than run inline, so the opacity reset happens after this
             // Loaded handler and the subscriptions above are in place.
             System.Windows.Threading.DispatcherOperation dispatcherOperation = this.window.Dispatcher.InvokeAsync(new Action(new OpacityResetter(this.window).Invoke));
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -66,7 +66,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.Activated += eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -88,7 +88,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.Activated -= eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -164,7 +164,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.Deactivated += eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -182,7 +182,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.Deactivated -= eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -254,7 +254,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.SourceInitialized += eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -272,7 +272,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(EventHandler eventDelegate)
         {
             this.window.SourceInitialized -= eventDelegate;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -366,23 +366,23 @@ public static partial class CrossPlatformUIToWPF
                 FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>> setterOption = this.setWindowLong.contents;
                 // If no setter has been chosen yet, the request is ignored here and not queued.
                 if (setterOption == null)
-                    return (Unit) null;
+                    return null;
                 FSharpFunc<Tuple<IntPtr, int, int>, int> setter = setterOption.Value;
                 // Turning click-through on ORs 32 onto the style captured at setup, not onto the
                 // window's current style. That captured value must already be present, because
                 // `.Value` on an unset option throws. ClickThroughSetup fills both refs before it
                 // subscribes, so this holds.
                 int previousStyle = setter.Invoke(new Tuple<IntPtr, int, int>(this.hwnd, -20, this.extendedStyle.contents.Value | 32));
-                return (Unit) null;
+                return null;
             }
             FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>> restoreSetterOption = this.setWindowLong.contents;
             if (restoreSetterOption == null)
-                return (Unit) null;
+                return null;
             FSharpFunc<Tuple<IntPtr, int, int>, int> restoreSetter = restoreSetterOption.Value;
             // Turning it off writes back the captured style unchanged, since `| 0` adds nothing.
             // Any bit set by the branch above is dropped this way, whatever its earlier value.
             int replacedStyle = restoreSetter.Invoke(new Tuple<IntPtr, int, int>(this.hwnd, -20, this.extendedStyle.contents.Value | 0));
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -443,7 +443,7 @@ public static partial class CrossPlatformUIToWPF
             // the handle existed still gets applied.
             IDisposable clickThroughSubscription = UIUtilsCrossPlatform.robustSubscribe(new ClickThroughToggle(this.setWindowLong, this.extendedStyle, hwnd), (IObservable<bool>) clickThrough);
             this.dispList.contents = FSharpList<IDisposable>.Cons(clickThroughSubscription, this.dispList.contents);
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -461,7 +461,7 @@ public static partial class CrossPlatformUIToWPF
         public override Unit Invoke(Unit unit)
         {
             this.window.Activate();
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -483,7 +483,7 @@ public static partial class CrossPlatformUIToWPF
             // z-order.
             this.window.Topmost = false;
             this.window.Topmost = true;
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -503,7 +503,7 @@ public static partial class CrossPlatformUIToWPF
             // DragMove throws InvalidOperationException unless the left mouse button is down, so
             // this must run from a press handler.
             this.window.DragMove();
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -517,7 +517,7 @@ public static partial class CrossPlatformUIToWPF
 
         public UnitActionInvoker(FSharpFunc<Unit, Unit> func) => this.func = func;
 
-        internal void Invoke() => this.func.Invoke((Unit) null);
+        internal void Invoke() => this.func.Invoke(null);
     }
 
     [Serializable]
@@ -533,7 +533,7 @@ public static partial class CrossPlatformUIToWPF
             // The function is queued on the window's dispatcher, so it may be pushed from any
             // thread. The operation is not awaited, and the call returns before the function runs.
             System.Windows.Threading.DispatcherOperation dispatcherOperation = this.window.Dispatcher.InvokeAsync(new Action(new CrossPlatformUIToWPF.UnitActionInvoker(func).Invoke));
-            return (Unit) null;
+            return null;
         }
     }
 
@@ -555,7 +555,7 @@ public static partial class CrossPlatformUIToWPF
             // Replacing Content discards the previous element tree. The new tree is built with
             // this window passed as its owner.
             this.window.Content = (object) CrossPlatformUIToWPF.abstractToWPF(child, FSharpOption<CrossPlatformUI.Window>.Some(this.win));
-            return (Unit) null;
+            return null;
         }
     }
 

@@ -198,7 +198,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(double top)
       {
         this.window.Top = top;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -219,7 +219,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(double left)
       {
         this.window.Left = left;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -237,7 +237,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(string title)
       {
         this.window.Title = title;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -255,7 +255,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(KeyEventHandler eventDelegate)
       {
         ((UIElement) this.window).KeyDown += eventDelegate;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -273,7 +273,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(KeyEventHandler eventDelegate)
       {
         ((UIElement) this.window).KeyDown -= eventDelegate;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -334,11 +334,11 @@ public static partial class CrossPlatformUIToWPF
         {
           // Closing is only announced through closeClicked. Marking the event handled stops the
           // routed KeyDown from reaching later handlers.
-          this.win.closeClicked.OnNext((Unit) null);
+          this.win.closeClicked.OnNext(null);
           e.Handled = true;
-          return (Unit) null;
+          return null;
         }
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -362,7 +362,7 @@ public static partial class CrossPlatformUIToWPF
       {
         this.win.top.OnNext(this.window.Top);
         this.win.left.OnNext(this.window.Left);
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -384,7 +384,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(EventHandler eventDelegate)
       {
         this.window.LocationChanged += eventDelegate;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -406,7 +406,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(EventHandler eventDelegate)
       {
         this.window.LocationChanged -= eventDelegate;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -460,7 +460,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(RoutedEventHandler eventDelegate)
       {
         ((FrameworkElement) this.window).Loaded += eventDelegate;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -478,7 +478,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(RoutedEventHandler eventDelegate)
       {
         ((FrameworkElement) this.window).Loaded -= eventDelegate;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -536,7 +536,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(Tuple<int, int, int, int> bounds)
       {
         this.subject.OnNext(bounds);
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -594,16 +594,16 @@ public static partial class CrossPlatformUIToWPF
         FSharpOption<CrossPlatformUI.Rectangle> safeRegion = regionAndFlags.Item1;
         FSharpOption<Tuple<bool, bool, bool, bool>> isOutOfRange = regionAndFlags.Item2;
         if (safeRegion == null)
-          return (Unit) null;
+          return null;
         FSharpOption<CrossPlatformUI.Rectangle> option2 = safeRegion;
         CrossPlatformUI.Rectangle rect = option2.Value;
         // Written through the shared ref cell, so every closure holding the same FSharpRef sees
         // the new value.
         this.isToolbarOutOfRangeVar.contents = isOutOfRange != null;
         if (isOutOfRange == null)
-          return (Unit) null;
-        CrossPlatformUIToWPF.PositionToolbarWindow(this.window, this.rootGrid, uiScale, isOutOfRange, rect, (Unit) null);
-        return (Unit) null;
+          return null;
+        CrossPlatformUIToWPF.PositionToolbarWindow(this.window, this.rootGrid, uiScale, isOutOfRange, rect, null);
+        return null;
       }
     }
 
