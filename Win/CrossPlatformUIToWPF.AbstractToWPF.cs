@@ -122,7 +122,7 @@ public static partial class CrossPlatformUIToWPF{
         newBorder.BorderThickness = new Thickness(
           1.0
         );
-        newBorder.BorderBrush = (System.Windows.Media.Brush)(new SolidColorBrush(Colors.Black));
+        newBorder.BorderBrush = new SolidColorBrush(Colors.Black);
         FSharpFunc<TooltipPair, UIElement> tooltipToElement = new BorderTooltipSelector(win);
         FSharpFunc<CrossPlatformUI.Container, IObservable<FSharpOption<UIElement>>>.InvokeFast<FSharpFunc<Border, Unit>>(new BorderChildBinder(win, disposables, optionToNullable), container, ObservableModule.map<TooltipOption, FSharpOption<UIElement>>(new BorderTooltipMapper(tooltipToElement), container.tooltip)).Invoke(newBorder);
         IDisposable subscription = UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.Color>(new BorderBrushSetter(newBorder), border.color);

@@ -98,13 +98,12 @@ public static partial class CrossPlatformUIToWPF
             // re-rendered at the current UI scale instead of being stretched.
             if (bitmapCache)
             {
-                FrameworkElement @object = grid;
                 BitmapCache cache = new BitmapCache();
                 var uiScale = win.Value.uiScale;
                 IDisposable renderScaleSubscription = UIUtilsCrossPlatform.robustSubscribe(new RenderScaleSetter(cache), uiScale);
                 dispList.contents = FSharpList<IDisposable>.Cons(renderScaleSubscription, dispList.contents);
 
-                @object.CacheMode = (BitmapCache)cache;
+                grid.CacheMode = cache;
             }
 
             // A depth of 0 centres the shadow under the element, so it spreads evenly on all sides
@@ -115,10 +114,9 @@ public static partial class CrossPlatformUIToWPF
                 {
 
                     dropShadowEffect.BlurRadius = 12.0;
-                    System.Windows.Media.Effects.DropShadowEffect dropShadowEffect2 = dropShadowEffect;
-                    dropShadowEffect2.ShadowDepth = 0.0;
-                    dropShadowEffect2.Opacity = 0.25;
-                    grid.Effect = (Effect)dropShadowEffect2;
+                    dropShadowEffect.ShadowDepth = 0.0;
+                    dropShadowEffect.Opacity = 0.25;
+                    grid.Effect = dropShadowEffect;
                 }
             }
 
@@ -352,13 +350,12 @@ public static partial class CrossPlatformUIToWPF
             WPFPoint point = PresentationSource.FromVisual(hostWindow) != null 
                 ? this.window.PointToScreen(new WPFPoint(0.0, 0.0)) 
                 : new WPFPoint(0.0, 0.0);
-            WPFPoint point2 = point;
             // The size comes from the content's actual size, truncated to whole units, so the
             // content must be a FrameworkElement.
             FrameworkElement frameworkElement = (FrameworkElement)this.window.Content;
 
             var thisRectangle = new Rectangle(
-                new DWPoint((int)point2.X, (int)point2.Y),
+                new DWPoint((int)point.X, (int)point.Y),
                 new System.Drawing.Size((int)frameworkElement.ActualWidth, (int)frameworkElement.ActualHeight));
             
             // Windows Forms returns the working area of the screen that holds the largest part of

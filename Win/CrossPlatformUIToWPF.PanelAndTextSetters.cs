@@ -500,7 +500,6 @@ public static partial class CrossPlatformUIToWPF
 
         public override Unit Invoke(CrossPlatformUI.TextAlignment textAlignment)
         {
-            TextBlock target = textBlock;
             System.Windows.TextAlignment alignment;
             // Tag 1 maps to Center and tag 2 to Right. Every other tag, including 0, falls back to
             // Left, so any further case on the cross-platform type shows as left-aligned until it
@@ -517,7 +516,7 @@ public static partial class CrossPlatformUIToWPF
                     alignment = System.Windows.TextAlignment.Left;
                     break;
             }
-            target.TextAlignment = alignment;
+            textBlock.TextAlignment = alignment;
             return null;
         }
     }

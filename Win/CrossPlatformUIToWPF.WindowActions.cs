@@ -427,13 +427,13 @@ public static partial class CrossPlatformUIToWPF
             IntPtr hwnd = new WindowInteropHelper(this.window).Handle;
             if (is64Bit)
             {
-                this.setWindowLong.contents = FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>.Some((FSharpFunc<Tuple<IntPtr, int, int>, int>) new SetWindowLongPtrInvoker());
+                this.setWindowLong.contents = FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>.Some(new SetWindowLongPtrInvoker());
                 int windowLongPtr = CrossPlatformUIToWPF.GetWindowLongPtr(hwnd, -20);
                 this.extendedStyle.contents = FSharpOption<int>.Some(windowLongPtr);
             }
             else
             {
-                this.setWindowLong.contents = FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>.Some((FSharpFunc<Tuple<IntPtr, int, int>, int>) new SetWindowLongInvoker());
+                this.setWindowLong.contents = FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>.Some(new SetWindowLongInvoker());
                 int windowLong = CrossPlatformUIToWPF.GetWindowLong(hwnd, -20);
                 this.extendedStyle.contents = FSharpOption<int>.Some(windowLong);
             }
@@ -554,7 +554,7 @@ public static partial class CrossPlatformUIToWPF
         {
             // Replacing Content discards the previous element tree. The new tree is built with
             // this window passed as its owner.
-            this.window.Content = (object) CrossPlatformUIToWPF.abstractToWPF(child, FSharpOption<CrossPlatformUI.Window>.Some(this.win));
+            this.window.Content = CrossPlatformUIToWPF.abstractToWPF(child, FSharpOption<CrossPlatformUI.Window>.Some(this.win));
             return null;
         }
     }
@@ -572,7 +572,7 @@ public static partial class CrossPlatformUIToWPF
         /// Lets a handler written for any FrameworkElement be used where a Grid handler is
         /// expected.
         /// </summary>
-        public override Unit Invoke(Grid grid) => this.elementHandler.Invoke((FrameworkElement) grid);
+        public override Unit Invoke(Grid grid) => this.elementHandler.Invoke(grid);
     }
 
     [Serializable]
@@ -593,7 +593,7 @@ public static partial class CrossPlatformUIToWPF
         {
             // A new handler is built for each source stream, so grids do not share handler state.
             FSharpFunc<FrameworkElement, Unit> handler = this.handlerFactory.Invoke(source);
-            return (FSharpFunc<Grid, Unit>) new CrossPlatformUIToWPF.GridFrameworkAdapter(handler);
+            return new CrossPlatformUIToWPF.GridFrameworkAdapter(handler);
         }
     }
 

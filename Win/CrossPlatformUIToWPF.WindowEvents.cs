@@ -38,7 +38,7 @@ public static partial class CrossPlatformUIToWPF
       [DebuggerNonUserCode]
       public override object Specialize<T>()
       {
-        return (object) new CrossPlatformUIToWPF.OptionToNullableFunc<T>(this);
+        return new CrossPlatformUIToWPF.OptionToNullableFunc<T>(this);
       }
     }
 
@@ -60,7 +60,6 @@ public static partial class CrossPlatformUIToWPF
       /// </summary>
       public override object Invoke(FSharpOption<T> opt)
       {
-            CrossPlatformUIToWPF.OptionToNullableFactory factory = this.specializer;
             return CrossPlatformUIToWPF.OptionToNullable<T>(opt);
       }
     }
@@ -80,7 +79,7 @@ public static partial class CrossPlatformUIToWPF
       public override Unit Invoke(Window window)
       {
         // The upcast lets a handler written for any FrameworkElement serve a Window.
-        return elementHandler.Invoke((FrameworkElement) window);
+        return elementHandler.Invoke(window);
       }
     }
 
@@ -100,8 +99,8 @@ public static partial class CrossPlatformUIToWPF
       {
             // The subject is handed over only as IObservable, so the handler can read visibility
             // but cannot push into it.
-            FSharpFunc<FrameworkElement, Unit> elementHandler = this.subscriptionHandler.Invoke((IObservable<FSharpOption<UIElement>>) subject);
-        return (FSharpFunc<Window, Unit>) new CrossPlatformUIToWPF.WindowToElementForwarder(elementHandler);
+            FSharpFunc<FrameworkElement, Unit> elementHandler = this.subscriptionHandler.Invoke(subject);
+        return new CrossPlatformUIToWPF.WindowToElementForwarder(elementHandler);
       }
     }
 
@@ -132,7 +131,7 @@ public static partial class CrossPlatformUIToWPF
       {
             Microsoft.FSharp.Core.FSharpFunc<IObservable<FSharpOption<UIElement>>, FSharpFunc<FrameworkElement, Unit>> subscriptionHandler = 
             CrossPlatformUIToWPF.CreateWindowVisibilityHandler(this.win, this.dispList, this.optionToNullable, container);
-        return (FSharpFunc<BehaviorSubject<FSharpOption<UIElement>>, FSharpFunc<Window, Unit>>) new CrossPlatformUIToWPF.WindowBinder(subscriptionHandler);
+        return new CrossPlatformUIToWPF.WindowBinder(subscriptionHandler);
       }
     }
 
@@ -254,7 +253,7 @@ public static partial class CrossPlatformUIToWPF
 
       public override Unit Invoke(KeyEventHandler eventDelegate)
       {
-        ((UIElement) this.window).KeyDown += eventDelegate;
+        this.window.KeyDown += eventDelegate;
         return null;
       }
     }
@@ -272,7 +271,7 @@ public static partial class CrossPlatformUIToWPF
 
       public override Unit Invoke(KeyEventHandler eventDelegate)
       {
-        ((UIElement) this.window).KeyDown -= eventDelegate;
+        this.window.KeyDown -= eventDelegate;
         return null;
       }
     }
@@ -327,10 +326,9 @@ public static partial class CrossPlatformUIToWPF
 
       public override Unit Invoke(KeyEventArgs e)
       {
-        KeyEventArgs keyEventArgs = e;
         // WPF reports Alt+F4 as Key.System with the real key in SystemKey, so checking Key alone
         // for F4 would never match.
-        if (keyEventArgs.Key == Key.System && keyEventArgs.SystemKey == Key.F4)
+        if (e.Key == Key.System && e.SystemKey == Key.F4)
         {
           // Closing is only announced through closeClicked. Marking the event handled stops the
           // routed KeyDown from reaching later handlers.
@@ -459,7 +457,7 @@ public static partial class CrossPlatformUIToWPF
 
       public override Unit Invoke(RoutedEventHandler eventDelegate)
       {
-        ((FrameworkElement) this.window).Loaded += eventDelegate;
+        this.window.Loaded += eventDelegate;
         return null;
       }
     }
@@ -477,7 +475,7 @@ public static partial class CrossPlatformUIToWPF
 
       public override Unit Invoke(RoutedEventHandler eventDelegate)
       {
-        ((FrameworkElement) this.window).Loaded -= eventDelegate;
+        this.window.Loaded -= eventDelegate;
         return null;
       }
     }
@@ -563,7 +561,7 @@ public static partial class CrossPlatformUIToWPF
         bool tOut = t < -2.5 * 10;
         bool rOut = r < -2.5 * 10;
         bool bOut = b < -300;
-        return lOut || tOut || rOut || bOut ? FSharpOption<Tuple<bool, bool, bool, bool>>.Some(new Tuple<bool, bool, bool, bool>(lOut, tOut, rOut, bOut)) : (FSharpOption<Tuple<bool, bool, bool, bool>>) null;
+        return lOut || tOut || rOut || bOut ? FSharpOption<Tuple<bool, bool, bool, bool>>.Some(new Tuple<bool, bool, bool, bool>(lOut, tOut, rOut, bOut)) : null;
       }
     }
 
@@ -595,8 +593,7 @@ public static partial class CrossPlatformUIToWPF
         FSharpOption<Tuple<bool, bool, bool, bool>> isOutOfRange = regionAndFlags.Item2;
         if (safeRegion == null)
           return null;
-        FSharpOption<CrossPlatformUI.Rectangle> option2 = safeRegion;
-        CrossPlatformUI.Rectangle rect = option2.Value;
+        CrossPlatformUI.Rectangle rect = safeRegion.Value;
         // Written through the shared ref cell, so every closure holding the same FSharpRef sees
         // the new value.
         this.isToolbarOutOfRangeVar.contents = isOutOfRange != null;

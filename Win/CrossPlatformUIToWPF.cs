@@ -120,9 +120,8 @@ public static partial class CrossPlatformUIToWPF{
     /// flags. Left wins over right and under wins over over; with no flag set, the position is
     /// kept.
     /// </summary>
-    internal static void PositionToolbarWindow(Window window, System.Windows.Controls.Grid rootGrid, double uiScale, FSharpOption<Tuple<bool, bool, bool, bool>> b, CrossPlatformUI.Rectangle reg, Unit unitVar)
+    internal static void PositionToolbarWindow(Window window, System.Windows.Controls.Grid rootGrid, double uiScale, FSharpOption<Tuple<bool, bool, bool, bool>> constraints, CrossPlatformUI.Rectangle reg, Unit unitVar)
     {
-        var constraints = b;
         var underOverflows = constraints.Value.Item3;
         var defaultRightOverflows = constraints.Value.Item2;
         var defaultLeftOverflows = constraints.Value.Item1;
