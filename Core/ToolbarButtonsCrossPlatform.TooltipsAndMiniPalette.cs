@@ -341,7 +341,7 @@ public static partial class ToolbarButtonsCrossPlatform
         }
     }
 
-#if false // set-A twin of MenuCustomRenderer<Key> (ToolbarButtonsCrossPlatform.2.2.cs), which has the body; left out of the build
+#if false // set-A twin of MenuCustomRenderer<Key> (ToolbarButtonsCrossPlatform.ClickHandlersAndColorMenus.cs), which has the body; left out of the build
     internal sealed partial class CustomMenuRenderer<Key> : FSharpFunc<Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>, bool>, Unit>
     {
         public ToolsViewModel toolsViewModel;

@@ -13,7 +13,7 @@ using Strings = UIStrings.Strings;
 using Color = ViewModel.Color;
 
 public static partial class ToolbarButtonsCrossPlatform {
-#if false // repeat of IdentityFunction<T> (ToolbarButtonsCrossPlatform.3.cs), left out of the build
+#if false // repeat of IdentityFunction<T> (ToolbarButtonsCrossPlatform.TooltipsAndMiniPalette.cs), left out of the build
   [System.Serializable]
   internal sealed partial class GenericFuncStub<T> : FSharpFunc<T, T> {
     [System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -168,7 +168,7 @@ public static partial class ToolbarButtonsCrossPlatform {
     }
   }
   
-#if false // repeats of UndoClickHandler and ClearClickHandler (ToolbarButtonsCrossPlatform.3.cs), left out of the build
+#if false // repeats of UndoClickHandler and ClearClickHandler (ToolbarButtonsCrossPlatform.TooltipsAndMiniPalette.cs), left out of the build
   [System.Serializable]
   internal sealed class UndoClickHandler : FSharpFunc<Unit, Unit> {
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
