@@ -100,26 +100,26 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             }
             else
             {
-                // Fields are folded in the reverse of their declaration order, each step as num2 =
-                // num1 + (fieldHash + (num2 << 6) + (num2 >> 2)). Reordering the steps changes
+                // Fields are folded in the reverse of their declaration order, each step as hash =
+                // seed + (fieldHash + (hash << 6) + (hash >> 2)). Reordering the steps changes
                 // every hash value. Example: with a marketing image hash of 5, the first step
                 // gives -1640531527 + 5 + 0 = -1640531522.
-                var num1 = -1640531527;
-                var num2 = 0;
+                var seed = -1640531527;
+                var hash = 0;
                 // Arithmetic here is unchecked, so overflow wraps instead of throwing. The right
                 // shift keeps the sign, so negative intermediate values stay negative.
-                num2 = (num1 + (this.marketingImage.GetHashCode(comp) + (((num2) << 6) + ((num2) >> 2))));
-                num2 = (num1 + (this.textLocalized.GetHashCode(comp) + (((num2) << 6) + ((num2) >> 2))));
-                num2 = (num1 + (this.nameLocalized.GetHashCode(comp) + (((num2) << 6) + ((num2) >> 2))));
+                hash = (seed + (this.marketingImage.GetHashCode(comp) + (((hash) << 6) + ((hash) >> 2))));
+                hash = (seed + (this.textLocalized.GetHashCode(comp) + (((hash) << 6) + ((hash) >> 2))));
+                hash = (seed + (this.nameLocalized.GetHashCode(comp) + (((hash) << 6) + ((hash) >> 2))));
                 // A null video hashes as 0. The plain string hash matches the ordinal
                 // object.Equals comparison used for video in both Equals overloads.
                 var videoHash = this.videoSource != null ? this.videoSource.GetHashCode() : 0;
-                num2 = (num1 + (videoHash + (((num2) << 6) + ((num2) >> 2))));
-                num2 = (num1 + (this.rowIndex + (((num2) << 6) + ((num2) >> 2))));
+                hash = (seed + (videoHash + (((hash) << 6) + ((hash) >> 2))));
+                hash = (seed + (this.rowIndex + (((hash) << 6) + ((hash) >> 2))));
                 // The observable is hashed through F# generic hashing with the same comparer, so
                 // its hash stays consistent with the generic equality applied to isPro in Equals.
-                num2 = (num1 + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<IObservable<bool>>(comp, this.proFlag) + (((num2) << 6) + ((num2) >> 2))));
-                return num2;
+                hash = (seed + (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<IObservable<bool>>(comp, this.proFlag) + (((hash) << 6) + ((hash) >> 2))));
+                return hash;
             }
         }
         /// <summary><c>GetHashCode</c> implementation specialized to the incoming context</summary>
@@ -317,15 +317,15 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             }
             else
             {
-                var num1 = -1640531527;
-                var num2 = 0;
+                var seed = -1640531527;
+                var hash = 0;
                 // Footer, Body and CentreContent are combined in that order with the same
                 // shift-and-add mix used by ProButtonParams. Equals checks the same three members,
                 // so any member added to one must be added to the other.
-                num2 = (num1 + (this.Footer.GetHashCode(comp) + (((num2) << 6) + ((num2) >> 2))));
-                num2 = (num1 + (this.Body.GetHashCode(comp) + (((num2) << 6) + ((num2) >> 2))));
-                num2 = (num1 + (this.CentreContent.GetHashCode(comp) + (((num2) << 6) + ((num2) >> 2))));
-                return num2;
+                hash = (seed + (this.Footer.GetHashCode(comp) + (((hash) << 6) + ((hash) >> 2))));
+                hash = (seed + (this.Body.GetHashCode(comp) + (((hash) << 6) + ((hash) >> 2))));
+                hash = (seed + (this.CentreContent.GetHashCode(comp) + (((hash) << 6) + ((hash) >> 2))));
+                return hash;
             }
         }
         /// <summary><c>GetHashCode</c> implementation specialized to the incoming context</summary>

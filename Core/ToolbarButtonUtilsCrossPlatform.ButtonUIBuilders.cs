@@ -32,14 +32,13 @@ public static partial class ToolbarButtonUtilsCrossPlatform
         {
             return onlyString.Select(a => new Tuple<string, FSharpOption<string>>(a, FSharpOption<string>.None));
         }
-        var hotkeyP = hotkey;
-        var hotKeyObvValue = hotkeyP.Value;
+        var hotKeyObvValue = hotkey.Value;
 
         var hotKeyObv = hotKeyObvValue.Select(hotKeyToStr.Invoke);  //Otherwise combine the string with the hotkey.
         // combineLatest emits only after each source has produced a value, so nothing comes out
         // until showHotKeys, the language and the hotkey have all emitted.
-        var maperino = ObservableModule.combineLatest(settingsViewModel.HotkeysEnabled, onlyString);
-        return ObservableModule.combineLatest(hotKeyObv, maperino)
+        var enabledAndText = ObservableModule.combineLatest(settingsViewModel.HotkeysEnabled, onlyString);
+        return ObservableModule.combineLatest(hotKeyObv, enabledAndText)
         .Select(res =>
         {
             // The nesting must match the combineLatest order: the hotkey first, then (showHotKeys,
@@ -168,7 +167,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
         var showingEmptyMenu = menuPosModeVar.contents.Tag == MenuPositionMode.Tags.Centre;
         // FullMenu uses one past the last index so the side menus move fully past the buttons;
         // EmptyMenu uses -1.
-        var menus = positionMode.Tag == MenuPositionMode.Tags.Left ? slideMenu.ItemList.Length : ((positionMode.Tag == MenuPositionMode.Tags.Right) ? -1 : currentIndex);
+        var menuIndex = positionMode.Tag == MenuPositionMode.Tags.Left ? slideMenu.ItemList.Length : ((positionMode.Tag == MenuPositionMode.Tags.Right) ? -1 : currentIndex);
 
         // Only Centre mode or a full animation moves the side menus; otherwise only the button
         // grid moves.
@@ -189,30 +188,30 @@ public static partial class ToolbarButtonUtilsCrossPlatform
         // empty node.
         while (remainingLists.TailOrNull != null)
         {
-            var items = remainingLists.HeadOrDefault;
-            var values = items.Item2;
-            var listType = items.Item1;
+            var entry = remainingLists.HeadOrDefault;
+            var grid = entry.Item2;
+            var gridType = entry.Item1;
 
-            var maybeValue = listType.Tag == MenuGridTypes.Tags.Button
+            var index = gridType.Tag == MenuGridTypes.Tags.Button
                                     ? currentIndex
-                                : menus;
+                                : menuIndex;
 
             // Durations are in milliseconds. Side menus get 128 only while the current mode is
             // Internal and otherwise jump at once.
-            var maybeFade = listType.Tag == MenuGridTypes.Tags.Button ? 128 :
+            var durationMs = gridType.Tag == MenuGridTypes.Tags.Button ? 128 :
                                     (showingEmptyMenu ? 128 : 0);
 
             if (!opacityOnly)
             {
-                values.animate.OnNext(FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Cons(
+                grid.animate.OnNext(FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Cons(
                 new Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>
-                (values
+                (grid
                         , AnimationType.Left
                         , null
-                            , listType.Tag == MenuGridTypes.Tags.Button ? -maybeValue * 30.0
-                            : (listType.Tag == MenuGridTypes.Tags.LeftMenu ? (-maybeValue - 1) * 30.0 : ((-maybeValue + 13) * 30.0 + 150.0))
+                            , gridType.Tag == MenuGridTypes.Tags.Button ? -index * 30.0
+                            : (gridType.Tag == MenuGridTypes.Tags.LeftMenu ? (-index - 1) * 30.0 : ((-index + 13) * 30.0 + 150.0))
                         , null
-                        , new TimeSpan(0, 0, 0, 0, (animate ? maybeFade : 0)),
+                        , new TimeSpan(0, 0, 0, 0, (animate ? durationMs : 0)),
                         AnimationEase.NewExpodential(3)),
                 FSharpList<
                         Tuple<Container
@@ -229,16 +228,16 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             {
                 // The opacity animation runs only on side menus during a full animation. Its
                 // length is non-zero only while the current mode is Internal.
-                if (listType.Tag != MenuGridTypes.Tags.Button && fullAnimation)
+                if (gridType.Tag != MenuGridTypes.Tags.Button && fullAnimation)
                 {
-                    values.animate.OnNext(FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Cons(
+                    grid.animate.OnNext(FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Cons(
                             new Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>
-                            (values
+                            (grid
                             , AnimationType.Opacity
                             , FSharpOption<double>.Some(1)
                             , 0.0
                             , null
-                            , new TimeSpan(0, 0, 0, 0, (animate && showingEmptyMenu ? maybeFade : 0)),
+                            , new TimeSpan(0, 0, 0, 0, (animate && showingEmptyMenu ? durationMs : 0)),
                             AnimationEase.Linear),
                             FSharpList<Tuple<Container
                             , AnimationType

@@ -80,14 +80,14 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 				if ((object)obj != null)
 				{
 					int tag = _tag;
-					int obj2 = obj._tag;
-					if (tag == obj2)
+					int tag2 = obj._tag;
+					if (tag == tag2)
 					{
 						return 0;
 					}
 					// The result is a plain difference of tags. Only its sign is meaningful, not
 					// its size. With small tag values the subtraction cannot overflow.
-					return tag - obj2;
+					return tag - tag2;
 				}
 				return 1;
 			}
@@ -312,13 +312,13 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 				if ((object)obj != null)
 				{
 					int tag = _tag;
-					int obj2 = obj._tag;
-					if (tag == obj2)
+					int tag2 = obj._tag;
+					if (tag == tag2)
 					{
 						return 0;
 					}
 					// Only the sign is used. Tags 0 to 2 keep the difference within -2..2.
-					return tag - obj2;
+					return tag - tag2;
 				}
 				return 1;
 			}
@@ -521,12 +521,12 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 				if ((object)obj != null)
 				{
 					int tag = _tag;
-					int obj2 = obj._tag;
-					if (tag == obj2)
+					int tag2 = obj._tag;
+					if (tag == tag2)
 					{
 						return 0;
 					}
-					return tag - obj2;
+					return tag - tag2;
 				}
 				return 1;
 			}

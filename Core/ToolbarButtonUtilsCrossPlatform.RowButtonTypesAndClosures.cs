@@ -47,8 +47,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
       Button button = yobj as Button;
       if (button != null)
       {
-        Button thisObj = button;
-        return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<IObservable<Tuple<string, FSharpOption<string>>>>(this.tooltip, thisObj.tooltip);
+        return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<IObservable<Tuple<string, FSharpOption<string>>>>(this.tooltip, button.tooltip);
       }
       return false;
     }
@@ -68,9 +67,8 @@ public static partial class ToolbarButtonUtilsCrossPlatform
       Button button = yobj as Button;
       if (button != null)
       {
-        Button thisObj = button;
         int hashCode1 = this.tooltip.GetHashCode();
-        int hashCode2 = thisObj.tooltip.GetHashCode();
+        int hashCode2 = button.tooltip.GetHashCode();
         if (hashCode1 < hashCode2)
           return -1;
         return hashCode1 > hashCode2 ? 1 : 0;
@@ -472,7 +470,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
     /// <summary>
     /// The mouse arguments are dropped. Null is F#'s unit value passed to the handler.
     /// </summary>
-    internal void Invoke(MouseArgs delegateArg0)
+    internal void Invoke(MouseArgs args)
     {
       this.handleClick.Invoke(null);
     }

@@ -16,10 +16,10 @@ public static partial class ToolbarButtonUtilsCrossPlatform
         /// </summary>
         public override Unit Invoke(Tuple<bool, MenuPositionMode> tupledArg)
         {
-            bool arg = tupledArg.Item1;
-            MenuPositionMode x = tupledArg.Item2;
+            bool menuActive = tupledArg.Item1;
+            MenuPositionMode positionMode = tupledArg.Item2;
             // Moves the menu to the mode carried in the tuple. The bool in Item1 is not used.
-            ToolbarButtonUtilsCrossPlatform.AnimateMenuPosition(this.slideMenu, this.currentValueIndex, this.showProToolMarketingIndexValue, this.menuPosModeVar, false, true, x, false, this.leftMenuGrid.Item1, this.rightMenuGrid.Item1, this.translatingButtonsGrid);
+            ToolbarButtonUtilsCrossPlatform.AnimateMenuPosition(this.slideMenu, this.currentValueIndex, this.showProToolMarketingIndexValue, this.menuPosModeVar, false, true, positionMode, false, this.leftMenuGrid.Item1, this.rightMenuGrid.Item1, this.translatingButtonsGrid);
             return null;
         }
     }
@@ -75,8 +75,8 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
         public override Unit Invoke(Tuple<FSharpOption<int>, FSharpOption<object>> tupledArg)
         {
-            FSharpOption<int> x = tupledArg.Item1;
-            FSharpOption<object> y = tupledArg.Item2;
+            FSharpOption<int> marketingIndex = tupledArg.Item1;
+            FSharpOption<object> menuValue = tupledArg.Item2;
             // Both tuple items are ignored, so any emission recentres the menu.
             ToolbarButtonUtilsCrossPlatform.AnimateMenuPosition(this.slideMenu, this.currentValueIndex, this.showProToolMarketingIndexValue, this.menuPosModeVar, true, false, MenuPositionMode.Centre, false, this.leftMenuGrid.Item1, this.rightMenuGrid.Item1, this.translatingButtonsGrid);
             return null;
@@ -116,18 +116,18 @@ public static partial class ToolbarButtonUtilsCrossPlatform
     [Serializable]
     internal sealed class OptionObjectEqualityPredicate : FSharpFunc<FSharpOption<object>, bool>
     {
-        public FSharpOption<object> x;
+        public FSharpOption<object> expected;
 
-        internal OptionObjectEqualityPredicate(FSharpOption<object> x)
+        internal OptionObjectEqualityPredicate(FSharpOption<object> expected)
         {
-            this.x = x;
+            this.expected = expected;
         }
 
-        public override bool Invoke(FSharpOption<object> y)
+        public override bool Invoke(FSharpOption<object> value)
         {
             // This is structural equality on options, so None equals None. A button with no value
             // shows as selected whenever the row's value is also None.
-            return LanguagePrimitives.GenericEquality<FSharpOption<object>>(this.x, y);
+            return LanguagePrimitives.GenericEquality<FSharpOption<object>>(this.expected, value);
         }
     }
 
@@ -187,9 +187,9 @@ public static partial class ToolbarButtonUtilsCrossPlatform
         internal void Invoke(CrossPlatformUI.MouseArgs args)
         {
             this.currentValueIndex.OnNext(this.ButtonIndex);
-            CrossPlatformUI.Container value = this.leftMenuGrid.Item1;
-            CrossPlatformUI.Container value2 = this.rightMenuGrid.Item1;
-            ToolbarButtonUtilsCrossPlatform.AnimateMenuPosition(this.slideMenu, this.currentValueIndex, this.showProToolMarketingIndexValue, this.menuPosModeVar, true, true, MenuPositionMode.Centre, true, value, value2, this.translatingButtonsGrid);
+            CrossPlatformUI.Container menuLeft = this.leftMenuGrid.Item1;
+            CrossPlatformUI.Container menuRight = this.rightMenuGrid.Item1;
+            ToolbarButtonUtilsCrossPlatform.AnimateMenuPosition(this.slideMenu, this.currentValueIndex, this.showProToolMarketingIndexValue, this.menuPosModeVar, true, true, MenuPositionMode.Centre, true, menuLeft, menuRight, this.translatingButtonsGrid);
             FSharpOption<ProButtonParams> proParams = this.TargetButton.ProParams;
             if (!Operators.IsNull(proParams))
             {
@@ -320,38 +320,36 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             this.isBack = isBack;
         }
 
-        public override CrossPlatformUI.Content Invoke(int i, Button b)
+        public override CrossPlatformUI.Content Invoke(int i, Button button)
         {
-            ButtonRenderInfo k = b.RenderInfo;
-            IObservable<bool> item = ObservableModule.map<bool, bool>(new ProButtonLockedFilter(b), this.isPro);
+            ButtonRenderInfo renderInfo = button.RenderInfo;
+            IObservable<bool> showLock = ObservableModule.map<bool, bool>(new ProButtonLockedFilter(button), this.isPro);
             FSharpOption<Tuple<CrossPlatformUI.BitmapImage, IObservable<bool>, IObservable<bool>, CrossPlatformUI.Color, double>> proOverlay;
             if (this.menuHasProButtons)
             {
-                ButtonRenderInfo buttonRenderInfo = k;
                 // Custom buttons draw themselves and get no locked-tool overlay. Every other case
                 // is cast to ButtonBitmaps.
-                if (buttonRenderInfo is ButtonRenderInfo.Custom)
+                if (renderInfo is ButtonRenderInfo.Custom)
                 {
                     proOverlay = null;
                 }
                 else
                 {
-                    ButtonRenderInfo.ButtonBitmaps fSharp = (ButtonRenderInfo.ButtonBitmaps)buttonRenderInfo;
-                    FSharpOption<Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage>> fSharpOption = fSharp._menuButtonStates;
+                    ButtonRenderInfo.ButtonBitmaps bitmaps = (ButtonRenderInfo.ButtonBitmaps)renderInfo;
+                    FSharpOption<Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage>> menuButtonStates = bitmaps._menuButtonStates;
                     // This needs _menuButtonStates to be Some. Reading .Value on None throws.
-                    Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage> value2 = fSharpOption.Value;
-                    CrossPlatformUI.BitmapImage item2 = value2.Item1;
+                    Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage> menuStates = menuButtonStates.Value;
+                    CrossPlatformUI.BitmapImage overlayImage = menuStates.Item1;
                     // The overlay's first stream is a constant false. Only the third stream, the
                     // locked flag, changes over time.
-                    IObservable<bool> item3 = new BehaviorSubject<bool>(false);
-                    proOverlay = new FSharpOption<Tuple<CrossPlatformUI.BitmapImage, IObservable<bool>, IObservable<bool>, CrossPlatformUI.Color, double>>(new Tuple<CrossPlatformUI.BitmapImage, IObservable<bool>, IObservable<bool>, CrossPlatformUI.Color, double>(item2, item3, item, UIUtilsCrossPlatform.UIColors.nearBlack, 2.0));
+                    IObservable<bool> showingProMarketing = new BehaviorSubject<bool>(false);
+                    proOverlay = new FSharpOption<Tuple<CrossPlatformUI.BitmapImage, IObservable<bool>, IObservable<bool>, CrossPlatformUI.Color, double>>(new Tuple<CrossPlatformUI.BitmapImage, IObservable<bool>, IObservable<bool>, CrossPlatformUI.Color, double>(overlayImage, showingProMarketing, showLock, UIUtilsCrossPlatform.UIColors.nearBlack, 2.0));
                 }
             }
             else
             {
                 proOverlay = null;
             }
-            FSharpOption<Tuple<CrossPlatformUI.BitmapImage, IObservable<bool>, IObservable<bool>, CrossPlatformUI.Color, double>> overlay = proOverlay;
             CrossPlatformUI.Container container = CrossPlatformUI.createNewContainer();
             container.verticalAlignment.OnNext(CrossPlatformUI.VerticalAlignment.Top);
             container.horozontalAlignment.OnNext(CrossPlatformUI.HorizontalAlignment.Left);
@@ -362,52 +360,45 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             container.margin.OnNext(new Tuple<double, double, double, double>((double)i * 30.0, 0.0, 0.0, 0.0));
             container.cursor.OnNext(FSharpOption<CrossPlatformUI.Cursor>.Some(CrossPlatformUI.Cursor.Hand));
             BehaviorSubject<CrossPlatformUI.Content[]> subject = new BehaviorSubject<CrossPlatformUI.Content[]>(new CrossPlatformUI.Content[0]);
-            ButtonRenderInfo buttonRenderInfo3 = k;
-            CrossPlatformUI.Container item5;
-            if (buttonRenderInfo3 is ButtonRenderInfo.Custom)
+            CrossPlatformUI.Container imageContainer;
+            if (renderInfo is ButtonRenderInfo.Custom)
             {
-                ButtonRenderInfo.Custom custom = (ButtonRenderInfo.Custom)buttonRenderInfo3;
+                ButtonRenderInfo.Custom custom = (ButtonRenderInfo.Custom)renderInfo;
                 // Custom render code fills the container and content subject itself. It is always
                 // passed true here.
                 custom.item.Invoke(new Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>, bool>(container, subject, true));
             }
             else
             {
-                ButtonRenderInfo.ButtonBitmaps fSharp2 = (ButtonRenderInfo.ButtonBitmaps)buttonRenderInfo3;
-                FSharpOption<Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage>> fSharpOption2 = fSharp2._menuButtonStates;
-                Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage> value3 = fSharpOption2.Value;
-                CrossPlatformUI.BitmapImage item6 = value3.Item1;
-                CrossPlatformUI.BitmapImage item7 = value3.Item2;
-                CrossPlatformUI.BitmapImage item8 = value3.Item3;
-                CrossPlatformUI.BitmapImage item9 = value3.Item4;
-                FSharpOption<Tuple<CrossPlatformUI.BitmapImage, IObservable<bool>, IObservable<bool>, CrossPlatformUI.Color, double>> buttonOverlay = overlay;
-                FSharpOption<object> valueOption = b.ValueOption;
+                ButtonRenderInfo.ButtonBitmaps bitmaps = (ButtonRenderInfo.ButtonBitmaps)renderInfo;
+                FSharpOption<Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage>> menuButtonStates = bitmaps._menuButtonStates;
+                Tuple<CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage, CrossPlatformUI.BitmapImage> menuStates = menuButtonStates.Value;
+                CrossPlatformUI.BitmapImage normalImage = menuStates.Item1;
+                CrossPlatformUI.BitmapImage hoverImage = menuStates.Item2;
+                CrossPlatformUI.BitmapImage clickImage = menuStates.Item3;
+                CrossPlatformUI.BitmapImage selectedImage = menuStates.Item4;
+                FSharpOption<object> valueOption = button.ValueOption;
                 OptionObjectEqualityPredicate equalityPredicate = new OptionObjectEqualityPredicate(valueOption);
                 BehaviorSubject<FSharpOption<object>> valueSubject = this.menuRow.ValueSubject;
                 // SynchronizationContext.Current is captured when this runs, so selection updates
                 // are marshalled to the thread that built the button. Rx's ObserveOn rejects a
                 // null context, so this must run on a thread that has one.
-                item5 = UIUtilsCrossPlatform.imageToButton<THighRes>(item6, item7, item8, item9, buttonOverlay, ObservableModule.map<FSharpOption<object>, bool>(equalityPredicate, Observable.ObserveOn<FSharpOption<object>>(valueSubject, SynchronizationContext.Current)), null, this.handleDis, this.useHighRes, container, subject);
+                imageContainer = UIUtilsCrossPlatform.imageToButton<THighRes>(normalImage, hoverImage, clickImage, selectedImage, proOverlay, ObservableModule.map<FSharpOption<object>, bool>(equalityPredicate, Observable.ObserveOn<FSharpOption<object>>(valueSubject, SynchronizationContext.Current)), null, this.handleDis, this.useHighRes, container, subject);
             }
-            Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>> tuple = new Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>>(container, subject);
-            subject = tuple.Item2;
-            container = tuple.Item1;
-            FSharpOption<IObservable<Tuple<string, FSharpOption<string>>>> subMenuStream = b.SubMenuStream;
-            IObservable<Tuple<string, FSharpOption<string>>> observable;
+            FSharpOption<IObservable<Tuple<string, FSharpOption<string>>>> subMenuStream = button.SubMenuStream;
+            IObservable<Tuple<string, FSharpOption<string>>> tooltipSource;
             // A submenu stream, when present, replaces the button's own tooltip stream.
             if (subMenuStream != null)
             {
-                FSharpOption<IObservable<Tuple<string, FSharpOption<string>>>> fSharpOption3 = subMenuStream;
-                observable = fSharpOption3.Value;
+                tooltipSource = subMenuStream.Value;
             }
             else
             {
-                observable = b.TooltipStream;
+                tooltipSource = button.TooltipStream;
             }
-            IObservable<Tuple<string, FSharpOption<string>>> onUpdate = observable;
-            CrossPlatformUI.Content item10 = ToolbarButtonUtilsCrossPlatform.createTooltipElement(onUpdate);
-            Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> value4 = new Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>(onUpdate, item10);
-            container.tooltip.OnNext(FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>>.Some(value4));
+            CrossPlatformUI.Content tooltipElement = ToolbarButtonUtilsCrossPlatform.createTooltipElement(tooltipSource);
+            Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tooltip = new Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>(tooltipSource, tooltipElement);
+            container.tooltip.OnNext(FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>>.Some(tooltip));
             // Back buttons keep the tooltip but return before any mouse handler is attached.
             // Clicking, pressing or hovering them publishes nothing.
             if (this.isBack)
@@ -417,7 +408,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             }
             // The click acts on mouseUp, not mouseDown. All three subscriptions go to handleDis,
             // which owns their disposal.
-            this.handleDis.Invoke(ObservableExtensions.Subscribe<CrossPlatformUI.MouseArgs>(container.mouseUp, new Action<CrossPlatformUI.MouseArgs>(new ButtonClickHandler(this.buttonPressed, this.isPro, this.showMarketingPopup, this.slideMenu, this.currentValueIndex, this.showProToolMarketingIndexValue, this.menuPosModeVar, this.rightMenuGrid, this.leftMenuGrid, this.translatingButtonsGrid, this.menuRow, i, b).Invoke)));
+            this.handleDis.Invoke(ObservableExtensions.Subscribe<CrossPlatformUI.MouseArgs>(container.mouseUp, new Action<CrossPlatformUI.MouseArgs>(new ButtonClickHandler(this.buttonPressed, this.isPro, this.showMarketingPopup, this.slideMenu, this.currentValueIndex, this.showProToolMarketingIndexValue, this.menuPosModeVar, this.rightMenuGrid, this.leftMenuGrid, this.translatingButtonsGrid, this.menuRow, i, button).Invoke)));
             this.handleDis.Invoke(ObservableExtensions.Subscribe<CrossPlatformUI.MouseArgs>(container.mouseDown, new Action<CrossPlatformUI.MouseArgs>(new ButtonPressHandler(this.buttonPressed, this.menuRow).Invoke)));
             this.handleDis.Invoke(ObservableExtensions.Subscribe<CrossPlatformUI.MouseArgs>(container.mouseEnter, new Action<CrossPlatformUI.MouseArgs>(new ButtonHoverHandler(this.buttonHovered, this.menuRow).Invoke)));
             CrossPlatformUI.Content result = CrossPlatformUI.Content.NewGrid(container, subject);
@@ -467,24 +458,23 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             {
                 return false;
             }
-            FSharpOption<object> fSharpOption = valueOption;
-            return LanguagePrimitives.GenericEquality<object>(fSharpOption.Value, this.TagValue);
+            return LanguagePrimitives.GenericEquality<object>(valueOption.Value, this.TagValue);
         }
     }
 
     [Serializable]
     internal sealed partial class ButtonFilter : FSharpFunc<Button, bool>
     {
-        public Button tupledArg0;
+        public Button target;
 
-        internal ButtonFilter(Button tupledArg0)
+        internal ButtonFilter(Button target)
         {
-            this.tupledArg0 = tupledArg0;
+            this.target = target;
         }
 
         public override bool Invoke(Button b)
         {
-            return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Button>(b, this.tupledArg0);
+            return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Button>(b, this.target);
         }
     }
 

@@ -54,34 +54,34 @@ public static partial class ToolbarButtonUtilsCrossPlatform
     [Serializable]
     internal sealed class ButtonEqualityPredicate : FSharpFunc<MenuButtons, bool>
     {
-        public MenuButtons x;
+        public MenuButtons expected;
 
-        internal ButtonEqualityPredicate(MenuButtons x)
+        internal ButtonEqualityPredicate(MenuButtons expected)
         {
-            this.x = x;
+            this.expected = expected;
         }
 
-        public override bool Invoke(MenuButtons y)
+        public override bool Invoke(MenuButtons button)
         {
             // Uses F# structural equality, so equal MenuButtons values match even when they are
             // different instances.
-            return x.Equals(y, LanguagePrimitives.GenericEqualityComparer);
+            return expected.Equals(button, LanguagePrimitives.GenericEqualityComparer);
         }
     }
 
     [Serializable]
     internal sealed class NegatedButtonPredicate : FSharpFunc<MenuButtons, bool>
     {
-        public FSharpFunc<MenuButtons, bool> func1;
+        public FSharpFunc<MenuButtons, bool> predicate;
 
-        internal NegatedButtonPredicate(FSharpFunc<MenuButtons, bool> func1)
+        internal NegatedButtonPredicate(FSharpFunc<MenuButtons, bool> predicate)
         {
-            this.func1 = func1;
+            this.predicate = predicate;
         }
 
-        public override bool Invoke(MenuButtons x)
+        public override bool Invoke(MenuButtons button)
         {
-            return !func1.Invoke(x);
+            return !predicate.Invoke(button);
         }
     }
 

@@ -54,7 +54,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<MenuPositionMode>(new MenuPositionSetter(positionModeCache), positionMode));
 
-      var controlAndDistroy =
+      var sideMenuPair =
                CreateSlideMenus
                   (vertOffset
                   , handleDis
@@ -66,9 +66,9 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
       // CreateSlideMenus returns the right side as Item1 and the left side as Item2. Swapping
       // these mirrors every side menu.
-      Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>, SlideMenu> leftControl = controlAndDistroy.Item2;
+      Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>, SlideMenu> leftControl = sideMenuPair.Item2;
 
-      Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>, SlideMenu> rightControl = controlAndDistroy.Item1;
+      Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>, SlideMenu> rightControl = sideMenuPair.Item1;
 
       //show the contracted menu background
       var translatingGrid2 = CrossPlatformUI.createNewContainer();
