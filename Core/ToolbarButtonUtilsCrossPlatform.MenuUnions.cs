@@ -115,7 +115,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 			MenuButtons menuButtons = (MenuButtons)obj;
 			if ((object)this != null)
 			{
-				if ((object)((MenuButtons)obj) != null)
+				if ((object)menuButtons != null)
 				{
 					int tag = _tag;
 					int tag2 = menuButtons._tag;
@@ -127,7 +127,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 				}
 				return 1;
 			}
-			if ((object)((MenuButtons)obj) != null)
+			if ((object)menuButtons != null)
 			{
 				return -1;
 			}
@@ -341,7 +341,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 			MenuGridTypes menuGridTypes = (MenuGridTypes)obj;
 			if ((object)this != null)
 			{
-				if ((object)((MenuGridTypes)obj) != null)
+				if ((object)menuGridTypes != null)
 				{
 					int tag = _tag;
 					int tag2 = menuGridTypes._tag;
@@ -353,7 +353,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 				}
 				return 1;
 			}
-			if ((object)((MenuGridTypes)obj) != null)
+			if ((object)menuGridTypes != null)
 			{
 				return -1;
 			}
@@ -547,7 +547,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 			MenuPositionMode menuPositionMode = (MenuPositionMode)obj;
 			if ((object)this != null)
 			{
-				if ((object)((MenuPositionMode)obj) != null)
+				if ((object)menuPositionMode != null)
 				{
 					int tag = _tag;
 					int tag2 = menuPositionMode._tag;
@@ -560,7 +560,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 				}
 				return 1;
 			}
-			if ((object)((MenuPositionMode)obj) != null)
+			if ((object)menuPositionMode != null)
 			{
 				return -1;
 			}
