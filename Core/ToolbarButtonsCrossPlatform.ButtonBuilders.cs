@@ -15,28 +15,28 @@ public static partial class ToolbarButtonsCrossPlatform
     /// Places one 15x15 colour square in a two-column grid: even i goes at left 0, odd i at left
     /// 15, and the row is i / 2 (integer division) times 15, so i = 5 lands at left 15, top 30.
     /// </summary>
-    internal static void BuildMenuButton(FSharpFunc<IDisposable, Unit> handleDis, System.Reactive.Subjects.Subject<ToolbarButtonUtilsCrossPlatform.MenuButtons> buttonPressed, bool isSideMenu, System.Reactive.Subjects.BehaviorSubject<CrossPlatformUI.Content[]> gridChildren, int i, ViewModel.Color tupledArg0, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tupledArg1, System.Reactive.Subjects.Subject<Unit> tupledArg2)
+    internal static void BuildMenuButton(FSharpFunc<IDisposable, Unit> handleDis, System.Reactive.Subjects.Subject<ToolbarButtonUtilsCrossPlatform.MenuButtons> buttonPressed, bool isSideMenu, System.Reactive.Subjects.BehaviorSubject<CrossPlatformUI.Content[]> gridChildren, int i, ViewModel.Color color, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content> tooltip, System.Reactive.Subjects.Subject<Unit> click)
     {
         var rect = CrossPlatformUI.createNewContainer();
         rect.width.OnNext(FSharpOption<double>.Some(15));
         rect.height.OnNext(FSharpOption<double>.Some(15));
-        var a = 0.0;
+        var xOffset = 0.0;
         if (i % 2 == 1)
         {
-            a = 15;
+            xOffset = 15;
         }
         // Integer division pairs squares into rows, e.g. i = 2 and i = 3 both get top 15.
-        rect.margin.OnNext(new Tuple<double, double, double, double>(a, i / 2 * 15, 0, 0));
-        rect.background.OnNext(FSharpOption<CrossPlatformUI.Color>.Some(UIUtilsCrossPlatform.vmColToAbsCol(tupledArg0)));
+        rect.margin.OnNext(new Tuple<double, double, double, double>(xOffset, i / 2 * 15, 0, 0));
+        rect.background.OnNext(FSharpOption<CrossPlatformUI.Color>.Some(UIUtilsCrossPlatform.vmColToAbsCol(color)));
         rect.verticalAlignment.OnNext(CrossPlatformUI.VerticalAlignment.Top);
         rect.horozontalAlignment.OnNext(CrossPlatformUI.HorizontalAlignment.Left);
-        rect.tooltip.OnNext(FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>>.Some(tupledArg1));
+        rect.tooltip.OnNext(FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>>.Some(tooltip));
         rect.cursor.OnNext(FSharpOption<CrossPlatformUI.Cursor>.Some(CrossPlatformUI.Cursor.Hand));
 
         // Both subscriptions go to handleDis so the caller owns their disposal; dropping this call
         // leaves the handlers attached with nothing to release them.
-        handleDis.Invoke(rect.mouseDown.Subscribe(new MenuButtonMouseHandler(buttonPressed, isSideMenu, tupledArg2).Invoke));
-        handleDis.Invoke(rect.mouseEnter.Subscribe(new LeftButtonDownHandler(tupledArg2).Invoke));
+        handleDis.Invoke(rect.mouseDown.Subscribe(new MenuButtonMouseHandler(buttonPressed, isSideMenu, click).Invoke));
+        handleDis.Invoke(rect.mouseEnter.Subscribe(new LeftButtonDownHandler(click).Invoke));
         CrossPlatformUI.addChild(gridChildren, CrossPlatformUI.Content.NewRectangle(rect));
     }
 

@@ -112,16 +112,16 @@ public static partial class ToolbarButtonsCrossPlatform {
   [System.Serializable]
   internal sealed class BrushModeEqualityPredicate : FSharpFunc<BrushMode, bool> {
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-    public BrushMode x;
+    public BrushMode expected;
     
     [System.Diagnostics.DebuggerNonUserCodeAttribute]
-    internal BrushModeEqualityPredicate(BrushMode x) {
-      this.x = x;
+    internal BrushModeEqualityPredicate(BrushMode expected) {
+      this.expected = expected;
     }
-    public override bool Invoke(BrushMode y){
+    public override bool Invoke(BrushMode mode){
       // Uses F# structural equality, so two BrushMode values with equal case and fields count as
       // the same mode.
-      return x.Equals(y, LanguagePrimitives.GenericEqualityComparer);
+      return expected.Equals(mode, LanguagePrimitives.GenericEqualityComparer);
     }
   }
   
@@ -248,33 +248,33 @@ public static partial class ToolbarButtonsCrossPlatform {
       this.isSideMenu = isSideMenu;
       this.tooltips = tooltips;
     }
-    public override Unit Invoke(Tuple<Color, Color, Color, Color> tupledArg){
-      Color item = tupledArg.Item1;
-      Color item2 = tupledArg.Item2;
-      Color item3 = tupledArg.Item3;
-      Color item4 = tupledArg.Item4;
+    public override Unit Invoke(Tuple<Color, Color, Color, Color> colors){
+      Color color1 = colors.Item1;
+      Color color2 = colors.Item2;
+      Color color3 = colors.Item3;
+      Color color4 = colors.Item4;
       // Clear the grid before adding buttons. This method runs again on every palette emission,
       // and without the reset each change would append another four buttons.
       gridChildren.OnNext(new Content[0]);
       // Each palette slot pairs the colour at position i with tooltips[i] and its own click
       // subject. tooltips must therefore hold at least four entries, or the indexing throws.
-      var first = ListModule.OfArray(new Tuple<Color, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>, Subject<Unit>>[] { Tuple.Create(item, tooltips[0], toolsViewModel.MiniColorPallet1Clicked), Tuple.Create(item2, tooltips[1], toolsViewModel.MiniColorPallet2Clicked), Tuple.Create(item3, tooltips[2], toolsViewModel.MiniColorPallet3Clicked), Tuple.Create(item4, tooltips[3], toolsViewModel.MiniColorPallet4Clicked) });
+      var entries = ListModule.OfArray(new Tuple<Color, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>, Subject<Unit>>[] { Tuple.Create(color1, tooltips[0], toolsViewModel.MiniColorPallet1Clicked), Tuple.Create(color2, tooltips[1], toolsViewModel.MiniColorPallet2Clicked), Tuple.Create(color3, tooltips[2], toolsViewModel.MiniColorPallet3Clicked), Tuple.Create(color4, tooltips[3], toolsViewModel.MiniColorPallet4Clicked) });
       int index = 0;
-      var matchValue = first;
-      var tail = matchValue.TailOrNull;
+      var remaining = entries;
+      var tail = remaining.TailOrNull;
       // F# list walk: the last node of a list has a null tail, so the loop stops after the fourth
       // element. An empty list would add no buttons.
       while (tail != null) {
-        Tuple<Color, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>, Subject<Unit>> head = matchValue.HeadOrDefault;
-        Color x = head.Item1;
-        Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content> arg20 = head.Item2;
-        Subject<Unit> ac = head.Item3;
-        BuildMenuButton(handleDis, buttonPressed, isSideMenu, gridChildren, index, x, arg20, ac);
+        Tuple<Color, Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>, Subject<Unit>> entry = remaining.HeadOrDefault;
+        Color color = entry.Item1;
+        Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content> tooltip = entry.Item2;
+        Subject<Unit> click = entry.Item3;
+        BuildMenuButton(handleDis, buttonPressed, isSideMenu, gridChildren, index, color, tooltip, click);
         // index counts 0 to 3 here, one per palette entry, so the unchecked add never comes near
         // overflow.
         index = unchecked(index + 1);
-        matchValue = tail;
-        tail = matchValue.TailOrNull;
+        remaining = tail;
+        tail = remaining.TailOrNull;
       }
       return null;
     }
@@ -334,10 +334,10 @@ public static partial class ToolbarButtonsCrossPlatform {
     internal BrushModeToOptionRelay(BehaviorSubject<FSharpOption<object>> stateSubject) {
       this.StateSubject = stateSubject;
     }
-    public override Unit Invoke(BrushMode o){
+    public override Unit Invoke(BrushMode mode){
       // Boxes the mode as object and always wraps it in Some, so subscribers never see None from
       // this relay.
-      StateSubject.OnNext(FSharpOption<object>.Some(o));
+      StateSubject.OnNext(FSharpOption<object>.Some(mode));
       return null;
     }
   }

@@ -330,13 +330,13 @@ public static partial class ToolbarButtonsCrossPlatform
             ObservableModule.combineLatest(toolsViewModel.PenSize, toolsViewModel.BrushMode)))))));
         // The per-tool-size setting is combined as well, so toggling it re-evaluates the current
         // size without any size or mode changing.
-        var pensizes2 = ObservableModule.combineLatest(settingsViewModel.EachToolHasOwnSize, sizesAndMode);
+        var toolSizes = ObservableModule.combineLatest(settingsViewModel.EachToolHasOwnSize, sizesAndMode);
 
-        IDisposable pensizes3 = UIUtilsCrossPlatform.robustSubscribe(new PenSizeMonitor(_currentPenSize), pensizes2);
+        IDisposable toolSizesSubscription = UIUtilsCrossPlatform.robustSubscribe(new PenSizeMonitor(_currentPenSize), toolSizes);
 
         // distinctUntilChanged passes only real size changes to the settings observer, not every
         // re-emission of the combined streams.
-        IDisposable sub0 = UIUtilsCrossPlatform.robustSubscribe<PenSize>(
+        IDisposable penSizeWriteSubscription = UIUtilsCrossPlatform.robustSubscribe<PenSize>(
             new PenSizeHotkeyUpdater<Key>(toolsViewModel, settingsViewModel),
             ObservableModule.distinctUntilChanged<PenSize>(_currentPenSize));
 
@@ -381,12 +381,12 @@ public static partial class ToolbarButtonsCrossPlatform
         // button is selected at once.
         var penSizeChanged = new BehaviorSubject<FSharpOption<object>>(FSharpOption<object>.Some(_currentPenSize.Value));
 
-        IDisposable sub = UIUtilsCrossPlatform.robustSubscribe<PenSize>(new PenSizeSync(penSizeChanged), _currentPenSize);
+        IDisposable penSizeToMenuSubscription = UIUtilsCrossPlatform.robustSubscribe<PenSize>(new PenSizeSync(penSizeChanged), _currentPenSize);
 
         // Together with the subscription above, this syncs _currentPenSize and penSizeChanged in
         // both directions. distinctUntilChanged ends the loop. A value coming back from
         // _currentPenSize equals the last one seen, so it is not pushed again.
-        IDisposable sub2 = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(
+        IDisposable menuToPenSizeSubscription = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(
             new ForwardCurrentToolSize(_currentPenSize), ObservableModule.distinctUntilChanged<FSharpOption<object>>(penSizeChanged));
         var penSizeVisible = new BehaviorSubject<bool>(false);
 
@@ -433,7 +433,7 @@ public static partial class ToolbarButtonsCrossPlatform
             IDisposable newWhiteboardStateSubscription = UIUtilsCrossPlatform.robustSubscribe<WhiteboardMode>(new WhiteboardModeToOption(newWhiteboardState), whiteboardMode);
             // Same two-way sync as the pen size menu: distinctUntilChanged breaks the echo between
             // whiteboardMode and newWhiteboardState.
-            IDisposable newWhiteboardStateSubscription_ = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new ForwardOptionWhiteboardMode(whiteboardMode), ObservableModule.distinctUntilChanged<FSharpOption<object>>(newWhiteboardState));
+            IDisposable whiteboardStateToModeSubscription = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new ForwardOptionWhiteboardMode(whiteboardMode), ObservableModule.distinctUntilChanged<FSharpOption<object>>(newWhiteboardState));
             // skip(1) drops the White seed that newWhiteboardState replays on subscribe. This
             // keeps construction from switching the board on.
             handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new WhiteboardMenuSync(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, newWhiteboardState)));
@@ -466,12 +466,12 @@ public static partial class ToolbarButtonsCrossPlatform
 
         FSharpList<RowButton> miniCursorRow = isMinitoolbar ? row(RowButton.NewNormalButton(cursorButton)) : FSharpList<RowButton>.Empty;
 
-        FSharpList<RowButton> screenshotButton;
+        FSharpList<RowButton> eyeButton;
         // Mini toolbar only: it adds an eye-icon button with the menu tooltip and its own click
         // handler.
         if (isMinitoolbar)
         {
-            screenshotButton = row(RowButton.NewNormalButton(new Button(
+            eyeButton = row(RowButton.NewNormalButton(new Button(
                 tooltip(UIStrings.Strings.tooltips_menu, null), null, null,
                 ButtonRenderInfo.NewButtonBitmaps(bitmaps(d.EyeButton(), d.EyeButtonHover(), d.EyeButtonClick(), d.EyeButtonClick()), null),
                 null,
@@ -480,7 +480,7 @@ public static partial class ToolbarButtonsCrossPlatform
                 null)));
         }
         else
-            screenshotButton = FSharpList<RowButton>.Empty;
+            eyeButton = FSharpList<RowButton>.Empty;
 
         // Concatenation order is the toolbar order, and empty lists add nothing. In the mini
         // toolbar the cursor and eye buttons come last, while the full toolbar starts with the
@@ -496,12 +496,12 @@ public static partial class ToolbarButtonsCrossPlatform
             whiteboardButton,
             rowButtonList,
             miniCursorRow,
-            screenshotButton
+            eyeButton
         });
 
         // The grids, edge distances, hover and press subjects and pro flag are bundled once here.
         // The resulting function then takes an index and a row button.
-        FSharpFunc<int, FSharpFunc<RowButton, Unit>> act1 = new RowButtonInitializer<a, b, c>(
+        FSharpFunc<int, FSharpFunc<RowButton, Unit>> initialiseRowButton = new RowButtonInitializer<a, b, c>(
             translatingGrid1Children,
             leftMenuGrid,
             rightMenuGrid,
@@ -521,7 +521,7 @@ public static partial class ToolbarButtonsCrossPlatform
         int index = 0;
         foreach (RowButton rowButton in buttonsFull)
         {
-            FSharpFunc<int, RowButton>.InvokeFast(act1, index, rowButton);
+            FSharpFunc<int, RowButton>.InvokeFast(initialiseRowButton, index, rowButton);
             index++;
         }
     }

@@ -215,16 +215,16 @@ public static partial class ToolbarButtonsCrossPlatform
 
     internal sealed class BrushModeToOptionRelay2 : FSharpFunc<BrushMode, Unit>
     {
-        public BehaviorSubject<FSharpOption<object>> bs;
+        public BehaviorSubject<FSharpOption<object>> stateSubject;
 
-        internal BrushModeToOptionRelay2(BehaviorSubject<FSharpOption<object>> bs)
+        internal BrushModeToOptionRelay2(BehaviorSubject<FSharpOption<object>> stateSubject)
         {
-            this.bs = bs;
+            this.stateSubject = stateSubject;
         }
 
         public override Unit Invoke(BrushMode mode)
         {
-            bs.OnNext(FSharpOption<object>.Some(mode));
+            stateSubject.OnNext(FSharpOption<object>.Some(mode));
             return null;
         }
     }
@@ -539,19 +539,19 @@ public static partial class ToolbarButtonsCrossPlatform
 
     internal sealed class WhiteboardModeEquals : FSharpFunc<WhiteboardMode, bool>
     {
-        public WhiteboardMode x;
+        public WhiteboardMode expected;
 
-        internal WhiteboardModeEquals(WhiteboardMode x)
+        internal WhiteboardModeEquals(WhiteboardMode expected)
         {
-            this.x = x;
+            this.expected = expected;
         }
 
         /// <summary>
         /// Compares each incoming mode against the one captured at construction.
         /// </summary>
-        public override bool Invoke(WhiteboardMode y)
+        public override bool Invoke(WhiteboardMode mode)
         {
-            return x.Equals(y);
+            return expected.Equals(mode);
         }
     }
 
@@ -592,11 +592,11 @@ public static partial class ToolbarButtonsCrossPlatform
 
     internal sealed class ForwardOptionWhiteboardMode : FSharpFunc<FSharpOption<object>, Unit>
     {
-        public BehaviorSubject<WhiteboardMode> value;
+        public BehaviorSubject<WhiteboardMode> whiteboardMode;
 
-        internal ForwardOptionWhiteboardMode(BehaviorSubject<WhiteboardMode> value)
+        internal ForwardOptionWhiteboardMode(BehaviorSubject<WhiteboardMode> whiteboardMode)
         {
-            this.value = value;
+            this.whiteboardMode = whiteboardMode;
         }
 
         /// <summary>
@@ -604,7 +604,7 @@ public static partial class ToolbarButtonsCrossPlatform
         /// </summary>
         public override Unit Invoke(FSharpOption<object> option)
         {
-            value.OnNext((WhiteboardMode)option.Value);
+            whiteboardMode.OnNext((WhiteboardMode)option.Value);
             return null;
         }
     }

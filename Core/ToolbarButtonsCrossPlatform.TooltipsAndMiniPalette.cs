@@ -162,11 +162,11 @@ public static partial class ToolbarButtonsCrossPlatform
         {
         }
 
-        public override Tooltip Invoke(TooltipText t)
+        public override Tooltip Invoke(TooltipText text)
         {
             // The element is built from the same observable that is stored beside it, so the shown
             // tooltip follows the text as it changes.
-            return new Tooltip(t, ToolbarButtonUtilsCrossPlatform.createTooltipElement(t));
+            return new Tooltip(text, ToolbarButtonUtilsCrossPlatform.createTooltipElement(text));
         }
     }
 
@@ -246,13 +246,13 @@ public static partial class ToolbarButtonsCrossPlatform
             Tooltip tooltip = entry.Item2;
             Subject<Unit> click = entry.Item3;
 
-            CrossPlatformUI.Container c = CrossPlatformUI.createNewContainer();
+            CrossPlatformUI.Container block = CrossPlatformUI.createNewContainer();
 
             /* Make the width and height of the button 15 pixels */
-            c.width.OnNext(FSharpOption<double>.Some(15.0));
+            block.width.OnNext(FSharpOption<double>.Some(15.0));
             // The size matches the 15 pixel offset step below, so neighbouring blocks touch
             // without gaps or overlap.
-            c.height.OnNext(FSharpOption<double>.Some(15.0));
+            block.height.OnNext(FSharpOption<double>.Some(15.0));
 
             /* Set the displacement, every second block of color goes to the right
              * and every 2 blocks we move down a row */
@@ -261,25 +261,25 @@ public static partial class ToolbarButtonsCrossPlatform
             // Each block is 15 pixels square, so its left margin is 0 or 15 by column and its top
             // margin is 15 per finished pair. For i = 0, 1, 2, 3 the offsets are (0, 0), (15, 0),
             // (0, 15) and (15, 15), which gives two columns and two rows.
-            c.margin.OnNext(new Tuple<double, double, double, double>(xOffset, 15.0 * (i / 2), 0.0, 0.0));
+            block.margin.OnNext(new Tuple<double, double, double, double>(xOffset, 15.0 * (i / 2), 0.0, 0.0));
 
             // The view model colour is converted to the UI colour type before it is used as the
             // background.
-            c.background.OnNext(FSharpOption<CrossPlatformUI.Color>.Some(UIUtilsCrossPlatform.vmColToAbsCol(col)));
-            c.verticalAlignment.OnNext(CrossPlatformUI.VerticalAlignment.Top);
-            c.horozontalAlignment.OnNext(CrossPlatformUI.HorizontalAlignment.Left);
-            c.tooltip.OnNext(FSharpOption<Tooltip>.Some(tooltip));
+            block.background.OnNext(FSharpOption<CrossPlatformUI.Color>.Some(UIUtilsCrossPlatform.vmColToAbsCol(col)));
+            block.verticalAlignment.OnNext(CrossPlatformUI.VerticalAlignment.Top);
+            block.horozontalAlignment.OnNext(CrossPlatformUI.HorizontalAlignment.Left);
+            block.tooltip.OnNext(FSharpOption<Tooltip>.Some(tooltip));
 
-            c.cursor.OnNext(FSharpOption<CrossPlatformUI.Cursor>.Some(CrossPlatformUI.Cursor.Hand));
+            block.cursor.OnNext(FSharpOption<CrossPlatformUI.Cursor>.Some(CrossPlatformUI.Cursor.Hand));
 
             // Both subscriptions go to handleDis so they can be disposed with the toolbar. Nothing
             // here removes them when the grid is cleared.
-            handleDis.Invoke(c.mouseDown.Subscribe(new SideMenuButtonHandler(buttonPressed, isSideMenu, click).Invoke));
+            handleDis.Invoke(block.mouseDown.Subscribe(new SideMenuButtonHandler(buttonPressed, isSideMenu, click).Invoke));
 
-            handleDis.Invoke(c.mouseEnter.Subscribe(new LeftClickHandler(click).Invoke));
+            handleDis.Invoke(block.mouseEnter.Subscribe(new LeftClickHandler(click).Invoke));
 
             /* Add our newly created element to our child components */
-            CrossPlatformUI.addChild(gridChildren, CrossPlatformUI.Content.NewRectangle(item: c));
+            CrossPlatformUI.addChild(gridChildren, CrossPlatformUI.Content.NewRectangle(item: block));
             return null;
         }
     }
