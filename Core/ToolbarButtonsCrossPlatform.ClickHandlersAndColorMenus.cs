@@ -102,10 +102,10 @@ public static partial class ToolbarButtonsCrossPlatform {
     public override Unit Invoke(Unit unit){
       // Acts as a toggle: the result of isShowing decides whether hide or show runs, and exactly one of them
       // runs per click.
-      if (colorPickerControl.isShowing.Invoke((Unit)null)) {
-        return colorPickerControl.hide.Invoke((Unit)null);
+      if (colorPickerControl.isShowing.Invoke(null)) {
+        return colorPickerControl.hide.Invoke(null);
       }
-      return colorPickerControl.show.Invoke((Unit)null);
+      return colorPickerControl.show.Invoke(null);
     }
   }
   
@@ -225,7 +225,7 @@ public static partial class ToolbarButtonsCrossPlatform {
     }
     public override Unit Invoke(Unit unit){
       // The screenshot request carries no data. The notification on acu is the whole signal.
-      toolsViewModel.TakeScreenshotClicked.OnNext((Unit)null);
+      toolsViewModel.TakeScreenshotClicked.OnNext(null);
       return null;
     }
   }

@@ -164,8 +164,8 @@ public static partial class ToolbarButtonsCrossPlatform {
 
 		public override Unit Invoke(Unit unit) {
 			//toggle the state of whether the tools are open
-			this.toolsViewModel.InkVisible.OnNext(!(bool)this.toolsViewModel.InkVisible.Value);
-			return (Unit)null;
+			this.toolsViewModel.InkVisible.OnNext(!this.toolsViewModel.InkVisible.Value);
+			return null;
 		}
 	}
 
@@ -218,7 +218,7 @@ public static partial class ToolbarButtonsCrossPlatform {
 		public override Unit Invoke(int index, ToolbarButtonUtilsCrossPlatform.RowButton rowButton) {
 			//sets up the menu buttons  
 			ToolbarButtonUtilsCrossPlatform.intialiseRowButton<TEdgeFirst, TEdgeSecond, THighRes>(this.translatingGrid1Children, this.leftMenuGrid, this.rightMenuGrid, this.FlagSubject, this.screenEdgeDist, this.buttonHovered, this.buttonPressed, this.handleDis, this.showMarketingPopup, this.may2019Update, this.useHighRes, index, rowButton);
-			return (Unit)null;
+			return null;
 		}
 	}
 
@@ -245,15 +245,14 @@ public static partial class ToolbarButtonsCrossPlatform {
 			// For menus that are not side menus, buttonPressed is published before menuClicked, so
 			// menuClicked subscribers can already see OtherButton. Side menus only raise
 			// menuClicked.
-			bool sideMenu = this.isSideMenu;
 
 			//record which button has been pushed
-			if(!sideMenu) {
+			if(!this.isSideMenu) {
 				this.buttonPressed.OnNext(ToolbarButtonUtilsCrossPlatform.MenuButtons.OtherButton);
 			}
 
 			//tell everything that a menu button has been pressed
-			this.menuClicked.OnNext((Unit)null);
+			this.menuClicked.OnNext(null);
 		}
 	}
 
@@ -275,7 +274,7 @@ public static partial class ToolbarButtonsCrossPlatform {
 
 			//tell everything that the menu somewhere else has been clicked
 			if(leftButtonDown)
-				this.menuClicked.OnNext((Unit)null);
+				this.menuClicked.OnNext(null);
 
 		}
 	}
