@@ -263,28 +263,28 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		[DebuggerNonUserCode]
-		public bool IsButton => Tag == 0;
+		public bool IsButton => Tag == Tags.Button;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		[DebuggerNonUserCode]
-		public bool IsLeftMenu => Tag == 1;
+		public bool IsLeftMenu => Tag == Tags.LeftMenu;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		[DebuggerNonUserCode]
-		public bool IsRightMenu => Tag == 2;
+		public bool IsRightMenu => Tag == Tags.RightMenu;
 
 		/// <summary>
 		/// Each case getter returns one of these shared instances. Equality still compares tags, so
 		/// an instance built through the internal constructor with the same tag counts as equal.
 		/// </summary>
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		internal static readonly MenuGridTypes _unique_Button = new MenuGridTypes(0);
+		internal static readonly MenuGridTypes _unique_Button = new MenuGridTypes(Tags.Button);
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		internal static readonly MenuGridTypes _unique_LeftMenu = new MenuGridTypes(1);
+		internal static readonly MenuGridTypes _unique_LeftMenu = new MenuGridTypes(Tags.LeftMenu);
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		internal static readonly MenuGridTypes _unique_RightMenu = new MenuGridTypes(2);
+		internal static readonly MenuGridTypes _unique_RightMenu = new MenuGridTypes(Tags.RightMenu);
 
 		[DebuggerNonUserCode]
 		internal MenuGridTypes(int _tag)
@@ -478,24 +478,24 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		[DebuggerNonUserCode]
-		public bool IsCentre => Tag == 0;
+		public bool IsCentre => Tag == Tags.Centre;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		[DebuggerNonUserCode]
-		public bool IsLeft => Tag == 1;
+		public bool IsLeft => Tag == Tags.Left;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		[DebuggerNonUserCode]
-		public bool IsRight => Tag == 2;
+		public bool IsRight => Tag == Tags.Right;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		internal static readonly MenuPositionMode _unique_Centre = new MenuPositionMode(0);
+		internal static readonly MenuPositionMode _unique_Centre = new MenuPositionMode(Tags.Centre);
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		internal static readonly MenuPositionMode _unique_Left = new MenuPositionMode(1);
+		internal static readonly MenuPositionMode _unique_Left = new MenuPositionMode(Tags.Left);
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		internal static readonly MenuPositionMode _unique_Right = new MenuPositionMode(2);
+		internal static readonly MenuPositionMode _unique_Right = new MenuPositionMode(Tags.Right);
 
 		[DebuggerNonUserCode]
 		internal MenuPositionMode(int _tag)
