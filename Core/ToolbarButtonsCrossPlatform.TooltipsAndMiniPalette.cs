@@ -68,7 +68,7 @@ public static partial class ToolbarButtonsCrossPlatform
 
         public override bool Invoke(BrushMode brushMode)
         {
-            return brushMode.Tag == 3;
+            return brushMode.Tag == BrushMode.Tags.Eraser;
         }
     }
 
@@ -133,7 +133,7 @@ public static partial class ToolbarButtonsCrossPlatform
 
         public override bool Invoke(BrushMode brushMode)
         {
-            return brushMode.Tag == 9;
+            return brushMode.Tag == BrushMode.Tags.Screenshot;
         }
     }
 

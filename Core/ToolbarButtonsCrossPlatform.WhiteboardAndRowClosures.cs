@@ -84,7 +84,7 @@ public static partial class ToolbarButtonsCrossPlatform {
 		public override bool Invoke(WhiteboardMode mode) {
 			// True only for the union cases with tag 0 or 1, and every other WhiteboardMode case
 			// gives false, so a new case must be checked against this test.
-			return mode.Tag == 0 || mode.Tag == 1;
+			return mode.Tag == WhiteboardMode.Tags.White || mode.Tag == WhiteboardMode.Tags.Black;
 		}
 	}
 
