@@ -23,12 +23,12 @@ public static partial class ToolbarButtonUtilsCrossPlatform
       )
    {
       var expanded = new BehaviorSubject<bool>(false);
-      var isExpandStateChanging = new BehaviorSubject<int>(0);
+      var currentValueIndex = new BehaviorSubject<int>(0);
       // An empty option means no button index is stored. It starts empty.
-      var buttonPressedVal = new BehaviorSubject<FSharpOption<int>>(null);
+      var showProToolMarketingIndexValue = new BehaviorSubject<FSharpOption<int>>(null);
 
-      var changeState = ObservableModule.map<FSharpOption<int>, bool>(new OptionHasValueTest(), buttonPressedVal);
-      var disNoHandle = UIUtilsCrossPlatform.robustSubscribe<MenuButtons>(new ClearProMarketingIndex(buttonPressedVal), buttonPressed);
+      var showingProMarketing = ObservableModule.map<FSharpOption<int>, bool>(new OptionHasValueTest(), showProToolMarketingIndexValue);
+      var disNoHandle = UIUtilsCrossPlatform.robustSubscribe<MenuButtons>(new ClearProMarketingIndex(showProToolMarketingIndexValue), buttonPressed);
 
       var hasPro = SeqModule.Exists<Button>(new ButtonPredicate(), slideMenu.ItemList);
 
@@ -101,7 +101,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
       translatingGrid1.height.OnNext(FSharpOption<double>.Some(30.0));
       translatingGrid1.background.OnNext(FSharpOption<CrossPlatformUI.Color>.Some(CrossPlatformUI.Colors.green));
       // One flag, starting false, is shared by every button of this menu.
-      var fullControl = new BehaviorSubject<bool>(false);
+      var isHovering = new BehaviorSubject<bool>(false);
       // translatingGrid1 is nested inside translatingGrid2, so the clip and vertical offset of
       // translatingGrid2 also apply to the whole button strip.
       CrossPlatformUI.addChild(translatingGrid2Children, CrossPlatformUI.Content.NewGrid(translatingGrid1, translatingGrid1Children));
@@ -116,10 +116,10 @@ public static partial class ToolbarButtonUtilsCrossPlatform
                   , showMarketingPopup
                   , useHighRes
                   , slideMenu
-                  , buttonPressedVal
-                  , changeState
+                  , showProToolMarketingIndexValue
+                  , showingProMarketing
                   , showSlideMenu
-                  , fullControl
+                  , isHovering
                ), slideMenu.ItemList);
 
       foreach (CrossPlatformUI.Content child in children)
@@ -132,7 +132,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
       // ever active.
       handleDis.Invoke(
          UIUtilsCrossPlatform.robustSubscribe<Tuple<bool, MenuPositionMode>>(
-            new MenuPositionChangeHandler(slideMenu, isExpandStateChanging, buttonPressedVal, positionModeCache, leftControl, rightControl, translatingGrid1),
+            new MenuPositionChangeHandler(slideMenu, currentValueIndex, showProToolMarketingIndexValue, positionModeCache, leftControl, rightControl, translatingGrid1),
             ObservableModule.combineLatest<bool, MenuPositionMode>(
                ObservableModule.filter<bool>(new BoolEqualsTrue(), menuActive)
                   .Merge(new BehaviorSubject<bool>(false)),
@@ -140,8 +140,8 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             );
 
       UIUtilsCrossPlatform.robustSubscribe<Tuple<FSharpOption<int>, FSharpOption<object>>>(
-         new CentreSlideMenuHandler(slideMenu, isExpandStateChanging, buttonPressedVal, positionModeCache, leftControl, rightControl, translatingGrid1),
-         ObservableModule.combineLatest<FSharpOption<int>, FSharpOption<object>>(buttonPressedVal, slideMenu.ValueSubject)
+         new CentreSlideMenuHandler(slideMenu, currentValueIndex, showProToolMarketingIndexValue, positionModeCache, leftControl, rightControl, translatingGrid1),
+         ObservableModule.combineLatest<FSharpOption<int>, FSharpOption<object>>(showProToolMarketingIndexValue, slideMenu.ValueSubject)
             .ObserveOn(SynchronizationContext.Current)
             .DistinctUntilChanged());
 
@@ -168,8 +168,8 @@ public static partial class ToolbarButtonUtilsCrossPlatform
                   , showMarketingPopup
                   , useHighRes
                   , slideMenu
-                  , isExpandStateChanging
-                  , buttonPressedVal
+                  , currentValueIndex
+                  , showProToolMarketingIndexValue
                   , hasPro
                   , positionModeCache
                   , leftControl
