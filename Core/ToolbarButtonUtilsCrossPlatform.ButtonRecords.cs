@@ -139,7 +139,6 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
             {
                 var objTyped = obj as ProButtonParams;
-                var ar1 = this;
                 if (objTyped == null)
                 {
                     return false;
@@ -149,37 +148,37 @@ public static partial class ToolbarButtonUtilsCrossPlatform
                     // Fields are compared in declaration order, and the first mismatch returns
                     // false. Every field compared here is also mixed into GetHashCode(comp), which
                     // keeps equal instances hashing alike.
-                    if (!(Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<IObservable<bool>>(comp, ar1.isPro, objTyped.isPro)))
+                    if (!(Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<IObservable<bool>>(comp, this.isPro, objTyped.isPro)))
                     {
                         return false;
                     }
                     else
                     {
-                        if (!(ar1.row == objTyped.row))
+                        if (!(this.row == objTyped.row))
                         {
                             return false;
                         }
                         else
                         {
-                            if (!(object.Equals(ar1.video, objTyped.video)))
+                            if (!(object.Equals(this.video, objTyped.video)))
                             {
                                 return false;
                             }
                             else
                             {
-                                if (!(ar1.name.Equals(objTyped.name, comp)))
+                                if (!(this.name.Equals(objTyped.name, comp)))
                                 {
                                     return false;
                                 }
                                 else
                                 {
-                                    if (!(ar1.text.Equals(objTyped.text, comp)))
+                                    if (!(this.text.Equals(objTyped.text, comp)))
                                     {
                                         return false;
                                     }
                                     else
                                     {
-                                        return ar1.marketingButtonState.Equals(objTyped.marketingButtonState, comp);
+                                        return this.marketingButtonState.Equals(objTyped.marketingButtonState, comp);
                                     }
                                 }
                             }
@@ -343,7 +342,6 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
             {
                 var objTyped = obj as MenuUIElements;
-                var ar1 = this;
                 if (objTyped == null)
                 {
                     return false;
@@ -352,19 +350,19 @@ public static partial class ToolbarButtonUtilsCrossPlatform
                 {
                     // Comparison runs CentreContent, Body, Footer, the reverse of the hashing
                     // order. Only the set of members has to match, not the order.
-                    if (!(ar1.CentreContent.Equals(objTyped.CentreContent, comp)))
+                    if (!(this.CentreContent.Equals(objTyped.CentreContent, comp)))
                     {
                         return false;
                     }
                     else
                     {
-                        if (!(ar1.Body.Equals(objTyped.Body, comp)))
+                        if (!(this.Body.Equals(objTyped.Body, comp)))
                         {
                             return false;
                         }
                         else
                         {
-                            return ar1.Footer.Equals(objTyped.Footer, comp);
+                            return this.Footer.Equals(objTyped.Footer, comp);
                         }
                     }
                 }

@@ -192,9 +192,9 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 		/// </summary>
 		public sealed override bool Equals(object obj)
 		{
-			if (obj is MenuButtons obj2)
+			if (obj is MenuButtons other)
 			{
-				return Equals(obj2);
+				return Equals(other);
 			}
 			return false;
 		}
@@ -407,9 +407,9 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
 		public sealed override bool Equals(object obj)
 		{
-			if (obj is MenuGridTypes obj2)
+			if (obj is MenuGridTypes other)
 			{
-				return Equals(obj2);
+				return Equals(other);
 			}
 			return false;
 		}
@@ -615,9 +615,9 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
 		public sealed override bool Equals(object obj)
 		{
-			if (obj is MenuPositionMode obj2)
+			if (obj is MenuPositionMode other)
 			{
-				return Equals(obj2);
+				return Equals(other);
 			}
 			return false;
 		}
