@@ -30,7 +30,6 @@ public static partial class ToolbarButtonsCrossPlatform
     /// <param name="enableScreenshotTool">Make screenshot button visible.</param>
     public static void createButtons<Key, a, b, c>(bool isMinitoolbar, BehaviorSubject<Content[]> translatingGrid1Children, BehaviorSubject<Content[]> leftMenuGrid, BehaviorSubject<Content[]> rightMenuGrid, ToolsViewModel toolsViewModel, SettingsViewModel<Key> settingsViewModel, IObservable<Tuple<int, int, a, b>> screenEdgeDist, Subject<MenuButtons> buttonHovered, Subject<MenuButtons> buttonPressed, FSharpFunc<IDisposable, Unit> handleDis, FSharpFunc<ProButtonParams, Unit> showMarketingPopup, bool may2019Update, IObservable<c> useHighRes, ColourPickerController colorPickerControl, FSharpFunc<Unit, Unit> makeSideMenuVisible, ImageCache Images, FSharpFunc<Tuple<int, double, Color, Color>, BitmapImage> dotDrawer, FSharpFunc<Tuple<Key, FSharpList<Key>, bool>, string> hotKeyToStr, bool enableShapeTools, bool enableTextTool, bool enableWhiteboardTool, bool enableScreenshotTool)
     {
-        var d = Images;
         FSharpFunc<FSharpList<Tuple<Lang, string>>, FSharpFunc<FSharpOption<BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>>>, IObservable<Tuple<string, FSharpOption<string>>>>> makeTooltip = new HotkeyTooltipSource<Key>(toolsViewModel, settingsViewModel, hotKeyToStr);
 
         // InvokeFast applies both curried arguments, text then optional hotkey, in one call.
@@ -76,8 +75,8 @@ public static partial class ToolbarButtonsCrossPlatform
             tooltip(UIStrings.Strings.tooltips_pen, withHotkey(settingsViewModel.PencilHotkey)),
             BrushMode.Pencil,
             withMenuBitmaps(
-                bitmaps(d.PenButton(), d.PenButtonHover(), d.PenButtonClick(), d.PenButtonSelected()),
-                bitmaps(d.PenMenuButton(), d.PenMenuButtonHover(), d.PenMenuButtonClick(), d.PenMenuButtonClick())),
+                bitmaps(Images.PenButton(), Images.PenButtonHover(), Images.PenButtonClick(), Images.PenButtonSelected()),
+                bitmaps(Images.PenMenuButton(), Images.PenMenuButtonHover(), Images.PenMenuButtonClick(), Images.PenMenuButtonClick())),
             MenuButtons.PenTypeButton,
             null));
 
@@ -86,8 +85,8 @@ public static partial class ToolbarButtonsCrossPlatform
             tooltip(UIStrings.Strings.tooltips_highlighter, withHotkey(settingsViewModel.HighlighterHotkey)),
             BrushMode.Highlighter,
             withMenuBitmaps(
-                bitmaps(d.HighlighterButton(), d.HighlighterButtonHover(), d.HighlighterButtonClick(), d.HighlighterButtonSelected()),
-                bitmaps(d.HighlighterMenuButton(), d.HighlighterMenuButtonHover(), d.HighlighterMenuButtonClick(), d.HighlighterMenuButtonClick())),
+                bitmaps(Images.HighlighterButton(), Images.HighlighterButtonHover(), Images.HighlighterButtonClick(), Images.HighlighterButtonSelected()),
+                bitmaps(Images.HighlighterMenuButton(), Images.HighlighterMenuButtonHover(), Images.HighlighterMenuButtonClick(), Images.HighlighterMenuButtonClick())),
             MenuButtons.PenTypeButton,
             null));
 
@@ -97,10 +96,10 @@ public static partial class ToolbarButtonsCrossPlatform
                 tooltip(UIStrings.Strings.tooltips_text, withHotkey(settingsViewModel.TextHotKey)),
                 BrushMode.Text,
                 withMenuBitmaps(
-                    bitmaps(d.TextButton(), d.TextButtonHover(), d.TextButtonClick(), d.TextButtonSelected()),
-                    bitmaps(d.TextMenu(), d.TextMenuHover(), d.TextMenuClick(), d.TextMenuClick())),
+                    bitmaps(Images.TextButton(), Images.TextButtonHover(), Images.TextButtonClick(), Images.TextButtonSelected()),
+                    bitmaps(Images.TextMenu(), Images.TextMenuHover(), Images.TextMenuClick(), Images.TextMenuClick())),
                 MenuButtons.PenTypeButton,
-                proFeature(1, "text", UIStrings.Strings.settings_text, UIStrings.Strings.marketing_text, d.TextButtonSelectedMarketing())))
+                proFeature(1, "text", UIStrings.Strings.settings_text, UIStrings.Strings.marketing_text, Images.TextButtonSelectedMarketing())))
             : null;
 
         // Choose keeps only the Some results, in order: pen, highlighter, then text. When
@@ -113,37 +112,37 @@ public static partial class ToolbarButtonsCrossPlatform
             tooltip(UIStrings.Strings.tooltips_line, withHotkey(settingsViewModel.LineHotKey)),
             BrushMode.Line,
             withMenuBitmaps(
-                bitmaps(d.LineButton(), d.LineButtonHover(), d.LineButtonClick(), d.LineButtonSelected()),
-                bitmaps(d.LineMenu(), d.LineMenuHover(), d.LineMenuClick(), d.LineMenuClick())),
+                bitmaps(Images.LineButton(), Images.LineButtonHover(), Images.LineButtonClick(), Images.LineButtonSelected()),
+                bitmaps(Images.LineMenu(), Images.LineMenuHover(), Images.LineMenuClick(), Images.LineMenuClick())),
             MenuButtons.ShapeTypeButton,
-            proFeature(2, "line", UIStrings.Strings.settings_line, UIStrings.Strings.marketing_line, d.LineButtonSelectedMarketing()));
+            proFeature(2, "line", UIStrings.Strings.settings_line, UIStrings.Strings.marketing_line, Images.LineButtonSelectedMarketing()));
 
         Button ellipseButton = toolButton(
             tooltip(UIStrings.Strings.tooltips_ellipse, withHotkey(settingsViewModel.EllipseHotKey)),
             BrushMode.Ellipse,
             withMenuBitmaps(
-                bitmaps(d.EllipseButton(), d.EllipseButtonHover(), d.EllipseButtonClick(), d.EllipseButtonSelected()),
-                bitmaps(d.EllipseMenu(), d.EllipseMenuHover(), d.EllipseMenuClick(), d.EllipseMenuClick())),
+                bitmaps(Images.EllipseButton(), Images.EllipseButtonHover(), Images.EllipseButtonClick(), Images.EllipseButtonSelected()),
+                bitmaps(Images.EllipseMenu(), Images.EllipseMenuHover(), Images.EllipseMenuClick(), Images.EllipseMenuClick())),
             MenuButtons.ShapeTypeButton,
-            proFeature(2, "ellipse", UIStrings.Strings.settings_ellipse, UIStrings.Strings.marketing_ellipse, d.EllipseButtonSelectedMarketing()));
+            proFeature(2, "ellipse", UIStrings.Strings.settings_ellipse, UIStrings.Strings.marketing_ellipse, Images.EllipseButtonSelectedMarketing()));
 
         Button rectangleButton = toolButton(
             tooltip(UIStrings.Strings.tooltips_rectangle, withHotkey(settingsViewModel.RectangleHotKey)),
             BrushMode.Rectangle,
             withMenuBitmaps(
-                bitmaps(d.SquareButton(), d.SquareButtonHover(), d.SquareButtonClick(), d.SquareButtonSelected()),
-                bitmaps(d.SquareMenu(), d.SquareMenuHover(), d.SquareMenuClick(), d.SquareMenuClick())),
+                bitmaps(Images.SquareButton(), Images.SquareButtonHover(), Images.SquareButtonClick(), Images.SquareButtonSelected()),
+                bitmaps(Images.SquareMenu(), Images.SquareMenuHover(), Images.SquareMenuClick(), Images.SquareMenuClick())),
             MenuButtons.ShapeTypeButton,
-            proFeature(2, "rectangle", UIStrings.Strings.settings_rectangle, UIStrings.Strings.marketing_rectangle, d.SquareButtonSelectedMarketing()));
+            proFeature(2, "rectangle", UIStrings.Strings.settings_rectangle, UIStrings.Strings.marketing_rectangle, Images.SquareButtonSelectedMarketing()));
 
         Button arrowButton = toolButton(
             tooltip(UIStrings.Strings.tooltips_arrow, withHotkey(settingsViewModel.ArrowHotKey)),
             BrushMode.Arrow,
             withMenuBitmaps(
-                bitmaps(d.ArrowButton(), d.ArrowButtonHover(), d.ArrowButtonClick(), d.ArrowButtonSelected()),
-                bitmaps(d.ArrowMenu(), d.ArrowMenuHover(), d.ArrowMenuClick(), d.ArrowMenuClick())),
+                bitmaps(Images.ArrowButton(), Images.ArrowButtonHover(), Images.ArrowButtonClick(), Images.ArrowButtonSelected()),
+                bitmaps(Images.ArrowMenu(), Images.ArrowMenuHover(), Images.ArrowMenuClick(), Images.ArrowMenuClick())),
             MenuButtons.ShapeTypeButton,
-            proFeature(2, "arrow", UIStrings.Strings.settings_arrow, UIStrings.Strings.marketing_arrow, d.ArrowButtonSelectedMarketing()));
+            proFeature(2, "arrow", UIStrings.Strings.settings_arrow, UIStrings.Strings.marketing_arrow, Images.ArrowButtonSelectedMarketing()));
 
         // This is the shape menu's item order, which the mini toolbar reuses after the pen types.
         FSharpList<Button> shapeButtons = ListModule.OfArray(new[] { lineButton, ellipseButton, rectangleButton, arrowButton });
@@ -152,8 +151,8 @@ public static partial class ToolbarButtonsCrossPlatform
         Button eraserButton = new Button(
             tooltip(UIStrings.Strings.tooltips_eraser, withHotkey(settingsViewModel.EraserHotkey)), null, null,
             withMenuBitmaps(
-                bitmaps(d.EraserButton(), d.EraserButtonHover(), d.EraserButtonClick(), d.EraserButtonSelected()),
-                bitmaps(d.EraserButton(), d.EraserButtonHover(), d.EraserButtonClick(), d.EraserButtonSelected())),
+                bitmaps(Images.EraserButton(), Images.EraserButtonHover(), Images.EraserButtonClick(), Images.EraserButtonSelected()),
+                bitmaps(Images.EraserButton(), Images.EraserButtonHover(), Images.EraserButtonClick(), Images.EraserButtonSelected())),
             FSharpOption<IObservable<bool>>.Some(ObservableModule.map<BrushMode, bool>(new BrushModeMatcher(), brushModeOnThread())),
             FSharpOption<FSharpFunc<Unit, Unit>>.Some(new SetEraserBrushAction(toolsViewModel)),
             MenuButtons.OtherButton,
@@ -163,8 +162,8 @@ public static partial class ToolbarButtonsCrossPlatform
         Button undoButton = new Button(
             tooltip(UIStrings.Strings.tooltips_undo, withHotkey(settingsViewModel.UndoHotkey)), null, null,
             withMenuBitmaps(
-                bitmaps(d.UndoButton(), d.UndoButtonHover(), d.UndoButtonClick(), d.UndoButtonClick()),
-                bitmaps(d.UndoButton(), d.UndoButtonHover(), d.UndoButtonClick(), d.UndoButtonClick())),
+                bitmaps(Images.UndoButton(), Images.UndoButtonHover(), Images.UndoButtonClick(), Images.UndoButtonClick()),
+                bitmaps(Images.UndoButton(), Images.UndoButtonHover(), Images.UndoButtonClick(), Images.UndoButtonClick())),
             null,
             FSharpOption<FSharpFunc<Unit, Unit>>.Some(new UndoClickHandler(toolsViewModel.UndoClicked)),
             MenuButtons.OtherButton,
@@ -174,8 +173,8 @@ public static partial class ToolbarButtonsCrossPlatform
         Button clearButton = new Button(
             tooltip(UIStrings.Strings.tooltips_clear, withHotkey(settingsViewModel.ClearScreenHotkey)), null, null,
             withMenuBitmaps(
-                bitmaps(d.BinButton(), d.BinButtonHover(), d.BinButtonClick(), d.BinButtonClick()),
-                bitmaps(d.BinButton(), d.BinButtonHover(), d.BinButtonClick(), d.BinButtonClick())),
+                bitmaps(Images.BinButton(), Images.BinButtonHover(), Images.BinButtonClick(), Images.BinButtonClick()),
+                bitmaps(Images.BinButton(), Images.BinButtonHover(), Images.BinButtonClick(), Images.BinButtonClick())),
             null,
             FSharpOption<FSharpFunc<Unit, Unit>>.Some(new ClearClickHandler(toolsViewModel.ClearClicked)),
             MenuButtons.OtherButton,
@@ -189,25 +188,25 @@ public static partial class ToolbarButtonsCrossPlatform
                 tooltip(UIStrings.Strings.tooltips_whiteboard, withHotkey(settingsViewModel.WhiteboardHotKey)),
                 WhiteboardMode.White,
                 withMenuBitmaps(
-                    bitmaps(d.WhiteboardButton(), d.WhiteboardButtonHover(), d.WhiteboardButtonClick(), d.WhiteboardButtonSelected()),
-                    bitmaps(d.WhiteboardMenu(), d.WhiteboardMenuHover(), d.WhiteboardMenuClick(), d.WhiteboardMenuClick())),
+                    bitmaps(Images.WhiteboardButton(), Images.WhiteboardButtonHover(), Images.WhiteboardButtonClick(), Images.WhiteboardButtonSelected()),
+                    bitmaps(Images.WhiteboardMenu(), Images.WhiteboardMenuHover(), Images.WhiteboardMenuClick(), Images.WhiteboardMenuClick())),
                 MenuButtons.WhiteboardTypeButton,
-                proFeature(7, "whiteboard", UIStrings.Strings.settings_whiteboard, UIStrings.Strings.marketing_whiteboard, d.WhiteboardMenuClickMarketing())),
+                proFeature(7, "whiteboard", UIStrings.Strings.settings_whiteboard, UIStrings.Strings.marketing_whiteboard, Images.WhiteboardMenuClickMarketing())),
             toolButton(
                 tooltip(UIStrings.Strings.tooltips_blackboard, withHotkey(settingsViewModel.BlackboardHotKey)),
                 WhiteboardMode.Black,
                 withMenuBitmaps(
-                    bitmaps(d.BlackboardButton(), d.BlackboardButtonHover(), d.BlackboardButtonClick(), d.BlackboardButtonSelected()),
-                    bitmaps(d.BlackboardMenu(), d.BlackboardMenuHover(), d.BlackboardMenuClick(), d.BlackboardMenuClick())),
+                    bitmaps(Images.BlackboardButton(), Images.BlackboardButtonHover(), Images.BlackboardButtonClick(), Images.BlackboardButtonSelected()),
+                    bitmaps(Images.BlackboardMenu(), Images.BlackboardMenuHover(), Images.BlackboardMenuClick(), Images.BlackboardMenuClick())),
                 MenuButtons.WhiteboardTypeButton,
-                proFeature(7, "blackboard", UIStrings.Strings.settings_blackboard, UIStrings.Strings.marketing_blackboard, d.BlackboardMenuClickMarketing()))
+                proFeature(7, "blackboard", UIStrings.Strings.settings_blackboard, UIStrings.Strings.marketing_blackboard, Images.BlackboardMenuClickMarketing()))
         });
 
         Button cameraButton = new Button(
             tooltip(UIStrings.Strings.tooltips_screenshot, withHotkey(settingsViewModel.TakeScreenshotHotkey)), null, null,
             withMenuBitmaps(
-                bitmaps(d.CameraButton(), d.CameraButtonHover(), d.CameraButtonClick(), d.CameraButtonClick()),
-                bitmaps(d.CameraButton(), d.CameraButtonHover(), d.CameraButtonClick(), d.CameraButtonClick())),
+                bitmaps(Images.CameraButton(), Images.CameraButtonHover(), Images.CameraButtonClick(), Images.CameraButtonClick()),
+                bitmaps(Images.CameraButton(), Images.CameraButtonHover(), Images.CameraButtonClick(), Images.CameraButtonClick())),
             FSharpOption<IObservable<bool>>.Some(ObservableModule.map<BrushMode, bool>(new CameraActiveFilter(), brushModeOnThread())),
             FSharpOption<FSharpFunc<Unit, Unit>>.Some(new CameraToggleOnClick(toolsViewModel)),
             MenuButtons.OtherButton,
@@ -215,7 +214,7 @@ public static partial class ToolbarButtonsCrossPlatform
 
         Button menuButton = new Button(
             tooltip(UIStrings.Strings.tooltips_menu, null), null, null,
-            ButtonRenderInfo.NewButtonBitmaps(bitmaps(d.MenuButton(), d.MenuButtonHover(), d.MenuButtonClick(), d.MenuButtonClick()), null),
+            ButtonRenderInfo.NewButtonBitmaps(bitmaps(Images.MenuButton(), Images.MenuButtonHover(), Images.MenuButtonClick(), Images.MenuButtonClick()), null),
             null,
             FSharpOption<FSharpFunc<Unit, Unit>>.Some(makeSideMenuVisible),
             MenuButtons.ContextMenuButton,
@@ -242,7 +241,7 @@ public static partial class ToolbarButtonsCrossPlatform
         // The button shows as active only while the brush mode is Cursor.
         Button cursorButton = new Button(
             tooltip(UIStrings.Strings.tooltips_cursor, withHotkey(settingsViewModel.CursorHotkey)), null, null,
-            ButtonRenderInfo.NewButtonBitmaps(bitmaps(d.CursorButton(), d.CursorButtonHover(), d.CursorButtonClick(), d.CursorButtonSelected()), null),
+            ButtonRenderInfo.NewButtonBitmaps(bitmaps(Images.CursorButton(), Images.CursorButtonHover(), Images.CursorButtonClick(), Images.CursorButtonSelected()), null),
             FSharpOption<IObservable<bool>>.Some(ObservableModule.map<BrushMode, bool>(new BrushModeEqualityPredicate(BrushMode.Cursor), brushModeOnThread())),
             FSharpOption<FSharpFunc<Unit, Unit>>.Some(new CursorClickHandler(toolsViewModel)),
             MenuButtons.OtherButton,
@@ -473,7 +472,7 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             eyeButton = row(RowButton.NewNormalButton(new Button(
                 tooltip(UIStrings.Strings.tooltips_menu, null), null, null,
-                ButtonRenderInfo.NewButtonBitmaps(bitmaps(d.EyeButton(), d.EyeButtonHover(), d.EyeButtonClick(), d.EyeButtonClick()), null),
+                ButtonRenderInfo.NewButtonBitmaps(bitmaps(Images.EyeButton(), Images.EyeButtonHover(), Images.EyeButtonClick(), Images.EyeButtonClick()), null),
                 null,
                 FSharpOption<FSharpFunc<Unit, Unit>>.Some(new EyeClickHandler(toolsViewModel)),
                 MenuButtons.ContextMenuButton,
