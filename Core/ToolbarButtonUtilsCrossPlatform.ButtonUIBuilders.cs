@@ -89,10 +89,10 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 
     public static Content createNormalButtonUI<a>(IObservable<double> offset, SubjectBase<MenuButtons> buttonHovered, SubjectBase<MenuButtons> buttonPressed, bool may2019Update, FSharpFunc<IDisposable, Unit> handleDis, IObservable<a> useHighRes, Button normalButton)
     {
-        var buttonPressedGeneral = new BehaviorSubject<bool>(false);
+        var isHidden = new BehaviorSubject<bool>(false);
 
         // Without a SelectedStream the button is never shown as selected through the bitmaps.
-        var buttonPressedInternal = normalButton.SelectedStream == null ? new BehaviorSubject<bool>(false) as IObservable<bool> : normalButton.SelectedStream.Value;
+        var isSelected = normalButton.SelectedStream == null ? new BehaviorSubject<bool>(false) as IObservable<bool> : normalButton.SelectedStream.Value;
 
         var buttonContainer = CrossPlatformUI.createNewContainer();
         var buttonContainerContents = new BehaviorSubject<Content[]>(new Content[] { });
@@ -113,11 +113,11 @@ public static partial class ToolbarButtonUtilsCrossPlatform
         }
         else if (renderInfo is ButtonRenderInfo.ButtonBitmaps bitmaps)
         {
-            var (normalTab, hoverTab, pressedTab, disabledButton) = bitmaps._buttonStates;
-            UIUtilsCrossPlatform.imageToButton(normalTab, hoverTab, pressedTab, disabledButton, null, buttonPressedInternal, null, handleDis, useHighRes, buttonContainer, buttonContainerContents);
+            var (normalImage, hoverImage, clickImage, selectedImage) = bitmaps._buttonStates;
+            UIUtilsCrossPlatform.imageToButton(normalImage, hoverImage, clickImage, selectedImage, null, isSelected, null, handleDis, useHighRes, buttonContainer, buttonContainerContents);
         }
 
-        UIUtilsCrossPlatform.robustSubscribe(new VisibilityToggler(buttonContainer), buttonPressedGeneral.ObserveOn(SynchronizationContext.Current));
+        UIUtilsCrossPlatform.robustSubscribe(new VisibilityToggler(buttonContainer), isHidden.ObserveOn(SynchronizationContext.Current));
 
         UIUtilsCrossPlatform.robustSubscribe(new MarginOffsetSetter(buttonContainer), offset.ObserveOn(SynchronizationContext.Current));
 

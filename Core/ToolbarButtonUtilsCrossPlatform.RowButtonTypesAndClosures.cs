@@ -327,9 +327,9 @@ public static partial class ToolbarButtonUtilsCrossPlatform
     /// The translation list is captured at construction; the lookup for each language is left to
     /// UIStrings.getString.
     /// </summary>
-    public override string Invoke(Lang l)
+    public override string Invoke(Lang lang)
     {
-      return UIStrings.getString(l, this.str);
+      return UIStrings.getString(lang, this.str);
     }
   }
 

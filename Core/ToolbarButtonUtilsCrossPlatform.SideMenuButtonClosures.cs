@@ -429,10 +429,10 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             this.toolBarButtonGrid = toolBarButtonGrid;
         }
 
-        public override Unit Invoke(bool v)
+        public override Unit Invoke(bool hidden)
         {
             // The flag is inverted: true hides the toolbar grid and false shows it.
-            this.toolBarButtonGrid.visible.OnNext(!v);
+            this.toolBarButtonGrid.visible.OnNext(!hidden);
             return null;
         }
     }
