@@ -105,7 +105,7 @@ public static partial class ToolbarButtonsCrossPlatform
         // Choose keeps only the Some results, in order: pen, highlighter, then text. When
         // enableTextTool is false, textButton is None (null), so the pen menu holds just pen and
         // highlighter.
-        FSharpList<Button> buttons = ListModule.Choose<FSharpOption<Button>, Button>(new ButtonListFilter(), ListModule.OfArray(new[] { penButton, highlighterButton, textButton }));
+        FSharpList<Button> penTypeButtons = ListModule.Choose<FSharpOption<Button>, Button>(new ButtonListFilter(), ListModule.OfArray(new[] { penButton, highlighterButton, textButton }));
 
         // Has / (line/arrow) button
         Button lineButton = toolButton(
@@ -267,7 +267,7 @@ public static partial class ToolbarButtonsCrossPlatform
             handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<FSharpOption<object>>(new BrushModeForwarder(toolsViewModel), ObservableModule.skip<FSharpOption<object>>(1, penState)));
             penTypeMenu = row(RowButton.NewSlideMenu(new SlideMenu(
                 MenuButtons.PenTypeButton,
-                buttons,
+                penTypeButtons,
                 penState,
                 null,
                 ObservableModule.map<BrushMode, bool>(new PenSlideMenuVisibility(toolsViewModel), brushModeOnThread()),
@@ -277,7 +277,7 @@ public static partial class ToolbarButtonsCrossPlatform
         {
             // The mini toolbar has no separate pen and shape menus here. Pen types and shape tools
             // share one slide menu, pen types first.
-            FSharpList<Button> sidemenuitems = ListModule.Concat(new[] { buttons, shapeButtons });
+            FSharpList<Button> sidemenuitems = ListModule.Concat(new[] { penTypeButtons, shapeButtons });
             var pencilState = new BehaviorSubject<FSharpOption<object>>(FSharpOption<object>.Some(BrushMode.Pencil));
             handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<BrushMode>(new BrushModeToOption(pencilState), ObservableModule.filter<BrushMode>(new PenModeFilterCompact(toolsViewModel), ObservableModule.distinctUntilChanged<BrushMode>(toolsViewModel.BrushMode))));
             // As with the full toolbar, skip(1) keeps the Pencil seed from being written to the
