@@ -10,9 +10,9 @@ namespace DraleRel
     public static partial class Intialise
     {
         // Left out of the build: fr, fp, fq (screenshot) and fo, fn (undo) repeat bp to bt and bh to bo
-        // (Intialise.cs, Intialise.2.cs); fm has no body; the update loop fl to fe2 repeats
-        // checkForUpdatesForever (Intialise.7.cs) and lacks ei, fb and fd2. (fe2 to fi2 and fd2 are
-        // B2's fe to fi and fd, beside those of Intialise.4.cs.)
+        // (Intialise.cs, Intialise.ScreenshotAndHotkeyClosures.cs); fm has no body; the update loop fl to fe2 repeats
+        // checkForUpdatesForever (Intialise.UpdateCheckLoop.cs) and lacks ei, fb and fd2. (fe2 to fi2 and fd2 are
+        // B2's fe to fi and fd, beside those of Intialise.QuitAndSaveHooks.cs.)
 #if REPEATED_RENDERING
         /// <summary>
         /// Captures the parameters for a screenshot request so the request can be rebuilt each time

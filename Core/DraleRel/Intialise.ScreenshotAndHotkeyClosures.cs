@@ -544,7 +544,7 @@ namespace DraleRel
             }
         }
 
-        // ci and cj (hotkey registration) repeat fx (Intialise.2.3.cs), which is built; cj lacks its body.
+        // ci and cj (hotkey registration) repeat fx (Intialise.HotkeyRegistration.cs), which is built; cj lacks its body.
 #if REPEATED_RENDERING
         [Serializable]
         internal sealed class ci<Key, StrokeItem, TextItem> : FSharpTypeFunc

@@ -480,7 +480,7 @@ namespace DraleRel
             }
         }
 
-        // fm, fn and fo (the end of an activation) repeat ActivateFirstTime (Intialise.5.cs), which is
+        // fm, fn and fo (the end of an activation) repeat ActivateFirstTime (Intialise.Activation.cs), which is
         // built; fo lacks its body.
 #if REPEATED_RENDERING
         [Serializable]

@@ -140,8 +140,8 @@ namespace DraleRel
             }
         }
 
-        // fy to gj repeat CloseInkWindows/ResetEpicPen (Intialise.2.2.cs), the save hooks fg, fh, fi
-        // (Intialise.4.cs) and the activation (Intialise.5.cs), which are built; fy, fz, gj lack bodies.
+        // fy to gj repeat CloseInkWindows/ResetEpicPen (Intialise.DeactivationAndQuitHandlers.cs), the save hooks fg, fh, fi
+        // (Intialise.QuitAndSaveHooks.cs) and the activation (Intialise.Activation.cs), which are built; fy, fz, gj lack bodies.
 #if REPEATED_RENDERING
         [Serializable]
         internal sealed class fy<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
