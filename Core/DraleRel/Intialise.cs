@@ -18,9 +18,9 @@ namespace DraleRel
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
-                var item = toolbarViewModel.ColorPallet.Value;
-                var item2 = item.Item1;
-                toolbarViewModel.CurrentColor.OnNext(item2);
+                var pallet = toolbarViewModel.ColorPallet.Value;
+                var color = pallet.Item1;
+                toolbarViewModel.CurrentColor.OnNext(color);
                 // F# represents Unit as null, so returning null is the unit result expected by
                 // FSharpFunc<Unit, Unit>.
                 return null;
@@ -38,9 +38,9 @@ namespace DraleRel
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
-                var item = toolbarViewModel.ColorPallet.Value;
-                var item2 =  item.Item2;
-                toolbarViewModel.CurrentColor.OnNext(item2);
+                var pallet = toolbarViewModel.ColorPallet.Value;
+                var color =  pallet.Item2;
+                toolbarViewModel.CurrentColor.OnNext(color);
                 return null;
             }
         }
@@ -56,9 +56,9 @@ namespace DraleRel
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
-                var item = toolbarViewModel.ColorPallet.Value;
-                var item3 = item.Item3;
-                toolbarViewModel.CurrentColor.OnNext(item3);
+                var pallet = toolbarViewModel.ColorPallet.Value;
+                var color = pallet.Item3;
+                toolbarViewModel.CurrentColor.OnNext(color);
                 return null;
             }
         }
@@ -74,9 +74,9 @@ namespace DraleRel
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
-                var item = toolbarViewModel.ColorPallet.Value;
-                var item4 = item.Item4;
-                toolbarViewModel.CurrentColor.OnNext(item4);
+                var pallet = toolbarViewModel.ColorPallet.Value;
+                var color = pallet.Item4;
+                toolbarViewModel.CurrentColor.OnNext(color);
                 return null;
             }
         }
@@ -90,22 +90,22 @@ namespace DraleRel
             /// <summary>
             /// Does nothing and returns unit.
             /// </summary>
-            public override Unit Invoke(Unit _arg1) => null;
+            public override Unit Invoke(Unit unitVar0) => null;
         }
 
         [Serializable]
         internal sealed class bg : FSharpFunc<Unit, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-            public Subject<Unit> objectArg;
+            public Subject<Unit> subject;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bg(Subject<Unit> objectArg) => this.objectArg = objectArg;
+            internal bg(Subject<Unit> subject) => this.subject = subject;
             /// <summary>
-            /// Each call emits exactly one Unit to the subscribers of objectArg.
+            /// Each call emits exactly one Unit to the subscribers of subject.
             /// </summary>
-            public override Unit Invoke(Unit arg00)
+            public override Unit Invoke(Unit unitVar0)
             {
-                this.objectArg.OnNext(arg00);
+                this.subject.OnNext(unitVar0);
                 return null;
             }
         }
@@ -146,24 +146,22 @@ namespace DraleRel
                         FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>
                             (strokeHistoryPlusHead, 
                                 Operators.op_Dereference(strokeHistory));
-                var r = strokeHistory;
-                var length = Operators.op_Dereference(strokeHistory);
+                var history = Operators.op_Dereference(strokeHistory);
                 FSharpList<
-                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> y;
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> poppedHistory;
                 // TailOrNull is null only on the empty list. Popping with no history therefore
                 // leaves both lists empty instead of throwing.
-                if (length.TailOrNull != null)
+                if (history.TailOrNull != null)
                 {
-                    var list = length;
-                    var string_map = list.TailOrNull;
-                    var head = list.HeadOrDefault;
-                    y = string_map;
+                    var tail = history.TailOrNull;
+                    var head = history.HeadOrDefault;
+                    poppedHistory = tail;
                 }
-                else y = FSharpList<
+                else poppedHistory = FSharpList<
                     FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty;
                 Operators.op_ColonEquals<
                     FSharpList<
-                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(r, y);
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(strokeHistory, poppedHistory);
                 return null;
             }
         }
@@ -195,20 +193,19 @@ namespace DraleRel
             /// history is popped. With zero or one recorded state nothing is emitted and both lists
             /// stay unchanged.
             /// </summary>
-            public override Unit Invoke(Unit _arg3)
+            public override Unit Invoke(Unit unitVar0)
             {
-                var tuple = new bh<StrokeItem, TextItem>(strokeHistory, strokeHistoryPlusHead);
-                var length = Operators.op_Dereference(strokeHistory);
-                if (length.TailOrNull != null)
+                var popHistory = new bh<StrokeItem, TextItem>(strokeHistory, strokeHistoryPlusHead);
+                var history = Operators.op_Dereference(strokeHistory);
+                if (history.TailOrNull != null)
                 {
-                    var list = length;
-                    var head = list.HeadOrDefault;
+                    var head = history.HeadOrDefault;
                     if (Operators.op_Dereference(strokeHistory).Length > 0)
                     {
                         // The state is emitted before the pop. head was read from strokeHistory,
                         // so subscribers receive the state that becomes the new current one.
                         this.newUndoStateObv.OnNext(head);
-                        return tuple.Invoke(null);
+                        return popHistory.Invoke(null);
                     }
                 }
                 return null;
@@ -242,25 +239,23 @@ namespace DraleRel
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
-                var length = Operators.op_Dereference(strokeHistoryPlusHead);
-                var r = strokeHistoryPlusHead;
+                var historyPlusHead = Operators.op_Dereference(strokeHistoryPlusHead);
                 FSharpList<
-                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> y;
-                if (length.TailOrNull != null)
+                    FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> currentOnly;
+                if (historyPlusHead.TailOrNull != null)
                 {
-                    var list = length;
-                    var list2 = list.TailOrNull;
-                    var head = list.HeadOrDefault;
-                    y = FSharpList<
+                    var tail = historyPlusHead.TailOrNull;
+                    var head = historyPlusHead.HeadOrDefault;
+                    currentOnly = FSharpList<
                         FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Cons(
                             head, FSharpList<
                                 FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty);
                 }
-                else y = FSharpList<
+                else currentOnly = FSharpList<
                     FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty;
                 Operators.op_ColonEquals<
                     FSharpList<
-                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(r, y);
+                        FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(strokeHistoryPlusHead, currentOnly);
                 // strokeHistory is emptied to match the tail of the one-element list, so a
                 // following undo emits nothing.
                 Operators.op_ColonEquals<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(strokeHistory,FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty);
@@ -301,40 +296,37 @@ namespace DraleRel
                     FSharpList<FSharpMap<int, Tuple<
                         StrokeItem[], TextItem[]>>>.Cons(
                     map, Operators.op_Dereference(strokeHistoryPlusHead)));
-                var o = strokeHistoryPlusHead;
                 FSharpList<FSharpMap<int, Tuple<
-                    StrokeItem[], TextItem[]>>> fSharpList;
+                    StrokeItem[], TextItem[]>>> cappedHistory;
                 // The cap is 30 states including the current one. Example: 30 recorded states plus
                 // a new one give 31. Take 30 keeps the newest 30 and drops the oldest, so at most
                 // 29 undo steps remain.
                 if (Operators.op_Dereference(strokeHistoryPlusHead).Length > 30)
                 {
-                    var list = Operators.op_Dereference(
+                    var historyPlusHead = Operators.op_Dereference(
                         strokeHistoryPlusHead);
-                    var _arg = 30;
-                    fSharpList = 
-                        SeqModule.ToList(SeqModule.Take(_arg, list));
+                    var maxStates = 30;
+                    cappedHistory = 
+                        SeqModule.ToList(SeqModule.Take(maxStates, historyPlusHead));
                 }
-                else fSharpList = Operators.op_Dereference(strokeHistoryPlusHead);
+                else cappedHistory = Operators.op_Dereference(strokeHistoryPlusHead);
                 Operators.op_ColonEquals<
                     FSharpList<FSharpMap<int, Tuple<
-                        StrokeItem[], TextItem[]>>>>(o, fSharpList);
+                        StrokeItem[], TextItem[]>>>>(strokeHistoryPlusHead, cappedHistory);
                 // This must run after trimming, so that strokeHistory stays equal to the tail of
                 // the capped list.
-                var history = strokeHistory;
-                var length = Operators.op_Dereference(strokeHistoryPlusHead);
+                var trimmedHistory = Operators.op_Dereference(strokeHistoryPlusHead);
                 FSharpList<FSharpMap<int, Tuple<
-                    StrokeItem[], TextItem[]>>> fSharpList2;
-                if (length.TailOrNull != null)
+                    StrokeItem[], TextItem[]>>> undoSteps;
+                if (trimmedHistory.TailOrNull != null)
                 {
-                    var list2 = length;
-                    var fSharpList3 = list2.TailOrNull;
-                    var head2 = list2.HeadOrDefault;
-                    fSharpList2 = fSharpList3;
+                    var tail = trimmedHistory.TailOrNull;
+                    var head = trimmedHistory.HeadOrDefault;
+                    undoSteps = tail;
                 }
-                else fSharpList2 = FSharpList<FSharpMap<int, Tuple<
+                else undoSteps = FSharpList<FSharpMap<int, Tuple<
                     StrokeItem[], TextItem[]>>>.Empty;
-                Operators.op_ColonEquals(history, fSharpList2);
+                Operators.op_ColonEquals(strokeHistory, undoSteps);
                 return null;
             }
         }
@@ -350,9 +342,8 @@ namespace DraleRel
             /// Mapped over a state, it blanks every entry while keeping its keys.
             /// </summary>
             public override Tuple<StrokeItem[], TextItem[]> Invoke(
-                int index, Tuple<StrokeItem[], TextItem[]> _arg4)
+                int index, Tuple<StrokeItem[], TextItem[]> entry)
             {
-                var tuple = _arg4;
                 return new Tuple<StrokeItem[], TextItem[]>
                     (ArrayModule.Empty<StrokeItem>(),
                         ArrayModule.Empty<TextItem>());
@@ -377,17 +368,17 @@ namespace DraleRel
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
-                var list = Operators.op_Dereference(strokeHistoryPlusHead);
+                var historyPlusHead = Operators.op_Dereference(strokeHistoryPlusHead);
                 // With no recorded state, the blank map has no keys at all.
-                var fSharpMap = list.TailOrNull == null
+                var currentState = historyPlusHead.TailOrNull == null
                     ? MapModule.OfList(
                     FSharpList<
                     Tuple<int, Tuple<
                         StrokeItem[], TextItem[]>>>.Empty)
-                    : list.HeadOrDefault;
-                var map = MapModule.Map(
-                    new bl<StrokeItem, TextItem>(), fSharpMap);
-                return addMapToUndoStack.Invoke(map);
+                    : historyPlusHead.HeadOrDefault;
+                var blankState = MapModule.Map(
+                    new bl<StrokeItem, TextItem>(), currentState);
+                return addMapToUndoStack.Invoke(blankState);
             }
         }
 
