@@ -33,8 +33,8 @@ namespace DraleRel
                 // current strokes, Stroke keeps its current texts, and Composit replaces both.
                 if (undoState is UndoState<StrokeItem, TextItem>.Text)
                 {
-                    TextItem[] item = ((UndoState<StrokeItem, TextItem>.Text)undoState).item;
-                    entry = new Tuple<StrokeItem[], TextItem[]>(strokes, item);
+                    TextItem[] editedTexts = ((UndoState<StrokeItem, TextItem>.Text)undoState).item;
+                    entry = new Tuple<StrokeItem[], TextItem[]>(strokes, editedTexts);
                 }
                 else
                 {
@@ -47,9 +47,9 @@ namespace DraleRel
                     else
                     {
                         UndoState<StrokeItem, TextItem>.Composit composit = (UndoState<StrokeItem, TextItem>.Composit)undoState;
-                        StrokeItem[] item1 = composit.item1;
-                        TextItem[] item2 = composit.item2;
-                        entry = new Tuple<StrokeItem[], TextItem[]>(item1, item2);
+                        StrokeItem[] editedStrokes = composit.item1;
+                        TextItem[] editedTexts = composit.item2;
+                        entry = new Tuple<StrokeItem[], TextItem[]>(editedStrokes, editedTexts);
                     }
                 }
 
@@ -110,8 +110,8 @@ namespace DraleRel
                 }
                 else
                 {
-                    string e = result.ErrorValue;
-                    toolbarViewModel.ScreenShotError.OnNext(e);
+                    string error = result.ErrorValue;
+                    toolbarViewModel.ScreenShotError.OnNext(error);
                     return builder.Zero();
                 }
             }
@@ -146,19 +146,19 @@ namespace DraleRel
             public ViewModel.ToolsViewModel toolbarViewModel;
             public ViewModel.SettingsViewModel<Key> settingsViewModel;
             public FSharpOption<Rect> rect;
-            public bool b;
+            public bool toClipboard;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsyncBuilder builder;
 
             [DebuggerNonUserCode]
             internal br(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars, ViewModel.ToolsViewModel toolbarViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, 
-                FSharpOption<Rect> rect, bool b, FSharpAsyncBuilder builder)
+                FSharpOption<Rect> rect, bool toClipboard, FSharpAsyncBuilder builder)
             {
                 this.pars = pars;
                 this.toolbarViewModel = toolbarViewModel;
                 this.settingsViewModel = settingsViewModel;
                 this.rect = rect;
-                this.b = b;
+                this.toClipboard = toClipboard;
                 this.builder = builder;
             }
 
@@ -168,10 +168,10 @@ namespace DraleRel
             /// </summary>
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel> arg = new Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>(rect, b, settingsViewModel, toolbarViewModel);
+                Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel> arg = new Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>(rect, toClipboard, settingsViewModel, toolbarViewModel);
                 FSharpAsync<FSharpResult<Unit, string>> computation = pars.takeScreenshot.Invoke(arg);
-                FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> fSharpFunc = new bp(toolbarViewModel, builder);
-                return AsyncPrimitives.MakeAsync<Unit>(new bq(computation, fSharpFunc));
+                FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> reportError = new bp(toolbarViewModel, builder);
+                return AsyncPrimitives.MakeAsync<Unit>(new bq(computation, reportError));
             }
         }
 
@@ -186,22 +186,21 @@ namespace DraleRel
                 this.pars = pars;
             }
 
-            public override Unit Invoke(Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel> tupledArg)
+            public override Unit Invoke(Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel> request)
             {
-                FSharpOption<Rect> item = tupledArg.Item1;
-                bool item2 = tupledArg.Item2;
-                ViewModel.SettingsViewModel<Key> item3 = tupledArg.Item3;
-                ViewModel.ToolsViewModel item4 = tupledArg.Item4;
-                FSharpAsyncBuilder fSharpAsyncBuilder = ExtraTopLevelOperators.DefaultAsyncBuilder;
+                FSharpOption<Rect> rect = request.Item1;
+                bool toClipboard = request.Item2;
+                ViewModel.SettingsViewModel<Key> settingsViewModel = request.Item3;
+                ViewModel.ToolsViewModel toolbarViewModel = request.Item4;
+                FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
                 // FSharpAsync.Start queues the work and returns at once, so callers do not wait
                 // for the screenshot. A null cancellation token is F# None, meaning the default
                 // token.
-                FSharpAsync<Unit> computation = fSharpAsyncBuilder.Delay<Unit>(new br<Key, StrokeItem, TextItem>(pars, item4, item3, item, item2, fSharpAsyncBuilder));
+                FSharpAsync<Unit> computation = builder.Delay<Unit>(new br<Key, StrokeItem, TextItem>(pars, toolbarViewModel, settingsViewModel, rect, toClipboard, builder));
                 FSharpAsync.Start(computation, null);
                 // F# represents the unit value as null, so every Unit return of null in these
                 // closures is the normal unit result.
-                Unit item5 = null;
-                return item5;
+                return null;
             }
         }
 
@@ -222,21 +221,18 @@ namespace DraleRel
 
             public override Unit Invoke(Unit unitVar0)
             {
-                Unit item;
                 // In region mode no capture happens here. The brush switches to Screenshot mode
                 // and the capture is left to that mode.
                 if (settingsViewModel.ScreenshotOfRegion.Value)
                 {
                     toolbarViewModel.BrushMode.OnNext(ViewModel.BrushMode.Screenshot);
-                    item = null;
-                    return item;
+                    return null;
                 }
                 // The null first item is F# None for the rectangle, and false is the bool flag
                 // passed to pars.takeScreenshot.
                 Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel> arg = new Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>(null, false, settingsViewModel, toolbarViewModel);
 
-                item = takeScreenShotInternal.Invoke(arg);
-                return item;
+                return takeScreenShotInternal.Invoke(arg);
             }
         }
 
@@ -251,28 +247,24 @@ namespace DraleRel
                 this.toolbarViewModel = toolbarViewModel;
             }
 
-            public override Unit Invoke(Tuple<bool, bool> tupledArg)
+            public override Unit Invoke(Tuple<bool, bool> allowHideAndVisible)
             {
-                Unit item;
-                bool item2 = tupledArg.Item1;
-                bool item3 = tupledArg.Item2;
+                bool allowHide = allowHideAndVisible.Item1;
+                bool visible = allowHideAndVisible.Item2;
                 // When the first flag is set, InkVisible follows the second flag either way.
                 // Otherwise only a true value is pushed, so this path can show ink but never hide
                 // it. Example: (false, false) does nothing, while (true, false) hides ink.
-                if (item2)
+                if (allowHide)
                 {
-                    toolbarViewModel.InkVisible.OnNext(item3);
-                    item = null;
-                    return item;
+                    toolbarViewModel.InkVisible.OnNext(visible);
+                    return null;
                 }
-                if (item3)
+                if (visible)
                 {
-                    toolbarViewModel.InkVisible.OnNext(item3);
-                    item = null;
-                    return item;
+                    toolbarViewModel.InkVisible.OnNext(visible);
+                    return null;
                 }
-                item = null;
-                return item;
+                return null;
             }
         }
 
@@ -287,21 +279,18 @@ namespace DraleRel
                 this.toolbarViewModel = toolbarViewModel;
             }
 
-            public override Unit Invoke(Tuple<bool, bool> tupledArg)
+            public override Unit Invoke(Tuple<bool, bool> settingAndInkVisible)
             {
-                Unit item;
-                bool item2 = tupledArg.Item1;
-                bool item3 = tupledArg.Item2;
+                bool alwaysVisibleWhenInkVisible = settingAndInkVisible.Item1;
+                bool inkVisible = settingAndInkVisible.Item2;
                 // The toolbar is shown only when both flags are true. This handler never hides it.
-                bool flag = item2 ? item3 : false;
-                if (flag)
+                bool showToolbar = alwaysVisibleWhenInkVisible ? inkVisible : false;
+                if (showToolbar)
                 {
                     toolbarViewModel.Visible.OnNext(true);
-                    item = null;
-                    return item;
+                    return null;
                 }
-                item = null;
-                return item;
+                return null;
             }
         }
 
@@ -319,8 +308,7 @@ namespace DraleRel
             public override Unit Invoke(Unit unitVar0)
             {
                 toolbarViewModel.BrushMode.OnNext(ViewModel.BrushMode.Cursor);
-                Unit item = null;
-                return item;
+                return null;
             }
         }
 
@@ -335,10 +323,9 @@ namespace DraleRel
             /// <summary>
             /// Intentionally does nothing, for hooks that must be supplied but need no action.
             /// </summary>
-            public override Unit Invoke(Unit _arg1)
+            public override Unit Invoke(Unit unitVar0)
             {
-                Unit item = null;
-                return item;
+                return null;
             }
         }
 
@@ -355,17 +342,14 @@ namespace DraleRel
 
             public override Unit Invoke(Unit unitVar0)
             {
-                Unit item;
                 // Undo is forwarded only while BrushMode's current case has a tag other than 0. In
                 // the tag-0 mode the shortcut is ignored.
                 if (toolbarViewModel.BrushMode.Value.Tag != 0)
                 {
                     toolbarViewModel.UndoClicked.OnNext(null);
-                    item = null;
-                    return item;
+                    return null;
                 }
-                item = null;
-                return item;
+                return null;
             }
         }
 
@@ -374,10 +358,9 @@ namespace DraleRel
         {
             [DebuggerNonUserCode]
             internal ca() { }
-            public override Unit Invoke(Unit _arg1)
+            public override Unit Invoke(Unit unitVar0)
             {
-                Unit item = null;
-                return item;
+                return null;
             }
         }
 
@@ -394,13 +377,11 @@ namespace DraleRel
 
             public override Unit Invoke(Unit unitVar0)
             {
-                Unit item;
                 // Each Shift transition is traced before isShiftKeyDown is updated, so subscribers
                 // see the new value after the trace line.
                 trace("SHIFT_UP");
                 isShiftKeyDown.OnNext(false);
-                item = null;
-                return item;
+                return null;
             }
         }
 
@@ -417,11 +398,9 @@ namespace DraleRel
 
             public override Unit Invoke(Unit unitVar0)
             {
-                Unit item;
                 trace("SHIFT_DOWN");
                 isShiftKeyDown.OnNext(true);
-                item = null;
-                return item;
+                return null;
             }
         }
 
@@ -442,11 +421,10 @@ namespace DraleRel
 
             public override Unit Invoke(Unit unitVar0)
             {
-                Unit item;
                 // Toolbar and ink are forced visible only when the caller asks for it and the
                 // ToolbarAlwaysVisibleWhenInkVisible setting is on.
-                bool flag = requireToolbarVisible && settingsViewModel.ToolbarAlwaysVisibleWhenInkVisible.Value;
-                if (flag)
+                bool forceVisible = requireToolbarVisible && settingsViewModel.ToolbarAlwaysVisibleWhenInkVisible.Value;
+                if (forceVisible)
                 {
                     toolbarViewModel.Visible.OnNext(true);
                     toolbarViewModel.InkVisible.OnNext(true);
@@ -456,11 +434,9 @@ namespace DraleRel
                 if (requireToolbarVisible)
                 {
                     toolbarViewModel.Focus.OnNext(null);
-                    item = null;
-                    return item;
+                    return null;
                 }
-                item = null;
-                return item;
+                return null;
             }
         }
 
@@ -485,8 +461,8 @@ namespace DraleRel
             /// </summary>
             public override Unit Invoke(Unit x)
             {
-                Unit item = func1.Invoke(x);
-                return func2.Invoke(item);
+                Unit func1Result = func1.Invoke(x);
+                return func2.Invoke(func1Result);
             }
         }
 
@@ -497,9 +473,8 @@ namespace DraleRel
             internal cf() { }
             public override string Invoke(Key value)
             {
-                Key key = value;
                 // Gives the key's text as ToString produces it for the concrete Key type.
-                return key.ToString();
+                return value.ToString();
             }
         }
 
@@ -508,10 +483,9 @@ namespace DraleRel
         {
             [DebuggerNonUserCode]
             internal cg() { }
-            public override Unit Invoke(Unit _arg1)
+            public override Unit Invoke(Unit unitVar0)
             {
-                Unit item = null;
-                return item;
+                return null;
             }
         }
 
