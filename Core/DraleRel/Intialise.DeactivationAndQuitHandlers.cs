@@ -13,32 +13,32 @@ namespace DraleRel
     public static partial class Intialise
     {
         public static FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, DeactivationFailure>>> CheckDeactivationAuth<Key>(SettingsViewModel<Key> settingsViewModel, BehaviorSubject<LicencingStatus> licencingStatus, FSharpRef<FSharpOption<LicenceSettings>> currentLicence, Licensing.Activator activator) {
-            FSharpAsyncBuilder ss = ExtraTopLevelOperators.DefaultAsyncBuilder;
+            FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
             // Delay defers the body, so Deactivating is published only when the returned async is
             // started, and again on each run.
-            return FuncConvert.FromFunc<Unit, FSharpAsync<FSharpResult<Unit, DeactivationFailure>>>(unitVar0 => ss.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<FSharpResult<Unit, DeactivationFailure>>>(unitVar => {
+            return FuncConvert.FromFunc<Unit, FSharpAsync<FSharpResult<Unit, DeactivationFailure>>>(unitVar0 => builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<FSharpResult<Unit, DeactivationFailure>>>(unitVar => {
                 settingsViewModel.DeactivationState.OnNext(DeactivationState.Deactivating);
                 // The machine deactivation result is handed to AfterDeactivation through the same
                 // builder.
-                return ss.Bind(activator.AsyncDeactivateProductMachine.Invoke(null), AfterDeactivation(settingsViewModel, licencingStatus, currentLicence, ss));
+                return builder.Bind(activator.AsyncDeactivateProductMachine.Invoke(null), AfterDeactivation(settingsViewModel, licencingStatus, currentLicence, builder));
             })));
         }
         public static FSharpFunc<Unit, Unit> CloseInkWindows<StrokeItem, TextItem>(FSharpRef<FSharpList<InkWindow.InkWindowInfo<StrokeItem, TextItem>>> currentInkWindows) {
-            return FuncConvert.FromFunc<Unit, Unit>(_arg8 => {
+            return FuncConvert.FromFunc<Unit, Unit>(unitVar0 => {
                 // Each window's close action runs through that window's own invoke. An empty list
                 // does nothing.
                 ListModule.Iterate(FuncConvert.FromFunc<InkWindow.InkWindowInfo<StrokeItem, TextItem>, Unit>(window => window.invoke.Invoke(window.close)), currentInkWindows.Value);
                 return null;
             });
         }
-        public static FSharpFunc<LicencingStatus, Unit> PublishLicencingStatus(BehaviorSubject<LicencingStatus> objectArg) {
-            return FuncConvert.FromFunc<LicencingStatus, Unit>(arg00 => {
-                objectArg.OnNext(arg00);
+        public static FSharpFunc<LicencingStatus, Unit> PublishLicencingStatus(BehaviorSubject<LicencingStatus> licencingStatus) {
+            return FuncConvert.FromFunc<LicencingStatus, Unit>(status => {
+                licencingStatus.OnNext(status);
                 return null;
             });
         }
         public static FSharpFunc<Unit, Unit> ResetEpicPen<Key, StrokeItem, TextItem>(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars, SettingsViewModel<Key> settingsViewModel, string inkFileName, string textFileName, FSharpRef<FSharpList<InkWindow.InkWindowInfo<StrokeItem, TextItem>>> currentInkWindows) {
-            return FuncConvert.FromFunc<Unit, Unit>(_arg10 => {
+            return FuncConvert.FromFunc<Unit, Unit>(unitVar0 => {
                 if (settingsViewModel.RememberContentWhenClosed.Value) {
                     // Find throws KeyNotFoundException when no window has inkVisible set, and then
                     // nothing is saved.

@@ -500,8 +500,7 @@ namespace DraleRel
             /// </summary>
             public override string Invoke(Key key)
             {
-                Key value = key;
-                return value.ToString();
+                return key.ToString();
             }
         }
 
@@ -517,7 +516,7 @@ namespace DraleRel
             /// A do-nothing action that returns unit. It can be used where a callback is required
             /// but no work is wanted.
             /// </summary>
-            public override Unit Invoke(Unit _arg1)
+            public override Unit Invoke(Unit unitVar0)
             {
                 return null;
             }

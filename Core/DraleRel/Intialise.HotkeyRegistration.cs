@@ -103,18 +103,17 @@ namespace DraleRel
                 {
                     // BehaviorSubject.Value holds the current key tuple. Reading it throws if the
                     // subject has been disposed or has faulted, which the catch records.
-                    Tuple<Key, FSharpList<Key>, bool> tupledArg = hotKey.Value;
-                    FSharpList<Key> hotKeysList = tupledArg.Item2;
-                    Key k = tupledArg.Item1;
+                    Tuple<Key, FSharpList<Key>, bool> hotKeyValue = hotKey.Value;
+                    FSharpList<Key> hotKeysList = hotKeyValue.Item2;
+                    Key mainKey = hotKeyValue.Item1;
                     // Trace reads like "setHotKey: K; A, B": the main key, then the key list
                     // joined by ", ". An empty list leaves nothing after "; ".
-                    pg<string>(globalTraceStack, string.Concat("setHotKey: " + k.ToString() + "; ",
+                    pg<string>(globalTraceStack, string.Concat("setHotKey: " + mainKey.ToString() + "; ",
                         StringModule.Concat(", ", SeqModule.Map<Key, string>(new ft<Key>(), hotKeysList))));
                 }
                 catch (Exception ex)
                 {
-                    Exception exception = ex;
-                    pg<string>(globalTraceStack, "setHotKey error: " + exception.Message);
+                    pg<string>(globalTraceStack, "setHotKey error: " + ex.Message);
                     // The raw settings text is logged with the error so a bad stored hotkey can be
                     // traced.
                     pg<string>(globalTraceStack, "setHotKey settingsString: " + settingsString);

@@ -29,12 +29,9 @@ namespace DraleRel
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
-                AsyncActivation<Unit> ctxt2 = ctxt;
-                FSharpAsync<Unit> computation = this.computation;
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = this.binder;
                 // Runs computation, then passes its unit result to binder within the same async
                 // activation.
-                return AsyncPrimitives.Bind<Unit, Unit>(ctxt2, computation, binder);
+                return AsyncPrimitives.Bind<Unit, Unit>(ctxt, computation, binder);
             }
         }
 
@@ -82,11 +79,8 @@ namespace DraleRel
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
-                AsyncActivation<Unit> ctxt2 = ctxt;
-                FSharpAsync<Unit> computation = this.computation;
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = this.binder;
                 // Same bind shape as eu, used to chain the context switch to the save step.
-                return AsyncPrimitives.Bind<Unit, Unit>(ctxt2, computation, binder);
+                return AsyncPrimitives.Bind<Unit, Unit>(ctxt, computation, binder);
             }
         }
 
@@ -139,11 +133,8 @@ namespace DraleRel
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
-                AsyncActivation<Unit> ctxt2 = ctxt;
-                FSharpAsync<Unit> computation = this.computation;
-                FSharpFunc<Unit, FSharpAsync<Unit>> binder = this.binder;
                 // Same bind shape as eu, used to chain the delay to the context-switch step.
-                return AsyncPrimitives.Bind<Unit, Unit>(ctxt2, computation, binder);
+                return AsyncPrimitives.Bind<Unit, Unit>(ctxt, computation, binder);
             }
         }
 
@@ -255,11 +246,11 @@ namespace DraleRel
             {
             }
 
-            public override Unit Invoke(FSharpAsync<Unit> arg00)
+            public override Unit Invoke(FSharpAsync<Unit> computation)
             {
                 // Starts on the thread pool with no cancellation token; exceptions are not
                 // returned to the caller.
-                FSharpAsync.Start(arg00, null);
+                FSharpAsync.Start(computation, null);
                 return null;
             }
         }
@@ -279,12 +270,12 @@ namespace DraleRel
             /// Every colour change starts an independent save, so rapid changes can leave several
             /// saves running at once.
             /// </summary>
-            internal void Invoke(Color delegateArg0)
+            internal void Invoke(Color color)
             {
                 FSharpFunc<Color, Unit> ignoreColor = new Intialise.fc();
                 FSharpFunc<Color, FSharpAsync<Unit>> saveOnColor = new Intialise.fd(ignoreColor, saveSettings);
                 FSharpFunc<FSharpAsync<Unit>, Unit> start = new Intialise.fe();
-                start.Invoke(saveOnColor.Invoke(delegateArg0));
+                start.Invoke(saveOnColor.Invoke(color));
             }
         }
 
@@ -320,8 +311,7 @@ namespace DraleRel
             void IObserver<object>.OnNext(object o)
             {
                 FSharpAsync<Unit> saving = saveSettings.Invoke(null);
-                FSharpAsync<Unit> startAsPlainTask = saving;
-                FSharpAsync.Start(startAsPlainTask, null);
+                FSharpAsync.Start(saving, null);
             }
 
             void IObserver<object>.OnError(Exception e)
@@ -351,8 +341,7 @@ namespace DraleRel
             void IObserver<bool>.OnNext(bool o)
             {
                 FSharpAsync<Unit> saving = saveSettings.Invoke(null);
-                FSharpAsync<Unit> startAsPlainTask = saving;
-                FSharpAsync.Start(startAsPlainTask, null);
+                FSharpAsync.Start(saving, null);
             }
 
             void IObserver<bool>.OnError(Exception e)
@@ -392,25 +381,24 @@ namespace DraleRel
                 FSharpOption<MethodInfo> matchValue = ArrayModule.TryFind<MethodInfo>(new Intialise.fg(), methods);
                 if (matchValue != null)
                 {
-                    MethodInfo mtd = matchValue.Value;
-                    object intObservable = new Intialise.fh(this.saveSettings);
-                    object boolObservable = new Intialise.fi(this.saveSettings);
+                    MethodInfo subscribe = matchValue.Value;
+                    object objectObserver = new Intialise.fh(this.saveSettings);
+                    object boolObserver = new Intialise.fi(this.saveSettings);
                     // Assumes the first parameter of the first method named "Subscribe" is a
                     // generic type such as IObserver<T>; GenericTypeArguments[0] throws if it is
                     // not generic.
-                    ParameterInfo prms = mtd.GetParameters()[0];
-                    Type itemType = prms.ParameterType.GenericTypeArguments[0];
+                    ParameterInfo observerParameter = subscribe.GetParameters()[0];
+                    Type itemType = observerParameter.ParameterType.GenericTypeArguments[0];
                     // Only an item type of exactly bool gets the IObserver<bool> wrapper; every
                     // other item type gets the IObserver<object> one, so a property whose
                     // Subscribe takes any other element type will fail at Invoke with an argument
                     // mismatch.
-                    object observable = LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Type>(itemType, typeof(bool)) ? boolObservable : intObservable;
-                    object instance = value;
-                    object[] prms2 = new object[]
+                    object observer = LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Type>(itemType, typeof(bool)) ? boolObserver : objectObserver;
+                    object[] arguments = new object[]
                     {
-                        observable
+                        observer
                     };
-                    mtd.Invoke(instance, prms2);
+                    subscribe.Invoke(value, arguments);
                     return null;
                 }
                 return null;

@@ -85,7 +85,7 @@ namespace DraleRel
         /// Builds the quit handler, which ends the process with exit code 0.
         /// </summary>
         public static FSharpFunc<Unit, FSharpAsync<Unit>> QuitEpicPen(ToolsViewModel toolbarViewModel) {
-            FSharpAsyncBuilder ss = ExtraTopLevelOperators.DefaultAsyncBuilder;
+            FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
             return FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(unitVar => {
                 // Passing null sends the F# unit value. OnNext runs subscribers synchronously, so
                 // they all finish before Environment.Exit ends the process.
@@ -93,7 +93,7 @@ namespace DraleRel
                 Environment.Exit(0);
                 // Environment.Exit does not return, so this line is never reached. It only gives
                 // the lambda its async return type.
-                return ss.Zero();
+                return builder.Zero();
             });
         }
     }
