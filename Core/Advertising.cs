@@ -24,25 +24,25 @@ public static partial class Advertising
             this.fileSystem = fileSystem;
             this.createWebRequest = createWebRequest;
             this.advertisingCacheFolderName = advertisingCacheFolderName;
-            wx = builder;
-            wy = mediaId;
+            this.builder = builder;
+            this.mediaId = mediaId;
             this.localPath = localPath;
         }
 
-        public override FSharpAsync<Unit> Invoke(FSharpOption<Stream> _arg9)
+        public override FSharpAsync<Unit> Invoke(FSharpOption<Stream> cachedFile)
         {
             // A cached stream means the file is already on disk, so nothing is downloaded; only a
             // None result triggers the fetch below.
-            if (FSharpOption<Stream>.get_IsSome(_arg9))
-                return wx.Zero();
+            if (FSharpOption<Stream>.get_IsSome(cachedFile))
+                return builder.Zero();
 
             // The media id alone forms the remote path, so the normal and high resolution files
             // are fetched as separate requests by their own ids.
-            var request = createWebRequest.Invoke(advertServerUrl + wy.ToString());
+            var request = createWebRequest.Invoke(advertServerUrl + mediaId.ToString());
             var getResponse = WebExtensions.AsyncGetResponse(request);
             // The response is written into the advertising cache folder under localPath, the same
             // name the cache lookup used, so the next run finds it and skips the download.
-            var saveResponse = new Advertising.ma<HK>(fileSystem, advertisingCacheFolderName, wx, localPath);
+            var saveResponse = new Advertising.ma<HK>(fileSystem, advertisingCacheFolderName, builder, localPath);
             return AsyncPrimitives.MakeAsync<Unit>(new Advertising.mb(getResponse, saveResponse));
         }
     }
@@ -81,11 +81,11 @@ public static partial class Advertising
             this.builder = builder;
         }
 
-        public override FSharpAsync<Unit> Invoke(Tuple<string, Guid> _arg8)
+        public override FSharpAsync<Unit> Invoke(Tuple<string, Guid> fileAndMediaId)
         {
             // Each pair is file name first and media id second, matching the list built in mj.
-            var mediaId = _arg8.Item2;
-            var fileString = _arg8.Item1;
+            var mediaId = fileAndMediaId.Item2;
+            var fileString = fileAndMediaId.Item1;
             // The cache is checked first under the advertising folder with the same file name the
             // download will save to; the lookup and the save must stay in step or every run
             // downloads again.
@@ -196,20 +196,20 @@ public static partial class Advertising
             var media = chosenAdvertisment.Media;
             // Any media that is not Video is cast to Image, so a new media case would throw an
             // InvalidCastException here.
-            var patternInput = media is Media.Video video
+            var mediaIds = media is Media.Video video
                 ? new Tuple<Guid, Guid>(video.Item1, video.Item2)
                 : new Tuple<Guid, Guid>(((Media.Image)media).Item1, ((Media.Image)media).Item2);
-            var x2MediaId = patternInput.Item2;
-            var mediaId = patternInput.Item1;
+            var x2MediaId = mediaIds.Item2;
+            var mediaId = mediaIds.Item1;
 
             // File names are the media id plus an extension, for example id "3f2a…" as video gives
             // "3f2a….mp4", as image "3f2a….png"; the extension must agree with the kind so players
             // and image decoders open the cached file.
-            var patternInput1 = media is Media.Video videoMedia
+            var fileNames = media is Media.Video videoMedia
                 ? new Tuple<string, string>(videoMedia.Item1.ToString() + ".mp4", videoMedia.Item2.ToString() + ".mp4")
                 : new Tuple<string, string>(((Media.Image)media).Item1.ToString() + ".png", ((Media.Image)media).Item2.ToString() + ".png");
-            var x2LocalFilePath = patternInput1.Item2;
-            var localFilePath = patternInput1.Item1;
+            var x2LocalFilePath = fileNames.Item2;
+            var localFilePath = fileNames.Item1;
 
             // Normal resolution is handled first and high resolution second; both are awaited in
             // order before the media value is produced.
@@ -272,16 +272,16 @@ public static partial class Advertising
         {
         }
 
-        public override FSharpOption<Tuple<Lang, string>> Invoke(Tuple<string, string> tupledArg)
+        public override FSharpOption<Tuple<Lang, string>> Invoke(Tuple<string, string> langCodeAndUrl)
         {
-            var langCode = tupledArg.Item1;
-            var url = tupledArg.Item2;
+            var langCode = langCodeAndUrl.Item1;
+            var url = langCodeAndUrl.Item2;
             // Union cases are read by reflection on every call, so adding a language case makes
             // its links usable with no other change.
-            var matchValue = FSharpType.GetUnionCases(typeof(Lang), null);
+            var langCases = FSharpType.GetUnionCases(typeof(Lang), null);
             // A link whose language code matches no case becomes None and is dropped by the Choose
             // in mn rather than failing.
-            return OptionModule.Map(new Advertising.mk(url), ArrayModule.TryFind(new Advertising.ml(langCode), matchValue));
+            return OptionModule.Map(new Advertising.mk(url), ArrayModule.TryFind(new Advertising.ml(langCode), langCases));
         }
     }
 
@@ -303,7 +303,7 @@ public static partial class Advertising
             this.chosenAdvertisment = chosenAdvertisment;
         }
 
-        public override FSharpAsync<Unit> Invoke(ViewModel.Advertising.Media _arg15)
+        public override FSharpAsync<Unit> Invoke(ViewModel.Advertising.Media media)
         {
             // Paying users get nothing published; the check happens after the media is fetched, so
             // files are still cached for them.
@@ -314,7 +314,7 @@ public static partial class Advertising
             // an empty list.
             var localUrls = ListModule.Choose(new Advertising.mm(), chosenAdvertisment.LocalUrls);
             var formattedChosenAdvertisment = new ViewModel.Advertising.Advertisment(
-                _arg15,
+                media,
                 chosenAdvertisment.ClientUrl,
                 chosenAdvertisment.LocalTitle,
                 localUrls,
@@ -362,11 +362,11 @@ public static partial class Advertising
     [Serializable]
     internal partial class mq : FSharpFunc<Unit, FSharpAsync<Unit>>
     {
-        public FSharpAsyncBuilder xd;
+        public FSharpAsyncBuilder builder;
         [DebuggerNonUserCode()]
         internal mq(FSharpAsyncBuilder builder) : base()
         {
-            xd = builder;
+            this.builder = builder;
         }
 
         public override FSharpAsync<Unit> Invoke(Unit unitVar)
@@ -380,8 +380,8 @@ public static partial class Advertising
         public EPFileSystem<HK> fileSystem;
         public FSharpFunc<string, HttpWebRequest> createWebRequest;
         public string advertisingCacheFolderName;
-        public FSharpAsyncBuilder wx;
-        public Guid wy;
+        public FSharpAsyncBuilder builder;
+        public Guid mediaId;
         public string localPath;
     }
 
@@ -464,10 +464,10 @@ public static partial class Advertising
         FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
         return builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(unitVar =>
             builder.Bind(getAdvertisments(createWebRequest), FuncConvert.FromFunc<FSharpList<Advertisment>, FSharpAsync<Unit>>(advertisments => {
-                FSharpOption<Advertisment> matchValue = chooseAdvertisment(advertisments);
-                if (matchValue == null)
+                FSharpOption<Advertisment> chosen = chooseAdvertisment(advertisments);
+                if (chosen == null)
                     return builder.Delay(new Advertising.mq(builder));
-                Advertisment chosenAdvertisment = matchValue.Value;
+                Advertisment chosenAdvertisment = chosen.Value;
                 FSharpAsync<ViewModel.Advertising.Media> media = builder.Delay(new Advertising.mj<HK>(fileSystem, createWebRequest, chosenAdvertisment, advertisingCacheFolderName, builder));
                 return AsyncPrimitives.MakeAsync<Unit>(new Advertising.mo(media, new Advertising.mn(viewModel, isPro, getAdvertisingReportingFunction, builder, chosenAdvertisment)));
             }))));
