@@ -33,16 +33,16 @@ public static partial class Common
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            object value2 = value == null ? null : FSharpValue.GetUnionFields(value, value.GetType(), null).Item2[0];
-            serializer.Serialize(writer, value2);
+            object innerValue = value == null ? null : FSharpValue.GetUnionFields(value, value.GetType(), null).Item2[0];
+            serializer.Serialize(writer, innerValue);
         }
 
         public override object ReadJson(JsonReader reader, Type t, object existingValue, JsonSerializer serializer)
         {
             Type innerType = t.GetGenericArguments()[0];
             // A JSON null must read as None, so a value type is read through its Nullable form.
-            Type innerType2 = innerType.IsValueType ? typeof(Nullable<>).MakeGenericType(innerType) : innerType;
-            object value = serializer.Deserialize(reader, innerType2);
+            Type readType = innerType.IsValueType ? typeof(Nullable<>).MakeGenericType(innerType) : innerType;
+            object value = serializer.Deserialize(reader, readType);
             UnionCaseInfo[] cases = FSharpType.GetUnionCases(t, null);
             return value == null ? FSharpValue.MakeUnion(cases[0], new object[0], null) : FSharpValue.MakeUnion(cases[1], new object[] { value }, null);
         }
