@@ -563,23 +563,23 @@ public static partial class Settings
         FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
         Func<FSharpOption<string>, string, string> filePath = (folder, fileName) =>
             folder == null ? Path.Combine(localStorageDir, fileName) : Path.Combine(localStorageDir, folder.Value, fileName);
-        FSharpFunc<Tuple<FSharpOption<string>, string>, FSharpAsync<FSharpOption<Stream>>> load = FuncConvert.FromFunc<Tuple<FSharpOption<string>, string>, FSharpAsync<FSharpOption<Stream>>>(tupledArg =>
+        FSharpFunc<Tuple<FSharpOption<string>, string>, FSharpAsync<FSharpOption<Stream>>> load = FuncConvert.FromFunc<Tuple<FSharpOption<string>, string>, FSharpAsync<FSharpOption<Stream>>>(folderAndFile =>
             builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<FSharpOption<Stream>>>(unitVar => {
-                string path = filePath(tupledArg.Item1, tupledArg.Item2);
+                string path = filePath(folderAndFile.Item1, folderAndFile.Item2);
                 return builder.Return(File.Exists(path) ? FSharpOption<Stream>.Some(File.OpenRead(path)) : null);
             })));
         // Writes run one at a time, and a write that was asked for before the last one written to
         // the same file is dropped, so the file ends with the newest contents.
         var lastWritten = new Dictionary<string, long>();
         long writeCount = 0;
-        FSharpFunc<Tuple<FSharpOption<string>, string, byte[]>, FSharpAsync<Unit>> writeFileAsync = FuncConvert.FromFunc<Tuple<FSharpOption<string>, string, byte[]>, FSharpAsync<Unit>>(tupledArg => {
+        FSharpFunc<Tuple<FSharpOption<string>, string, byte[]>, FSharpAsync<Unit>> writeFileAsync = FuncConvert.FromFunc<Tuple<FSharpOption<string>, string, byte[]>, FSharpAsync<Unit>>(folderFileAndBytes => {
             long order = Interlocked.Increment(ref writeCount);
             return builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(unitVar => {
-                string path = filePath(tupledArg.Item1, tupledArg.Item2);
+                string path = filePath(folderFileAndBytes.Item1, folderFileAndBytes.Item2);
                 lock (lastWritten) {
                     if (!lastWritten.TryGetValue(path, out long last) || last < order) {
                         Directory.CreateDirectory(Path.GetDirectoryName(path));
-                        File.WriteAllBytes(path, tupledArg.Item3);
+                        File.WriteAllBytes(path, folderFileAndBytes.Item3);
                         lastWritten[path] = order;
                     }
                 }
