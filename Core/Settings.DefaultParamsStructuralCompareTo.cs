@@ -44,8 +44,7 @@ public static partial class Settings
         {
             // The cast throws InvalidCastException when obj is a different type, so mixing record
             // types in one sorted collection fails here rather than returning a result.
-            Settings.CreateDefaultSettingsParams<Key> createDefaultSettingsParams = (Settings.CreateDefaultSettingsParams<Key>)obj;
-            Settings.CreateDefaultSettingsParams<Key> createDefaultSettingsParams2 = createDefaultSettingsParams;
+            Settings.CreateDefaultSettingsParams<Key> other = (Settings.CreateDefaultSettingsParams<Key>)obj;
             // A null argument sorts before this instance, so every non-null record compares
             // greater than null.
             if ((Settings.CreateDefaultSettingsParams<Key>)obj == null)
@@ -55,7 +54,7 @@ public static partial class Settings
             // Each entry is checked in turn and any nonzero result returns at once. For example,
             // if the ink-visible hotkeys differ, the cursor hotkeys and all later ones are never
             // looked at.
-            int num = CompareParamsWith(this.inkVisibleHotkey, createDefaultSettingsParams2.inkVisibleHotkey, comp);
+            int num = CompareParamsWith(this.inkVisibleHotkey, other.inkVisibleHotkey, comp);
             if (num < 0)
             {
                 return num;
@@ -64,7 +63,7 @@ public static partial class Settings
             {
                 return num;
             }
-            int num2 = CompareParamsWith(this.cursorHotkey, createDefaultSettingsParams2.cursorHotkey, comp);
+            int num2 = CompareParamsWith(this.cursorHotkey, other.cursorHotkey, comp);
             if (num2 < 0)
             {
                 return num2;
@@ -73,7 +72,7 @@ public static partial class Settings
             {
                 return num2;
             }
-            int num3 = CompareParamsWith(this.pencilHotkey, createDefaultSettingsParams2.pencilHotkey, comp);
+            int num3 = CompareParamsWith(this.pencilHotkey, other.pencilHotkey, comp);
             if (num3 < 0)
             {
                 return num3;
@@ -82,7 +81,7 @@ public static partial class Settings
             {
                 return num3;
             }
-            int num4 = CompareParamsWith(this.highlighterHotkey, createDefaultSettingsParams2.highlighterHotkey, comp);
+            int num4 = CompareParamsWith(this.highlighterHotkey, other.highlighterHotkey, comp);
             if (num4 < 0)
             {
                 return num4;
@@ -91,7 +90,7 @@ public static partial class Settings
             {
                 return num4;
             }
-            int num5 = CompareParamsWith(this.eraserHotkey, createDefaultSettingsParams2.eraserHotkey, comp);
+            int num5 = CompareParamsWith(this.eraserHotkey, other.eraserHotkey, comp);
             if (num5 < 0)
             {
                 return num5;
@@ -100,7 +99,7 @@ public static partial class Settings
             {
                 return num5;
             }
-            int num6 = CompareParamsWith(this.undoHotkey, createDefaultSettingsParams2.undoHotkey, comp);
+            int num6 = CompareParamsWith(this.undoHotkey, other.undoHotkey, comp);
             if (num6 < 0)
             {
                 return num6;
@@ -109,7 +108,7 @@ public static partial class Settings
             {
                 return num6;
             }
-            int num7 = CompareParamsWith(this.clearHotkey, createDefaultSettingsParams2.clearHotkey, comp);
+            int num7 = CompareParamsWith(this.clearHotkey, other.clearHotkey, comp);
             if (num7 < 0)
             {
                 return num7;
@@ -118,7 +117,7 @@ public static partial class Settings
             {
                 return num7;
             }
-            int num8 = CompareParamsWith(this.screenshotHotkey, createDefaultSettingsParams2.screenshotHotkey, comp);
+            int num8 = CompareParamsWith(this.screenshotHotkey, other.screenshotHotkey, comp);
             if (num8 < 0)
             {
                 return num8;
@@ -127,7 +126,7 @@ public static partial class Settings
             {
                 return num8;
             }
-            int num9 = CompareParamsWith(this.strokeSizeUpHotKey, createDefaultSettingsParams2.strokeSizeUpHotKey, comp);
+            int num9 = CompareParamsWith(this.strokeSizeUpHotKey, other.strokeSizeUpHotKey, comp);
             if (num9 < 0)
             {
                 return num9;
@@ -136,7 +135,7 @@ public static partial class Settings
             {
                 return num9;
             }
-            int num10 = CompareParamsWith(this.strokSizeDownHotKey, createDefaultSettingsParams2.strokSizeDownHotKey, comp);
+            int num10 = CompareParamsWith(this.strokSizeDownHotKey, other.strokSizeDownHotKey, comp);
             if (num10 < 0)
             {
                 return num10;
@@ -145,7 +144,7 @@ public static partial class Settings
             {
                 return num10;
             }
-            int num11 = CompareParamsWith(this.lineHotKey, createDefaultSettingsParams2.lineHotKey, comp);
+            int num11 = CompareParamsWith(this.lineHotKey, other.lineHotKey, comp);
             if (num11 < 0)
             {
                 return num11;
@@ -154,7 +153,7 @@ public static partial class Settings
             {
                 return num11;
             }
-            int num12 = CompareParamsWith(this.ellipseHotKey, createDefaultSettingsParams2.ellipseHotKey, comp);
+            int num12 = CompareParamsWith(this.ellipseHotKey, other.ellipseHotKey, comp);
             if (num12 < 0)
             {
                 return num12;
@@ -163,7 +162,7 @@ public static partial class Settings
             {
                 return num12;
             }
-            int num13 = CompareParamsWith(this.rectangleHotKey, createDefaultSettingsParams2.rectangleHotKey, comp);
+            int num13 = CompareParamsWith(this.rectangleHotKey, other.rectangleHotKey, comp);
             if (num13 < 0)
             {
                 return num13;
@@ -172,7 +171,7 @@ public static partial class Settings
             {
                 return num13;
             }
-            int num14 = CompareParamsWith(this.arrowHotKey, createDefaultSettingsParams2.arrowHotKey, comp);
+            int num14 = CompareParamsWith(this.arrowHotKey, other.arrowHotKey, comp);
             if (num14 < 0)
             {
                 return num14;
@@ -181,7 +180,7 @@ public static partial class Settings
             {
                 return num14;
             }
-            int num15 = CompareParamsWith(this.textHotKey, createDefaultSettingsParams2.textHotKey, comp);
+            int num15 = CompareParamsWith(this.textHotKey, other.textHotKey, comp);
             if (num15 < 0)
             {
                 return num15;
@@ -190,7 +189,7 @@ public static partial class Settings
             {
                 return num15;
             }
-            int num16 = CompareParamsWith(this.whiteboardHotKey, createDefaultSettingsParams2.whiteboardHotKey, comp);
+            int num16 = CompareParamsWith(this.whiteboardHotKey, other.whiteboardHotKey, comp);
             if (num16 < 0)
             {
                 return num16;
@@ -199,7 +198,7 @@ public static partial class Settings
             {
                 return num16;
             }
-            int num17 = CompareParamsWith(this.blackboardHotKey, createDefaultSettingsParams2.blackboardHotKey, comp);
+            int num17 = CompareParamsWith(this.blackboardHotKey, other.blackboardHotKey, comp);
             if (num17 < 0)
             {
                 return num17;
@@ -208,7 +207,7 @@ public static partial class Settings
             {
                 return num17;
             }
-            int num18 = CompareParamsWith(this.lastColorHotKey, createDefaultSettingsParams2.lastColorHotKey, comp);
+            int num18 = CompareParamsWith(this.lastColorHotKey, other.lastColorHotKey, comp);
             if (num18 < 0)
             {
                 return num18;
@@ -217,7 +216,7 @@ public static partial class Settings
             {
                 return num18;
             }
-            int num19 = CompareParamsWith(this.toggleToolbarVisibleHotKey, createDefaultSettingsParams2.toggleToolbarVisibleHotKey, comp);
+            int num19 = CompareParamsWith(this.toggleToolbarVisibleHotKey, other.toggleToolbarVisibleHotKey, comp);
             if (num19 < 0)
             {
                 return num19;
@@ -226,7 +225,7 @@ public static partial class Settings
             {
                 return num19;
             }
-            int num20 = CompareParamsWith(this.miniColorPallet1HotKey, createDefaultSettingsParams2.miniColorPallet1HotKey, comp);
+            int num20 = CompareParamsWith(this.miniColorPallet1HotKey, other.miniColorPallet1HotKey, comp);
             if (num20 < 0)
             {
                 return num20;
@@ -235,7 +234,7 @@ public static partial class Settings
             {
                 return num20;
             }
-            int num21 = CompareParamsWith(this.miniColorPallet2HotKey, createDefaultSettingsParams2.miniColorPallet2HotKey, comp);
+            int num21 = CompareParamsWith(this.miniColorPallet2HotKey, other.miniColorPallet2HotKey, comp);
             if (num21 < 0)
             {
                 return num21;
@@ -244,7 +243,7 @@ public static partial class Settings
             {
                 return num21;
             }
-            int num22 = CompareParamsWith(this.miniColorPallet3HotKey, createDefaultSettingsParams2.miniColorPallet3HotKey, comp);
+            int num22 = CompareParamsWith(this.miniColorPallet3HotKey, other.miniColorPallet3HotKey, comp);
             if (num22 < 0)
             {
                 return num22;
@@ -253,7 +252,7 @@ public static partial class Settings
             {
                 return num22;
             }
-            int num23 = CompareParamsWith(this.miniColorPallet4HotKey, createDefaultSettingsParams2.miniColorPallet4HotKey, comp);
+            int num23 = CompareParamsWith(this.miniColorPallet4HotKey, other.miniColorPallet4HotKey, comp);
             if (num23 < 0)
             {
                 return num23;
@@ -265,7 +264,7 @@ public static partial class Settings
             // The screenshot folder is the final tie-breaker, used only when all twenty-three entries
             // are equal. Ordinal comparison ranks by character code, ignoring culture and case
             // folding, so "B" orders before "a". A null path orders before any non-null path.
-            return string.CompareOrdinal(this.saveScreenshotFolder, createDefaultSettingsParams2.saveScreenshotFolder);
+            return string.CompareOrdinal(this.saveScreenshotFolder, other.saveScreenshotFolder);
         }
     }
 }

@@ -16,8 +16,7 @@ public static partial class Settings
         {
             // The cast throws InvalidCastException when obj is not an EPSettings<Key> of the same
             // Key, and gives null when obj is null.
-            global::Settings.EPSettings<Key> obj2 = (global::Settings.EPSettings<Key>)obj;
-            global::Settings.EPSettings<Key> other = obj2;
+            global::Settings.EPSettings<Key> other = (global::Settings.EPSettings<Key>)obj;
             if (this == null)
             {
                 return ((global::Settings.EPSettings<Key>)obj != null) ? -1 : 0;
