@@ -23,9 +23,9 @@ using Microsoft.FSharp.Collections;
 
             public int GetHashCode(global::System.Collections.IEqualityComparer comp)
             {
-                bool flag = this == null;
+                bool isNull = this == null;
                 int result;
-                if (flag)
+                if (isNull)
                 {
                     result = 0;
                 }
@@ -67,9 +67,9 @@ using Microsoft.FSharp.Collections;
 
             public sealed override int GetHashCode()
             {
-                bool flag = this == null;
+                bool isNull = this == null;
                 int result;
-                if (flag)
+                if (isNull)
                 {
                     result = 0;
                 }
