@@ -45,29 +45,29 @@ public static partial class ViewModel
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly int _tag;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_EN = new Lang(0);
+    internal static readonly Lang _unique_EN = new Lang(Tags.EN);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_JA = new Lang(1);
+    internal static readonly Lang _unique_JA = new Lang(Tags.JA);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_KO = new Lang(2);
+    internal static readonly Lang _unique_KO = new Lang(Tags.KO);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_PT = new Lang(3);
+    internal static readonly Lang _unique_PT = new Lang(Tags.PT);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_ES = new Lang(4);
+    internal static readonly Lang _unique_ES = new Lang(Tags.ES);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_RU = new Lang(5);
+    internal static readonly Lang _unique_RU = new Lang(Tags.RU);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_TR = new Lang(6);
+    internal static readonly Lang _unique_TR = new Lang(Tags.TR);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_ZH = new Lang(7);
+    internal static readonly Lang _unique_ZH = new Lang(Tags.ZH);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_DE = new Lang(8);
+    internal static readonly Lang _unique_DE = new Lang(Tags.DE);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_FR = new Lang(9);
+    internal static readonly Lang _unique_FR = new Lang(Tags.FR);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_NL = new Lang(10);
+    internal static readonly Lang _unique_NL = new Lang(Tags.NL);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Lang _unique_T0 = new Lang(11);
+    internal static readonly Lang _unique_T0 = new Lang(Tags.T0);
     [DebuggerNonUserCode]
     internal Lang(int _tag) => this._tag = _tag;
     [DebuggerNonUserCode]
@@ -83,7 +83,7 @@ public static partial class ViewModel
     public bool IsEN
     {
       [DebuggerNonUserCode]
-      get => Tag == 0;
+      get => Tag == Tags.EN;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -98,7 +98,7 @@ public static partial class ViewModel
     public bool IsJA
     {
       [DebuggerNonUserCode]
-      get => Tag == 1;
+      get => Tag == Tags.JA;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -113,7 +113,7 @@ public static partial class ViewModel
     public bool IsKO
     {
       [DebuggerNonUserCode]
-      get => Tag == 2;
+      get => Tag == Tags.KO;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -128,7 +128,7 @@ public static partial class ViewModel
     public bool IsPT
     {
       [DebuggerNonUserCode]
-      get => Tag == 3;
+      get => Tag == Tags.PT;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -143,7 +143,7 @@ public static partial class ViewModel
     public bool IsES
     {
       [DebuggerNonUserCode]
-      get => Tag == 4;
+      get => Tag == Tags.ES;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -158,7 +158,7 @@ public static partial class ViewModel
     public bool IsRU
     {
       [DebuggerNonUserCode]
-      get => Tag == 5;
+      get => Tag == Tags.RU;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -173,7 +173,7 @@ public static partial class ViewModel
     public bool IsTR
     {
       [DebuggerNonUserCode]
-      get => Tag == 6;
+      get => Tag == Tags.TR;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -188,7 +188,7 @@ public static partial class ViewModel
     public bool IsZH
     {
       [DebuggerNonUserCode]
-      get => Tag == 7;
+      get => Tag == Tags.ZH;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -203,7 +203,7 @@ public static partial class ViewModel
     public bool IsDE
     {
       [DebuggerNonUserCode]
-      get => Tag == 8;
+      get => Tag == Tags.DE;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -218,7 +218,7 @@ public static partial class ViewModel
     public bool IsFR
     {
       [DebuggerNonUserCode]
-      get => Tag == 9;
+      get => Tag == Tags.FR;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -233,7 +233,7 @@ public static partial class ViewModel
     public bool IsNL
     {
       [DebuggerNonUserCode]
-      get => Tag == 10;
+      get => Tag == Tags.NL;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -248,7 +248,7 @@ public static partial class ViewModel
     public bool IsT0
     {
       [DebuggerNonUserCode]
-      get => Tag == 11;
+      get => Tag == Tags.T0;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -338,27 +338,27 @@ public static partial class ViewModel
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly int _tag;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Cursor = new BrushMode(0);
+    internal static readonly BrushMode _unique_Cursor = new BrushMode(Tags.Cursor);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Pencil = new BrushMode(1);
+    internal static readonly BrushMode _unique_Pencil = new BrushMode(Tags.Pencil);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Highlighter = new BrushMode(2);
+    internal static readonly BrushMode _unique_Highlighter = new BrushMode(Tags.Highlighter);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Eraser = new BrushMode(3);
+    internal static readonly BrushMode _unique_Eraser = new BrushMode(Tags.Eraser);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Text = new BrushMode(4);
+    internal static readonly BrushMode _unique_Text = new BrushMode(Tags.Text);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Line = new BrushMode(5);
+    internal static readonly BrushMode _unique_Line = new BrushMode(Tags.Line);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Ellipse = new BrushMode(6);
+    internal static readonly BrushMode _unique_Ellipse = new BrushMode(Tags.Ellipse);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Rectangle = new BrushMode(7);
+    internal static readonly BrushMode _unique_Rectangle = new BrushMode(Tags.Rectangle);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Arrow = new BrushMode(8);
+    internal static readonly BrushMode _unique_Arrow = new BrushMode(Tags.Arrow);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_Screenshot = new BrushMode(9);
+    internal static readonly BrushMode _unique_Screenshot = new BrushMode(Tags.Screenshot);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BrushMode _unique_ScreenCapture = new BrushMode(10);
+    internal static readonly BrushMode _unique_ScreenCapture = new BrushMode(Tags.ScreenCapture);
     [DebuggerNonUserCode]
     internal BrushMode(int _tag) => this._tag = _tag;
     [DebuggerNonUserCode]
@@ -374,7 +374,7 @@ public static partial class ViewModel
     public bool IsCursor
     {
       [DebuggerNonUserCode]
-      get => Tag == 0;
+      get => Tag == Tags.Cursor;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -389,7 +389,7 @@ public static partial class ViewModel
     public bool IsPencil
     {
       [DebuggerNonUserCode]
-      get => Tag == 1;
+      get => Tag == Tags.Pencil;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -404,7 +404,7 @@ public static partial class ViewModel
     public bool IsHighlighter
     {
       [DebuggerNonUserCode]
-      get => Tag == 2;
+      get => Tag == Tags.Highlighter;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -419,7 +419,7 @@ public static partial class ViewModel
     public bool IsEraser
     {
       [DebuggerNonUserCode]
-      get => Tag == 3;
+      get => Tag == Tags.Eraser;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -434,7 +434,7 @@ public static partial class ViewModel
     public bool IsText
     {
       [DebuggerNonUserCode]
-      get => Tag == 4;
+      get => Tag == Tags.Text;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -449,7 +449,7 @@ public static partial class ViewModel
     public bool IsLine
     {
       [DebuggerNonUserCode]
-      get => Tag == 5;
+      get => Tag == Tags.Line;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -464,7 +464,7 @@ public static partial class ViewModel
     public bool IsEllipse
     {
       [DebuggerNonUserCode]
-      get => Tag == 6;
+      get => Tag == Tags.Ellipse;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -479,7 +479,7 @@ public static partial class ViewModel
     public bool IsRectangle
     {
       [DebuggerNonUserCode]
-      get => Tag == 7;
+      get => Tag == Tags.Rectangle;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -494,7 +494,7 @@ public static partial class ViewModel
     public bool IsArrow
     {
       [DebuggerNonUserCode]
-      get => Tag == 8;
+      get => Tag == Tags.Arrow;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -509,7 +509,7 @@ public static partial class ViewModel
     public bool IsScreenshot
     {
       [DebuggerNonUserCode]
-      get => Tag == 9;
+      get => Tag == Tags.Screenshot;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -524,7 +524,7 @@ public static partial class ViewModel
     public bool IsScreenCapture
     {
       [DebuggerNonUserCode]
-      get => Tag == 10;
+      get => Tag == Tags.ScreenCapture;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -607,15 +607,15 @@ public static partial class ViewModel
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly int _tag;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly PenSize _unique_VerySmall = new PenSize(0);
+    internal static readonly PenSize _unique_VerySmall = new PenSize(Tags.VerySmall);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly PenSize _unique_Small = new PenSize(1);
+    internal static readonly PenSize _unique_Small = new PenSize(Tags.Small);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly PenSize _unique_Medium = new PenSize(2);
+    internal static readonly PenSize _unique_Medium = new PenSize(Tags.Medium);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly PenSize _unique_Large = new PenSize(3);
+    internal static readonly PenSize _unique_Large = new PenSize(Tags.Large);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly PenSize _unique_VeryLarge = new PenSize(4);
+    internal static readonly PenSize _unique_VeryLarge = new PenSize(Tags.VeryLarge);
     [DebuggerNonUserCode]
     internal PenSize(int _tag) => this._tag = _tag;
     [DebuggerNonUserCode]
@@ -631,7 +631,7 @@ public static partial class ViewModel
     public bool IsVerySmall
     {
       [DebuggerNonUserCode]
-      get => Tag == 0;
+      get => Tag == Tags.VerySmall;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -646,7 +646,7 @@ public static partial class ViewModel
     public bool IsSmall
     {
       [DebuggerNonUserCode]
-      get => Tag == 1;
+      get => Tag == Tags.Small;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -661,7 +661,7 @@ public static partial class ViewModel
     public bool IsMedium
     {
       [DebuggerNonUserCode]
-      get => Tag == 2;
+      get => Tag == Tags.Medium;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -676,7 +676,7 @@ public static partial class ViewModel
     public bool IsLarge
     {
       [DebuggerNonUserCode]
-      get => Tag == 3;
+      get => Tag == Tags.Large;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -691,7 +691,7 @@ public static partial class ViewModel
     public bool IsVeryLarge
     {
       [DebuggerNonUserCode]
-      get => Tag == 4;
+      get => Tag == Tags.VeryLarge;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -772,11 +772,11 @@ public static partial class ViewModel
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly int _tag;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly WhiteboardMode _unique_White = new WhiteboardMode(0);
+    internal static readonly WhiteboardMode _unique_White = new WhiteboardMode(Tags.White);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly WhiteboardMode _unique_Black = new WhiteboardMode(1);
+    internal static readonly WhiteboardMode _unique_Black = new WhiteboardMode(Tags.Black);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly WhiteboardMode _unique_Off = new WhiteboardMode(2);
+    internal static readonly WhiteboardMode _unique_Off = new WhiteboardMode(Tags.Off);
     [DebuggerNonUserCode]
     internal WhiteboardMode(int _tag) => this._tag = _tag;
     [DebuggerNonUserCode]
@@ -792,7 +792,7 @@ public static partial class ViewModel
     public bool IsWhite
     {
       [DebuggerNonUserCode]
-      get => Tag == 0;
+      get => Tag == Tags.White;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -807,7 +807,7 @@ public static partial class ViewModel
     public bool IsBlack
     {
       [DebuggerNonUserCode]
-      get => Tag == 1;
+      get => Tag == Tags.Black;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -822,7 +822,7 @@ public static partial class ViewModel
     public bool IsOff
     {
       [DebuggerNonUserCode]
-      get => Tag == 2;
+      get => Tag == Tags.Off;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -902,9 +902,9 @@ public static partial class ViewModel
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal readonly int _tag;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly SaveScreenShotMode _unique_Ask = new SaveScreenShotMode(0);
+    internal static readonly SaveScreenShotMode _unique_Ask = new SaveScreenShotMode(Tags.Ask);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly SaveScreenShotMode _unique_PresetFolder = new SaveScreenShotMode(1);
+    internal static readonly SaveScreenShotMode _unique_PresetFolder = new SaveScreenShotMode(Tags.PresetFolder);
     [DebuggerNonUserCode]
     internal SaveScreenShotMode(int _tag) => this._tag = _tag;
     [DebuggerNonUserCode]
@@ -920,7 +920,7 @@ public static partial class ViewModel
     public bool IsAsk
     {
       [DebuggerNonUserCode]
-      get => Tag == 0;
+      get => Tag == Tags.Ask;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -935,7 +935,7 @@ public static partial class ViewModel
     public bool IsPresetFolder
     {
       [DebuggerNonUserCode]
-      get => Tag == 1;
+      get => Tag == Tags.PresetFolder;
     }
     [DebuggerNonUserCode]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -2882,7 +2882,7 @@ public static partial class ViewModel
       public bool IsVideo
       {
         [DebuggerNonUserCode]
-        get => Tag == 0;
+        get => Tag == Tags.Video;
       }
       [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
       public static Media NewImage(string item1, string item2) => new Image(item1, item2);
@@ -2891,7 +2891,7 @@ public static partial class ViewModel
       public bool IsImage
       {
         [DebuggerNonUserCode]
-        get => Tag == 1;
+        get => Tag == Tags.Image;
       }
       [DebuggerNonUserCode]
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -2909,7 +2909,7 @@ public static partial class ViewModel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly string item2;
         [DebuggerNonUserCode]
-        internal Video(string item1, string item2) : base(0)
+        internal Video(string item1, string item2) : base(Tags.Video)
         {
           this.item1 = item1;
           this.item2 = item2;
@@ -2938,7 +2938,7 @@ public static partial class ViewModel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly string item2;
         [DebuggerNonUserCode]
-        internal Image(string item1, string item2) : base(1)
+        internal Image(string item1, string item2) : base(Tags.Image)
         {
           this.item1 = item1;
           this.item2 = item2;
@@ -2967,7 +2967,7 @@ public static partial class ViewModel
         if (this == null) return 0;
         switch (Tag)
         {
-          case 0:
+          case Tags.Video:
           {
             Video a = (Video)this;
             int num = 0;
@@ -2975,7 +2975,7 @@ public static partial class ViewModel
             num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<string>(comp, a.item1) + ((num << 6) + (num >> 2)));
             return num;
           }
-          case 1:
+          case Tags.Image:
           {
             Image a = (Image)this;
             int num = 1;
@@ -2995,13 +2995,13 @@ public static partial class ViewModel
         if (obj == null || _tag != obj._tag) return false;
         switch (Tag)
         {
-          case 0:
+          case Tags.Video:
           {
             Video a = (Video)this;
             Video b = (Video)obj;
             return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<string>(comp, a.item1, b.item1) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<string>(comp, a.item2, b.item2);
           }
-          case 1:
+          case Tags.Image:
           {
             Image a = (Image)this;
             Image b = (Image)obj;
@@ -3017,13 +3017,13 @@ public static partial class ViewModel
         if (obj == null || _tag != obj._tag) return false;
         switch (Tag)
         {
-          case 0:
+          case Tags.Video:
           {
             Video a = (Video)this;
             Video b = (Video)obj;
             return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<string>(a.item1, b.item1) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<string>(a.item2, b.item2);
           }
-          case 1:
+          case Tags.Image:
           {
             Image a = (Image)this;
             Image b = (Image)obj;
