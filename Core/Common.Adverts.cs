@@ -26,12 +26,12 @@ public static partial class Common
         [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static Media NewImage(Guid item1, Guid item2) => new Image(item1, item2);
         public int Tag => _tag;
-        public bool IsVideo => Tag == 0;
-        public bool IsImage => Tag == 1;
+        public bool IsVideo => Tag == Tags.Video;
+        public bool IsImage => Tag == Tags.Image;
         [Serializable]
         public sealed class Video : Media
         {
-            internal Video(Guid item1, Guid item2) : base(0)
+            internal Video(Guid item1, Guid item2) : base(Tags.Video)
             {
                 this.Item1 = item1;
                 this.Item2 = item2;
@@ -44,7 +44,7 @@ public static partial class Common
         [Serializable]
         public sealed class Image : Media
         {
-            internal Image(Guid item1, Guid item2) : base(1)
+            internal Image(Guid item1, Guid item2) : base(Tags.Image)
             {
                 this.Item1 = item1;
                 this.Item2 = item2;

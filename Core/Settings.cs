@@ -317,7 +317,7 @@ public static partial class Settings
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly int _tag;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly LangugaeMode _unique_System = new LangugaeMode(0);
+        internal static readonly LangugaeMode _unique_System = new LangugaeMode(Tags.System);
         [DebuggerNonUserCode]
         internal LangugaeMode(int _tag) => this._tag = _tag;
         [DebuggerNonUserCode]
@@ -333,7 +333,7 @@ public static partial class Settings
         public bool IsSystem
         {
             [DebuggerNonUserCode]
-            get => Tag == 0;
+            get => Tag == Tags.System;
         }
         [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static LangugaeMode NewSpecified(ViewModel.Lang item) => new Specified(item);
@@ -342,7 +342,7 @@ public static partial class Settings
         public bool IsSpecified
         {
             [DebuggerNonUserCode]
-            get => Tag == 1;
+            get => Tag == Tags.Specified;
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -358,7 +358,7 @@ public static partial class Settings
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly ViewModel.Lang item;
             [DebuggerNonUserCode]
-            internal Specified(ViewModel.Lang item) : base(1)
+            internal Specified(ViewModel.Lang item) : base(Tags.Specified)
             {
                 this.item = item;
             }
@@ -382,7 +382,7 @@ public static partial class Settings
             if (this == null) return b == null ? 0 : -1;
             if (b == null) return 1;
             if (_tag != b._tag) return _tag - b._tag;
-            if (Tag == 1)
+            if (Tag == Tags.Specified)
                 return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<ViewModel.Lang>(comp, ((Specified)this).item, ((Specified)b).item);
             return 0;
         }
@@ -391,7 +391,7 @@ public static partial class Settings
             if (this == null) return 0;
             switch (Tag)
             {
-                case 1:
+                case Tags.Specified:
                 {
                     Specified a = (Specified)this;
                     int num = 1;
@@ -408,7 +408,7 @@ public static partial class Settings
             LangugaeMode obj = other as LangugaeMode;
             if (this == null) return obj == null;
             if (obj == null || _tag != obj._tag) return false;
-            if (Tag == 1)
+            if (Tag == Tags.Specified)
                 return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ViewModel.Lang>(comp, ((Specified)this).item, ((Specified)obj).item);
             return true;
         }
@@ -416,7 +416,7 @@ public static partial class Settings
         {
             if (this == null) return obj == null;
             if (obj == null || _tag != obj._tag) return false;
-            if (Tag == 1)
+            if (Tag == Tags.Specified)
                 return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<ViewModel.Lang>(((Specified)this).item, ((Specified)obj).item);
             return true;
         }

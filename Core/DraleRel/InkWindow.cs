@@ -120,9 +120,9 @@ namespace DraleRel
             internal readonly int _tag;
             internal UndoState(int _tag) => this._tag = _tag;
             public int Tag => _tag;
-            public bool IsStroke => Tag == 0;
-            public bool IsText => Tag == 1;
-            public bool IsComposit => Tag == 2;
+            public bool IsStroke => Tag == Tags.Stroke;
+            public bool IsText => Tag == Tags.Text;
+            public bool IsComposit => Tag == Tags.Composit;
             [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
             public static UndoState<StrokeItem, TextItem> NewStroke(StrokeItem[] item) => new Stroke(item);
             [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
@@ -135,7 +135,7 @@ namespace DraleRel
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal readonly StrokeItem[] item;
-                internal Stroke(StrokeItem[] item) : base(0) => this.item = item;
+                internal Stroke(StrokeItem[] item) : base(Tags.Stroke) => this.item = item;
                 [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
                 public StrokeItem[] Item => item;
             }
@@ -145,7 +145,7 @@ namespace DraleRel
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal readonly TextItem[] item;
-                internal Text(TextItem[] item) : base(1) => this.item = item;
+                internal Text(TextItem[] item) : base(Tags.Text) => this.item = item;
                 [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
                 public TextItem[] Item => item;
             }
@@ -157,7 +157,7 @@ namespace DraleRel
                 internal readonly StrokeItem[] item1;
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 internal readonly TextItem[] item2;
-                internal Composit(StrokeItem[] item1, TextItem[] item2) : base(2)
+                internal Composit(StrokeItem[] item1, TextItem[] item2) : base(Tags.Composit)
                 {
                     this.item1 = item1;
                     this.item2 = item2;

@@ -31,14 +31,14 @@ namespace DraleRel
             internal Platform(int _tag) => this._tag = _tag;
             public int Tag => _tag;
             [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
-            public static Platform Windows { get; } = new Platform(0);
+            public static Platform Windows { get; } = new Platform(Tags.Windows);
             [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
-            public static Platform Mac { get; } = new Platform(1);
+            public static Platform Mac { get; } = new Platform(Tags.Mac);
             [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
-            public static Platform Linux { get; } = new Platform(2);
-            public bool IsWindows => Tag == 0;
-            public bool IsMac => Tag == 1;
-            public bool IsLinux => Tag == 2;
+            public static Platform Linux { get; } = new Platform(Tags.Linux);
+            public bool IsWindows => Tag == Tags.Windows;
+            public bool IsMac => Tag == Tags.Mac;
+            public bool IsLinux => Tag == Tags.Linux;
         }
 
         /// <summary>

@@ -344,7 +344,7 @@ namespace DraleRel
             {
                 // Undo is forwarded only while BrushMode's current case has a tag other than 0. In
                 // the tag-0 mode the shortcut is ignored.
-                if (toolbarViewModel.BrushMode.Value.Tag != 0)
+                if (toolbarViewModel.BrushMode.Value.Tag != ViewModel.BrushMode.Tags.Cursor)
                 {
                     toolbarViewModel.UndoClicked.OnNext(null);
                     return null;

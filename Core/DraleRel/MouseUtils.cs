@@ -26,10 +26,10 @@ namespace DraleRel
             }
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal readonly int _tag;
-            internal static readonly DragState _unique_Start = new DragState(0);
-            internal static readonly DragState _unique_Dragging = new DragState(1);
-            internal static readonly DragState _unique_End = new DragState(2);
-            internal static readonly DragState _unique_Finished = new DragState(3);
+            internal static readonly DragState _unique_Start = new DragState(Tags.Start);
+            internal static readonly DragState _unique_Dragging = new DragState(Tags.Dragging);
+            internal static readonly DragState _unique_End = new DragState(Tags.End);
+            internal static readonly DragState _unique_Finished = new DragState(Tags.Finished);
             internal DragState(int _tag) => this._tag = _tag;
             public int Tag => _tag;
             [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
@@ -40,10 +40,10 @@ namespace DraleRel
             public static DragState End => _unique_End;
             [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
             public static DragState Finished => _unique_Finished;
-            public bool IsStart => Tag == 0;
-            public bool IsDragging => Tag == 1;
-            public bool IsEnd => Tag == 2;
-            public bool IsFinished => Tag == 3;
+            public bool IsStart => Tag == Tags.Start;
+            public bool IsDragging => Tag == Tags.Dragging;
+            public bool IsEnd => Tag == Tags.End;
+            public bool IsFinished => Tag == Tags.Finished;
             public bool Equals(DragState obj) => obj != null && _tag == obj._tag;
             public sealed override bool Equals(object obj) => Equals(obj as DragState);
             public sealed override int GetHashCode() => _tag;
