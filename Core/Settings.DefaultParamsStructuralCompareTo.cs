@@ -54,212 +54,212 @@ public static partial class Settings
             // Each entry is checked in turn and any nonzero result returns at once. For example,
             // if the ink-visible hotkeys differ, the cursor hotkeys and all later ones are never
             // looked at.
-            int num = CompareParamsWith(this.inkVisibleHotkey, other.inkVisibleHotkey, comp);
-            if (num < 0)
+            int inkVisibleOrder = CompareParamsWith(this.inkVisibleHotkey, other.inkVisibleHotkey, comp);
+            if (inkVisibleOrder < 0)
             {
-                return num;
+                return inkVisibleOrder;
             }
-            if (num > 0)
+            if (inkVisibleOrder > 0)
             {
-                return num;
+                return inkVisibleOrder;
             }
-            int num2 = CompareParamsWith(this.cursorHotkey, other.cursorHotkey, comp);
-            if (num2 < 0)
+            int cursorOrder = CompareParamsWith(this.cursorHotkey, other.cursorHotkey, comp);
+            if (cursorOrder < 0)
             {
-                return num2;
+                return cursorOrder;
             }
-            if (num2 > 0)
+            if (cursorOrder > 0)
             {
-                return num2;
+                return cursorOrder;
             }
-            int num3 = CompareParamsWith(this.pencilHotkey, other.pencilHotkey, comp);
-            if (num3 < 0)
+            int pencilOrder = CompareParamsWith(this.pencilHotkey, other.pencilHotkey, comp);
+            if (pencilOrder < 0)
             {
-                return num3;
+                return pencilOrder;
             }
-            if (num3 > 0)
+            if (pencilOrder > 0)
             {
-                return num3;
+                return pencilOrder;
             }
-            int num4 = CompareParamsWith(this.highlighterHotkey, other.highlighterHotkey, comp);
-            if (num4 < 0)
+            int highlighterOrder = CompareParamsWith(this.highlighterHotkey, other.highlighterHotkey, comp);
+            if (highlighterOrder < 0)
             {
-                return num4;
+                return highlighterOrder;
             }
-            if (num4 > 0)
+            if (highlighterOrder > 0)
             {
-                return num4;
+                return highlighterOrder;
             }
-            int num5 = CompareParamsWith(this.eraserHotkey, other.eraserHotkey, comp);
-            if (num5 < 0)
+            int eraserOrder = CompareParamsWith(this.eraserHotkey, other.eraserHotkey, comp);
+            if (eraserOrder < 0)
             {
-                return num5;
+                return eraserOrder;
             }
-            if (num5 > 0)
+            if (eraserOrder > 0)
             {
-                return num5;
+                return eraserOrder;
             }
-            int num6 = CompareParamsWith(this.undoHotkey, other.undoHotkey, comp);
-            if (num6 < 0)
+            int undoOrder = CompareParamsWith(this.undoHotkey, other.undoHotkey, comp);
+            if (undoOrder < 0)
             {
-                return num6;
+                return undoOrder;
             }
-            if (num6 > 0)
+            if (undoOrder > 0)
             {
-                return num6;
+                return undoOrder;
             }
-            int num7 = CompareParamsWith(this.clearHotkey, other.clearHotkey, comp);
-            if (num7 < 0)
+            int clearOrder = CompareParamsWith(this.clearHotkey, other.clearHotkey, comp);
+            if (clearOrder < 0)
             {
-                return num7;
+                return clearOrder;
             }
-            if (num7 > 0)
+            if (clearOrder > 0)
             {
-                return num7;
+                return clearOrder;
             }
-            int num8 = CompareParamsWith(this.screenshotHotkey, other.screenshotHotkey, comp);
-            if (num8 < 0)
+            int screenshotOrder = CompareParamsWith(this.screenshotHotkey, other.screenshotHotkey, comp);
+            if (screenshotOrder < 0)
             {
-                return num8;
+                return screenshotOrder;
             }
-            if (num8 > 0)
+            if (screenshotOrder > 0)
             {
-                return num8;
+                return screenshotOrder;
             }
-            int num9 = CompareParamsWith(this.strokeSizeUpHotKey, other.strokeSizeUpHotKey, comp);
-            if (num9 < 0)
+            int strokeSizeUpOrder = CompareParamsWith(this.strokeSizeUpHotKey, other.strokeSizeUpHotKey, comp);
+            if (strokeSizeUpOrder < 0)
             {
-                return num9;
+                return strokeSizeUpOrder;
             }
-            if (num9 > 0)
+            if (strokeSizeUpOrder > 0)
             {
-                return num9;
+                return strokeSizeUpOrder;
             }
-            int num10 = CompareParamsWith(this.strokSizeDownHotKey, other.strokSizeDownHotKey, comp);
-            if (num10 < 0)
+            int strokeSizeDownOrder = CompareParamsWith(this.strokSizeDownHotKey, other.strokSizeDownHotKey, comp);
+            if (strokeSizeDownOrder < 0)
             {
-                return num10;
+                return strokeSizeDownOrder;
             }
-            if (num10 > 0)
+            if (strokeSizeDownOrder > 0)
             {
-                return num10;
+                return strokeSizeDownOrder;
             }
-            int num11 = CompareParamsWith(this.lineHotKey, other.lineHotKey, comp);
-            if (num11 < 0)
+            int lineOrder = CompareParamsWith(this.lineHotKey, other.lineHotKey, comp);
+            if (lineOrder < 0)
             {
-                return num11;
+                return lineOrder;
             }
-            if (num11 > 0)
+            if (lineOrder > 0)
             {
-                return num11;
+                return lineOrder;
             }
-            int num12 = CompareParamsWith(this.ellipseHotKey, other.ellipseHotKey, comp);
-            if (num12 < 0)
+            int ellipseOrder = CompareParamsWith(this.ellipseHotKey, other.ellipseHotKey, comp);
+            if (ellipseOrder < 0)
             {
-                return num12;
+                return ellipseOrder;
             }
-            if (num12 > 0)
+            if (ellipseOrder > 0)
             {
-                return num12;
+                return ellipseOrder;
             }
-            int num13 = CompareParamsWith(this.rectangleHotKey, other.rectangleHotKey, comp);
-            if (num13 < 0)
+            int rectangleOrder = CompareParamsWith(this.rectangleHotKey, other.rectangleHotKey, comp);
+            if (rectangleOrder < 0)
             {
-                return num13;
+                return rectangleOrder;
             }
-            if (num13 > 0)
+            if (rectangleOrder > 0)
             {
-                return num13;
+                return rectangleOrder;
             }
-            int num14 = CompareParamsWith(this.arrowHotKey, other.arrowHotKey, comp);
-            if (num14 < 0)
+            int arrowOrder = CompareParamsWith(this.arrowHotKey, other.arrowHotKey, comp);
+            if (arrowOrder < 0)
             {
-                return num14;
+                return arrowOrder;
             }
-            if (num14 > 0)
+            if (arrowOrder > 0)
             {
-                return num14;
+                return arrowOrder;
             }
-            int num15 = CompareParamsWith(this.textHotKey, other.textHotKey, comp);
-            if (num15 < 0)
+            int textOrder = CompareParamsWith(this.textHotKey, other.textHotKey, comp);
+            if (textOrder < 0)
             {
-                return num15;
+                return textOrder;
             }
-            if (num15 > 0)
+            if (textOrder > 0)
             {
-                return num15;
+                return textOrder;
             }
-            int num16 = CompareParamsWith(this.whiteboardHotKey, other.whiteboardHotKey, comp);
-            if (num16 < 0)
+            int whiteboardOrder = CompareParamsWith(this.whiteboardHotKey, other.whiteboardHotKey, comp);
+            if (whiteboardOrder < 0)
             {
-                return num16;
+                return whiteboardOrder;
             }
-            if (num16 > 0)
+            if (whiteboardOrder > 0)
             {
-                return num16;
+                return whiteboardOrder;
             }
-            int num17 = CompareParamsWith(this.blackboardHotKey, other.blackboardHotKey, comp);
-            if (num17 < 0)
+            int blackboardOrder = CompareParamsWith(this.blackboardHotKey, other.blackboardHotKey, comp);
+            if (blackboardOrder < 0)
             {
-                return num17;
+                return blackboardOrder;
             }
-            if (num17 > 0)
+            if (blackboardOrder > 0)
             {
-                return num17;
+                return blackboardOrder;
             }
-            int num18 = CompareParamsWith(this.lastColorHotKey, other.lastColorHotKey, comp);
-            if (num18 < 0)
+            int lastColorOrder = CompareParamsWith(this.lastColorHotKey, other.lastColorHotKey, comp);
+            if (lastColorOrder < 0)
             {
-                return num18;
+                return lastColorOrder;
             }
-            if (num18 > 0)
+            if (lastColorOrder > 0)
             {
-                return num18;
+                return lastColorOrder;
             }
-            int num19 = CompareParamsWith(this.toggleToolbarVisibleHotKey, other.toggleToolbarVisibleHotKey, comp);
-            if (num19 < 0)
+            int toggleToolbarVisibleOrder = CompareParamsWith(this.toggleToolbarVisibleHotKey, other.toggleToolbarVisibleHotKey, comp);
+            if (toggleToolbarVisibleOrder < 0)
             {
-                return num19;
+                return toggleToolbarVisibleOrder;
             }
-            if (num19 > 0)
+            if (toggleToolbarVisibleOrder > 0)
             {
-                return num19;
+                return toggleToolbarVisibleOrder;
             }
-            int num20 = CompareParamsWith(this.miniColorPallet1HotKey, other.miniColorPallet1HotKey, comp);
-            if (num20 < 0)
+            int miniColorPallet1Order = CompareParamsWith(this.miniColorPallet1HotKey, other.miniColorPallet1HotKey, comp);
+            if (miniColorPallet1Order < 0)
             {
-                return num20;
+                return miniColorPallet1Order;
             }
-            if (num20 > 0)
+            if (miniColorPallet1Order > 0)
             {
-                return num20;
+                return miniColorPallet1Order;
             }
-            int num21 = CompareParamsWith(this.miniColorPallet2HotKey, other.miniColorPallet2HotKey, comp);
-            if (num21 < 0)
+            int miniColorPallet2Order = CompareParamsWith(this.miniColorPallet2HotKey, other.miniColorPallet2HotKey, comp);
+            if (miniColorPallet2Order < 0)
             {
-                return num21;
+                return miniColorPallet2Order;
             }
-            if (num21 > 0)
+            if (miniColorPallet2Order > 0)
             {
-                return num21;
+                return miniColorPallet2Order;
             }
-            int num22 = CompareParamsWith(this.miniColorPallet3HotKey, other.miniColorPallet3HotKey, comp);
-            if (num22 < 0)
+            int miniColorPallet3Order = CompareParamsWith(this.miniColorPallet3HotKey, other.miniColorPallet3HotKey, comp);
+            if (miniColorPallet3Order < 0)
             {
-                return num22;
+                return miniColorPallet3Order;
             }
-            if (num22 > 0)
+            if (miniColorPallet3Order > 0)
             {
-                return num22;
+                return miniColorPallet3Order;
             }
-            int num23 = CompareParamsWith(this.miniColorPallet4HotKey, other.miniColorPallet4HotKey, comp);
-            if (num23 < 0)
+            int miniColorPallet4Order = CompareParamsWith(this.miniColorPallet4HotKey, other.miniColorPallet4HotKey, comp);
+            if (miniColorPallet4Order < 0)
             {
-                return num23;
+                return miniColorPallet4Order;
             }
-            if (num23 > 0)
+            if (miniColorPallet4Order > 0)
             {
-                return num23;
+                return miniColorPallet4Order;
             }
             // The screenshot folder is the final tie-breaker, used only when all twenty-three entries
             // are equal. Ordinal comparison ranks by character code, ignoring culture and case
