@@ -16,7 +16,7 @@ public static partial class Settings
       // This branch is reached only when the method is called on a null reference, as from IL; C#
       // callers never get here.
       if ((object) this == null)
-        return (object) obj == null;
+        return obj == null;
       global::Settings.CreateDefaultSettingsParams<Key> other = obj as global::Settings.CreateDefaultSettingsParams<Key>;
       if (other == null)
         return false;
