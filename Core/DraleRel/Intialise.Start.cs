@@ -298,8 +298,8 @@ namespace DraleRel
                     new bg(toolbarViewModel.PenSizeIncreasedClick),
                     new bg(toolbarViewModel.PenSizeDecreaseClick),
                     settingsViewModel.EachToolHasOwnSize,
-                    FuncConvert.FromFunc<Tuple<FSharpOption<Rect>, bool>, Unit>(tupledArg =>
-                        takeScreenShotInternal.Invoke(new Tuple<FSharpOption<Rect>, bool, SettingsViewModel<Key>, ToolsViewModel>(tupledArg.Item1, tupledArg.Item2, settingsViewModel, toolbarViewModel))),
+                    FuncConvert.FromFunc<Tuple<FSharpOption<Rect>, bool>, Unit>(regionAndToClipboard =>
+                        takeScreenShotInternal.Invoke(new Tuple<FSharpOption<Rect>, bool, SettingsViewModel<Key>, ToolsViewModel>(regionAndToClipboard.Item1, regionAndToClipboard.Item2, settingsViewModel, toolbarViewModel))),
                     settingsViewModel.showTooltipForCurrentTool);
                 inkWindows.Add(pars.createInkWindow.Invoke(loadWindowParams));
                 index = index + 1;
