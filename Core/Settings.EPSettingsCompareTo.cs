@@ -577,12 +577,12 @@ public static partial class Settings
             if (index89 > 0)
                 return index89;
             IComparer genericComparer24 = LanguagePrimitives.GenericComparer;
-            double num1 = lastUIScale;
-            double num2 = obj.lastUIScale;
+            double ownScale = lastUIScale;
+            double otherScale = obj.lastUIScale;
             // The three direct tests settle every pair of ordinary numbers. The generic comparer
             // is reached only when at least one side is NaN, since then none of <, > or == holds.
             // For example, 0.5 against 0.75 gives -1 without calling it.
-            int index90 = num1 < num2 ? -1 : num1 > num2 ? 1 : num1 == num2 ? 0 : LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<double>(genericComparer24, num1, num2);
+            int index90 = ownScale < otherScale ? -1 : ownScale > otherScale ? 1 : ownScale == otherScale ? 0 : LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<double>(genericComparer24, ownScale, otherScale);
             if (index90 < 0)
                 return index90;
             if (index90 > 0)
