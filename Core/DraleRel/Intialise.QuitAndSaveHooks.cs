@@ -378,10 +378,10 @@ namespace DraleRel
                 MethodInfo[] methods = value.GetType().GetMethods();
                 // TryFind returns the first match in GetMethods order, so when a type has several
                 // Subscribe overloads, which one is chosen depends on reflection order.
-                FSharpOption<MethodInfo> matchValue = ArrayModule.TryFind<MethodInfo>(new Intialise.fg(), methods);
-                if (matchValue != null)
+                FSharpOption<MethodInfo> foundSubscribe = ArrayModule.TryFind<MethodInfo>(new Intialise.fg(), methods);
+                if (foundSubscribe != null)
                 {
-                    MethodInfo subscribe = matchValue.Value;
+                    MethodInfo subscribe = foundSubscribe.Value;
                     object objectObserver = new Intialise.fh(this.saveSettings);
                     object boolObserver = new Intialise.fi(this.saveSettings);
                     // Assumes the first parameter of the first method named "Subscribe" is a
