@@ -197,7 +197,7 @@ public static partial class ToolbarWindowCrossPlatform
         }
     }
 
-#if false // repeat of EpicPenUI.IntialiseEpicPenUIParams (ToolbarWindowCrossPlatform.6.cs), left out of the build
+#if false // repeat of EpicPenUI.IntialiseEpicPenUIParams (ToolbarWindowCrossPlatform.ToolbarOpenAndInitParams.cs), left out of the build
     public static class EpicPenUI
     {
         /// <summary>

@@ -7,7 +7,7 @@ using System.Reactive.Linq;
 
 public static partial class ToolbarWindowCrossPlatform {
 
-#if false // set-B twin of InkVisibilityChangeHandler (ToolbarWindowCrossPlatform.2.cs), its fields never declared; left out of the build
+#if false // set-B twin of InkVisibilityChangeHandler (ToolbarWindowCrossPlatform.InkVisibilityAnimation.cs), its fields never declared; left out of the build
   internal sealed partial class ToolbarLayoutHandler<Key> : FSharpFunc<bool, Unit>
   {
     internal ToolbarLayoutHandler

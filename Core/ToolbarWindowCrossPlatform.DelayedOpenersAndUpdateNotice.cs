@@ -281,7 +281,7 @@ public static partial class ToolbarWindowCrossPlatform {
         }
     }
 
-#if false // repeat of ClickThroughSetter (ToolbarWindowCrossPlatform.5.cs), left out of the build
+#if false // repeat of ClickThroughSetter (ToolbarWindowCrossPlatform.UpdateNoticeAndToolbarState.cs), left out of the build
     [Serializable]
     internal sealed class ClickThroughSetter : FSharpFunc<bool, Unit> {
         public Window toolBarWindow;
@@ -297,7 +297,7 @@ public static partial class ToolbarWindowCrossPlatform {
     }
 #endif
 
-#if false // second version of ToolbarState's fields (set B); the build uses ToolbarWindowCrossPlatform.5.cs with the Invoke in .fs.cs
+#if false // second version of ToolbarState's fields (set B); the build uses ToolbarWindowCrossPlatform.UpdateNoticeAndToolbarState.cs with the Invoke in ToolbarWindowCrossPlatform.ToolbarStateSetup.cs
     [Serializable]
     [CompilationMapping(SourceConstructFlags.Closure)]
     internal sealed partial class ToolbarState<Key> {

@@ -255,7 +255,7 @@ public static partial class ToolbarWindowCrossPlatform
         }
     }
 
-#if false // set-A twin of ColorPickerLayoutUpdater (ToolbarWindowCrossPlatform.4.2.cs), which has the body; left out of the build
+#if false // set-A twin of ColorPickerLayoutUpdater (ToolbarWindowCrossPlatform.ColorPickerLayoutAndPopups.cs), which has the body; left out of the build
     [Serializable]
     internal sealed partial class ColorPickerLayoutHandler<Key> : FSharpFunc<Tuple<bool, Tuple<bool, bool>>, Unit>
     {

@@ -88,7 +88,7 @@ public static partial class ToolbarWindowCrossPlatform
         }
     }
     
-#if false // repeat of ButtonStateColorUpdater (ToolbarWindowCrossPlatform.3.cs), left out of the build
+#if false // repeat of ButtonStateColorUpdater (ToolbarWindowCrossPlatform.SideWindowStartupAndSideMenu.cs), left out of the build
     /// <summary>
     /// Repaints one menu item from its button state. The background is set on the grid and the
     /// foreground on the label text block.
@@ -140,7 +140,7 @@ public static partial class ToolbarWindowCrossPlatform
     }
 #endif
     
-#if false // repeat of GridWidthUpdater (ToolbarWindowCrossPlatform.3.cs), left out of the build
+#if false // repeat of GridWidthUpdater (ToolbarWindowCrossPlatform.SideWindowStartupAndSideMenu.cs), left out of the build
     /// <summary>
     /// Keeps the item's grid as wide as its label plus the label container's horizontal margins.
     /// </summary>
