@@ -210,47 +210,46 @@ public static partial class ToolbarWindowCrossPlatform
 
     internal static void ShowUpdateGrid<Key>(CreateWindowParams<Key> winPars, FSharpFunc<string, Container> getContainer, FSharpRef<bool> fitsOnRightVar, FSharpRef<FSharpList<IDisposable>> updateDispList, string downloadURL)
     {
-        var updateDispList_12 = updateDispList.contents;
-        var lst_12 = updateDispList_12;
+        var list = updateDispList.contents;
 
         // Dispose every subscription from the previous showing. The loop stops at the empty list,
         // whose TailOrNull is null, so an empty list disposes nothing.
-        while (lst_12.TailOrNull != null)
+        while (list.TailOrNull != null)
         {
-            var head_12 = lst_12.HeadOrDefault;
-            var rest_12 = lst_12.TailOrNull;
-            head_12.Dispose();
-            lst_12 = rest_12;
+            var head = list.HeadOrDefault;
+            var rest = list.TailOrNull;
+            head.Dispose();
+            list = rest;
         }
 
-        FSharpFunc<MouseArgs, Unit> arg00_ = new DownloadClickHandler<Key>(winPars, getContainer, updateDispList, downloadURL);
-        var x_26 = getContainer.Invoke("updateGrid").mouseUp;
+        FSharpFunc<MouseArgs, Unit> downloadClickHandler = new DownloadClickHandler<Key>(winPars, getContainer, updateDispList, downloadURL);
+        var updateGridMouseUp = getContainer.Invoke("updateGrid").mouseUp;
         // The 20 ms Delay moves the click onto a timer thread. ObserveOn brings it back to the
         // SynchronizationContext that is current when ShowUpdateGrid runs. That context is
         // captured here and must not be null, or Rx throws.
-        var x_25 = Observable.Delay(x_26, TimeSpan.FromMilliseconds(20));
-        var arg10_ = Observable.ObserveOn(x_25, SynchronizationContext.Current);
-        var disposable_16 = robustSubscribe<MouseArgs>(arg00_, arg10_);
+        var delayedMouseUp = Observable.Delay(updateGridMouseUp, TimeSpan.FromMilliseconds(20));
+        var delayedMouseUpOnContext = Observable.ObserveOn(delayedMouseUp, SynchronizationContext.Current);
+        var downloadSubscription = robustSubscribe<MouseArgs>(downloadClickHandler, delayedMouseUpOnContext);
         // The newest subscription goes at the head. HideUpdateGrid and the next ShowUpdateGrid
         // dispose everything in this list.
-        updateDispList.contents = FSharpList<IDisposable>.Cons(disposable_16, updateDispList.contents);
+        updateDispList.contents = FSharpList<IDisposable>.Cons(downloadSubscription, updateDispList.contents);
 
-        FSharpFunc<MouseArgs, Unit> arg00_1 = new IgnoreTextBlockMouseHandler(getContainer, updateDispList);
+        FSharpFunc<MouseArgs, Unit> ignoreClickHandler = new IgnoreTextBlockMouseHandler(getContainer, updateDispList);
 
         // No Delay or ObserveOn here, so this handler runs on whatever thread raises mouseUp.
-        var disposable_17 = robustSubscribe<MouseArgs>(arg00_1, getContainer.Invoke("ignoreTextBlock").mouseUp);
-        updateDispList.contents = FSharpList<IDisposable>.Cons(disposable_17, updateDispList.contents);
+        var ignoreSubscription = robustSubscribe<MouseArgs>(ignoreClickHandler, getContainer.Invoke("ignoreTextBlock").mouseUp);
+        updateDispList.contents = FSharpList<IDisposable>.Cons(ignoreSubscription, updateDispList.contents);
 
         // The grid is made visible before the animation starts, so the fade-in is actually seen.
         getContainer.Invoke("updateGrid").visible.OnNext(true);
         // Item1 is the horizontal value the Left animation moves. It is read now, so the slide
         // ends where the grid already sits.
-        var x_27 = getContainer.Invoke("updateGrid").margin.Value;
+        var updateGridMargin = getContainer.Invoke("updateGrid").margin.Value;
         // Two 280 ms animations run together. The left position goes from 30 px off its margin
         // back to the margin, and opacity goes linearly from 0 to 1. For example, with a margin of
         // 100 and fitsOnRightVar true, it slides from 70 to 100; with fitsOnRightVar false, it
         // slides from 130 to 100.
-        var transforms = FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Cons(Tuple.Create(getContainer.Invoke("updateGrid"), CrossPlatformUI.AnimationType.Left, FSharpOption<double>.Some((fitsOnRightVar.contents ? (-30) : (30)) + x_27.Item1), x_27.Item1, (FSharpOption<TimeSpan>)null, TimeSpan.FromMilliseconds(280), UIUtilsCrossPlatform.animationEase), FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Cons(Tuple.Create(getContainer.Invoke("updateGrid"), CrossPlatformUI.AnimationType.Opacity, FSharpOption<double>.Some(0), 1.0, (FSharpOption<TimeSpan>)null, TimeSpan.FromMilliseconds(280), CrossPlatformUI.AnimationEase.Linear), FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Empty));
+        var transforms = FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Cons(Tuple.Create(getContainer.Invoke("updateGrid"), CrossPlatformUI.AnimationType.Left, FSharpOption<double>.Some((fitsOnRightVar.contents ? (-30) : (30)) + updateGridMargin.Item1), updateGridMargin.Item1, (FSharpOption<TimeSpan>)null, TimeSpan.FromMilliseconds(280), UIUtilsCrossPlatform.animationEase), FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Cons(Tuple.Create(getContainer.Invoke("updateGrid"), CrossPlatformUI.AnimationType.Opacity, FSharpOption<double>.Some(0), 1.0, (FSharpOption<TimeSpan>)null, TimeSpan.FromMilliseconds(280), CrossPlatformUI.AnimationEase.Linear), FSharpList<Tuple<Container, AnimationType, FSharpOption<double>, double, FSharpOption<TimeSpan>, TimeSpan, AnimationEase>>.Empty));
         getContainer.Invoke("updateGrid").animate.OnNext(transforms);
     }
 
@@ -261,21 +260,20 @@ public static partial class ToolbarWindowCrossPlatform
         // 1 / (double)30 is about 33.3 ms; with integer division, 1 / 30 would be 0 and there
         // would be no delay. The task is not awaited, so this method returns before the topmost
         // dispatch runs.
-        var PatternInput = Task.Delay(TimeSpan.FromSeconds(1 / ((double)30))).ContinueWith(new Action<Task>(new DispatchTopMostTask(toolsViewModel, toolBarWindow).Invoke));
+        Task.Delay(TimeSpan.FromSeconds(1 / ((double)30))).ContinueWith(new Action<Task>(new DispatchTopMostTask(toolsViewModel, toolBarWindow).Invoke));
         toolsViewModel.Visible.OnNext(true);
     }
 
     internal static void HideUpdateGrid(FSharpFunc<string, Container> getContainer, FSharpRef<FSharpList<IDisposable>> updateDispList, Unit unitVar0)
     {
-        var updateDispList_13 = updateDispList.contents;
-        var lst_13 = updateDispList_13;
+        var list = updateDispList.contents;
 
-        while (lst_13.TailOrNull != null)
+        while (list.TailOrNull != null)
         {
-            var head_13 = lst_13.HeadOrDefault;
-            var rest_13 = lst_13.TailOrNull;
-            head_13.Dispose();
-            lst_13 = rest_13;
+            var head = list.HeadOrDefault;
+            var rest = list.TailOrNull;
+            head.Dispose();
+            list = rest;
         }
 
         // Subscriptions are disposed before hiding, so clicks can no longer reach the grid's
@@ -291,16 +289,16 @@ public static partial class ToolbarWindowCrossPlatform
 
     internal static FSharpFunc<string, Unit> GetTextBlockTextSetter(FSharpFunc<string, Content> getContent, string str)
     {
-        var content_22 = getContent.Invoke(str);
-        if (content_22.IsTextBlock)
+        var content = getContent.Invoke(str);
+        if (content.IsTextBlock)
         {
-            var x_67 = (Content.TextBlock)content_22;
-            var tb_22 = x_67.Item2;
-            var text_22 = tb_22.text;
+            var textBlockContent = (Content.TextBlock)content;
+            var textBlock = textBlockContent.Item2;
+            var text = textBlock.text;
             // The setter pushes every string it gets into the text block's text subject. The
             // content type is checked here, once, when the setter is created, not when it is
             // called.
-            return new StringSubjectPusher(text_22);
+            return new StringSubjectPusher(text);
         }
         else
         {
@@ -312,14 +310,14 @@ public static partial class ToolbarWindowCrossPlatform
 
     internal static FSharpFunc<CrossPlatformUI.BitmapImage, Unit> GetImageContentSetter(FSharpFunc<string, Content> getContent, string str)
     {
-        var content_06 = getContent.Invoke(str);
+        var content = getContent.Invoke(str);
         // Only Image content yields a setter; any other kind throws below, when the setter is
         // created.
-        if (content_06.IsImage)
+        if (content.IsImage)
         {
-            var x_06 = (Content.Image)content_06;
-            var image_02 = x_06.Item2;
-            return new BitmapImagePusher(image_02);
+            var imageContent = (Content.Image)content;
+            var image = imageContent.Item2;
+            return new BitmapImagePusher(image);
         }
         else
         {
