@@ -15,10 +15,10 @@ public static partial class ToolbarWindowCrossPlatform
     /// are kept for disposal. The rest are held only in locals or added with ObservableModule.Add,
     /// so they live as long as their sources.
     /// </summary>
-    internal void Invoke(Unit _arg30)
+    internal void Invoke(Unit unit)
     {
-      IDisposable item = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new ContainerRefreshHandler(toolBarWindowContainer), toolsViewModel.AboutToQuit);
-      IDisposable item2 = UIUtilsCrossPlatform.subscribeOnThread<bool>(new ContentVisibilityHandler(toolbarContent), isWindowVisible);
+      IDisposable aboutToQuitSubscription = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new ContainerRefreshHandler(toolBarWindowContainer), toolsViewModel.AboutToQuit);
+      IDisposable windowVisibleSubscription = UIUtilsCrossPlatform.subscribeOnThread<bool>(new ContentVisibilityHandler(toolbarContent), isWindowVisible);
       CommonExtensions.AddToObservable<CrossPlatformUI.MouseArgs>(toolBarWindowContainer.mouseUp, new ComposedMouseHandler(new NoOpMouseHandler(), new UnitSubjectForwarder(toolsViewModel.ToolbarClicked)));
       FSharpFunc<string, CrossPlatformUI.Container> findContainer = getContainer;
       FSharpFunc<string, BehaviorSubject<CrossPlatformUI.Content[]>> findChildren = getChildren;
@@ -26,7 +26,7 @@ public static partial class ToolbarWindowCrossPlatform
 
       CrossPlatformUI.BitmapImage toolbarLogo = this.Images.ToolbarLogo();
       setImage.Invoke("logoEllipseImage").Invoke(toolbarLogo);
-      IDisposable item3 = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new OtherButtonHoverPressHandler(toolsViewModel, toolBarWindow, buttonPressed, buttonHovered), mouseUpExt);
+      IDisposable mouseUpExtSubscription = UIUtilsCrossPlatform.subscribeOnThread<Unit>(new OtherButtonHoverPressHandler(toolsViewModel, toolBarWindow, buttonPressed, buttonHovered), mouseUpExt);
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Unit>(new ToolbarClosedHandler(new ToolbarHideCondition(), hideToolbar), toolBarWindow.closed));
       FSharpOption<Tuple<int, int>> startUpPosition = toolsViewModel.StartUpPosition.Value;
       // F# None is null, so with no saved position the window keeps its default placement.
@@ -34,10 +34,10 @@ public static partial class ToolbarWindowCrossPlatform
       {
         // The stored tuple is (left, top): Item1 goes to left and Item2 to top. Swapping them
         // would mirror the position.
-        int value = startUpPosition.Value.Item2;
-        int value2 = startUpPosition.Value.Item1;
-        toolBarWindow.left.OnNext((double)value2);
-        toolBarWindow.top.OnNext((double)value);
+        int top = startUpPosition.Value.Item2;
+        int left = startUpPosition.Value.Item1;
+        toolBarWindow.left.OnNext((double)left);
+        toolBarWindow.top.OnNext((double)top);
       }
 
       handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<FSharpFunc<FileStream, Unit>>(new FileDropHandler<Key>(winPars, toolsViewModel, toolBarWindow), toolsViewModel.getScreenShotSaveStream));
@@ -62,7 +62,7 @@ public static partial class ToolbarWindowCrossPlatform
       // Announces a layout change once during setup, after the safe region is published.
       toolsViewModel.ScreenLayoutChanged.OnNext(null);
       ObservableModule.Add<Tuple<double, double>>(new AdjustmentPublisher(toolsViewModel), Rx.ObservableModule.combineLatest<double, double>(toolBarWindow.left, toolBarWindow.top));
-      IDisposable item6 = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<Tuple<int, int>>>(new DockedPositionHandler(), toolsViewModel.WindowPosition);
+      IDisposable windowPositionSubscription = UIUtilsCrossPlatform.robustSubscribe<FSharpOption<Tuple<int, int>>>(new DockedPositionHandler(), toolsViewModel.WindowPosition);
       // combineLatest waits until both screenEdgeDist and the menu panel's actualWidth have
       // emitted. distinctUntilChanged rebuilds the menu layout only when the computed bool flips,
       // not on every resize.
@@ -70,10 +70,10 @@ public static partial class ToolbarWindowCrossPlatform
       findContainer.Invoke("menuStackPanelBG").visible.OnNext(winPars.renderMenuDropShadow);
       // Initial layout for the color picker. ColorPickerLayoutHandler below pushes new values into
       // this subject when isPro, HideProTools or expandedColors change.
-      BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams> subject = new BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams>(new ColorPickerControlCommon.ColorPickerLayoutParams(576.0, 590.0, 150.0));
+      BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams> colorPickerLayout = new BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams>(new ColorPickerControlCommon.ColorPickerLayoutParams(576.0, 590.0, 150.0));
       IObservable<bool> colorPickerVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<bool, Tuple<int, int, int, int>>, bool>(new ColorPickerVisibilityPredicate(), Rx.ObservableModule.combineLatest<bool, Tuple<int, int, int, int>>(toolsViewModel.isPro, screenEdgeDist)));
       ObservableModule.Add<bool>(new ColorPickerVisibilityHandler(findContainer), colorPickerVisible);
-      ColorPickerControlCommon.CreateColorPickerParams colorPickerParams = new ColorPickerControlCommon.CreateColorPickerParams(subject, colorPickerVisible, toolsViewModel.isPro);
+      ColorPickerControlCommon.CreateColorPickerParams colorPickerParams = new ColorPickerControlCommon.CreateColorPickerParams(colorPickerLayout, colorPickerVisible, toolsViewModel.isPro);
       // The color callback is handed over in a ref cell, so the picker calls whatever function the
       // cell holds at call time. The initial one converts the color and forwards it to
       // CurrentColor.
@@ -105,32 +105,32 @@ public static partial class ToolbarWindowCrossPlatform
       // Pressing on the logo ellipse drags the whole toolbar window.
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new DragMoveOnLeftPress(toolBarWindow), findContainer.Invoke("logoEllipse").mouseDown));
       bool adaptForRetinaDisplay = true;
-      Tuple<double, double, double, double> valueOld;
+      Tuple<double, double, double, double> rollOutMargin;
       // With adaptForRetinaDisplay set, the margin is pushed back unchanged. The other branch
       // lowers its second component by 30.
       if (adaptForRetinaDisplay)
       {
-        valueOld = findContainer.Invoke("rollOutContainer1").margin.Value;
+        rollOutMargin = findContainer.Invoke("rollOutContainer1").margin.Value;
       }
       else
       {
         Tuple<double, double, double, double> value = findContainer.Invoke("rollOutContainer1").margin.Value;
-        valueOld = new Tuple<double, double, double, double>(value.Item1, value.Item2 - 30.0, value.Item3, value.Item4);
+        rollOutMargin = new Tuple<double, double, double, double>(value.Item1, value.Item2 - 30.0, value.Item3, value.Item4);
       }
 
-      findContainer.Invoke("rollOutContainer1").margin.OnNext(valueOld);
-      Tuple<double, double, double, double> valueOld2;
+      findContainer.Invoke("rollOutContainer1").margin.OnNext(rollOutMargin);
+      Tuple<double, double, double, double> menuGridMargin;
       if (adaptForRetinaDisplay)
       {
-        valueOld2 = findContainer.Invoke("menuGrid").margin.Value;
+        menuGridMargin = findContainer.Invoke("menuGrid").margin.Value;
       }
       else
       {
         Tuple<double, double, double, double> value = findContainer.Invoke("menuGrid").margin.Value;
-        valueOld2 = new Tuple<double, double, double, double>(value.Item1, value.Item2 - 30.0, value.Item3, value.Item4);
+        menuGridMargin = new Tuple<double, double, double, double>(value.Item1, value.Item2 - 30.0, value.Item3, value.Item4);
       }
 
-      findContainer.Invoke("menuGrid").margin.OnNext(valueOld2);
+      findContainer.Invoke("menuGrid").margin.OnNext(menuGridMargin);
       // The eye image depends on both its own hover/press state and ink visibility. Repeated
       // identical visibility values are dropped so the image is not reset needlessly.
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Tuple<UIUtilsCrossPlatform.ButtonState, bool>>(new ButtonStateHandler(this.Images, setImage), Rx.ObservableModule.combineLatest<UIUtilsCrossPlatform.ButtonState, bool>(UIUtilsCrossPlatform.UIElementToButtonsStateObv(findContainer.Invoke("eyeImage")), System.Reactive.Linq.Observable.DistinctUntilChanged<bool>(UIUtilsCrossPlatform.mapOnThread<bool>(toolsViewModel.InkVisible)))));
@@ -144,18 +144,18 @@ public static partial class ToolbarWindowCrossPlatform
       findContainer.Invoke("eyeImage").tooltip.OnNext(FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, CrossPlatformUI.Content>>.Some(tooltip));
       // The Guid sits in a ref cell shared by AnimateToolbarDown and InkVisibilityChangeHandler,
       // so a value replaced by one is seen by the other.
-      FSharpRef<Guid> eyeTooltipGuid = Operators.Ref<Guid>(Guid.NewGuid());
+      FSharpRef<Guid> translatingGrid1DebounceToken = Operators.Ref<Guid>(Guid.NewGuid());
 
       // Both offsets are read once, here, and passed by value to the two ink-visibility handlers.
       // Margin changes made after this point do not move their baseline.
-      double item13 = findContainer.Invoke("translatingGrid1").margin.Value.Item2;
-      double item14 = findContainer.Invoke("translatingShawdowGrid").margin.Value.Item2;
+      double topMarginOriginal = findContainer.Invoke("translatingGrid1").margin.Value.Item2;
+      double topMarginShawdowOriginal = findContainer.Invoke("translatingShawdowGrid").margin.Value.Item2;
       handleDis.Invoke(findContainer.Invoke("eyeImage").mouseDown.Subscribe(new EyeImageClickHandler(toolsViewModel).Invoke));
-      IDisposable inkVisibleDownSubscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new AnimateToolbarDown(isDocked, toolsViewModel, toolBarWindow, findContainer, eyeTooltipGuid, item13, item14), toolsViewModel.InkVisibleDown);
+      IDisposable inkVisibleDownSubscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new AnimateToolbarDown(isDocked, toolsViewModel, toolBarWindow, findContainer, translatingGrid1DebounceToken, topMarginOriginal, topMarginShawdowOriginal), toolsViewModel.InkVisibleDown);
       // skip(1) drops the first InkVisible value, so the toolbar only animates on later changes
       // and not for the state present when subscribing. distinctUntilChanged then ignores repeats
       // of the same visibility.
-      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new InkVisibilityChangeHandler<Key>(winPars, isDocked, toolsViewModel, findContainer, eyeTooltipGuid, item13, item14), UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.skip<bool>(1, toolsViewModel.InkVisible)))));
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new InkVisibilityChangeHandler<Key>(winPars, isDocked, toolsViewModel, findContainer, translatingGrid1DebounceToken, topMarginOriginal, topMarginShawdowOriginal), UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.skip<bool>(1, toolsViewModel.InkVisible)))));
       BehaviorSubject<bool> expandedColors = new BehaviorSubject<bool>(false);
       Subject<Unit> upgradeRequested = Rx.Subject<Unit>.broadcast;
       FSharpRef<FSharpList<IDisposable>> disposeIndents = Operators.Ref<FSharpList<IDisposable>>(ListModule.Empty<IDisposable>());
@@ -164,36 +164,36 @@ public static partial class ToolbarWindowCrossPlatform
       // passIndent appends each disposable to disposeIndents. Anything that must be released with
       // the button set goes through it rather than handleDis.
       FSharpFunc<IDisposable, Unit> passIndent = new CollectButtonDisposable(disposeIndents);
-      passIndent.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Tuple<bool, Tuple<bool, bool>>>(new ColorPickerLayoutUpdater<Key>(winPars, findContainer, subject), Rx.ObservableModule.combineLatest<bool, Tuple<bool, bool>>(toolsViewModel.isPro, Rx.ObservableModule.combineLatest<bool, bool>(toolsViewModel.HideProTools, toolsViewModel.expandedColors))));
+      passIndent.Invoke(UIUtilsCrossPlatform.subscribeOnThread<Tuple<bool, Tuple<bool, bool>>>(new ColorPickerLayoutUpdater<Key>(winPars, findContainer, colorPickerLayout), Rx.ObservableModule.combineLatest<bool, Tuple<bool, bool>>(toolsViewModel.isPro, Rx.ObservableModule.combineLatest<bool, bool>(toolsViewModel.HideProTools, toolsViewModel.expandedColors))));
       // The three button panels are emptied before createButtons fills them, so buttons are only
       // ever added to empty child lists.
       findChildren.Invoke("translatingGrid1Children").OnNext(new CrossPlatformUI.Content[0]);
       findChildren.Invoke("leftMenuGrid").OnNext(new CrossPlatformUI.Content[0]);
       findChildren.Invoke("rightMenuGrid").OnNext(new CrossPlatformUI.Content[0]);
 
-      Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>> tuple2;
-      FSharpOption<FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController>> addWithCustomContent = winPars.createCreateProToolMarketingPopup;
+      Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>> proPopupHandlers;
+      FSharpOption<FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController>> proPopupFactory = winPars.createCreateProToolMarketingPopup;
       // F# None is null in .NET, so a null check is the None test. Without a popup factory, the
       // pro handlers become no-ops, so button code can call them unconditionally.
-      if (addWithCustomContent != null)
+      if (proPopupFactory != null)
       {
-        FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController> createProPopup = addWithCustomContent.Value;
+        FSharpFunc<PopupCommon.CreateProToolMarketingPopupParams, PopupCommon.ProToolMarketingPopupController> createProPopup = proPopupFactory.Value;
         IObservable<bool> proPopupVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<int, int, int, int>, bool>(new ProPopupFitPredicate(), screenEdgeDist));
         PopupCommon.ProToolMarketingPopupController proPopupController = createProPopup.Invoke(new PopupCommon.CreateProToolMarketingPopupParams(proPopupVisible, toolsViewModel.isPro, toolsViewModel.Lang, new ProPopupTrigger(upgradeRequested), uiScale, new HoverOtherButtonForwarder(buttonHovered)));
-        CrossPlatformUI.Content item15 = proPopupController.proToolMarketingPopup;
-        CrossPlatformUI.addChild(findChildren.Invoke("rootGrid"), item15);
-        tuple2 = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(proPopupController.show, proPopupController.hide);
+        CrossPlatformUI.Content proPopup = proPopupController.proToolMarketingPopup;
+        CrossPlatformUI.addChild(findChildren.Invoke("rootGrid"), proPopup);
+        proPopupHandlers = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(proPopupController.show, proPopupController.hide);
       }
       else
       {
-        tuple2 = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(new NoOpProButtonHandler(), new NoOpUnitHandler());
+        proPopupHandlers = new Tuple<FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>, FSharpFunc<Unit, Unit>>(new NoOpProButtonHandler(), new NoOpUnitHandler());
       }
 
-      FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit> item16 = tuple2.Item1;
-      FSharpFunc<Unit, Unit> item17 = tuple2.Item2;
+      FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit> showProPopup = proPopupHandlers.Item1;
+      FSharpFunc<Unit, Unit> hideProPopup = proPopupHandlers.Item2;
       // Adapts the popup show handler to the cross-platform ProButtonParams type expected by
       // createButtons.
-      FSharpFunc<ToolbarButtonUtilsCrossPlatform.ProButtonParams, Unit> arg4 = new ProButtonParamsAdapter(item16);
+      FSharpFunc<ToolbarButtonUtilsCrossPlatform.ProButtonParams, Unit> showProPopupForButton = new ProButtonParamsAdapter(showProPopup);
 
       FSharpOption<FSharpFunc<PopupCommon.CreateAdvertisingPopupParams, PopupCommon.AdvertisingPopupController>> adOption = winPars.createAdvertisingPopup;
       if (adOption != null)
@@ -203,16 +203,16 @@ public static partial class ToolbarWindowCrossPlatform
         // Cached advert content lives in an "advertisingCache" folder under winPars.localStorageDir.
         PopupCommon.CreateAdvertisingPopupParams adParams = new PopupCommon.CreateAdvertisingPopupParams(adVisible, toolsViewModel.isPro, toolsViewModel.Lang, winPars.advertisingViewModel, uiScale, Path.Combine(winPars.localStorageDir, "advertisingCache"), new AdPopupPressHandler(buttonPressed), new AdPopupHoverHandler(buttonHovered));
         PopupCommon.AdvertisingPopupController advertisingPopupController = adFunc.Invoke(adParams);
-        CrossPlatformUI.Content item18 = advertisingPopupController.advertisingPopup;
-        CrossPlatformUI.addChild(findChildren.Invoke("advertisingGridContainer"), item18);
+        CrossPlatformUI.Content advertisingPopup = advertisingPopupController.advertisingPopup;
+        CrossPlatformUI.addChild(findChildren.Invoke("advertisingGridContainer"), advertisingPopup);
         // Presses of any button but the advert itself hide the advert; the filter drops the
         // Advertising presses.
-        IDisposable item19 = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonSource(advertisingPopupController.hide), Rx.ObservableModule.filter<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonFilter(new AdButtonMatcher(ToolbarButtonUtilsCrossPlatform.MenuButtons.Advertising)), buttonPressed));
+        IDisposable advertHideSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonSource(advertisingPopupController.hide), Rx.ObservableModule.filter<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new AdButtonFilter(new AdButtonMatcher(ToolbarButtonUtilsCrossPlatform.MenuButtons.Advertising)), buttonPressed));
       }
-      // Every button press goes to the dispatcher together with item17, the popup hide handler or
+      // Every button press goes to the dispatcher together with hideProPopup, the popup hide handler or
       // its no-op.
-      IDisposable buttonPressedSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonsToHidePopupAdapter(item17), buttonPressed);
-      ToolbarButtonsCrossPlatform.createButtons<Key, int, int, bool>(false, findChildren.Invoke("translatingGrid1Children"), findChildren.Invoke("leftMenuGrid"), findChildren.Invoke("rightMenuGrid"), toolsViewModel, winPars.settingsViewModel, screenEdgeDist, buttonHovered, buttonPressed, passIndent, arg4, true, new BehaviorSubject<bool>(true), colorPicker, new CreateButtonsHandler(expandedColors), this.Images, winPars.createDotImage, winPars.hotKeyToStr, winPars.enableShapeTools, winPars.enableTextTool, winPars.enableWhiteboardTool, winPars.enableScreenshotTool);
+      IDisposable buttonPressedSubscription = UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new MenuButtonsToHidePopupAdapter(hideProPopup), buttonPressed);
+      ToolbarButtonsCrossPlatform.createButtons<Key, int, int, bool>(false, findChildren.Invoke("translatingGrid1Children"), findChildren.Invoke("leftMenuGrid"), findChildren.Invoke("rightMenuGrid"), toolsViewModel, winPars.settingsViewModel, screenEdgeDist, buttonHovered, buttonPressed, passIndent, showProPopupForButton, true, new BehaviorSubject<bool>(true), colorPicker, new CreateButtonsHandler(expandedColors), this.Images, winPars.createDotImage, winPars.hotKeyToStr, winPars.enableShapeTools, winPars.enableTextTool, winPars.enableWhiteboardTool, winPars.enableScreenshotTool);
       passIndent.Invoke(UIUtilsCrossPlatform.robustSubscribe<ToolbarButtonUtilsCrossPlatform.MenuButtons>(new SetSideMenuVisibleFalse(expandedColors), buttonPressed));
       passIndent.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new MenuVisibilityHandler(findContainer), expandedColors));
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Tuple<int, int, int, int>>(new ScreenEdgeDistanceLogger(), screenEdgeDist));
