@@ -175,66 +175,65 @@ public static partial class ToolbarWindowCrossPlatform {
       this.colorPickerParams = colorPickerParams;
     }
     /// <summary>
-    /// The argument is (psv, (expanded, isMobile)). Sizes are set for the background, colour grid,
+    /// The argument is (isPro, (hideProTools, expandedColors)). Sizes are set for the background, colour grid,
     /// side menu and colour picker.
     /// </summary>
     public override Unit Invoke(Tuple<bool, Tuple<bool, bool>> tupledArg)
     {
-      bool winParsPsv = tupledArg.Item1;
-      Tuple<bool, bool> tupledArg1 = tupledArg.Item2;
-      bool expandedIf = tupledArg1.Item1;
-      bool isMobile = tupledArg1.Item2;
-      // Height = 284 when expanded or 344 otherwise, plus 30, plus 15 on mobile, minus 30 per
-      // disabled row. For example, expanded on desktop with all rows enabled gives 314, and
-      // collapsed on mobile with screenshot off gives 359.
+      bool isPro = tupledArg.Item1;
+      Tuple<bool, bool> hideProAndExpanded = tupledArg.Item2;
+      bool hideProTools = hideProAndExpanded.Item1;
+      bool expandedColors = hideProAndExpanded.Item2;
+      // Height = 284 when hideProTools or 344 otherwise, plus 30, plus 15 with expandedColors, minus
+      // 30 per disabled row. For example, hideProTools without expandedColors and all rows enabled
+      // gives 314, and pro tools shown with expandedColors and screenshot off gives 359.
       this.getContainer.Invoke("toolbarBlackBG").height.OnNext(
         FSharpOption<double>.Some(
           (winPars.enableScreenshotToolFlag ? (0.0) : (-30.0))
           + ((winPars.enableWhiteboardToolFlag ? (0.0) : (-30.0))
            + ((winPars.enableShapeToolsFlag ? (0.0) : (-30.0))
-           + ((expandedIf ? 284.0 : 344.0) + 30 + (isMobile ? 15 : 0))))));
-      Tuple<double, double, double, double> tupledArg2 =
+           + ((hideProTools ? 284.0 : 344.0) + 30 + (expandedColors ? 15 : 0))))));
+      Tuple<double, double, double, double> margin =
         this.getContainer.Invoke("colorsGrid").margin.Value;
-      double transl = tupledArg2.Item3;
-      double item = tupledArg2.Item1;
-      double item3 = tupledArg2.Item4;
+      double right = margin.Item3;
+      double left = margin.Item1;
+      double bottom = margin.Item4;
       // Only the top margin (Item2) changes, and left, right and bottom are kept. Note that the 30
-      // binds to the collapsed branch only. Expanded on desktop gives 252 - 15 = 237, and
-      // collapsed on mobile gives 312.
+      // binds to the pro-tools-shown branch only. hideProTools without expandedColors gives
+      // 252 - 15 = 237, and pro tools shown with expandedColors gives 312.
       this.getContainer.Invoke("colorsGrid").margin.OnNext(
         new Tuple<double, double, double, double>(
-          item, 
-          (expandedIf ? 252.0 : 282.0 + 30) + (isMobile ? 0 : (-15)),
-          transl,
-          item3));
-      tupledArg2 =
+          left, 
+          (hideProTools ? 252.0 : 282.0 + 30) + (expandedColors ? 0 : (-15)),
+          right,
+          bottom));
+      margin =
         this.getContainer.Invoke("slidingMenuGrid").margin.Value;
-      transl = tupledArg2.Item3;
-      item = tupledArg2.Item1;
-      item3 = tupledArg2.Item4;
-      // The side menu top stacks several offsets. With psv the offset is +30. Without psv, upgrade
+      right = margin.Item3;
+      left = margin.Item1;
+      bottom = margin.Item4;
+      // The side menu top stacks several offsets. With isPro the offset is +30. Without isPro, upgrade
       // enabled gives -30 and disabled gives +30. Settings disabled adds 30, and each disabled row
-      // subtracts 30. For example, expanded, not psv, upgrade on, desktop, settings on, all rows
+      // subtracts 30. For example, hideProTools, not isPro, upgrade on, no expandedColors, settings on, all rows
       // on: 240 - 30 = 210.
       this.getContainer.Invoke("slidingMenuGrid").margin.OnNext(
         new Tuple<double, double, double, double>(
-          item,
-          (expandedIf ? 240 : 300) + (winParsPsv ? 30 : (winPars.enableUpgradeFlag ? (-30) : (30))) + (isMobile ? 15 : 0) + (winPars.enableSettingsWindowFlag ? (0) : (30))  
+          left,
+          (hideProTools ? 240 : 300) + (isPro ? 30 : (winPars.enableUpgradeFlag ? (-30) : (30))) + (expandedColors ? 15 : 0) + (winPars.enableSettingsWindowFlag ? (0) : (30))  
           + (winPars.enableShapeToolsFlag ? (0) : (-30)) +
            (winPars.enableWhiteboardToolFlag ? (0) : (-30)) +
            (winPars.enableScreenshotToolFlag ? (0) : (-30)),
-          transl,
-          item3));
-      BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams> item2 = this.colorPickerParams;
-      ColorPickerControlCommon.ColorPickerLayoutParams value = this.colorPickerParams.Value;
-      double item31 = value.leftMargin;
-      double item5 = value.rightMargin;
+          right,
+          bottom));
+      ColorPickerControlCommon.ColorPickerLayoutParams layout = this.colorPickerParams.Value;
+      double leftMargin = layout.leftMargin;
+      double rightMargin = layout.rightMargin;
       // The first two layout values are carried over unchanged. Only the third is set, to 148 or
-      // 208, plus 15 on mobile.
-      item2.OnNext(
+      // 208, plus 15 with expandedColors.
+      this.colorPickerParams.OnNext(
         new ColorPickerControlCommon.ColorPickerLayoutParams(
-          item31, item5, 
-          (expandedIf ? (148.0) : (208.0)) + (isMobile ? 15 : 0)));
+          leftMargin, rightMargin, 
+          (hideProTools ? (148.0) : (208.0)) + (expandedColors ? 15 : 0)));
       return null; } }
 
   internal sealed class NoOpProButtonHandler : FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>
@@ -242,11 +241,11 @@ public static partial class ToolbarWindowCrossPlatform {
     /// <summary>
     /// Accepts pro button params and does nothing.
     /// </summary>
-    public override Unit Invoke(ToolbarButtonUtils.ProButtonParams _arg1) { return null; }
+    public override Unit Invoke(ToolbarButtonUtils.ProButtonParams unused) { return null; }
   }
   internal sealed class NoOpUnitHandler : FSharpFunc<Unit, Unit>
   {
-    public override Unit Invoke(Unit _arg1) { return null; }
+    public override Unit Invoke(Unit unused) { return null; }
   }
   /// <summary>
   /// True only when the second value is strictly greater than 282, so 282 itself fails.
@@ -265,9 +264,9 @@ public static partial class ToolbarWindowCrossPlatform {
     {
       this.showBuyScreen = showBuyScreen;
     }
-    public override Unit Invoke(Unit arg00)
+    public override Unit Invoke(Unit unit)
     {
-      this.showBuyScreen.OnNext(arg00);
+      this.showBuyScreen.OnNext(unit);
       return null;
     }
   }
@@ -295,10 +294,8 @@ public static partial class ToolbarWindowCrossPlatform {
     public override Unit Invoke(ToolbarButtonUtilsCrossPlatform.ProButtonParams p)
     {
       // Copies each field into the ToolbarButtonUtils form that showMarketingPopUp accepts.
-      var setVal = new ToolbarButtonUtils.ProButtonParams(p.proFlag, p.rowIndex, p.videoSource, p.nameLocalized, p.textLocalized, p.marketingImage);
-      FSharpFunc<ToolbarButtonUtils.ProButtonParams, Unit>
-                     showMarketingPopUp = this.showMarketingPopUp;
-      showMarketingPopUp.Invoke(setVal);
+      var toolbarParams = new ToolbarButtonUtils.ProButtonParams(p.proFlag, p.rowIndex, p.videoSource, p.nameLocalized, p.textLocalized, p.marketingImage);
+      this.showMarketingPopUp.Invoke(toolbarParams);
       return null;
     }
   }
@@ -413,10 +410,9 @@ public static partial class ToolbarWindowCrossPlatform {
     /// <summary>
     /// Any menu button event hides the side menu, and the button value is ignored.
     /// </summary>
-    public override Unit Invoke(ToolbarButtonUtilsCrossPlatform.MenuButtons _arg16)
+    public override Unit Invoke(ToolbarButtonUtilsCrossPlatform.MenuButtons button)
     {
-      var sideMenuVisible = this.sideMenuVisible;
-      sideMenuVisible.OnNext(false);
+      this.sideMenuVisible.OnNext(false);
       return null;
     }
   }
@@ -429,8 +425,7 @@ public static partial class ToolbarWindowCrossPlatform {
     }
     public override Unit Invoke(bool visible)
     {
-      var getContainer = this.getContainer;
-      getContainer.Invoke("slidingMenuGrid").visible.OnNext(visible);
+      this.getContainer.Invoke("slidingMenuGrid").visible.OnNext(visible);
       return null;
     }
   }
@@ -441,9 +436,9 @@ public static partial class ToolbarWindowCrossPlatform {
     {
       this.wrappedFunc = wrappedFunc;
     }
-    public override string Invoke(int arg40)
+    public override string Invoke(int value)
     {
-      return this.wrappedFunc.Invoke(arg40);
+      return this.wrappedFunc.Invoke(value);
     }
   }
   internal sealed class CurriedIntToStringAdapter : FSharpFunc<int, FSharpFunc<int, string>>
@@ -457,10 +452,10 @@ public static partial class ToolbarWindowCrossPlatform {
     /// Applies the first int now and wraps the partial result, so the second int is applied later
     /// through IntToStringAdapter.
     /// </summary>
-    public override FSharpFunc<int, string> Invoke(int arg30)
+    public override FSharpFunc<int, string> Invoke(int value)
     {
       FSharpFunc<int, string> innerFunc;
-      innerFunc = this.wrappedFunc.Invoke(arg30);
+      innerFunc = this.wrappedFunc.Invoke(value);
       return new ToolbarWindowCrossPlatform.IntToStringAdapter(innerFunc);
     }
   }
