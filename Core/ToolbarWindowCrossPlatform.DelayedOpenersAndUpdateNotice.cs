@@ -94,27 +94,27 @@ public static partial class ToolbarWindowCrossPlatform {
             this.winPars = winPars;
             this.getContainer = getContainer;
         }
-        public override Unit Invoke(bool a) {
+        public override Unit Invoke(bool isPro) {
             // Upgrade and activate entries show only when the argument is false and
-            // enableUpgradeFlag is set. For example, a=false with the flag set gives visible
-            // entries 30 high, and a=true always gives hidden entries 0 high.
-            var okEnabled = a ? false : this.winPars.enableUpgradeFlag;
-            var height = okEnabled ? 30.0 : 0.0;
-            var okHeight = FSharpOption<double>.Some(height);
+            // enableUpgradeFlag is set. For example, isPro=false with the flag set gives visible
+            // entries 30 high, and isPro=true always gives hidden entries 0 high.
+            var showUpgrade = isPro ? false : this.winPars.enableUpgradeFlag;
+            var height = showUpgrade ? 30.0 : 0.0;
+            var upgradeHeight = FSharpOption<double>.Some(height);
             
-            this.getContainer.Invoke("menuUpgradeTextBlockParent").visible.OnNext(okEnabled);
-            this.getContainer.Invoke("menuUpgradeTextBlockBGParent").visible.OnNext(okEnabled);
-            this.getContainer.Invoke("menuActivateProTextBlockParent").visible.OnNext(okEnabled);
-            this.getContainer.Invoke("menuActivateProTextBlockBGParent").visible.OnNext(okEnabled);
+            this.getContainer.Invoke("menuUpgradeTextBlockParent").visible.OnNext(showUpgrade);
+            this.getContainer.Invoke("menuUpgradeTextBlockBGParent").visible.OnNext(showUpgrade);
+            this.getContainer.Invoke("menuActivateProTextBlockParent").visible.OnNext(showUpgrade);
+            this.getContainer.Invoke("menuActivateProTextBlockBGParent").visible.OnNext(showUpgrade);
             
             // The ParentParent containers get visibility only, never a height.
-            this.getContainer.Invoke("menuUpgradeTextBlockBGParentParent").visible.OnNext(okEnabled);
-            this.getContainer.Invoke("menuActivateProTextBlockBGParentParent").visible.OnNext(okEnabled);
+            this.getContainer.Invoke("menuUpgradeTextBlockBGParentParent").visible.OnNext(showUpgrade);
+            this.getContainer.Invoke("menuActivateProTextBlockBGParentParent").visible.OnNext(showUpgrade);
             
-            this.getContainer.Invoke("menuUpgradeTextBlockParent").height.OnNext(okHeight);
-            this.getContainer.Invoke("menuUpgradeTextBlockBGParent").height.OnNext(okHeight);
-            this.getContainer.Invoke("menuActivateProTextBlockParent").height.OnNext(okHeight);
-            this.getContainer.Invoke("menuActivateProTextBlockBGParent").height.OnNext(okHeight);
+            this.getContainer.Invoke("menuUpgradeTextBlockParent").height.OnNext(upgradeHeight);
+            this.getContainer.Invoke("menuUpgradeTextBlockBGParent").height.OnNext(upgradeHeight);
+            this.getContainer.Invoke("menuActivateProTextBlockParent").height.OnNext(upgradeHeight);
+            this.getContainer.Invoke("menuActivateProTextBlockBGParent").height.OnNext(upgradeHeight);
             
             // Settings entries ignore the argument and follow enableSettingsWindowFlag alone.
             this.getContainer.Invoke("menuSettingsTextBlockParent").visible.OnNext(this.winPars.enableSettingsWindowFlag);
@@ -140,7 +140,7 @@ public static partial class ToolbarWindowCrossPlatform {
             this.buttonPressed = buttonPressed;
             this.buttonHovered = buttonHovered;
         }
-        public override Unit Invoke(bool _arg25) {
+        public override Unit Invoke(bool active) {
             this.buttonHovered.OnNext(OtherButton);
             // A hover of OtherButton is always sent. The press is skipped while keepMenuOpen is
             // set, so the open menu is not replaced.
@@ -171,14 +171,14 @@ public static partial class ToolbarWindowCrossPlatform {
             // The three notice texts are looked up again through the given getter, so all of them
             // follow the current language. The result of the last setter is returned.
             var str = getStr.Invoke(update_updateavailable);
-            var textBlock = GetTextBlockTextSetter(this.getContent, "updateAvailableTextBlock");
-            textBlock.Invoke(str);
+            var setText = GetTextBlockTextSetter(this.getContent, "updateAvailableTextBlock");
+            setText.Invoke(str);
             str = getStr.Invoke(update_clickheretodownload);
-            textBlock = GetTextBlockTextSetter(this.getContent, "clickToDownloadTextBlock");
-            textBlock.Invoke(str);
+            setText = GetTextBlockTextSetter(this.getContent, "clickToDownloadTextBlock");
+            setText.Invoke(str);
             str = getStr.Invoke(update_ignore);
-            textBlock = GetTextBlockTextSetter(this.getContent, "ignoreTextBlock");
-            return textBlock.Invoke(str);
+            setText = GetTextBlockTextSetter(this.getContent, "ignoreTextBlock");
+            return setText.Invoke(str);
         }
     }
 
@@ -215,11 +215,11 @@ public static partial class ToolbarWindowCrossPlatform {
             // Only the first margin item is replaced, with 580 when it fits on the right and 264
             // otherwise. The other three items are read back and kept, so a margin of (264, 10, 0,
             // 5) becomes (580, 10, 0, 5).
-            var tupledArg = this.getContainer.Invoke("updateGrid").margin.Value;
-            var top = tupledArg.Item2;
-            var item = tupledArg.Item3;
-            var item2 = tupledArg.Item4;
-            this.getContainer.Invoke("updateGrid").margin.OnNext(new Tuple<double, double, double, double>(fitsOnRight ? 580.0 : 264.0, top, item, item2));
+            var margin = this.getContainer.Invoke("updateGrid").margin.Value;
+            var top = margin.Item2;
+            var right = margin.Item3;
+            var bottom = margin.Item4;
+            this.getContainer.Invoke("updateGrid").margin.OnNext(new Tuple<double, double, double, double>(fitsOnRight ? 580.0 : 264.0, top, right, bottom));
             return null;
         }
     }
