@@ -59,13 +59,13 @@ public static partial class ToolbarWindowCrossPlatform
         {
             // A null contents value is the empty option, which means no window is open. In that
             // case only the container is hidden.
-            var matchValue = previousWindow.contents;
-            if (matchValue != null)
+            var previous = previousWindow.contents;
+            if (previous != null)
             {
-                var w = matchValue.Value;
+                var window = previous.Value;
                 // The open window is closed before its container is hidden, so the close happens
                 // while the container is still visible.
-                w.Close();
+                window.Close();
             }
             
             // Looked up by name on every call rather than held, so the container present at close
@@ -82,7 +82,7 @@ public static partial class ToolbarWindowCrossPlatform
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute]
         internal IgnoreMenuButton() {}
-        public override Microsoft.FSharp.Core.Unit Invoke(ToolbarButtonUtilsCrossPlatform.MenuButtons _arg1) 
+        public override Microsoft.FSharp.Core.Unit Invoke(ToolbarButtonUtilsCrossPlatform.MenuButtons button) 
         {
             return null;
         }

@@ -22,7 +22,7 @@ public static partial class ToolbarWindowCrossPlatform
       this.toolsViewModel = toolsViewModel;
       this.makeTopMost = makeTopMost;
     }
-    public override Unit Invoke(Unit _arg31)
+    public override Unit Invoke(Unit unit)
     {
       toolsViewModel.Visible.OnNext(true);
       // null is the F# unit value. The result of makeTopMost is returned as this call's own
@@ -50,7 +50,7 @@ public static partial class ToolbarWindowCrossPlatform
     /// Runs as a task continuation, normally on a thread-pool thread. The finished Task is ignored,
     /// and the window is not touched here; the work goes to the window's dispatch subject instead.
     /// </summary>
-    internal void Invoke(Task _arg32)
+    internal void Invoke(Task task)
     {
       toolBarWindow.dispatch.OnNext(new MakeToolbarVisible(toolsViewModel, makeTopMost));
     }

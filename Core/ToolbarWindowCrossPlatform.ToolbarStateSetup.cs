@@ -217,14 +217,14 @@ public static partial class ToolbarWindowCrossPlatform
       passIndent.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new MenuVisibilityHandler(findContainer), expandedColors));
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Tuple<int, int, int, int>>(new ScreenEdgeDistanceLogger(), screenEdgeDist));
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<Unit>(new ClosedDisposer(disposables), toolBarWindow.closed));
-      BehaviorSubject<double> menuIsOpenedTimestamp = new BehaviorSubject<double>(0.0);
+      BehaviorSubject<double> sideWindowWidth = new BehaviorSubject<double>(0.0);
       BehaviorSubject<bool> canMenuFitRight = new BehaviorSubject<bool>(true);
-      // menuIsOpenedTimestamp starts at 0.0, so combineLatest can emit as soon as screenEdgeDist
+      // sideWindowWidth starts at 0.0, so combineLatest can emit as soon as screenEdgeDist
       // has a value. Only changes of the mapped bool reach canMenuFitRight.
-      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new BoolSubjectPusher(canMenuFitRight), Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new IsDistanceBelowEdge(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, menuIsOpenedTimestamp)))));
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new BoolSubjectPusher(canMenuFitRight), Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new IsDistanceBelowEdge(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, sideWindowWidth)))));
       FSharpRef<bool> menuFitsRight = Operators.Ref<bool>(true);
       IDisposable fitSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new SetCanMenuFitRight(menuFitsRight), canMenuFitRight);
-      IDisposable marginSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, bool>>(new DoubleBoolHandler(findContainer), Rx.ObservableModule.combineLatest<double, bool>(menuIsOpenedTimestamp, canMenuFitRight));
+      IDisposable marginSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, bool>>(new DoubleBoolHandler(findContainer), Rx.ObservableModule.combineLatest<double, bool>(sideWindowWidth, canMenuFitRight));
       FSharpFunc<bool, string> formatFit = ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<bool, string>>(new PrintfFormat<FSharpFunc<bool, string>, Unit, string, string, bool>("canMenuFitRight: %b"));
       IDisposable fitLogSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new MenuFitLogHandler(formatFit), canMenuFitRight);
       IDisposable mouseEnterSubscription = UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new OtherButtonHoverForward(buttonHovered), findContainer.Invoke("windowContainer").mouseEnter);
@@ -242,8 +242,8 @@ public static partial class ToolbarWindowCrossPlatform
       Lazy<SideWindows.SideWindow> upgradeSideWindow = LazyExtensions.Create<SideWindows.SideWindow>(new UpgradeSideWindowFactory<Key>(winPars, upgradeParams));
       SideWindows.CreateAboutSideWindowParam aboutParams = new SideWindows.CreateAboutSideWindowParam(winPars.aboutViewModel, toolsViewModel.Lang, canMenuFitRight, isScale1, new AboutSideWindowTrigger(upgradeRequested), winPars.imageFormatConverter, winPars.renderDropShadow, winPars.openURL, new DispatchAdapter(toolBarWindow.dispatch), winPars.hideProRelatedUI);
       Lazy<SideWindows.SideWindow> aboutWindow = LazyExtensions.Create<SideWindows.SideWindow>(new AboutSideWindowFactory<Key>(winPars, aboutParams));
-      FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindowHandler = new SideWindowOpenHandler(buttonPressed, findContainer, menuIsOpenedTimestamp, canMenuFitRight, openSideWindow);
-      IDisposable upgradeSubscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new SideWindowsHandler(findContainer, buttonPressed, menuIsOpenedTimestamp, canMenuFitRight, openSideWindow, upgradeSideWindow), upgradeRequested);
+      FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindowHandler = new SideWindowOpenHandler(buttonPressed, findContainer, sideWindowWidth, canMenuFitRight, openSideWindow);
+      IDisposable upgradeSubscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new SideWindowsHandler(findContainer, buttonPressed, sideWindowWidth, canMenuFitRight, openSideWindow, upgradeSideWindow), upgradeRequested);
       FSharpAsyncBuilder asyncBuilder = ExtraTopLevelOperators.DefaultAsyncBuilder;
       FSharpAsync<Unit> createSideWindows = asyncBuilder.Delay<Unit>(new CaptureContextAndSleep(findChildren, settingsWindow, helpWindow, upgradeSideWindow, aboutWindow, asyncBuilder));
       // StartImmediate begins the side-window creation on the calling thread instead of the thread
