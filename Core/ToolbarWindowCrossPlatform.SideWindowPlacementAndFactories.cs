@@ -92,8 +92,7 @@ public static partial class ToolbarWindowCrossPlatform
         {
             // Disposes in list order. If a Dispose throws, the loop stops and the later items stay
             // undisposed.
-            FSharpList<IDisposable> action = disposables.contents;
-            for (FSharpList<IDisposable> d = action; (!d.IsEmpty); d = d.Tail)
+            for (FSharpList<IDisposable> d = disposables.contents; (!d.IsEmpty); d = d.Tail)
             {
                 d.Head.Dispose();
             }
@@ -175,12 +174,12 @@ public static partial class ToolbarWindowCrossPlatform
 
         public override Unit Invoke(Tuple<double, bool> tupledArg)
         {
-            double x = tupledArg.Item1;
-            bool y = tupledArg.Item2;
+            double sideWindowWidth = tupledArg.Item1;
+            bool fitsRight = tupledArg.Item2;
             // The left margin is 570 when the flag is true, otherwise 520 minus the incoming
-            // width; top is always 28. For example, x = 200 with a false flag gives (320, 28, 0,
+            // width; top is always 28. For example, sideWindowWidth = 200 with a false flag gives (320, 28, 0,
             // 0). The container is looked up by name on every event.
-            getContainer.Invoke("windowContainer").margin.OnNext(new Tuple<double, double, double, double>((y ? 570 : (520 - x)), 28, 0, 0));
+            getContainer.Invoke("windowContainer").margin.OnNext(new Tuple<double, double, double, double>((fitsRight ? 570 : (520 - sideWindowWidth)), 28, 0, 0));
             return null;
         }
     }
@@ -211,11 +210,11 @@ public static partial class ToolbarWindowCrossPlatform
             this.format = format;
         }
 
-        public override Unit Invoke(bool x)
+        public override Unit Invoke(bool fitsRight)
         {
             // Logs at information level through Trace.TraceInformation, unlike the edge logger,
             // which uses Trace.WriteLine.
-            Trace.TraceInformation(format.Invoke(x));
+            Trace.TraceInformation(format.Invoke(fitsRight));
             return null;
         }
     }
@@ -324,10 +323,10 @@ public static partial class ToolbarWindowCrossPlatform
             this.showBuyScreen = showBuyScreen;
         }
 
-        public override Unit Invoke(Unit arg00)
+        public override Unit Invoke(Unit unit)
         {
             // The unit argument is forwarded as is, so each call emits one event on showBuyScreen.
-            showBuyScreen.OnNext(arg00);
+            showBuyScreen.OnNext(unit);
             return null;
         }
     }

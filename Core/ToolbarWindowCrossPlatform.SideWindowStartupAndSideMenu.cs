@@ -39,7 +39,7 @@ public static partial class ToolbarWindowCrossPlatform
 			CloseBuilder = builder;
 		}
 
-		public override FSharpAsync<Unit> Invoke(Unit _arg6)
+		public override FSharpAsync<Unit> Invoke(Unit unit)
 		{
 			// Reading Value on each Lazy creates any window not yet built, so all four windows
 			// exist after this line. The order here is also the order in which their content is
@@ -92,7 +92,7 @@ public static partial class ToolbarWindowCrossPlatform
 		/// run on the thread that started the chain. If the captured context is null, F# async
 		/// continues on the thread pool.
 		/// </summary>
-		public override FSharpAsync<Unit> Invoke(Unit _arg5)
+		public override FSharpAsync<Unit> Invoke(Unit unit)
 		{
 			return SwitchBuilder.Bind(
 				FSharpAsync.SwitchToContext(context),
@@ -183,7 +183,7 @@ public static partial class ToolbarWindowCrossPlatform
 		{
 		}
 
-		public override Unit Invoke(ToolbarButtonUtilsCrossPlatform.MenuButtons _arg1)
+		public override Unit Invoke(ToolbarButtonUtilsCrossPlatform.MenuButtons button)
 		{
 			return null;
 		}
@@ -289,7 +289,7 @@ public static partial class ToolbarWindowCrossPlatform
 		{
 		}
 
-		public override Unit Invoke(C.MouseArgs _arg1)
+		public override Unit Invoke(C.MouseArgs args)
 		{
 			return null;
 		}
@@ -324,7 +324,7 @@ public static partial class ToolbarWindowCrossPlatform
 			this.sideMenuVisible = sideMenuVisible;
 		}
 
-		public override Unit Invoke(Unit _arg22)
+		public override Unit Invoke(Unit unit)
 		{
 			sideMenuVisible.OnNext(false);
 			return null;
@@ -343,12 +343,12 @@ public static partial class ToolbarWindowCrossPlatform
 			this.click = click;
 		}
 
-		internal void Invoke(C.MouseArgs delegateArg0)
+		internal void Invoke(C.MouseArgs args)
 		{
 			FSharpFunc<C.MouseArgs, Unit> clickAction = new ComposedMouseHandler(new NoOpMouseHandler(), click);
 			// The click action runs before the side menu is hidden. If click throws, the menu
 			// stays visible.
-			new HideSideMenu(sideMenuVisible).Invoke(clickAction.Invoke(delegateArg0));
+			new HideSideMenu(sideMenuVisible).Invoke(clickAction.Invoke(args));
 		}
 	}
 
@@ -386,15 +386,13 @@ public static partial class ToolbarWindowCrossPlatform
 			var click = tupledArg.Item2.Item3;
 
 			// Mouse movement
-			var forColorsOne = forColors;
-			var forNorm = forColorsOne.Item1;
-			var forHover = forColorsOne.Item2;
-			var forDown = forColorsOne.Item3;
+			var forNorm = forColors.Item1;
+			var forHover = forColors.Item2;
+			var forDown = forColors.Item3;
 
-			var backColorsOne = backColors;
-			var backNorm = backColorsOne.Item1;
-			var backHover = backColorsOne.Item2;
-			var backDown = backColorsOne.Item3;
+			var backNorm = backColors.Item1;
+			var backHover = backColors.Item2;
+			var backDown = backColors.Item3;
 
 			// The grid's mouse input becomes a stream of button states that drives the colour
 			// updates.
@@ -409,9 +407,9 @@ public static partial class ToolbarWindowCrossPlatform
 					{
 						// The margin's Item1 is the left side and Item3 the right side. Only these
 						// two feed the width.
-						var four = content.Item1.margin.Value;
-						var right = four.Item3;
-						var left = four.Item1;
+						var margin = content.Item1.margin.Value;
+						var right = margin.Item3;
+						var left = margin.Item1;
 						UIUtilsCrossPlatform.robustSubscribe<Tuple<double, double>>(new GridWidthUpdater(grid, right, left), content.Item2.expectedSize);
 						break;
 					}

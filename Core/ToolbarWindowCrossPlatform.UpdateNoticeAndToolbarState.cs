@@ -87,17 +87,15 @@ public static partial class ToolbarWindowCrossPlatform
     public override Unit Invoke(string downloadURL)
     {
       var dispList = updateDispList.Value;
-      Func<IDisposable, Unit> disp = (IDisposable dispcar) =>
+      Func<IDisposable, Unit> disp = (IDisposable disposable) =>
       {
-        IDisposable v = dispcar;
-        v.Dispose();
+        disposable.Dispose();
         return null;// Unit
       };
       // Disposes every subscription from the previous presentation before subscribing again. F#
       // ends a list with an empty node whose tail is null, so the loop stops after the last real
       // element, and an empty list disposes nothing.
-      FSharpList<IDisposable> tmp = dispList;
-      FSharpList<IDisposable> xs = tmp;
+      FSharpList<IDisposable> xs = dispList;
       FSharpList<IDisposable> rest = xs.TailOrNull;
       while (rest != null)
       {
@@ -117,8 +115,8 @@ public static partial class ToolbarWindowCrossPlatform
       // Each subscription is consed onto the shared list so the next call can dispose it. Without
       // this, repeated presentations would stack click handlers.
       this.updateDispList.Value = FSharpList<IDisposable>.Cons(onTap, this.updateDispList.Value);
-      IDisposable onTap2 = UIUtilsCrossPlatform.robustSubscribe(new DismissClickHandler(this.dismissUpdateUI), getGridContainer.Invoke("ignoreTextBlock").mouseUp);
-      this.updateDispList.Value = FSharpList<IDisposable>.Cons(onTap2, this.updateDispList.Value);
+      IDisposable onIgnoreTap = UIUtilsCrossPlatform.robustSubscribe(new DismissClickHandler(this.dismissUpdateUI), getGridContainer.Invoke("ignoreTextBlock").mouseUp);
+      this.updateDispList.Value = FSharpList<IDisposable>.Cons(onIgnoreTap, this.updateDispList.Value);
       // The grid is made visible before the animation starts so the slide and fade can be seen.
       this.getGridContainer.Invoke("updateGrid").visible.OnNext(true);
       var posTuple = getGridContainer.Invoke("updateGrid").margin.Value;
