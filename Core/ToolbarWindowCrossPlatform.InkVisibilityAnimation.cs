@@ -175,11 +175,11 @@ public static partial class ToolbarWindowCrossPlatform
             double proToolsHeight = 30.0;
             trace("InkVisible " + (visible ? "true" : "false") + " " + DateTime.UtcNow.ToString("o"));
 
-            // Each false flag adds 30. With all three false, g is 90; with all true, g is 0.
-            double g = (winPars.enableShapeTools ? 0.0 : 30.0) + (winPars.enableScreenshotTool ? 0.0 : 30.0) + (winPars.enableWhiteboardTool ? 0.0 : 30.0);
-            // Worked example: g = 90 with pro tools shown gives 90 - 360 = -270. g = 0 with pro
+            // Each false flag adds 30. With all three false, disabledRowsHeight is 90; with all true, 0.
+            double disabledRowsHeight = (winPars.enableShapeTools ? 0.0 : 30.0) + (winPars.enableScreenshotTool ? 0.0 : 30.0) + (winPars.enableWhiteboardTool ? 0.0 : 30.0);
+            // Worked example: 90 with pro tools shown gives 90 - 360 = -270. 0 with pro
             // tools hidden gives -300. The range is -360 to -210.
-            double hiddenOffset = g + (!toolsViewModel.HideProTools.Value ? -330.0 - proToolsHeight : -300.0);
+            double hiddenOffset = disabledRowsHeight + (!toolsViewModel.HideProTools.Value ? -330.0 - proToolsHeight : -300.0);
 
             // When becoming visible, the toolbar slides from the hidden offset plus the margin down
             // to its margin. When hiding, it slides from its margin to the hidden offset plus the margin.

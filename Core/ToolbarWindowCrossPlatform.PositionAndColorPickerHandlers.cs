@@ -19,9 +19,9 @@ public static partial class ToolbarWindowCrossPlatform
         /// Applies one more integer and wraps the rest, keeping the curried chain shaped for
         /// InvokeFast.
         /// </summary>
-        public override FSharpFunc<int, FSharpFunc<int, FSharpFunc<double, string>>> Invoke(int arg20)
+        public override FSharpFunc<int, FSharpFunc<int, FSharpFunc<double, string>>> Invoke(int value)
         {
-            FSharpFunc<int, FSharpFunc<int, FSharpFunc<double, string>>> next = Source.Invoke(arg20);
+            FSharpFunc<int, FSharpFunc<int, FSharpFunc<double, string>>> next = Source.Invoke(value);
             return new IntIntDoubleStringCurry(next);
         }
     }
@@ -37,9 +37,9 @@ public static partial class ToolbarWindowCrossPlatform
         /// Applies the first integer (left) and wraps the remainder. Three more integers and then
         /// the double complete the string.
         /// </summary>
-        public override FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<double, string>>>> Invoke(int arg10)
+        public override FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<double, string>>>> Invoke(int value)
         {
-            FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<double, string>>>> next = Source.Invoke(arg10);
+            FSharpFunc<int, FSharpFunc<int, FSharpFunc<int, FSharpFunc<double, string>>>> next = Source.Invoke(value);
             return new IntIntIntDoubleStringCurry(next);
         }
     }
@@ -99,9 +99,9 @@ public static partial class ToolbarWindowCrossPlatform
         {
             this.Source = source;
         }
-        public override string Invoke(int arg20)
+        public override string Invoke(int value)
         {
-            return Source.Invoke(arg20);
+            return Source.Invoke(value);
         }
     }
     [Serializable]
@@ -115,9 +115,9 @@ public static partial class ToolbarWindowCrossPlatform
         /// <summary>
         /// Applies x and wraps the remaining one-integer step, so y completes the log line.
         /// </summary>
-        public override FSharpFunc<int, string> Invoke(int arg10)
+        public override FSharpFunc<int, string> Invoke(int value)
         {
-            FSharpFunc<int, string> next = Source.Invoke(arg10);
+            FSharpFunc<int, string> next = Source.Invoke(value);
             return new IntToStringWrapper(next);
         }
     }
@@ -127,15 +127,14 @@ public static partial class ToolbarWindowCrossPlatform
         internal DockedPositionHandler()
         {
         }
-        public override Unit Invoke(FSharpOption<Tuple<int, int>> o)
+        public override Unit Invoke(FSharpOption<Tuple<int, int>> position)
         {
             // A null option is None, which is logged without coordinates.
-            if (o == null)
+            if (position == null)
             {
                 Trace.TraceInformation(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, Unit>("WINDOW_POSITION: None")));
                 return null;
             }
-            FSharpOption<Tuple<int, int>> position = o;
             int y = position.Value.Item2;
             int x = position.Value.Item1;
             FSharpFunc<int, FSharpFunc<int, string>> format = PrintfModule.PrintFormatToStringThen<FSharpFunc<int, FSharpFunc<int, string>>>(new PrintfFormat<FSharpFunc<int, FSharpFunc<int, string>>, Unit, string, string, Tuple<int, int>>("WINDOW_POSITION: (%i, %i)"));
@@ -255,9 +254,9 @@ public static partial class ToolbarWindowCrossPlatform
         {
             this.Source = source;
         }
-        public override string Invoke(bool arg30)
+        public override string Invoke(bool value)
         {
-            return Source.Invoke(arg30);
+            return Source.Invoke(value);
         }
     }
     [Serializable]
@@ -268,9 +267,9 @@ public static partial class ToolbarWindowCrossPlatform
         {
             this.Source = source;
         }
-        public override FSharpFunc<bool, string> Invoke(double arg20)
+        public override FSharpFunc<bool, string> Invoke(double value)
         {
-            FSharpFunc<bool, string> next = Source.Invoke(arg20);
+            FSharpFunc<bool, string> next = Source.Invoke(value);
             return new BoolToStringWrapper(next);
         }
     }
@@ -286,9 +285,9 @@ public static partial class ToolbarWindowCrossPlatform
         /// Applies the right space and wraps the remaining double and bool steps of the menu-fit
         /// log line.
         /// </summary>
-        public override FSharpFunc<double, FSharpFunc<bool, string>> Invoke(int arg10)
+        public override FSharpFunc<double, FSharpFunc<bool, string>> Invoke(int value)
         {
-            FSharpFunc<double, FSharpFunc<bool, string>> next = Source.Invoke(arg10);
+            FSharpFunc<double, FSharpFunc<bool, string>> next = Source.Invoke(value);
             return new CurriedDoubleToBoolStringWrapper(next);
         }
     }

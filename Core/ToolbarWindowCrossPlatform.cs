@@ -318,11 +318,11 @@ public static partial class ToolbarWindowCrossPlatform
             this.toolsViewModel = toolsViewModel;
         }
 
-        internal void Invoke(MouseArgs delegateArg0)
+        internal void Invoke(MouseArgs args)
         {
             // The no-op handler returns F# unit, which is null, and that unit is what gets
             // forwarded to InkVisibleDown.
-            new UnitSubjectForwarder(toolsViewModel.InkVisibleDown).Invoke(new NoOpMouseArgsHandler().Invoke(delegateArg0));
+            new UnitSubjectForwarder(toolsViewModel.InkVisibleDown).Invoke(new NoOpMouseArgsHandler().Invoke(args));
         }
     }
 
