@@ -25,8 +25,8 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   /// subscription stays alive and keeps receiving later values.
   /// </summary>
   public static IDisposable robustSubscribe<T> (FSharpFunc<T, Unit> func, IObservable<T> obv)  {
-    FSharpFunc<T, Unit> func1 = new SafeInvoker<T>(func);
-    return ObservableModule.subscribe<T>(func1, obv);
+    FSharpFunc<T, Unit> safeFunc = new SafeInvoker<T>(func);
+    return ObservableModule.subscribe<T>(safeFunc, obv);
   }
 
   /// <summary>
@@ -71,8 +71,8 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   internal static string[] ImageResourceNames {get{ return ThemeResources.ExecutingResourceNames;}}
 
   internal static FSharpFunc<Tuple<b,b>, b> PickByResolution<b>(bool isHighRes) {
-    FSharpFunc<Tuple<b,b>, b> tupledArg = new ResolutionSelector<b>(isHighRes);
-    return tupledArg;
+    FSharpFunc<Tuple<b,b>, b> selector = new ResolutionSelector<b>(isHighRes);
+    return selector;
   }
 
   /// <summary>
@@ -82,8 +82,8 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   public static IDisposable subscribeAndDispose<T> (FSharpFunc<T, FSharpList<IDisposable>> func, IObservable<T> obv)  {
     // Starts empty, so the first value has nothing to dispose.
     FSharpRef<FSharpList<IDisposable>> dispList = new FSharpRef<FSharpList<IDisposable>>(FSharpList<IDisposable>.Empty);
-    FSharpFunc<T, Unit> tupledArg = new SubscriptionReplacer<T>(func, dispList);
-    return robustSubscribe(tupledArg, obv);
+    FSharpFunc<T, Unit> replacer = new SubscriptionReplacer<T>(func, dispList);
+    return robustSubscribe(replacer, obv);
   }
 
   /// <summary>
@@ -91,8 +91,8 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   /// subscriber gets one at once for the current language.
   /// </summary>
   public static IObservable<FSharpFunc<FSharpList<Tuple<ViewModel.Lang,string>>, string>> langMap (BehaviorSubject<ViewModel.Lang> lang)  {
-    FSharpFunc<ViewModel.Lang, FSharpFunc<FSharpList<Tuple<ViewModel.Lang,string>>, string>> tupledArg = new LangLabelMapper();
-    return ObservableModule.map<ViewModel.Lang, FSharpFunc<FSharpList<Tuple<ViewModel.Lang,string>>, string>>(tupledArg, lang);
+    FSharpFunc<ViewModel.Lang, FSharpFunc<FSharpList<Tuple<ViewModel.Lang,string>>, string>> mapper = new LangLabelMapper();
+    return ObservableModule.map<ViewModel.Lang, FSharpFunc<FSharpList<Tuple<ViewModel.Lang,string>>, string>>(mapper, lang);
   }
 
   /// <summary>
@@ -102,19 +102,19 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   /// </summary>
   public static BehaviorSubject<ButtonState> UIElementToButtonsStateObv (Container elem)  {
     BehaviorSubject<ButtonState> obv = new BehaviorSubject<ButtonState>(ButtonState.Normal);
-    FSharpFunc<MouseArgs, Unit> tupledArg = new HoverEnterHandler(obv);
-    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.mouseEnter, tupledArg);
-    FSharpFunc<MouseArgs, Unit> tupledArg1 = new HoverLeaveHandler(obv);
-    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.mouseLeave, tupledArg1);
-    FSharpFunc<MouseArgs, Unit> tupledArg2 = new MouseDownHandler(obv);
-    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.mouseDown, tupledArg2);
+    FSharpFunc<MouseArgs, Unit> onEnter = new HoverEnterHandler(obv);
+    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.mouseEnter, onEnter);
+    FSharpFunc<MouseArgs, Unit> onLeave = new HoverLeaveHandler(obv);
+    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.mouseLeave, onLeave);
+    FSharpFunc<MouseArgs, Unit> onMouseDown = new MouseDownHandler(obv);
+    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.mouseDown, onMouseDown);
     // A stylus press counts the same as a mouse press.
-    FSharpFunc<MouseArgs, Unit> tupledArg3 = new StylusDownHandler(obv);
-    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.stylusDown, tupledArg3);
+    FSharpFunc<MouseArgs, Unit> onStylusDown = new StylusDownHandler(obv);
+    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.stylusDown, onStylusDown);
     // Release goes back to Hover, not Normal, because the pointer is still over the element. Only
     // mouseLeave returns to Normal.
-    FSharpFunc<MouseArgs, Unit> tupledArg4 = new MouseUpHoverHandler(obv);
-    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.mouseUp, tupledArg4);
+    FSharpFunc<MouseArgs, Unit> onMouseUp = new MouseUpHoverHandler(obv);
+    Microsoft.FSharp.Control.CommonExtensions.AddToObservable<MouseArgs>(elem.mouseUp, onMouseUp);
     return (obv);
   }
 
@@ -145,17 +145,13 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
 
       IObservable<bool> selectProMarketingObv2 = (object)proMarketing == null ? new BehaviorSubject<bool>(false) : proMarketing.Value.Item2;
 
-      var normalUnwrapped = normal; 
-      var hoverUnwrapped = hover;
-      var mouseDownUnwrapped = mouseDown;
-      var selectUnwrapped = select;
-      FSharpFunc<Tuple<bool, Tuple<FSharpOption<BitmapImage>, Tuple<a, Tuple<bool, Tuple<bool, ButtonState>>>>>, Unit> tupledArg = new ButtonImageSelector<a>(normalUnwrapped, hoverUnwrapped, mouseDownUnwrapped, selectUnwrapped, imageBitmap);
+      FSharpFunc<Tuple<bool, Tuple<FSharpOption<BitmapImage>, Tuple<a, Tuple<bool, Tuple<bool, ButtonState>>>>>, Unit> selectImage = new ButtonImageSelector<a>(normal, hover, mouseDown, select, imageBitmap);
 
       IObservable<Tuple<bool, ButtonState>> selectedAndState = ObservableModule.combineLatest<bool, ButtonState>(selected, buttonStateObv);
       // Nested pairs: (promo flag, (promo image, (useHighRes, (hovering, (selected, state))))).
       // DistinctUntilChanged stops the repeated false pushed on every non-hover state from adding
       // emissions.
-      handleDisp.Invoke(robustSubscribe(tupledArg, ObservableModule.combineLatest(selectProMarketingObv2, ObservableModule.combineLatest(marketImgObv, ObservableModule.combineLatest(useHighRes, ObservableModule.combineLatest(Observable.DistinctUntilChanged<bool>(isHoveringUnwrapped), selectedAndState))))));
+      handleDisp.Invoke(robustSubscribe(selectImage, ObservableModule.combineLatest(selectProMarketingObv2, ObservableModule.combineLatest(marketImgObv, ObservableModule.combineLatest(useHighRes, ObservableModule.combineLatest(Observable.DistinctUntilChanged<bool>(isHoveringUnwrapped), selectedAndState))))));
 
       // The button image is added before the badge, so the badge is drawn over it.
       CrossPlatformUI.addChild(gridChildren, Content.NewImage(co, imageBitmap));
@@ -166,20 +162,20 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       var alsoSelectedProMarketingObv = proMarketing.Value.Item3;
       var radUnwrapped = proMarketing.Value.Item5;
       var colorUnwrapped = proMarketing.Value.Item4;
-      var tupledArg1 = CrossPlatformUI.createNewContainer();
-      tupledArg1.background.OnNext(FSharpOption<Color>.Some(colorUnwrapped));
-      tupledArg1.width.OnNext(FSharpOption<double>.Some(8.0));
-      tupledArg1.height.OnNext(FSharpOption<double>.Some(8.0));
+      var badge = CrossPlatformUI.createNewContainer();
+      badge.background.OnNext(FSharpOption<Color>.Some(colorUnwrapped));
+      badge.width.OnNext(FSharpOption<double>.Some(8.0));
+      badge.height.OnNext(FSharpOption<double>.Some(8.0));
       // An 8×8 dot near the top left corner. With an offset of 4 its left margin is 22 - 4 = 18.
-      tupledArg1.margin.OnNext(new Tuple<double, double, double, double>(22.0 - radUnwrapped, 2.0, 0.0, 0.0));
-      tupledArg1.verticalAlignment.OnNext(VerticalAlignment.Top);
-      tupledArg1.horozontalAlignment.OnNext(HorizontalAlignment.Left);
+      badge.margin.OnNext(new Tuple<double, double, double, double>(22.0 - radUnwrapped, 2.0, 0.0, 0.0));
+      badge.verticalAlignment.OnNext(VerticalAlignment.Top);
+      badge.horozontalAlignment.OnNext(HorizontalAlignment.Left);
       // Clicks pass through the badge to the button beneath.
-      tupledArg1.hitTestVisible.OnNext(false);
+      badge.hitTestVisible.OnNext(false);
 
-      CrossPlatformUI.addChild(gridChildren, Content.NewEllipse(tupledArg1));
+      CrossPlatformUI.addChild(gridChildren, Content.NewEllipse(badge));
 
-      FSharpFunc<Tuple<bool, bool>, Unit> onNextFunc = new VisibilityUpdater(tupledArg1);
+      FSharpFunc<Tuple<bool, bool>, Unit> onNextFunc = new VisibilityUpdater(badge);
       var combinedObservable = ObservableModule.combineLatest<bool, bool>(selectedProMarketingObv, alsoSelectedProMarketingObv);
 
       // Captures the calling thread's context. Call this on the UI thread, because Rx ObserveOn
@@ -196,15 +192,15 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   /// </summary>
   public static void createCheckBox (Container textBlockContainer, TextBlock textBlock, Container checkBoxGrid, BehaviorSubject<Content[]> checkBoxGridChildren, BehaviorSubject<bool> boolVal, bool flipVal)  {
     IDisposable d1 = robustSubscribe<bool>(new NoOpTickHandler(), boolVal);
-      CheckBoxClickHandler create5 = new CheckBoxClickHandler(boolVal, flipVal);
-      d1 = robustSubscribe<MouseArgs>(create5,
+      CheckBoxClickHandler clickHandler = new CheckBoxClickHandler(boolVal, flipVal);
+      d1 = robustSubscribe<MouseArgs>(clickHandler,
         Observable.Merge<MouseArgs>
         (
           checkBoxGrid.mouseDown,
           textBlockContainer.mouseDown
         )
       );
-      var d_tup = 
+      var buttonStates = 
           Observable.Merge<ButtonState>
           (
             UIElementToButtonsStateObv(checkBoxGrid),
@@ -212,7 +208,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
           );
       // The two state streams are merged, so the last event from either element sets the shared
       // background.
-      d1 = robustSubscribe<ButtonState>(new CheckBoxBackgroundUpdater(checkBoxGrid), d_tup);
+      d1 = robustSubscribe<ButtonState>(new CheckBoxBackgroundUpdater(checkBoxGrid), buttonStates);
 
       // The value flips on release, not on press.
       d1 = robustSubscribe<MouseArgs>(new CheckBoxToggleOnUp(boolVal), 
@@ -227,27 +223,27 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   /// gridCildren. Item(0) throws if either kind is missing.
   /// </summary>
   public static void createCheckBox2 (Container grid, BehaviorSubject<Content[]> gridCildren, BehaviorSubject<bool> boolVal, bool flipVal)  {
-          var tupled_Arg = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new TextBlockContentFilter(), gridCildren.Value));
+          var textBlockChild = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new TextBlockContentFilter(), gridCildren.Value));
           // The filter already guarantees this tag, so the exception branch cannot be reached with
           // the filtered item.
-          var y = tupled_Arg.Tag == 1 ? (Content.TextBlock)tupled_Arg : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 324, 11);
+          var textBlockContent = textBlockChild.Tag == 1 ? (Content.TextBlock)textBlockChild : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 324, 11);
 
-          Container textBlockContainer = y.Item1;
+          Container textBlockContainer = textBlockContent.Item1;
 
-          var tupled_Arg1 = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new GridContentFilter(), gridCildren.Value));
-          var x1 = tupled_Arg1.Tag == 2 ? (Content.Grid)tupled_Arg1 : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 328, 11);
-          Container checkBoxGrid = x1.Item1;
+          var gridChild = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new GridContentFilter(), gridCildren.Value));
+          var gridContent = gridChild.Tag == 2 ? (Content.Grid)gridChild : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 328, 11);
+          Container checkBoxGrid = gridContent.Item1;
 
         IDisposable d1 = robustSubscribe<bool>(new NoOpTickObserver(), boolVal);
-      CheckBoxGridClickHandler create5 = new CheckBoxGridClickHandler(boolVal, flipVal);
+      CheckBoxGridClickHandler clickHandler = new CheckBoxGridClickHandler(boolVal, flipVal);
 
-      d1 = robustSubscribe<MouseArgs>(create5,
+      d1 = robustSubscribe<MouseArgs>(clickHandler,
         Observable.Merge<MouseArgs>(
                 checkBoxGrid.mouseDown,
                 textBlockContainer.mouseDown
                 ));
-      var d_tup = Observable.Merge<ButtonState>(UIElementToButtonsStateObv(checkBoxGrid), UIElementToButtonsStateObv(textBlockContainer));
-      d1 = robustSubscribe<ButtonState>(new ButtonBackgroundUpdater(checkBoxGrid), d_tup);
+      var buttonStates = Observable.Merge<ButtonState>(UIElementToButtonsStateObv(checkBoxGrid), UIElementToButtonsStateObv(textBlockContainer));
+      d1 = robustSubscribe<ButtonState>(new ButtonBackgroundUpdater(checkBoxGrid), buttonStates);
       d1 = robustSubscribe<MouseArgs>(new CheckBoxGridToggleOnUp(boolVal), 
                    Observable.Merge<MouseArgs>
                        (
@@ -263,27 +259,26 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   /// valObv.
   /// </summary>
   public static void createRadioButton<T> (Container grid, BehaviorSubject<Content[]> gridChildren, T value, BehaviorSubject<T> valObv)  {
-          var tmp_childList1 = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new RadioTextBlockFilter(), gridChildren.Value));
-          var y = tmp_childList1.Tag == 1 ? (Content.TextBlock)tmp_childList1 : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 406, 11);
+          var textBlockChild = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new RadioTextBlockFilter(), gridChildren.Value));
+          var textBlockContent = textBlockChild.Tag == 1 ? (Content.TextBlock)textBlockChild : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 406, 11);
 
-          Container textBlockContainer = y.Item1;
+          Container textBlockContainer = textBlockContent.Item1;
 
-          var tmp_childList = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new RadioGridFilter(), gridChildren.Value));
-          var x1 = tmp_childList.Tag == 2 ? (Content.Grid)tmp_childList : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 410, 11);
+          var gridChild = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new RadioGridFilter(), gridChildren.Value));
+          var gridContent = gridChild.Tag == 2 ? (Content.Grid)gridChild : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 410, 11);
 
-          Container checkBoxGrid = x1.Item1
+          Container checkBoxGrid = gridContent.Item1
           ;
-          BehaviorSubject<Content[]> checkBoxGridCildren = x1.Item2;
+          BehaviorSubject<Content[]> checkBoxGridCildren = gridContent.Item2;
 
-          var tmpVar = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new EllipseContentFilter(), checkBoxGridCildren.Value));
-          var x = tmpVar.Tag == 6 ? (Content.Ellipse)tmpVar : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 414, 11);
+          var ellipseChild = SeqModule.Item<Content>(0, SeqModule.Filter<Content>(new EllipseContentFilter(), checkBoxGridCildren.Value));
+          var ellipseContent = ellipseChild.Tag == 6 ? (Content.Ellipse)ellipseChild : throw new MatchFailureException("\\\\Mac\\Dropbox\\Projects\\Epic Pen Projects\\EpicPen\\EpicPenUIStandard\\UIUtilsCrossPlatform.fs", 414, 11);
 
-          Container circle = x.Item;
+          Container circle = ellipseContent.Item;
           IDisposable d1 = robustSubscribe<bool>(new NoOpSelectHandler(), Observable.DistinctUntilChanged<bool>(ObservableModule.map<T, bool>(new EqualityPredicate<T>(value), valObv)));
 
-          Container selectedCircle = circle;
           // Hovering the label or the grid highlights the circle.
-          d1 = robustSubscribe<ButtonState>(new BigCircleBackgroundUpdater(selectedCircle), Observable.Merge<ButtonState>(
+          d1 = robustSubscribe<ButtonState>(new BigCircleBackgroundUpdater(circle), Observable.Merge<ButtonState>(
           UIElementToButtonsStateObv(checkBoxGrid),
           UIElementToButtonsStateObv(textBlockContainer)
           ));
@@ -306,8 +301,8 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   public static void delayFunc (int delay, FSharpFunc<Unit, Unit> func)  {
     // Captured now, because after the sleep the code runs on a pool thread with no UI context.
     SynchronizationContext context = SynchronizationContext.Current;
-    FSharpAsync<Unit> tupledArg = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new AsyncDelayedRun(delay, func, context));
-    FSharpAsync.Start(tupledArg, null);
+    FSharpAsync<Unit> delayed = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new AsyncDelayedRun(delay, func, context));
+    FSharpAsync.Start(delayed, null);
   }
 
   /// <summary>
@@ -321,8 +316,8 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
     internal TraceLogger(){
     }
 
-    public override Unit Invoke(string arg00)  {
-      Trace.WriteLine(arg00);
+    public override Unit Invoke(string message)  {
+      Trace.WriteLine(message);
       return null;
     }
   }
@@ -348,18 +343,18 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.func = func;
     }
 
-    public override Unit Invoke (T o)  {
-      Unit _rtn__;
-      try { _rtn__ = func.Invoke(o); }
-      catch (Exception ee){
+    public override Unit Invoke (T value)  {
+      Unit result;
+      try { result = func.Invoke(value); }
+      catch (Exception ex){
         // Serialized to a string so the new exception carries the full details of the original,
         // inner exceptions included.
-        string estring = JsonConvert.SerializeObject(ee);
-        Func<Task> tupledArg = new Func<Task>(new ExceptionThrower(estring).Invoke);
-        Task task = Task.Run(tupledArg);
-        _rtn__ = null;
+        string estring = JsonConvert.SerializeObject(ex);
+        Func<Task> throwLater = new Func<Task>(new ExceptionThrower(estring).Invoke);
+        Task task = Task.Run(throwLater);
+        result = null;
       }
-      return _rtn__;
+      return result;
     }
   }
 
@@ -370,14 +365,14 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.highResName = highResName;
     }
 
-    public override bool Invoke (string y)  {return String.Equals(highResName, y);}
+    public override bool Invoke (string name)  {return String.Equals(highResName, name);}
   }
 
   internal sealed class ZipEntryNameSelector : FSharpFunc<ZipArchiveEntry, string> {
     internal ZipEntryNameSelector(){
     }
 
-    public override string Invoke (ZipArchiveEntry o)  {return o.Name;}
+    public override string Invoke (ZipArchiveEntry entry)  {return entry.Name;}
   }
 
   internal sealed partial class LangLabelMapper : OptimizedClosures.FSharpFunc<ViewModel.Lang, FSharpList<Tuple<ViewModel.Lang, string>>, string> {
@@ -394,7 +389,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.obv = obv;
     }
 
-    public override Unit Invoke (MouseArgs _arg1)  {obv.OnNext(ButtonState.Hover);return null;}
+    public override Unit Invoke (MouseArgs args)  {obv.OnNext(ButtonState.Hover);return null;}
   }
 
   internal sealed class HoverLeaveHandler : FSharpFunc<MouseArgs, Unit> {
@@ -404,7 +399,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.obv = obv;
     }
 
-    public override Unit Invoke (MouseArgs _arg2)  {obv.OnNext(ButtonState.Normal);return null;}
+    public override Unit Invoke (MouseArgs args)  {obv.OnNext(ButtonState.Normal);return null;}
   }
 
   internal sealed class MouseDownHandler : FSharpFunc<MouseArgs, Unit> {
@@ -414,7 +409,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.obv = obv;
     }
 
-    public override Unit Invoke (MouseArgs _arg3)  {obv.OnNext(ButtonState.MouseDown);return null;}
+    public override Unit Invoke (MouseArgs args)  {obv.OnNext(ButtonState.MouseDown);return null;}
   }
 
   internal sealed class StylusDownHandler : FSharpFunc<MouseArgs, Unit> {
@@ -424,7 +419,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.obv = obv;
     }
 
-    public override Unit Invoke (MouseArgs _arg4)  {obv.OnNext(ButtonState.MouseDown);return null;}
+    public override Unit Invoke (MouseArgs args)  {obv.OnNext(ButtonState.MouseDown);return null;}
   }
 
   internal sealed class MouseUpHoverHandler : FSharpFunc<MouseArgs, Unit> {
@@ -434,7 +429,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.obv = obv;
     }
 
-    public override Unit Invoke (MouseArgs _arg5)  {obv.OnNext(ButtonState.Hover);return null;}
+    public override Unit Invoke (MouseArgs args)  {obv.OnNext(ButtonState.Hover);return null;}
   }
 
   internal sealed partial class DpiChangeHandler<a> : FSharpFunc<bool, Unit> {
@@ -473,13 +468,13 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
     /// Walks the whole list and disposes every element. The Empty list ends with a null tail, so an
     /// empty list disposes nothing.
     /// </summary>
-    public override Unit Invoke (T o)  {FSharpList<IDisposable> currList = dispList.contents; FSharpList<IDisposable> curr = currList; FSharpList<IDisposable> tl = curr.TailOrNull; while (!(ReferenceEquals(tl, null))) {
-      IDisposable x = curr.HeadOrDefault; x.Dispose();
+    public override Unit Invoke (T value)  {FSharpList<IDisposable> curr = dispList.contents; FSharpList<IDisposable> tl = curr.TailOrNull; while (!(ReferenceEquals(tl, null))) {
+      IDisposable disposable = curr.HeadOrDefault; disposable.Dispose();
       curr = tl;
       tl = curr.TailOrNull;}
       // Replaced only after every old disposable is gone. If func throws, the old ones are already
       // disposed and the list still holds them.
-      dispList.contents = func.Invoke(o);return null;}
+      dispList.contents = func.Invoke(value);return null;}
   }
 
   internal sealed class HoverStateUpdater : FSharpFunc<ButtonState, Unit> {
@@ -502,7 +497,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.marketImg = marketImg;
     }
 
-    public override FSharpOption<BitmapImage> Invoke (bool _arg1)  {if (_arg1)  { return FSharpOption<BitmapImage>.Some(marketImg);} else  {return  null;}}
+    public override FSharpOption<BitmapImage> Invoke (bool showMarketing)  {if (showMarketing)  { return FSharpOption<BitmapImage>.Some(marketImg);} else  {return  null;}}
   }
 
   internal sealed class ButtonImageSelector<a> : FSharpFunc<Tuple<bool, Tuple<FSharpOption<BitmapImage>, Tuple<a, Tuple<bool, Tuple<bool, ButtonState>>>>>, Unit> {
@@ -549,10 +544,10 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
   }
 
   internal sealed class VisibilityUpdater : FSharpFunc<Tuple<bool, bool>, Unit> {
-    public Container @lock;
+    public Container badge;
 
-    internal VisibilityUpdater(Container @lock){
-      this.@lock = @lock;
+    internal VisibilityUpdater(Container badge){
+      this.badge = badge;
     }
 
     public override Unit Invoke (Tuple<bool, bool> tupledArg)  {
@@ -560,7 +555,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       bool second = tupledArg.Item2;
       // The badge shows only when the second flag is true and the first is false. For example,
       // (false, true) shows it, and (true, true) hides it.
-      @lock.visible.OnNext(second ? !first : false);
+      badge.visible.OnNext(second ? !first : false);
       return null;
     }
   }
@@ -581,7 +576,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.flipVal = flipVal;
     }
 
-    public override Unit Invoke (MouseArgs _arg1)  {
+    public override Unit Invoke (MouseArgs args)  {
       bool ticked = flipVal ? !boolVal.Value : boolVal.Value;
       return null;
     }
@@ -594,11 +589,11 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.checkBoxGrid = checkBoxGrid;
     }
 
-    public override Unit Invoke (ButtonState _arg1)  {
+    public override Unit Invoke (ButtonState state)  {
       // Hover and press share the lighter grey (204). Every other state uses the darker grey
       // (184).
-      if (_arg1.IsHover) {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
-      else if (_arg1.IsMouseDown) {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
+      if (state.IsHover) {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
+      else if (state.IsMouseDown) {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
       else {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 184, 184, 184)));}
       return null;
     }
@@ -614,21 +609,21 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
     /// <summary>
     /// Reads the current value and pushes its negation, so each release toggles once.
     /// </summary>
-    public override Unit Invoke (MouseArgs _arg2)  {boolVal.OnNext(!boolVal.Value); return null;}
+    public override Unit Invoke (MouseArgs args)  {boolVal.OnNext(!boolVal.Value); return null;}
   }
 
   internal sealed class TextBlockContentFilter : FSharpFunc<Content, bool> {
     internal TextBlockContentFilter(){
     }
 
-    public override bool Invoke (Content _arg1)  {return _arg1.IsTextBlock;}
+    public override bool Invoke (Content content)  {return content.IsTextBlock;}
   }
 
   internal sealed class GridContentFilter : FSharpFunc<Content, bool> {
     internal GridContentFilter(){
     }
 
-    public override bool Invoke (Content _arg3)  {return _arg3.IsGrid;}
+    public override bool Invoke (Content content)  {return content.IsGrid;}
   }
 
   internal sealed class NoOpTickObserver : FSharpFunc<bool, Unit> {
@@ -647,7 +642,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.flipVal = flipVal;
     }
 
-    public override Unit Invoke (MouseArgs _arg1)  {
+    public override Unit Invoke (MouseArgs args)  {
       bool ticked = flipVal ? !boolVal.Value : boolVal.Value;
       return null;
     }
@@ -660,9 +655,9 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.checkBoxGrid = checkBoxGrid;
     }
 
-    public override Unit Invoke (ButtonState _arg5)  {
-      if (_arg5.IsHover) {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
-      else if (_arg5.IsMouseDown) {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
+    public override Unit Invoke (ButtonState state)  {
+      if (state.IsHover) {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
+      else if (state.IsMouseDown) {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
       else {checkBoxGrid.background.OnNext(FSharpOption<Color>.Some(new Color(255, 184, 184, 184)));}
       return null;
     }
@@ -675,28 +670,28 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.boolVal = boolVal;
     }
 
-    public override Unit Invoke (MouseArgs _arg2)  {boolVal.OnNext(!boolVal.Value); return null;}
+    public override Unit Invoke (MouseArgs args)  {boolVal.OnNext(!boolVal.Value); return null;}
   }
 
   internal sealed class RadioTextBlockFilter : FSharpFunc<Content, bool> {
     internal RadioTextBlockFilter(){
     }
 
-    public override bool Invoke (Content _arg1)  {return _arg1.IsTextBlock;}
+    public override bool Invoke (Content content)  {return content.IsTextBlock;}
   }
 
   internal sealed class RadioGridFilter : FSharpFunc<Content, bool> {
     internal RadioGridFilter(){
     }
 
-    public override bool Invoke (Content _arg3)  {return _arg3.IsGrid;}
+    public override bool Invoke (Content content)  {return content.IsGrid;}
   }
 
   internal sealed class EllipseContentFilter : FSharpFunc<Content, bool> {
     internal EllipseContentFilter(){
     }
 
-    public override bool Invoke (Content _arg5)  {return _arg5.IsEllipse;}
+    public override bool Invoke (Content content)  {return content.IsEllipse;}
   }
 
   internal sealed class NoOpSelectHandler : FSharpFunc<bool, Unit> {
@@ -716,7 +711,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
     /// <summary>
     /// Uses F# structural equality, so unions and records compare by contents.
     /// </summary>
-    public override bool Invoke (T y)  {return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<T>(value, y);}
+    public override bool Invoke (T other)  {return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<T>(value, other);}
   }
 
   internal sealed class BigCircleBackgroundUpdater : FSharpFunc<ButtonState, Unit> {
@@ -726,9 +721,9 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.bigCircle = bigCircle;
     }
 
-    public override Unit Invoke (ButtonState _arg7)  {
-      if (_arg7.IsHover) {bigCircle.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
-      else if (_arg7.IsMouseDown) {bigCircle.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
+    public override Unit Invoke (ButtonState state)  {
+      if (state.IsHover) {bigCircle.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
+      else if (state.IsMouseDown) {bigCircle.background.OnNext(FSharpOption<Color>.Some(new Color(255, 204, 204, 204)));}
       else {bigCircle.background.OnNext(FSharpOption<Color>.Some(new Color(255, 184, 184, 184)));}
       return null;
     }
@@ -743,7 +738,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.valObv = valObv;
     }
 
-    public override Unit Invoke (MouseArgs _arg1)  {valObv.OnNext(value); return null;}
+    public override Unit Invoke (MouseArgs args)  {valObv.OnNext(value); return null;}
   }
 
   internal sealed class AsyncFuncRunner : FSharpFunc<Unit, FSharpAsync<Unit>> {
@@ -753,7 +748,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
       this.func = func;
     }
 
-    public override FSharpAsync<Unit> Invoke (Unit _arg2)  {func.Invoke(null); return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();}
+    public override FSharpAsync<Unit> Invoke (Unit unit)  {func.Invoke(null); return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();}
   }
 
   internal sealed class AsyncSwitchContext : FSharpFunc<Unit, FSharpAsync<Unit>> {
@@ -768,10 +763,10 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
     /// <summary>
     /// The context is switched before func runs, so func runs on the captured context.
     /// </summary>
-    public override FSharpAsync<Unit> Invoke (Unit _arg1)  {
-      FSharpAsync<Unit> tupledArg1 = FSharpAsync.SwitchToContext(context);
-      FSharpFunc<Unit, FSharpAsync<Unit>> tupledArg = new AsyncFuncRunner(func);
-      return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind<Unit, Unit>(tupledArg1, tupledArg);
+    public override FSharpAsync<Unit> Invoke (Unit unit)  {
+      FSharpAsync<Unit> switchToContext = FSharpAsync.SwitchToContext(context);
+      FSharpFunc<Unit, FSharpAsync<Unit>> runFunc = new AsyncFuncRunner(func);
+      return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind<Unit, Unit>(switchToContext, runFunc);
     }
   }
 
