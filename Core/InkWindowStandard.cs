@@ -78,14 +78,14 @@ public static partial class InkWindowStandard
 		return FSharpFunc<Tuple<double, Tuple<double, double>>, Unit>.FromConverter(
 			delegate (Tuple<double, Tuple<double, double>> tupledArg)
 			{
-				double item = tupledArg.Item1;
-				Tuple<double, double> tupledArg2 = tupledArg.Item2;
-				double item2 = tupledArg2.Item1;
-				double item3 = tupledArg2.Item2;
-				window.uiScale.OnNext(item3);
+				double height = tupledArg.Item1;
+				Tuple<double, double> widthAndScale = tupledArg.Item2;
+				double width = widthAndScale.Item1;
+				double scale = widthAndScale.Item2;
+				window.uiScale.OnNext(scale);
 				// Width comes from the inner tuple's first item, not from the outer one.
-				windowContainer.width.OnNext(Microsoft.FSharp.Core.FSharpOption<double>.Some(item2 / item3));
-				windowContainer.height.OnNext(Microsoft.FSharp.Core.FSharpOption<double>.Some(item / item3));
+				windowContainer.width.OnNext(Microsoft.FSharp.Core.FSharpOption<double>.Some(width / scale));
+				windowContainer.height.OnNext(Microsoft.FSharp.Core.FSharpOption<double>.Some(height / scale));
 				return null;
 			}
 		);
@@ -133,9 +133,9 @@ public static partial class InkWindowStandard
 	internal static FSharpFunc<bool, Unit> forwardBool(BehaviorSubject<bool> subject)
 	{
 		return FSharpFunc<bool, Unit>.FromConverter(
-			delegate (bool arg00)
+			delegate (bool value)
 			{
-				subject.OnNext(arg00);
+				subject.OnNext(value);
 				return null;
 			}
 		);
@@ -146,15 +146,15 @@ public static partial class InkWindowStandard
 		return FSharpFunc<Tuple<bool, Tuple<WhiteboardMode, BrushMode>>, bool>.FromConverter(
 			delegate (Tuple<bool, Tuple<WhiteboardMode, BrushMode>> tupledArg)
 			{
-				bool value = tupledArg.Item1;
-				Tuple<WhiteboardMode, BrushMode> tupledArg2 = tupledArg.Item2;
-				WhiteboardMode item = tupledArg2.Item1;
-				BrushMode item2 = tupledArg2.Item2;
-				if (value)
+				bool inkVisible = tupledArg.Item1;
+				Tuple<WhiteboardMode, BrushMode> modes = tupledArg.Item2;
+				WhiteboardMode whiteboardMode = modes.Item1;
+				BrushMode brushMode = modes.Item2;
+				if (inkVisible)
 				{
-					if (item2.Tag == BrushMode.Tags.Cursor)
+					if (brushMode.Tag == BrushMode.Tags.Cursor)
 					{
-						return item.Tag == WhiteboardMode.Tags.Off;
+						return whiteboardMode.Tag == WhiteboardMode.Tags.Off;
 					}
 					return false;
 				}
@@ -236,16 +236,16 @@ public static partial class InkWindowStandard
 		return FSharpFunc<Tuple<Stroke[], TextItem[]>, Unit>.FromConverter(
 		delegate (Tuple<Stroke[], TextItem[]> tupledArg)
 		{
-			Stroke[] item = tupledArg.Item1;
-			TextItem[] item2 = tupledArg.Item2;
+			Stroke[] strokes = tupledArg.Item1;
+			TextItem[] textItems = tupledArg.Item2;
 			Trace.TraceInformation("newUndoState START");
 			// The flag must be set before loadStrokes and cleared after it, so the stroke-change
 			// handler skips this reload.
 			undoInProgress.contents = true;
-			inkCanvasController.loadStrokes.Invoke(item);
+			inkCanvasController.loadStrokes.Invoke(strokes);
 			undoInProgress.contents = false;
 			// Text is restored only after the ink strokes, and it goes through its own subject.
-			newTextUndoState.OnNext(item2);
+			newTextUndoState.OnNext(textItems);
 			Trace.TraceInformation("newUndoState END");
 			return null;
 		}
@@ -343,7 +343,7 @@ public static partial class InkWindowStandard
 			delegate (Tuple<FSharpOption<Rect>, bool> tupledArg)
 			{
 				FSharpOption<Rect> opt = tupledArg.Item1;
-				bool screenshotPending = tupledArg.Item2;
+				bool toClipboard = tupledArg.Item2;
 				// Restores the mode that was active before capture. If that mode was itself
 				// Screenshot, it falls back to Cursor so the capture mode is not entered again.
 				pars.viewModel.BrushMode.OnNext(previousBrushMode.contents.Tag == BrushMode.Tags.Screenshot ? BrushMode.Cursor : previousBrushMode.contents);
@@ -358,7 +358,7 @@ public static partial class InkWindowStandard
 						opt.Value.width,
 						opt.Value.height
 					));
-				return pars.takeScreenshot.Invoke(new Tuple<FSharpOption<Rect>, bool>(screenRect, screenshotPending));
+				return pars.takeScreenshot.Invoke(new Tuple<FSharpOption<Rect>, bool>(screenRect, toClipboard));
 			}
 		);
 	}
@@ -380,9 +380,9 @@ public static partial class InkWindowStandard
 	internal static FSharpFunc<string, Unit> traceInformation()
 	{
 		return FSharpFunc<string, Unit>.FromConverter(
-			delegate (string arg00)
+			delegate (string message)
 			{
-				Trace.TraceInformation(arg00);
+				Trace.TraceInformation(message);
 				return null;
 			}
 		);
@@ -413,10 +413,10 @@ public static partial class InkWindowStandard
 	internal static FSharpFunc<BrushMode, bool> isCaptureMode()
 	{
 		return FSharpFunc<BrushMode, bool>.FromConverter(
-			delegate (BrushMode _arg1)
+			delegate (BrushMode brushMode)
 			{
 				// Only Screenshot and Crop count as capture modes.
-				switch (_arg1.Tag)
+				switch (brushMode.Tag)
 				{
 					case BrushMode.Tags.Screenshot:
 					case BrushMode.Tags.ScreenCapture:
@@ -450,9 +450,9 @@ public static partial class InkWindowStandard
 	internal static FSharpFunc<Unit, Unit> forwardUnit(System.Reactive.Subjects.Subject<Unit> subject)
 	{
 		return FSharpFunc<Unit, Unit>.FromConverter(
-			delegate (Unit arg00)
+			delegate (Unit unit)
 			{
-				subject.OnNext(arg00);
+				subject.OnNext(unit);
 				return null;
 			}
 		);
