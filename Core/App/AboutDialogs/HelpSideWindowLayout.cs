@@ -30,21 +30,21 @@ namespace App.AboutDialogs
         }
 
         /// <summary>
-        /// tupledArg0 names the button container, tupledArg1 the text block, and tupledArg2 the
+        /// buttonName names the button container, textBlockName the text block, and url the
         /// help item to open on click.
         /// </summary>
-        internal static void BindHelpButton(CreateHelpSideWindowParam pars, HelpSideWindow @this, FSharpFunc<string, Container> getContainer, IObservable<double> maxWidth, string tupledArg0, string tupledArg1, string tupledArg2)
+        internal static void BindHelpButton(CreateHelpSideWindowParam pars, HelpSideWindow @this, FSharpFunc<string, Container> getContainer, IObservable<double> maxWidth, string buttonName, string textBlockName, string url)
         {
             HelpSideWindow win = @this;
-            TextBlock t = win.getTextBlock(tupledArg1);
-            Container tbContainer = getContainer.Invoke(tupledArg1);
+            TextBlock t = win.getTextBlock(textBlockName);
+            Container tbContainer = getContainer.Invoke(textBlockName);
             // The margin is recomputed whenever the side, the shared maximum width or this text's
             // size changes. combineLatest emits nothing until every source has produced a value.
             robustSubscribe<Tuple<bool, Tuple<double, Tuple<double, double>>>>(new TextBlockMarginUpdater(tbContainer), ObservableModule.combineLatest<bool, Tuple<double, Tuple<double, double>>>(pars.showOnRight, ObservableModule.combineLatest<double, Tuple<double, double>>(maxWidth, t.expectedSize)));
-            BehaviorSubject<ButtonState> state = UIElementToButtonsStateObv(getContainer.Invoke(tupledArg0));
-            FSharpFunc<ButtonState, Unit> onStateChanged = new ButtonBackgroundUpdater(getContainer, tupledArg0);
+            BehaviorSubject<ButtonState> state = UIElementToButtonsStateObv(getContainer.Invoke(buttonName));
+            FSharpFunc<ButtonState, Unit> onStateChanged = new ButtonBackgroundUpdater(getContainer, buttonName);
             CommonExtensions.AddToObservable<ButtonState>(state, onStateChanged);
-            robustSubscribe<MouseArgs>(new HelpCloseHandler(pars, tupledArg2, win), getContainer.Invoke(tupledArg0).mouseUp);
+            robustSubscribe<MouseArgs>(new HelpCloseHandler(pars, url, win), getContainer.Invoke(buttonName).mouseUp);
         }
 
         [Serializable]
@@ -184,9 +184,9 @@ namespace App.AboutDialogs
             public override Unit Invoke(Tuple<bool, Tuple<double, Tuple<double, double>>> tupledArg)
             {
                 bool showOnRight = tupledArg.Item1;
-                Tuple<double, Tuple<double, double>> tupledArg2 = tupledArg.Item2;
-                double maxWidth = tupledArg2.Item2.Item1;
-                double w = tupledArg2.Item1;
+                Tuple<double, Tuple<double, double>> sizes = tupledArg.Item2;
+                double maxWidth = sizes.Item2.Item1;
+                double w = sizes.Item1;
                 double tmp0;
                 if (showOnRight)
                 {
@@ -227,16 +227,16 @@ namespace App.AboutDialogs
             public override Unit Invoke(double w)
             {
                 FSharpList<Container> containers = ListModule.Map<Tuple<string, string, string>, Container>(new ButtonContainerSelector(getContainer), buttonData);
-                FSharpList<Container> matchValue = containers;
-                FSharpList<Container> tail = matchValue.TailOrNull;
+                FSharpList<Container> list = containers;
+                FSharpList<Container> tail = list.TailOrNull;
                 // An empty list has a null tail, so it runs no iterations. Only cons cells, whose
                 // tail is non-null, reach the body.
                 while (tail != null)
                 {
-                    Container x = matchValue.HeadOrDefault;
+                    Container x = list.HeadOrDefault;
                     SetContainerWidth(@this, w, x);
-                    matchValue = tail;
-                    tail = matchValue.TailOrNull;
+                    list = tail;
+                    tail = list.TailOrNull;
                 }
                 // The stack panel is w + 26, two wider than each button. For example, w = 150
                 // gives 176.
@@ -260,9 +260,9 @@ namespace App.AboutDialogs
             public override Unit Invoke(Tuple<bool, Tuple<double, Tuple<double, double>>> tupledArg)
             {
                 bool showOnRight = tupledArg.Item1;
-                Tuple<double, Tuple<double, double>> tupledArg2 = tupledArg.Item2;
-                double maxWidth = tupledArg2.Item2.Item1;
-                double w = tupledArg2.Item1;
+                Tuple<double, Tuple<double, double>> sizes = tupledArg.Item2;
+                double maxWidth = sizes.Item2.Item1;
+                double w = sizes.Item1;
                 double tmp0;
                 if (showOnRight)
                 {
@@ -284,16 +284,16 @@ namespace App.AboutDialogs
         internal sealed class ButtonBackgroundUpdater : FSharpFunc<ButtonState, Unit>
         {
             public FSharpFunc<string, Container> getContainer;
-            public string tupledArg0;
-            internal ButtonBackgroundUpdater(FSharpFunc<string, Container> getContainer, string tupledArg0)
+            public string buttonName;
+            internal ButtonBackgroundUpdater(FSharpFunc<string, Container> getContainer, string buttonName)
             {
                 this.getContainer = getContainer;
-                this.tupledArg0 = tupledArg0;
+                this.buttonName = buttonName;
             }
             public override Unit Invoke(ButtonState state)
             {
                 // Tag 1 gets gray, and every other state gets cyan.
-                getContainer.Invoke(tupledArg0).background.OnNext(FSharpOption<Color>.Some((state.Tag == 1 ? UIColors.gray : UIColors.cyan)));
+                getContainer.Invoke(buttonName).background.OnNext(FSharpOption<Color>.Some((state.Tag == 1 ? UIColors.gray : UIColors.cyan)));
                 return null;
             }
         }
@@ -302,23 +302,23 @@ namespace App.AboutDialogs
         internal sealed class HelpCloseHandler : FSharpFunc<MouseArgs, Unit>
         {
             public CreateHelpSideWindowParam pars;
-            public string tupledArg2;
+            public string url;
             public HelpSideWindow @this;
-            internal HelpCloseHandler(CreateHelpSideWindowParam pars, string tupledArg2, HelpSideWindow @this)
+            internal HelpCloseHandler(CreateHelpSideWindowParam pars, string url, HelpSideWindow @this)
             {
                 this.pars = pars;
-                this.tupledArg2 = tupledArg2;
+                this.url = url;
                 this.@this = @this;
             }
             /// <summary>
             /// The panel content is hidden before openURL runs, and its result becomes this handler's
             /// result.
             /// </summary>
-            public override Unit Invoke(MouseArgs _arg5)
+            public override Unit Invoke(MouseArgs args)
             {
                 CrossPlatformUI.getContentContainer(@this.helpWindow).visible.OnNext(false);
-                // tupledArg2 identifies the help item passed on to openURL.
-                return pars.openURL.Invoke(tupledArg2);
+                // url identifies the help item passed on to openURL.
+                return pars.openURL.Invoke(url);
             }
         }
     }
