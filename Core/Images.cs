@@ -184,11 +184,11 @@ public static partial class Images
             this.fileName = fileName;
         }
 
-        public override bool Invoke(ZipArchiveEntry o)
+        public override bool Invoke(ZipArchiveEntry entry)
         {
             // An ordinal, case-sensitive match on the file name alone, so an entry in any folder
             // can match.
-            return string.Equals(o.Name, this.fileName);
+            return string.Equals(entry.Name, this.fileName);
         }
     }
 
@@ -202,16 +202,16 @@ public static partial class Images
             this.@this = @this;
         }
 
-        public override Tuple<string, BitmapImage> Invoke(ZipArchiveEntry o)
+        public override Tuple<string, BitmapImage> Invoke(ZipArchiveEntry entry)
         {
-            string highResName = Path.GetFileNameWithoutExtension(o.Name) + "@2x.png";
-            FSharpOption<ZipArchiveEntry> fSharpOption = SeqModule.TryFind<ZipArchiveEntry>(new FileNameMatcher(highResName), UIUtilsCrossPlatform.imagesFile.Entries);
+            string highResName = Path.GetFileNameWithoutExtension(entry.Name) + "@2x.png";
+            FSharpOption<ZipArchiveEntry> highResMatch = SeqModule.TryFind<ZipArchiveEntry>(new FileNameMatcher(highResName), UIUtilsCrossPlatform.imagesFile.Entries);
             // With no @2x entry, the ordinary entry serves as both resolutions.
-            ZipArchiveEntry highResEntry = fSharpOption != null ? fSharpOption.Value : o;
-            FSharpFunc<ZipArchiveEntry, object> fSharpFunc = new EntryImageReader(this.@this);
-            BitmapImage item = new BitmapImage(fSharpFunc.Invoke(o), fSharpFunc.Invoke(highResEntry));
+            ZipArchiveEntry highResEntry = highResMatch != null ? highResMatch.Value : entry;
+            FSharpFunc<ZipArchiveEntry, object> readImage = new EntryImageReader(this.@this);
+            BitmapImage image = new BitmapImage(readImage.Invoke(entry), readImage.Invoke(highResEntry));
             // The key drops "@2x" and ".png", so "save.png" is looked up as "save".
-            return new Tuple<string, BitmapImage>(o.Name.Replace("@2x", "").Replace(".png", ""), item);
+            return new Tuple<string, BitmapImage>(entry.Name.Replace("@2x", "").Replace(".png", ""), image);
         }
     }
 
@@ -269,8 +269,8 @@ public static partial class Images
         /// </summary>
         public override FSharpFunc<bool, string> Invoke(string name)
         {
-            FSharpFunc<bool, string> fSharpFunc = this.outerFormatter.Invoke(name);
-            return new BoundFormatter(fSharpFunc);
+            FSharpFunc<bool, string> boundFormatter = this.outerFormatter.Invoke(name);
+            return new BoundFormatter(boundFormatter);
         }
     }
 
@@ -284,15 +284,15 @@ public static partial class Images
             this.highRes = highRes;
         }
 
-        public override bool Invoke(ZipArchiveEntry o)
+        public override bool Invoke(ZipArchiveEntry entry)
         {
             FSharpFunc<string, FSharpFunc<bool, string>> format = ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<string, FSharpFunc<bool, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<bool, string>>, Unit, string, string, Tuple<string, bool>>("name: %s use: %b"));
             NameFormatter formatter = new NameFormatter(format);
-            bool use = (o.Name.Contains("@2x.png") == this.highRes) ? o.Name.EndsWith(".png") : false;
-            Trace.TraceInformation(FSharpFunc<string, bool>.InvokeFast<string>(formatter, o.Name, use));
+            bool use = (entry.Name.Contains("@2x.png") == this.highRes) ? entry.Name.EndsWith(".png") : false;
+            Trace.TraceInformation(FSharpFunc<string, bool>.InvokeFast<string>(formatter, entry.Name, use));
             // Only ordinary .png entries are kept, whatever highRes is; highRes changes only the
             // logged use value.
-            return !o.Name.Contains("@2x.png") ? o.Name.EndsWith(".png") : false;
+            return !entry.Name.Contains("@2x.png") ? entry.Name.EndsWith(".png") : false;
         }
     }
 }
