@@ -216,7 +216,7 @@ public static partial class ToolTipSurfaceStandard
         /// shown.
         /// </summary>
         public override Unit Invoke(Tuple<bool, BrushMode> tupledArg) {
-            bool flag = tupledArg.Item1;
+            bool inkVisible = tupledArg.Item1;
             BrushMode brushMode = tupledArg.Item2;
             switch (brushMode.Tag) {
                 case BrushMode.Tags.Line:
@@ -253,7 +253,7 @@ public static partial class ToolTipSurfaceStandard
             DateTime now = DateTime.UtcNow;
             // The trace is written for every brush mode, including non-shape modes that show no
             // hint.
-            Trace.TraceInformation(Microsoft.FSharp.Core.FSharpFunc<string, string>.InvokeFast<bool, string, string>(traceFormat, now.ToString("o"), brushMode.ToString(), flag, this.window.title.Value));
+            Trace.TraceInformation(Microsoft.FSharp.Core.FSharpFunc<string, string>.InvokeFast<bool, string, string>(traceFormat, now.ToString("o"), brushMode.ToString(), inkVisible, this.window.title.Value));
             return null;
         }
     }
@@ -508,13 +508,10 @@ public static partial class ToolTipSurfaceStandard
             // call that skips the slide-in still cancels the pending hide of the previous call.
             this.animStartToken.contents = Guid.NewGuid();
             Guid currentStartToken = this.animStartToken.contents;
-            var toolTipVisible = this.toolTipVisible;
             // The slide-in runs only while the hint is hidden. If it is already on screen, only
             // the hide timer is restarted, so the hint does not jump back to its start position.
             if (!toolTipVisible.contents) {
                 toolTipVisible.contents = true;
-                var noToolbarToolTipContainer = this.noToolbarToolTipContainer;
-                var windowContainer = this.windowContainer;
                 // The hint slides from 400 px right of its resting Left to its resting Left over
                 // 0.2 s. Opacity is set to 1 at once with a zero-length animation. For example,
                 // with a window 1920 wide and a hint 300 wide, it rests at 1920 - 64 - 300 = 1556
