@@ -63,7 +63,7 @@ using ObservableModule = FSharp.Control.Reactive.ObservableModule;
     return new ViewModel.Color(col.R, col.G, col.B);
   }
 
-  // Milliseconds; the set-B twins of the animations that use them spell out 200 and 280.
+  // Milliseconds; the left-out set-B twin of the ink-visibility animation spells out 200.
   public static double animationDurationLong {get{ return 200.0;}}
 
   public static double animationDurationVeryLong {get{ return 280.0;}}
