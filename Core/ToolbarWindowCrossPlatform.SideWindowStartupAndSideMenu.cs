@@ -420,7 +420,7 @@ public static partial class ToolbarWindowCrossPlatform
 			// The mouse-up subscription is passed to handleDis, so it is released with the other
 			// subscriptions that handleDis collects.
 			return handleDis.Invoke(
-				((IObservable<C.MouseArgs>)grid.mouseUp).Subscribe(new Action<C.MouseArgs>(new SideMenuMouseHandler(sideMenuVisible, click).Invoke)));
+				grid.mouseUp.Subscribe(new Action<C.MouseArgs>(new SideMenuMouseHandler(sideMenuVisible, click).Invoke)));
 		}
 	}
 
