@@ -461,29 +461,29 @@ public static partial class ToolbarWindowCrossPlatform {
 		/// screen. The quit entry takes its text from menu_close.
 		/// </summary>
 		public override Unit Invoke(FSharpFunc<FSharpList<Tuple<ViewModel.Lang, string>>, string> getStr) {
-			var statusMessage = getStr.Invoke(UIStrings.Strings.menu_about);
-			GetTextBlockTextSetter(getContent, "menuAboutTextBlock").Invoke(statusMessage);
-			GetTextBlockTextSetter(getContent, "menuAboutTextBlockBG").Invoke(statusMessage);
+			var label = getStr.Invoke(UIStrings.Strings.menu_about);
+			GetTextBlockTextSetter(getContent, "menuAboutTextBlock").Invoke(label);
+			GetTextBlockTextSetter(getContent, "menuAboutTextBlockBG").Invoke(label);
 
-			statusMessage = getStr.Invoke(UIStrings.Strings.menu_help);
-			GetTextBlockTextSetter(getContent, "menuHelpTextBlock").Invoke(statusMessage);
-			GetTextBlockTextSetter(getContent, "menuHelpTextBlockBG").Invoke(statusMessage);
+			label = getStr.Invoke(UIStrings.Strings.menu_help);
+			GetTextBlockTextSetter(getContent, "menuHelpTextBlock").Invoke(label);
+			GetTextBlockTextSetter(getContent, "menuHelpTextBlockBG").Invoke(label);
 
-			statusMessage = getStr.Invoke(UIStrings.Strings.menu_settings);
-			GetTextBlockTextSetter(getContent, "menuSettingsTextBlock").Invoke(statusMessage);
-			GetTextBlockTextSetter(getContent, "menuSettingsTextBlockBG").Invoke(statusMessage);
+			label = getStr.Invoke(UIStrings.Strings.menu_settings);
+			GetTextBlockTextSetter(getContent, "menuSettingsTextBlock").Invoke(label);
+			GetTextBlockTextSetter(getContent, "menuSettingsTextBlockBG").Invoke(label);
 
-			statusMessage = getStr.Invoke(UIStrings.Strings.menu_upgrade);
-			GetTextBlockTextSetter(getContent, "menuUpgradeTextBlock").Invoke(statusMessage);
-			GetTextBlockTextSetter(getContent, "menuUpgradeTextBlockBG").Invoke(statusMessage);
+			label = getStr.Invoke(UIStrings.Strings.menu_upgrade);
+			GetTextBlockTextSetter(getContent, "menuUpgradeTextBlock").Invoke(label);
+			GetTextBlockTextSetter(getContent, "menuUpgradeTextBlockBG").Invoke(label);
 
-			statusMessage = getStr.Invoke(UIStrings.Strings.menu_activatepro);
-			GetTextBlockTextSetter(getContent, "menuActivateProTextBlock").Invoke(statusMessage);
-			GetTextBlockTextSetter(getContent, "menuActivateProTextBlockBG").Invoke(statusMessage);
+			label = getStr.Invoke(UIStrings.Strings.menu_activatepro);
+			GetTextBlockTextSetter(getContent, "menuActivateProTextBlock").Invoke(label);
+			GetTextBlockTextSetter(getContent, "menuActivateProTextBlockBG").Invoke(label);
 
-			statusMessage = getStr.Invoke(UIStrings.Strings.menu_close);
-			GetTextBlockTextSetter(getContent, "menuQuitTextBlock").Invoke(statusMessage);
-			GetTextBlockTextSetter(getContent, "menuQuitTextBlockBG").Invoke(statusMessage);
+			label = getStr.Invoke(UIStrings.Strings.menu_close);
+			GetTextBlockTextSetter(getContent, "menuQuitTextBlock").Invoke(label);
+			GetTextBlockTextSetter(getContent, "menuQuitTextBlockBG").Invoke(label);
 
 			return null;
 		}
