@@ -54,7 +54,7 @@ namespace SideWindowsCrossPlatform
         internal TextBlock getTextBlock(string str) =>
             getContent.Invoke(str) is Content.TextBlock tb ? tb.Item2 : throw new MatchFailureException("Windows\\AboutWindow.fs", 42, 33);
 
-        public override void Reset(FSharpOption<object> _arg1) => reset();
+        public override void Reset(FSharpOption<object> arg) => reset();
 
         public override void Dispose() { }
 

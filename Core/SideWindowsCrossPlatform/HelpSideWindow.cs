@@ -60,7 +60,7 @@ namespace SideWindowsCrossPlatform
         /// <summary>
         /// A button click hides the content before opening its link; each opening shows it again.
         /// </summary>
-        public override void Reset(FSharpOption<object> _arg1) { getContentContainer(helpWindow).visible.OnNext(true); }
+        public override void Reset(FSharpOption<object> arg) { getContentContainer(helpWindow).visible.OnNext(true); }
 
         public override void Dispose() { }
 
