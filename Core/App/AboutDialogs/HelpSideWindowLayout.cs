@@ -187,16 +187,16 @@ namespace App.AboutDialogs
                 Tuple<double, Tuple<double, double>> sizes = tupledArg.Item2;
                 double maxWidth = sizes.Item2.Item1;
                 double w = sizes.Item1;
-                double tmp0;
+                double offset;
                 if (showOnRight)
                 {
-                    tmp0 = 0;
+                    offset = 0;
                 }
                 else
                 {
-                    tmp0 = ((w + 6) - maxWidth);
+                    offset = ((w + 6) - maxWidth);
                 }
-                getContainer.Invoke("headerTextBlock").margin.OnNext(new Tuple<double, double, double, double>(tmp0 + 6, 0, 0, 0));
+                getContainer.Invoke("headerTextBlock").margin.OnNext(new Tuple<double, double, double, double>(offset + 6, 0, 0, 0));
                 return null;
             }
         }
@@ -263,19 +263,19 @@ namespace App.AboutDialogs
                 Tuple<double, Tuple<double, double>> sizes = tupledArg.Item2;
                 double maxWidth = sizes.Item2.Item1;
                 double w = sizes.Item1;
-                double tmp0;
+                double offset;
                 if (showOnRight)
                 {
-                    tmp0 = 0;
+                    offset = 0;
                 }
                 else
                 {
                     // On the left side the margin is the maximum width minus this text's width,
                     // plus 12. For example, 150 and 100 give 62. On the right side the margin is
                     // always 12.
-                    tmp0 = (w - maxWidth);
+                    offset = (w - maxWidth);
                 }
-                tbContainer.margin.OnNext(new Tuple<double, double, double, double>(tmp0 + 12, 0, 0, 0));
+                tbContainer.margin.OnNext(new Tuple<double, double, double, double>(offset + 12, 0, 0, 0));
                 return null;
             }
         }
