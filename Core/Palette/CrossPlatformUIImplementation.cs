@@ -86,7 +86,7 @@ public static partial class CrossPlatformUI
         return;
       Trace.TraceInformation("removeChild");
       removeChild.Invoke(tupledArg1);
-      newPrevChildren.contents = ArrayModule.Filter<Tuple<CrossPlatformUI.Content, T>>((FSharpFunc<Tuple<CrossPlatformUI.Content, T>, bool>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildNotEqualFilter<T>(tupledArg0), newPrevChildren.contents);
+      newPrevChildren.contents = ArrayModule.Filter<Tuple<CrossPlatformUI.Content, T>>(new CrossPlatformUI.EpicPenUIImplementationUtils.ChildNotEqualFilter<T>(tupledArg0), newPrevChildren.contents);
     }
 
     /// <summary>
@@ -96,7 +96,7 @@ public static partial class CrossPlatformUI
     internal static IObservable<double> CombinedHeightObservable(CrossPlatformUI.Container c)
     {
       CrossPlatformUI.EpicPenUIImplementationUtils.PaddingHeightCombiner combiner = new CrossPlatformUI.EpicPenUIImplementationUtils.PaddingHeightCombiner();
-      IObservable<double> observable = ObservableModule.map<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>((FSharpFunc<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>) combiner, ObservableModule.combineLatest<Tuple<double, double, double, double>, FSharpOption<double>>((IObservable<Tuple<double, double, double, double>>) c.margin, (IObservable<FSharpOption<double>>) c.height));
+      IObservable<double> observable = ObservableModule.map<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>(combiner, ObservableModule.combineLatest<Tuple<double, double, double, double>, FSharpOption<double>>(c.margin, c.height));
       return observable;
     }
 
@@ -113,7 +113,7 @@ public static partial class CrossPlatformUI
     {
       FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> previousChildren = new FSharpRef<Tuple<CrossPlatformUI.Content, T>[]>(new Tuple<CrossPlatformUI.Content, T>[0]);
       FSharpRef<FSharpList<IDisposable>> childHeightDisp = new FSharpRef<FSharpList<IDisposable>>(FSharpList<IDisposable>.Empty);
-      return UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.Content[]>((FSharpFunc<CrossPlatformUI.Content[], Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildrenUpdater<T>(absToNative, addChild, removeChild, isStackPanel, previousChildren, childHeightDisp), children);
+      return UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.Content[]>(new CrossPlatformUI.EpicPenUIImplementationUtils.ChildrenUpdater<T>(absToNative, addChild, removeChild, isStackPanel, previousChildren, childHeightDisp), children);
     }
 
     /// <summary>
@@ -127,7 +127,7 @@ public static partial class CrossPlatformUI
       CrossPlatformUI.TextBlock textBlock1 = CrossPlatformUI.createNewTextBlock();
       CrossPlatformUI.Container container2 = CrossPlatformUI.createNewContainer();
       CrossPlatformUI.TextBlock textBlock2 = CrossPlatformUI.createNewTextBlock();
-      ((SubjectBase<FontWeight>) textBlock2.fontWeight).OnNext(FontWeight.Bold);
+      textBlock2.fontWeight.OnNext(FontWeight.Bold);
       CrossPlatformUI.Container container3 = CrossPlatformUI.createNewContainer();
       // A BehaviorSubject replays this array to anyone who subscribes later, so the panel receives
       // both children at once.
@@ -136,7 +136,7 @@ public static partial class CrossPlatformUI
         CrossPlatformUI.Content.NewTextBlock(container1, textBlock1),
         CrossPlatformUI.Content.NewTextBlock(container2, textBlock2)
       });
-      UIUtilsCrossPlatform.robustSubscribe<Tuple<string, FSharpOption<string>>>((FSharpFunc<Tuple<string, FSharpOption<string>>, Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.TooltipTextUpdater(container1, textBlock1, container2, textBlock2), toolTip);
+      UIUtilsCrossPlatform.robustSubscribe<Tuple<string, FSharpOption<string>>>(new CrossPlatformUI.EpicPenUIImplementationUtils.TooltipTextUpdater(container1, textBlock1, container2, textBlock2), toolTip);
       return CrossPlatformUI.Content.NewStackPanel(container3, children);
     }
 
@@ -165,8 +165,8 @@ public static partial class CrossPlatformUI
       public override Unit Invoke(double h)
       {
         Tuple<double, double, double, double> contents = CrossPlatformUI.getContentContainer(this.child).margin.Value;
-        ((SubjectBase<Tuple<double, double, double, double>>) CrossPlatformUI.getContentContainer(this.child).marginPrivate).OnNext(new Tuple<double, double, double, double>(0.0, h, 0.0, 0.0));
-        return (Unit) null;
+        CrossPlatformUI.getContentContainer(this.child).marginPrivate.OnNext(new Tuple<double, double, double, double>(0.0, h, 0.0, 0.0));
+        return null;
       }
     }
 
@@ -228,7 +228,7 @@ public static partial class CrossPlatformUI
           FSharpFunc<IList<double>, double> func = method;
           for (int i2 = 0; i2 < source.Length; ++i2)
             source[i2] = CrossPlatformUI.EpicPenUIImplementationUtils.CombinedHeightObservable(containerArray2[i2]);
-          IDisposable fsharpIDisposable = UIUtilsCrossPlatform.robustSubscribe<double>((FSharpFunc<double, Unit>) new CrossPlatformUI.EpicPenUIImplementationUtils.ChildHeightSetter(child), ObservableModule.map<IList<double>, double>(func, Observable.CombineLatest<double>((IEnumerable<IObservable<double>>) source)));
+          IDisposable fsharpIDisposable = UIUtilsCrossPlatform.robustSubscribe<double>(new CrossPlatformUI.EpicPenUIImplementationUtils.ChildHeightSetter(child), ObservableModule.map<IList<double>, double>(func, Observable.CombineLatest<double>((IEnumerable<IObservable<double>>) source)));
           this.childHeightDisp.contents = FSharpList<IDisposable>.Cons(fsharpIDisposable, this.childHeightDisp.contents);
         }
         Tuple<CrossPlatformUI.Content, T>[] array2 = this.previousChildren.contents;
@@ -251,7 +251,7 @@ public static partial class CrossPlatformUI
           ++index1;
         }
         if (flag1)
-          return (Unit) null;
+          return null;
         // absToNative is called only for children that are being added. The native object is kept
         // with its Content so that removeChild later gets the same instance.
         T native = this.absToNative.Invoke(child);
@@ -263,7 +263,7 @@ public static partial class CrossPlatformUI
         {
           new Tuple<CrossPlatformUI.Content, T>(child, native)
         }, this.newPrevChildren.contents);
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -336,7 +336,7 @@ public static partial class CrossPlatformUI
         }
         // Committed last, so a throw part way through leaves the previous tracked list unchanged.
         this.previousChildren.contents = fsharpRef.contents;
-        return (Unit) null;
+        return null;
       }
     }
 
@@ -414,21 +414,21 @@ public static partial class CrossPlatformUI
       {
         string str = tupledArg.Item1;
         FSharpOption<string> fsharpOption = tupledArg.Item2;
-        ((SubjectBase<string>) this.textBlock1.text).OnNext(str);
+        this.textBlock1.text.OnNext(str);
         if (fsharpOption == null)
         {
-          ((SubjectBase<FSharpOption<double>>) this.textBlock2Container.height).OnNext(FSharpOption<double>.Some(0.0));
-          ((SubjectBase<bool>) this.textBlock2Container.visible).OnNext(false);
-          ((SubjectBase<Tuple<double, double, double, double>>) this.textBlock1Container.margin).OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 0.0));
-          return (Unit) null;
+          this.textBlock2Container.height.OnNext(FSharpOption<double>.Some(0.0));
+          this.textBlock2Container.visible.OnNext(false);
+          this.textBlock1Container.margin.OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 0.0));
+          return null;
         }
         FSharpOption<string> fsharpOption1 = fsharpOption;
         string toFormat = fsharpOption1.Value;
-        ((SubjectBase<string>) this.textBlock2.text).OnNext(PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("(%s)")).Invoke(toFormat));
-        ((SubjectBase<FSharpOption<double>>) this.textBlock2Container.height).OnNext((FSharpOption<double>) null);
-        ((SubjectBase<bool>) this.textBlock2Container.visible).OnNext(true);
-        ((SubjectBase<Tuple<double, double, double, double>>) this.textBlock1Container.margin).OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 2.0));
-        return (Unit) null;
+        this.textBlock2.text.OnNext(PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("(%s)")).Invoke(toFormat));
+        this.textBlock2Container.height.OnNext(null);
+        this.textBlock2Container.visible.OnNext(true);
+        this.textBlock1Container.margin.OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 2.0));
+        return null;
       }
     }
   }
