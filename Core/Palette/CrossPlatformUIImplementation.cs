@@ -96,8 +96,7 @@ public static partial class CrossPlatformUI
     internal static IObservable<double> CombinedHeightObservable(CrossPlatformUI.Container c)
     {
       CrossPlatformUI.EpicPenUIImplementationUtils.PaddingHeightCombiner combiner = new CrossPlatformUI.EpicPenUIImplementationUtils.PaddingHeightCombiner();
-      IObservable<double> observable = ObservableModule.map<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>(combiner, ObservableModule.combineLatest<Tuple<double, double, double, double>, FSharpOption<double>>(c.margin, c.height));
-      return observable;
+      return ObservableModule.map<Tuple<Tuple<double, double, double, double>, FSharpOption<double>>, double>(combiner, ObservableModule.combineLatest<Tuple<double, double, double, double>, FSharpOption<double>>(c.margin, c.height));
     }
 
     /// <summary>
@@ -216,19 +215,14 @@ public static partial class CrossPlatformUI
           if (array1 == null)
             throw new ArgumentNullException("array");
           CrossPlatformUI.Container[] containerArray1 = new CrossPlatformUI.Container[array1.Length];
-          FSharpFunc<IList<double>, double> fsharpFunc = (FSharpFunc<IList<double>, double>) aggregator;
-          CrossPlatformUI.Content[] contentArray = array1;
           for (int i1 = 0; i1 < containerArray1.Length; ++i1)
-            containerArray1[i1] = CrossPlatformUI.getContentContainer(contentArray[i1]);
-          FSharpFunc<IList<double>, double> method = fsharpFunc;
-          CrossPlatformUI.Container[] containerArray2 = containerArray1;
-          if (containerArray2 == null)
+            containerArray1[i1] = CrossPlatformUI.getContentContainer(array1[i1]);
+          if (containerArray1 == null)
             throw new ArgumentNullException("array");
-          IObservable<double>[] source = new IObservable<double>[containerArray2.Length];
-          FSharpFunc<IList<double>, double> func = method;
+          IObservable<double>[] source = new IObservable<double>[containerArray1.Length];
           for (int i2 = 0; i2 < source.Length; ++i2)
-            source[i2] = CrossPlatformUI.EpicPenUIImplementationUtils.CombinedHeightObservable(containerArray2[i2]);
-          IDisposable fsharpIDisposable = UIUtilsCrossPlatform.robustSubscribe<double>(new CrossPlatformUI.EpicPenUIImplementationUtils.ChildHeightSetter(child), ObservableModule.map<IList<double>, double>(func, Observable.CombineLatest<double>((IEnumerable<IObservable<double>>) source)));
+            source[i2] = CrossPlatformUI.EpicPenUIImplementationUtils.CombinedHeightObservable(containerArray1[i2]);
+          IDisposable fsharpIDisposable = UIUtilsCrossPlatform.robustSubscribe<double>(new CrossPlatformUI.EpicPenUIImplementationUtils.ChildHeightSetter(child), ObservableModule.map<IList<double>, double>(aggregator, Observable.CombineLatest<double>((IEnumerable<IObservable<double>>) source)));
           this.childHeightDisp.contents = FSharpList<IDisposable>.Cons(fsharpIDisposable, this.childHeightDisp.contents);
         }
         Tuple<CrossPlatformUI.Content, T>[] array2 = this.previousChildren.contents;
@@ -237,16 +231,15 @@ public static partial class CrossPlatformUI
         CrossPlatformUI.Content[] array3 = new CrossPlatformUI.Content[array2.Length];
         for (int index = 0; index < array3.Length; ++index)
           array3[index] = array2[index].Item1;
-        CrossPlatformUI.Content[] array4 = array3;
-        if (array4 == null)
+        if (array3 == null)
           throw new ArgumentNullException("array");
         bool flag1 = false;
         int index1 = 0;
         // Presence is checked against the previous tracked list using F# generic equality. A child
         // that is already shown is never converted or added again.
-        while (!flag1 && index1 < array4.Length)
+        while (!flag1 && index1 < array3.Length)
         {
-          CrossPlatformUI.Content content = array4[index1];
+          CrossPlatformUI.Content content = array3[index1];
           flag1 = child.Equals((object) content, LanguagePrimitives.GenericEqualityComparer);
           ++index1;
         }
@@ -308,8 +301,7 @@ public static partial class CrossPlatformUI
         for (int index = 0; index < array2.Length; ++index)
           array2[index] = array1[index];
         FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> fsharpRef = new FSharpRef<Tuple<CrossPlatformUI.Content, T>[]>(array2);
-        FSharpList<IDisposable> source = this.childHeightDisp.contents;
-        FSharpList<IDisposable> fsharpList = source;
+        FSharpList<IDisposable> fsharpList = this.childHeightDisp.contents;
         // The loop advances on TailOrNull, so it disposes every element and stops at the empty
         // list, whose tail is null.
         for (FSharpList<IDisposable> tailOrNull = fsharpList.TailOrNull; tailOrNull != null; tailOrNull = fsharpList.TailOrNull)
@@ -376,7 +368,6 @@ public static partial class CrossPlatformUI
         // Keeps the entries whose Content differs from the removed one. Item2 plays no part in the
         // test.
         CrossPlatformUI.Content content = tupledArg.Item1;
-        T obj = tupledArg.Item2;
         return !content.Equals((object) this.tupledArg0, LanguagePrimitives.GenericEqualityComparer);
       }
     }
@@ -422,8 +413,7 @@ public static partial class CrossPlatformUI
           this.textBlock1Container.margin.OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 0.0));
           return null;
         }
-        FSharpOption<string> fsharpOption1 = fsharpOption;
-        string toFormat = fsharpOption1.Value;
+        string toFormat = fsharpOption.Value;
         this.textBlock2.text.OnNext(PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("(%s)")).Invoke(toFormat));
         this.textBlock2Container.height.OnNext(null);
         this.textBlock2Container.visible.OnNext(true);
