@@ -66,27 +66,27 @@ public static partial class CrossPlatformUI
       FSharpFunc<T, Unit> removeChild,
       CrossPlatformUI.Content[] children,
       FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> newPrevChildren,
-      CrossPlatformUI.Content tupledArg0,
-      T tupledArg1)
+      CrossPlatformUI.Content previousChild,
+      T previousNative)
     {
       // The null guard matches the checks the F# array functions make. A null children array
       // throws before any removal.
       if (children == null)
         throw new ArgumentNullException("array");
       int length = children.Length;
-      bool flag1 = false;
+      bool stillPresent = false;
       int index = 0;
-      while (!flag1 && index < length)
+      while (!stillPresent && index < length)
       {
         CrossPlatformUI.Content content = children[index];
-        flag1 = tupledArg0.Equals((object) content, LanguagePrimitives.GenericEqualityComparer);
+        stillPresent = previousChild.Equals((object) content, LanguagePrimitives.GenericEqualityComparer);
         ++index;
       }
-      if (flag1)
+      if (stillPresent)
         return;
       Trace.TraceInformation("removeChild");
-      removeChild.Invoke(tupledArg1);
-      newPrevChildren.contents = ArrayModule.Filter<Tuple<CrossPlatformUI.Content, T>>(new CrossPlatformUI.EpicPenUIImplementationUtils.ChildNotEqualFilter<T>(tupledArg0), newPrevChildren.contents);
+      removeChild.Invoke(previousNative);
+      newPrevChildren.contents = ArrayModule.Filter<Tuple<CrossPlatformUI.Content, T>>(new CrossPlatformUI.EpicPenUIImplementationUtils.ChildNotEqualFilter<T>(previousChild), newPrevChildren.contents);
     }
 
     /// <summary>
@@ -122,21 +122,21 @@ public static partial class CrossPlatformUI
     public static CrossPlatformUI.Content createTooltipElement(
       IObservable<Tuple<string, FSharpOption<string>>> toolTip)
     {
-      CrossPlatformUI.Container container1 = CrossPlatformUI.createNewContainer();
-      CrossPlatformUI.TextBlock textBlock1 = CrossPlatformUI.createNewTextBlock();
-      CrossPlatformUI.Container container2 = CrossPlatformUI.createNewContainer();
-      CrossPlatformUI.TextBlock textBlock2 = CrossPlatformUI.createNewTextBlock();
-      textBlock2.fontWeight.OnNext(FontWeight.Bold);
-      CrossPlatformUI.Container container3 = CrossPlatformUI.createNewContainer();
+      CrossPlatformUI.Container textContainer = CrossPlatformUI.createNewContainer();
+      CrossPlatformUI.TextBlock textBlock = CrossPlatformUI.createNewTextBlock();
+      CrossPlatformUI.Container noteContainer = CrossPlatformUI.createNewContainer();
+      CrossPlatformUI.TextBlock noteBlock = CrossPlatformUI.createNewTextBlock();
+      noteBlock.fontWeight.OnNext(FontWeight.Bold);
+      CrossPlatformUI.Container panelContainer = CrossPlatformUI.createNewContainer();
       // A BehaviorSubject replays this array to anyone who subscribes later, so the panel receives
       // both children at once.
       BehaviorSubject<CrossPlatformUI.Content[]> children = new BehaviorSubject<CrossPlatformUI.Content[]>(new CrossPlatformUI.Content[2]
       {
-        CrossPlatformUI.Content.NewTextBlock(container1, textBlock1),
-        CrossPlatformUI.Content.NewTextBlock(container2, textBlock2)
+        CrossPlatformUI.Content.NewTextBlock(textContainer, textBlock),
+        CrossPlatformUI.Content.NewTextBlock(noteContainer, noteBlock)
       });
-      UIUtilsCrossPlatform.robustSubscribe<Tuple<string, FSharpOption<string>>>(new CrossPlatformUI.EpicPenUIImplementationUtils.TooltipTextUpdater(container1, textBlock1, container2, textBlock2), toolTip);
-      return CrossPlatformUI.Content.NewStackPanel(container3, children);
+      UIUtilsCrossPlatform.robustSubscribe<Tuple<string, FSharpOption<string>>>(new CrossPlatformUI.EpicPenUIImplementationUtils.TooltipTextUpdater(textContainer, textBlock, noteContainer, noteBlock), toolTip);
+      return CrossPlatformUI.Content.NewStackPanel(panelContainer, children);
     }
 
     [Serializable]
@@ -211,39 +211,39 @@ public static partial class CrossPlatformUI
           CrossPlatformUI.EpicPenUIImplementationUtils.HeightAggregator aggregator = new CrossPlatformUI.EpicPenUIImplementationUtils.HeightAggregator();
           // Take(i) holds only the earlier siblings, so the first child, at i = 0, has no sources
           // for this sum.
-          CrossPlatformUI.Content[] array1 = ArrayModule.Take<CrossPlatformUI.Content>(i, this.children);
-          if (array1 == null)
+          CrossPlatformUI.Content[] earlierSiblings = ArrayModule.Take<CrossPlatformUI.Content>(i, this.children);
+          if (earlierSiblings == null)
             throw new ArgumentNullException("array");
-          CrossPlatformUI.Container[] containerArray1 = new CrossPlatformUI.Container[array1.Length];
-          for (int i1 = 0; i1 < containerArray1.Length; ++i1)
-            containerArray1[i1] = CrossPlatformUI.getContentContainer(array1[i1]);
-          if (containerArray1 == null)
+          CrossPlatformUI.Container[] earlierContainers = new CrossPlatformUI.Container[earlierSiblings.Length];
+          for (int j = 0; j < earlierContainers.Length; ++j)
+            earlierContainers[j] = CrossPlatformUI.getContentContainer(earlierSiblings[j]);
+          if (earlierContainers == null)
             throw new ArgumentNullException("array");
-          IObservable<double>[] source = new IObservable<double>[containerArray1.Length];
-          for (int i2 = 0; i2 < source.Length; ++i2)
-            source[i2] = CrossPlatformUI.EpicPenUIImplementationUtils.CombinedHeightObservable(containerArray1[i2]);
-          IDisposable fsharpIDisposable = UIUtilsCrossPlatform.robustSubscribe<double>(new CrossPlatformUI.EpicPenUIImplementationUtils.ChildHeightSetter(child), ObservableModule.map<IList<double>, double>(aggregator, Observable.CombineLatest<double>((IEnumerable<IObservable<double>>) source)));
-          this.childHeightDisp.contents = FSharpList<IDisposable>.Cons(fsharpIDisposable, this.childHeightDisp.contents);
+          IObservable<double>[] heightSources = new IObservable<double>[earlierContainers.Length];
+          for (int j = 0; j < heightSources.Length; ++j)
+            heightSources[j] = CrossPlatformUI.EpicPenUIImplementationUtils.CombinedHeightObservable(earlierContainers[j]);
+          IDisposable heightSubscription = UIUtilsCrossPlatform.robustSubscribe<double>(new CrossPlatformUI.EpicPenUIImplementationUtils.ChildHeightSetter(child), ObservableModule.map<IList<double>, double>(aggregator, Observable.CombineLatest<double>((IEnumerable<IObservable<double>>) heightSources)));
+          this.childHeightDisp.contents = FSharpList<IDisposable>.Cons(heightSubscription, this.childHeightDisp.contents);
         }
-        Tuple<CrossPlatformUI.Content, T>[] array2 = this.previousChildren.contents;
-        if (array2 == null)
+        Tuple<CrossPlatformUI.Content, T>[] previous = this.previousChildren.contents;
+        if (previous == null)
           throw new ArgumentNullException("array");
-        CrossPlatformUI.Content[] array3 = new CrossPlatformUI.Content[array2.Length];
-        for (int index = 0; index < array3.Length; ++index)
-          array3[index] = array2[index].Item1;
-        if (array3 == null)
+        CrossPlatformUI.Content[] previousContents = new CrossPlatformUI.Content[previous.Length];
+        for (int index = 0; index < previousContents.Length; ++index)
+          previousContents[index] = previous[index].Item1;
+        if (previousContents == null)
           throw new ArgumentNullException("array");
-        bool flag1 = false;
-        int index1 = 0;
+        bool alreadyShown = false;
+        int position = 0;
         // Presence is checked against the previous tracked list using F# generic equality. A child
         // that is already shown is never converted or added again.
-        while (!flag1 && index1 < array3.Length)
+        while (!alreadyShown && position < previousContents.Length)
         {
-          CrossPlatformUI.Content content = array3[index1];
-          flag1 = child.Equals((object) content, LanguagePrimitives.GenericEqualityComparer);
-          ++index1;
+          CrossPlatformUI.Content content = previousContents[position];
+          alreadyShown = child.Equals((object) content, LanguagePrimitives.GenericEqualityComparer);
+          ++position;
         }
-        if (flag1)
+        if (alreadyShown)
           return null;
         // absToNative is called only for children that are being added. The native object is kept
         // with its Content so that removeChild later gets the same instance.
@@ -289,45 +289,45 @@ public static partial class CrossPlatformUI
 
       /// <summary>
       /// Each emission diffs the new children against the tracked ones. Work goes into a copy,
-      /// "fsharpRef", and is committed at the end, so the adder's presence checks below still see
+      /// "newPrevChildren", and is committed at the end, so the adder's presence checks below still see
       /// the old tracked list.
       /// </summary>
       public override Unit Invoke(CrossPlatformUI.Content[] children)
       {
-        Tuple<CrossPlatformUI.Content, T>[] array1 = this.previousChildren.contents;
-        if (array1 == null)
+        Tuple<CrossPlatformUI.Content, T>[] previous = this.previousChildren.contents;
+        if (previous == null)
           throw new ArgumentNullException("array");
-        Tuple<CrossPlatformUI.Content, T>[] array2 = new Tuple<CrossPlatformUI.Content, T>[array1.Length];
-        for (int index = 0; index < array2.Length; ++index)
-          array2[index] = array1[index];
-        FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> fsharpRef = new FSharpRef<Tuple<CrossPlatformUI.Content, T>[]>(array2);
-        FSharpList<IDisposable> fsharpList = this.childHeightDisp.contents;
+        Tuple<CrossPlatformUI.Content, T>[] previousCopy = new Tuple<CrossPlatformUI.Content, T>[previous.Length];
+        for (int index = 0; index < previousCopy.Length; ++index)
+          previousCopy[index] = previous[index];
+        FSharpRef<Tuple<CrossPlatformUI.Content, T>[]> newPrevChildren = new FSharpRef<Tuple<CrossPlatformUI.Content, T>[]>(previousCopy);
+        FSharpList<IDisposable> remaining = this.childHeightDisp.contents;
         // The loop advances on TailOrNull, so it disposes every element and stops at the empty
         // list, whose tail is null.
-        for (FSharpList<IDisposable> tailOrNull = fsharpList.TailOrNull; tailOrNull != null; tailOrNull = fsharpList.TailOrNull)
+        for (FSharpList<IDisposable> tailOrNull = remaining.TailOrNull; tailOrNull != null; tailOrNull = remaining.TailOrNull)
         {
-          IDisposable disposable = fsharpList.HeadOrDefault;
+          IDisposable disposable = remaining.HeadOrDefault;
           disposable.Dispose();
-          fsharpList = tailOrNull;
+          remaining = tailOrNull;
         }
         // Cleared after disposing so that a later emission does not dispose the same subscriptions
         // twice.
         this.childHeightDisp.contents = FSharpList<IDisposable>.Empty;
         // Every height subscription was disposed just above, so the adder re-creates one for every
         // child, old or new, not only the ones it adds.
-        ArrayModule.IterateIndexed<CrossPlatformUI.Content>(new CrossPlatformUI.EpicPenUIImplementationUtils.IndexedChildAdder<T>(this.absToNative, this.addChild, this.isStackPanel, this.previousChildren, this.childHeightDisp, children, fsharpRef), children);
-        Tuple<CrossPlatformUI.Content, T>[] array3 = this.previousChildren.contents;
-        if (array3 == null)
+        ArrayModule.IterateIndexed<CrossPlatformUI.Content>(new CrossPlatformUI.EpicPenUIImplementationUtils.IndexedChildAdder<T>(this.absToNative, this.addChild, this.isStackPanel, this.previousChildren, this.childHeightDisp, children, newPrevChildren), children);
+        Tuple<CrossPlatformUI.Content, T>[] previousEntries = this.previousChildren.contents;
+        if (previousEntries == null)
           throw new ArgumentNullException("array");
-        for (int index = 0; index < array3.Length; ++index)
+        for (int index = 0; index < previousEntries.Length; ++index)
         {
-          Tuple<CrossPlatformUI.Content, T> tuple = array3[index];
+          Tuple<CrossPlatformUI.Content, T> entry = previousEntries[index];
           // Runs after the adds, so a child that is still present is kept and not re-added. Only
           // tracked entries that are missing from the new array are removed.
-          CrossPlatformUI.EpicPenUIImplementationUtils.RemoveChildIfAbsent<T>(this.removeChild, children, fsharpRef, tuple.Item1, tuple.Item2);
+          CrossPlatformUI.EpicPenUIImplementationUtils.RemoveChildIfAbsent<T>(this.removeChild, children, newPrevChildren, entry.Item1, entry.Item2);
         }
         // Committed last, so a throw part way through leaves the previous tracked list unchanged.
-        this.previousChildren.contents = fsharpRef.contents;
+        this.previousChildren.contents = newPrevChildren.contents;
         return null;
       }
     }
@@ -345,30 +345,30 @@ public static partial class CrossPlatformUI
       /// Example: fg (0,10,0,5) with Some 30 gives 45. With None it gives 15.
       /// </summary>
       public override double Invoke(
-        Tuple<Tuple<double, double, double, double>, FSharpOption<double>> tupledArg)
+        Tuple<Tuple<double, double, double, double>, FSharpOption<double>> marginAndHeight)
       {
-        Tuple<double, double, double, double> tuple = tupledArg.Item1;
-        FSharpOption<double> fsharpOption = tupledArg.Item2;
-        double num1 = tuple.Item2;
-        double num2 = tuple.Item4;
-        return OptionModule.DefaultValue<double>(0.0, fsharpOption) + num1 + num2;
+        Tuple<double, double, double, double> margin = marginAndHeight.Item1;
+        FSharpOption<double> height = marginAndHeight.Item2;
+        double marginTop = margin.Item2;
+        double marginBottom = margin.Item4;
+        return OptionModule.DefaultValue<double>(0.0, height) + marginTop + marginBottom;
       }
     }
 
     [Serializable]
     internal sealed class ChildNotEqualFilter<T> : FSharpFunc<Tuple<CrossPlatformUI.Content, T>, bool>
     {
-      public CrossPlatformUI.Content tupledArg0;
+      public CrossPlatformUI.Content removedChild;
 
       [DebuggerNonUserCode]
-      internal ChildNotEqualFilter(CrossPlatformUI.Content tupledArg0) => this.tupledArg0 = tupledArg0;
+      internal ChildNotEqualFilter(CrossPlatformUI.Content removedChild) => this.removedChild = removedChild;
 
-      public override bool Invoke(Tuple<CrossPlatformUI.Content, T> tupledArg)
+      public override bool Invoke(Tuple<CrossPlatformUI.Content, T> entry)
       {
         // Keeps the entries whose Content differs from the removed one. Item2 plays no part in the
         // test.
-        CrossPlatformUI.Content content = tupledArg.Item1;
-        return !content.Equals((object) this.tupledArg0, LanguagePrimitives.GenericEqualityComparer);
+        CrossPlatformUI.Content content = entry.Item1;
+        return !content.Equals((object) this.removedChild, LanguagePrimitives.GenericEqualityComparer);
       }
     }
 
@@ -376,22 +376,22 @@ public static partial class CrossPlatformUI
     internal sealed class TooltipTextUpdater : 
       FSharpFunc<Tuple<string, FSharpOption<string>>, Unit>
     {
-      public CrossPlatformUI.Container textBlock1Container;
-      public CrossPlatformUI.TextBlock textBlock1;
-      public CrossPlatformUI.Container textBlock2Container;
-      public CrossPlatformUI.TextBlock textBlock2;
+      public CrossPlatformUI.Container textContainer;
+      public CrossPlatformUI.TextBlock textBlock;
+      public CrossPlatformUI.Container noteContainer;
+      public CrossPlatformUI.TextBlock noteBlock;
 
       [DebuggerNonUserCode]
       internal TooltipTextUpdater(
-        CrossPlatformUI.Container textBlock1Container,
-        CrossPlatformUI.TextBlock textBlock1,
-        CrossPlatformUI.Container textBlock2Container,
-        CrossPlatformUI.TextBlock textBlock2)
+        CrossPlatformUI.Container textContainer,
+        CrossPlatformUI.TextBlock textBlock,
+        CrossPlatformUI.Container noteContainer,
+        CrossPlatformUI.TextBlock noteBlock)
       {
-        this.textBlock1Container = textBlock1Container;
-        this.textBlock1 = textBlock1;
-        this.textBlock2Container = textBlock2Container;
-        this.textBlock2 = textBlock2;
+        this.textContainer = textContainer;
+        this.textBlock = textBlock;
+        this.noteContainer = noteContainer;
+        this.noteBlock = noteBlock;
       }
 
       /// <summary>
@@ -401,23 +401,23 @@ public static partial class CrossPlatformUI
       /// the lines.
       /// </summary>
       public override Unit Invoke(
-        Tuple<string, FSharpOption<string>> tupledArg)
+        Tuple<string, FSharpOption<string>> textAndNote)
       {
-        string str = tupledArg.Item1;
-        FSharpOption<string> fsharpOption = tupledArg.Item2;
-        this.textBlock1.text.OnNext(str);
-        if (fsharpOption == null)
+        string text = textAndNote.Item1;
+        FSharpOption<string> note = textAndNote.Item2;
+        this.textBlock.text.OnNext(text);
+        if (note == null)
         {
-          this.textBlock2Container.height.OnNext(FSharpOption<double>.Some(0.0));
-          this.textBlock2Container.visible.OnNext(false);
-          this.textBlock1Container.margin.OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 0.0));
+          this.noteContainer.height.OnNext(FSharpOption<double>.Some(0.0));
+          this.noteContainer.visible.OnNext(false);
+          this.textContainer.margin.OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 0.0));
           return null;
         }
-        string toFormat = fsharpOption.Value;
-        this.textBlock2.text.OnNext(PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("(%s)")).Invoke(toFormat));
-        this.textBlock2Container.height.OnNext(null);
-        this.textBlock2Container.visible.OnNext(true);
-        this.textBlock1Container.margin.OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 2.0));
+        string toFormat = note.Value;
+        this.noteBlock.text.OnNext(PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>("(%s)")).Invoke(toFormat));
+        this.noteContainer.height.OnNext(null);
+        this.noteContainer.visible.OnNext(true);
+        this.textContainer.margin.OnNext(new Tuple<double, double, double, double>(0.0, 0.0, 0.0, 2.0));
         return null;
       }
     }
