@@ -160,35 +160,35 @@ public static partial class CrossPlatformUI {
         public bool Equals(Content obj) {
             return this == null ? obj == null
             : (obj != null
-                && this is Image tchk0 && obj is Image tchk1 ?
-                tchk0.Item1.Equals(tchk1.Item1)
-                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(tchk0.Item2, tchk1.Item2)
-                : (this is TextBlock tchk2 && obj is TextBlock tchk3 ?
-                tchk2.Item1.Equals(tchk3.Item1)
-                && tchk2.Item2.Equals(tchk3.Item2)
-                : (this is Grid tchk4 && obj is Grid tchk5 ?
-                tchk4.Item1.Equals(tchk5.Item1)
-                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(tchk4.Item2, tchk5.Item2)
-                : (this is Canvas tchk6 && obj is Canvas tchk7 ?
-                tchk6.Item1.Equals(tchk7.Item1)
-                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(tchk6.Item2, tchk7.Item2)
-                : (this is StackPanel tchk8 && obj is StackPanel tchk9 ?
-                tchk8.Item1.Equals(tchk9.Item1)
-                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(tchk8.Item2, tchk9.Item2) : (this is Border tchk10 && obj is Border tchk11 ?
-                tchk10.Item1.Equals(tchk11.Item1)
-                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(tchk10.Item2, tchk11.Item2)
-                && tchk10.Item3.Equals(tchk11.Item3) : (this is Rectangle tchk12 && obj is Rectangle tchk13 ?
-                tchk12.Item.Equals(tchk13.Item)
-                : (this is Ellipse tchk14 && obj is Ellipse tchk15 ?
-                tchk14.Item.Equals(tchk15.Item)
-                : (this is ContentShape tchk16 && obj is ContentShape tchk17 ?
-                tchk16.Item.Equals(tchk17.Item)
-                : (this is Window tchk18 && obj is Window tchk19 ?
-                tchk18.Item1.Equals(tchk19.Item1)
-                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(tchk18.Item2, tchk19.Item2)
-                && tchk18.Item3.Equals(tchk19.Item3)
-                : (this is WPFElement tchk20 && obj is WPFElement tchk21 ?
-                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(tchk20.Item, tchk21.Item) : false))))))))))
+                && this is Image thisImage && obj is Image otherImage ?
+                thisImage.Item1.Equals(otherImage.Item1)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(thisImage.Item2, otherImage.Item2)
+                : (this is TextBlock thisTextBlock && obj is TextBlock otherTextBlock ?
+                thisTextBlock.Item1.Equals(otherTextBlock.Item1)
+                && thisTextBlock.Item2.Equals(otherTextBlock.Item2)
+                : (this is Grid thisGrid && obj is Grid otherGrid ?
+                thisGrid.Item1.Equals(otherGrid.Item1)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(thisGrid.Item2, otherGrid.Item2)
+                : (this is Canvas thisCanvas && obj is Canvas otherCanvas ?
+                thisCanvas.Item1.Equals(otherCanvas.Item1)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(thisCanvas.Item2, otherCanvas.Item2)
+                : (this is StackPanel thisStackPanel && obj is StackPanel otherStackPanel ?
+                thisStackPanel.Item1.Equals(otherStackPanel.Item1)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(thisStackPanel.Item2, otherStackPanel.Item2) : (this is Border thisBorder && obj is Border otherBorder ?
+                thisBorder.Item1.Equals(otherBorder.Item1)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(thisBorder.Item2, otherBorder.Item2)
+                && thisBorder.Item3.Equals(otherBorder.Item3) : (this is Rectangle thisRectangle && obj is Rectangle otherRectangle ?
+                thisRectangle.Item.Equals(otherRectangle.Item)
+                : (this is Ellipse thisEllipse && obj is Ellipse otherEllipse ?
+                thisEllipse.Item.Equals(otherEllipse.Item)
+                : (this is ContentShape thisContentShape && obj is ContentShape otherContentShape ?
+                thisContentShape.Item.Equals(otherContentShape.Item)
+                : (this is Window thisWindow && obj is Window otherWindow ?
+                thisWindow.Item1.Equals(otherWindow.Item1)
+                && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(thisWindow.Item2, otherWindow.Item2)
+                && thisWindow.Item3.Equals(otherWindow.Item3)
+                : (this is WPFElement thisWPFElement && obj is WPFElement otherWPFElement ?
+                LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(thisWPFElement.Item, otherWPFElement.Item) : false))))))))))
                 );
         }
 
@@ -208,35 +208,35 @@ public static partial class CrossPlatformUI {
         public bool Equals(object obj, IEqualityComparer comparer) {
             return this == null ? obj == null
             : (obj != null
-                && this is Image tchk0 && obj is Image tchk1 ?
-                tchk0.Item1.Equals(tchk1.Item1, comparer)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, tchk0.Item2, tchk1.Item2)
-                : (this is TextBlock tchk2 && obj is TextBlock tchk3 ?
-                tchk2.Item1.Equals(tchk3.Item1, comparer)
-                && tchk2.Item2.Equals(tchk3.Item2, comparer)
-                : (this is Grid tchk4 && obj is Grid tchk5 ?
-                tchk4.Item1.Equals(tchk5.Item1, comparer)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, tchk4.Item2, tchk5.Item2)
-                : (this is Canvas tchk6 && obj is Canvas tchk7 ?
-                tchk6.Item1.Equals(tchk7.Item1, comparer)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, tchk6.Item2, tchk7.Item2)
-                : (this is StackPanel tchk8 && obj is StackPanel tchk9 ?
-                tchk8.Item1.Equals(tchk9.Item1, comparer)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, tchk8.Item2, tchk9.Item2) : (this is Border tchk10 && obj is Border tchk11 ?
-                tchk10.Item1.Equals(tchk11.Item1, comparer)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, tchk10.Item2, tchk11.Item2)
-                && tchk10.Item3.Equals(tchk11.Item3, comparer) : (this is Rectangle tchk12 && obj is Rectangle tchk13 ?
-                tchk12.Item.Equals(tchk13.Item, comparer)
-                : (this is Ellipse tchk14 && obj is Ellipse tchk15 ?
-                tchk14.Item.Equals(tchk15.Item, comparer)
-                : (this is ContentShape tchk16 && obj is ContentShape tchk17 ?
-                tchk16.Item.Equals(tchk17.Item, comparer)
-                : (this is Window tchk18 && obj is Window tchk19 ?
-                tchk18.Item1.Equals(tchk19.Item1, comparer)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, tchk18.Item2, tchk19.Item2)
-                && tchk18.Item3.Equals(tchk19.Item3, comparer)
-                : (this is WPFElement tchk20 && obj is WPFElement tchk21 ?
-                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, tchk20.Item, tchk21.Item) : false))))))))))
+                && this is Image thisImage && obj is Image otherImage ?
+                thisImage.Item1.Equals(otherImage.Item1, comparer)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, thisImage.Item2, otherImage.Item2)
+                : (this is TextBlock thisTextBlock && obj is TextBlock otherTextBlock ?
+                thisTextBlock.Item1.Equals(otherTextBlock.Item1, comparer)
+                && thisTextBlock.Item2.Equals(otherTextBlock.Item2, comparer)
+                : (this is Grid thisGrid && obj is Grid otherGrid ?
+                thisGrid.Item1.Equals(otherGrid.Item1, comparer)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, thisGrid.Item2, otherGrid.Item2)
+                : (this is Canvas thisCanvas && obj is Canvas otherCanvas ?
+                thisCanvas.Item1.Equals(otherCanvas.Item1, comparer)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, thisCanvas.Item2, otherCanvas.Item2)
+                : (this is StackPanel thisStackPanel && obj is StackPanel otherStackPanel ?
+                thisStackPanel.Item1.Equals(otherStackPanel.Item1, comparer)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, thisStackPanel.Item2, otherStackPanel.Item2) : (this is Border thisBorder && obj is Border otherBorder ?
+                thisBorder.Item1.Equals(otherBorder.Item1, comparer)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, thisBorder.Item2, otherBorder.Item2)
+                && thisBorder.Item3.Equals(otherBorder.Item3, comparer) : (this is Rectangle thisRectangle && obj is Rectangle otherRectangle ?
+                thisRectangle.Item.Equals(otherRectangle.Item, comparer)
+                : (this is Ellipse thisEllipse && obj is Ellipse otherEllipse ?
+                thisEllipse.Item.Equals(otherEllipse.Item, comparer)
+                : (this is ContentShape thisContentShape && obj is ContentShape otherContentShape ?
+                thisContentShape.Item.Equals(otherContentShape.Item, comparer)
+                : (this is Window thisWindow && obj is Window otherWindow ?
+                thisWindow.Item1.Equals(otherWindow.Item1, comparer)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, thisWindow.Item2, otherWindow.Item2)
+                && thisWindow.Item3.Equals(otherWindow.Item3, comparer)
+                : (this is WPFElement thisWPFElement && obj is WPFElement otherWPFElement ?
+                LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comparer, thisWPFElement.Item, otherWPFElement.Item) : false))))))))))
                 );
         }
 
