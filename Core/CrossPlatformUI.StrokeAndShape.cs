@@ -462,10 +462,9 @@ public static partial class CrossPlatformUI
                         if (matchValue is Shape.Rectangle)
                         {
                             var x = ((Shape.Rectangle)(matchValue));
-                            Shape matchValue_1 = objTyped;
-                            if (matchValue_1 is Shape.Rectangle)
+                            if (objTyped is Shape.Rectangle)
                             {
-                                var y = ((Shape.Rectangle)(matchValue_1));
+                                var y = ((Shape.Rectangle)(objTyped));
                                 // The stroke is compared first, then each corner in order, all
                                 // under the given comparer. A shape of a different case is never
                                 // equal.
@@ -479,10 +478,9 @@ public static partial class CrossPlatformUI
                         else if (matchValue is Shape.Line)
                         {
                             var x_1 = ((Shape.Line)(matchValue));
-                            Shape matchValue_1_1 = objTyped;
-                            if (matchValue_1_1 is Shape.Line)
+                            if (objTyped is Shape.Line)
                             {
-                                var y_1 = ((Shape.Line)(matchValue_1_1));
+                                var y_1 = ((Shape.Line)(objTyped));
                                 return x_1.item1.Equals(y_1.item1, comp) && ((HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x_1.item2.Item1, y_1.item2.Item1)) && (HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x_1.item2.Item2, y_1.item2.Item2)));
                             }
                             else
@@ -493,10 +491,9 @@ public static partial class CrossPlatformUI
                         else
                         {
                             var x_2 = ((Shape.Ellipse)(matchValue));
-                            Shape matchValue_1_2 = objTyped;
-                            if (matchValue_1_2 is Shape.Ellipse)
+                            if (objTyped is Shape.Ellipse)
                             {
-                                var y_2 = ((Shape.Ellipse)(matchValue_1_2));
+                                var y_2 = ((Shape.Ellipse)(objTyped));
                                 return x_2.item1.Equals(y_2.item1, comp) && ((HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x_2.item2.Item1, y_2.item2.Item1)) && (HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x_2.item2.Item2, y_2.item2.Item2)));
                             }
                             else
