@@ -477,11 +477,11 @@ public static partial class CrossPlatformUI
                         }
                         else if (matchValue is Shape.Line)
                         {
-                            var x_1 = ((Shape.Line)(matchValue));
+                            var x = ((Shape.Line)(matchValue));
                             if (objTyped is Shape.Line)
                             {
-                                var y_1 = ((Shape.Line)(objTyped));
-                                return x_1.item1.Equals(y_1.item1, comp) && ((HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x_1.item2.Item1, y_1.item2.Item1)) && (HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x_1.item2.Item2, y_1.item2.Item2)));
+                                var y = ((Shape.Line)(objTyped));
+                                return x.item1.Equals(y.item1, comp) && ((HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x.item2.Item1, y.item2.Item1)) && (HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x.item2.Item2, y.item2.Item2)));
                             }
                             else
                             {
@@ -490,11 +490,11 @@ public static partial class CrossPlatformUI
                         }
                         else
                         {
-                            var x_2 = ((Shape.Ellipse)(matchValue));
+                            var x = ((Shape.Ellipse)(matchValue));
                             if (objTyped is Shape.Ellipse)
                             {
-                                var y_2 = ((Shape.Ellipse)(objTyped));
-                                return x_2.item1.Equals(y_2.item1, comp) && ((HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x_2.item2.Item1, y_2.item2.Item1)) && (HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x_2.item2.Item2, y_2.item2.Item2)));
+                                var y = ((Shape.Ellipse)(objTyped));
+                                return x.item1.Equals(y.item1, comp) && ((HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x.item2.Item1, y.item2.Item1)) && (HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<Point>>(comp, x.item2.Item2, y.item2.Item2)));
                             }
                             else
                             {
@@ -521,9 +521,9 @@ public static partial class CrossPlatformUI
                 {
                     {
                         // The tags are compared first, so the casts of obj below cannot fail.
-                        var source1Length = (this).Tag;
-                        var source2Length = (obj).Tag;
-                        if (source1Length == source2Length)
+                        var thisTag = (this).Tag;
+                        var objTag = (obj).Tag;
+                        if (thisTag == objTag)
                         {
                             Shape matchValue = this;
                             if (matchValue is Shape.Rectangle)
@@ -536,15 +536,15 @@ public static partial class CrossPlatformUI
                             }
                             else if (matchValue is Shape.Line)
                             {
-                                var x_1 = ((Shape.Line)(matchValue));
-                                var y_1 = ((Shape.Line)(obj));
-                                return x_1.item1.Equals(y_1.item1) && ((HashCompare.GenericEqualityERIntrinsic<Tuple<BehaviorSubject<Point>, BehaviorSubject<Point>>>(x_1.item2, y_1.item2)));
+                                var x = ((Shape.Line)(matchValue));
+                                var y = ((Shape.Line)(obj));
+                                return x.item1.Equals(y.item1) && ((HashCompare.GenericEqualityERIntrinsic<Tuple<BehaviorSubject<Point>, BehaviorSubject<Point>>>(x.item2, y.item2)));
                             }
                             else
                             {
-                                var x_2 = ((Shape.Ellipse)(matchValue));
-                                var y_2 = ((Shape.Ellipse)(obj));
-                                return x_2.item1.Equals(y_2.item1) && ((HashCompare.GenericEqualityERIntrinsic<Tuple<BehaviorSubject<Point>, BehaviorSubject<Point>>>(x_2.item2, y_2.item2)));
+                                var x = ((Shape.Ellipse)(matchValue));
+                                var y = ((Shape.Ellipse)(obj));
+                                return x.item1.Equals(y.item1) && ((HashCompare.GenericEqualityERIntrinsic<Tuple<BehaviorSubject<Point>, BehaviorSubject<Point>>>(x.item2, y.item2)));
                             }
                         }
                         else
