@@ -19,25 +19,25 @@ public static partial class CrossPlatformUI
     /// value, so later changes to the tree are not reflected in a list already built.
     /// </summary>
     internal static FSharpList<Content> FlattenContent(Content c) {
-        var res = FSharpList<Content>.Cons(c,FSharpList<Content>.Empty);
+        var self = FSharpList<Content>.Cons(c,FSharpList<Content>.Empty);
         FSharpList<Content> elements;
         switch(c.Tag){
         case Content.Tags.Ellipse:
           elements = FSharpList<Content>.Empty;
           break;
         case Content.Tags.Grid:
-          var g = (Content.Grid)c;
+          var grid = (Content.Grid)c;
           // Reads the current child array from the subject; children added afterwards are not seen
           // by this call.
-          var e1 = g.item2.Value;
-          var e2 = e1.Select(x => FlattenContent(x)).ToArray();
-          elements = Microsoft.FSharp.Collections.SeqModule.ToList(Microsoft.FSharp.Collections.SeqModule.Concat<FSharpList<Content>, Content>(e2));
+          var gridChildren = grid.item2.Value;
+          var gridFlattened = gridChildren.Select(x => FlattenContent(x)).ToArray();
+          elements = Microsoft.FSharp.Collections.SeqModule.ToList(Microsoft.FSharp.Collections.SeqModule.Concat<FSharpList<Content>, Content>(gridFlattened));
           break;
         case Content.Tags.Canvas:
-          var cn = (Content.Canvas)c;
-          var cne1 = cn.item2.Value;
-          var cne2 = cne1.Select(x => FlattenContent(x)).ToArray();
-          elements = Microsoft.FSharp.Collections.SeqModule.ToList(Microsoft.FSharp.Collections.SeqModule.Concat<FSharpList<Content>, Content>(cne2));
+          var canvas = (Content.Canvas)c;
+          var canvasChildren = canvas.item2.Value;
+          var canvasFlattened = canvasChildren.Select(x => FlattenContent(x)).ToArray();
+          elements = Microsoft.FSharp.Collections.SeqModule.ToList(Microsoft.FSharp.Collections.SeqModule.Concat<FSharpList<Content>, Content>(canvasFlattened));
           break;
         case Content.Tags.Image:
           elements = FSharpList<Content>.Empty;
@@ -46,25 +46,25 @@ public static partial class CrossPlatformUI
           elements = FSharpList<Content>.Empty;
           break;
         case Content.Tags.StackPanel:
-          var st = (Content.StackPanel)c;
-          var ste1 = st.item2.Value;
-          var ste2 = ste1.Select(x => FlattenContent(x)).ToArray();
-          elements = Microsoft.FSharp.Collections.SeqModule.ToList(Microsoft.FSharp.Collections.SeqModule.Concat<FSharpList<Content>, Content>(ste2));
+          var stackPanel = (Content.StackPanel)c;
+          var stackPanelChildren = stackPanel.item2.Value;
+          var stackPanelFlattened = stackPanelChildren.Select(x => FlattenContent(x)).ToArray();
+          elements = Microsoft.FSharp.Collections.SeqModule.ToList(Microsoft.FSharp.Collections.SeqModule.Concat<FSharpList<Content>, Content>(stackPanelFlattened));
           break;
         case Content.Tags.Border:
-          var b = (Content.Border)c;
-          var be1 = b.item2.Value;
+          var border = (Content.Border)c;
+          var borderChild = border.item2.Value;
           // A border or window holds a single child, so its flattened list is used directly
           // without concatenation.
-          elements = FlattenContent(be1);
+          elements = FlattenContent(borderChild);
           break;
         case Content.Tags.TextBlock:
           elements = FSharpList<Content>.Empty;
           break;
         case Content.Tags.Window:
-          var w = (Content.Window)c;
-          var we1 = w.item2.Value;
-          elements = FlattenContent(we1);
+          var window = (Content.Window)c;
+          var windowChild = window.item2.Value;
+          elements = FlattenContent(windowChild);
           break;
         default:
           // Reached only for a tag not handled above; any new Content case must be added here or
@@ -75,7 +75,7 @@ public static partial class CrossPlatformUI
     // The node itself is appended after its descendants, so the list is post-order: every child
     // appears before its parent and the root is always last. A leaf yields a one-element list
     // holding only itself.
-    return Microsoft.FSharp.Core.Operators.op_Append(elements,res);
+    return Microsoft.FSharp.Core.Operators.op_Append(elements,self);
   }
 
     /// <summary>
@@ -99,7 +99,7 @@ public static partial class CrossPlatformUI
 
     // Every element type shares this container of observable properties; each subject starts with
     // the parsed attribute or a default, so subscribers immediately receive a value.
-    var extractor = new Container(
+    var container = new Container(
         new BehaviorSubject<FSharpOption<string>>(node.propertyMap.TryFind("Name")),
         string.Equals(node.nodeTypeName, "Border"),
 
@@ -146,28 +146,28 @@ public static partial class CrossPlatformUI
         // A UserControl is built as a grid. Children that do not map to an element are dropped by
         // the selector rather than failing the parent.
         if(string.Equals(node.nodeTypeName,"Grid") || string.Equals(node.nodeTypeName, "UserControl"))
-            return FSharpOption<Content>.Some(Content.NewGrid(extractor,new BehaviorSubject<Content[]>(ListModule.ToArray(ListModule.Choose<FSharpOption<Content>, Content>(new GridChildSelector(), ListModule.Map(pullContent, node.childNodes))))));
+            return FSharpOption<Content>.Some(Content.NewGrid(container,new BehaviorSubject<Content[]>(ListModule.ToArray(ListModule.Choose<FSharpOption<Content>, Content>(new GridChildSelector(), ListModule.Map(pullContent, node.childNodes))))));
 
         if (string.Equals(node.nodeTypeName, "Canvas"))
-            return FSharpOption<Content>.Some(Content.NewCanvas(extractor, new BehaviorSubject<Content[]>(ListModule.ToArray(ListModule.Choose<FSharpOption<Content>, Content>(new CanvasChildSelector(), ListModule.Map(pullContent, node.childNodes))))));
+            return FSharpOption<Content>.Some(Content.NewCanvas(container, new BehaviorSubject<Content[]>(ListModule.ToArray(ListModule.Choose<FSharpOption<Content>, Content>(new CanvasChildSelector(), ListModule.Map(pullContent, node.childNodes))))));
 
         if (string.Equals(node.nodeTypeName, "Ellipse")){
             // Fill is pushed after the container is built because only ellipses and rectangles
             // read it; other types keep the container's initial fill.
-            extractor.background.OnNext(OptionModule.Bind(parseColor, node.propertyMap.TryFind("Fill")));
-            return FSharpOption<Content>.Some(Content.NewEllipse(extractor));
+            container.background.OnNext(OptionModule.Bind(parseColor, node.propertyMap.TryFind("Fill")));
+            return FSharpOption<Content>.Some(Content.NewEllipse(container));
         }
 
         if (string.Equals(node.nodeTypeName, "Image"))
-            return FSharpOption<Content>.Some(Content.NewImage(extractor, new BehaviorSubject<BitmapImage>(new BitmapImage(new object[0], new object[0]))));
+            return FSharpOption<Content>.Some(Content.NewImage(container, new BehaviorSubject<BitmapImage>(new BitmapImage(new object[0], new object[0]))));
 
         if (string.Equals(node.nodeTypeName, "Rectangle")){
-            extractor.background.OnNext(OptionModule.Bind(parseColor, node.propertyMap.TryFind("Fill")));
-            return FSharpOption<Content>.Some(Content.NewRectangle(extractor));
+            container.background.OnNext(OptionModule.Bind(parseColor, node.propertyMap.TryFind("Fill")));
+            return FSharpOption<Content>.Some(Content.NewRectangle(container));
         }
 
         if (string.Equals(node.nodeTypeName, "StackPanel"))
-            return FSharpOption<Content>.Some(Content.NewStackPanel(extractor, new BehaviorSubject<Content[]>(ListModule.ToArray(ListModule.Choose<FSharpOption<Content>, Content>(new ReturnContent(), ListModule.Map(pullContent, node.childNodes))))));
+            return FSharpOption<Content>.Some(Content.NewStackPanel(container, new BehaviorSubject<Content[]>(ListModule.ToArray(ListModule.Choose<FSharpOption<Content>, Content>(new ReturnContent(), ListModule.Map(pullContent, node.childNodes))))));
 
         if (string.Equals(node.nodeTypeName, "Border")) {
             var border = new Border(
@@ -176,19 +176,19 @@ public static partial class CrossPlatformUI
             );
             // Only the first usable child is kept. Item(0) throws when no child maps to an
             // element, so a border must contain at least one recognised child.
-            return FSharpOption<Content>.Some(Content.NewBorder(extractor,new BehaviorSubject<Content>(ListModule.Item(0, ListModule.Choose<FSharpOption<Content>, Content>(new BorderChildSelector(), ListModule.Map(pullContent, node.childNodes)))),border));
+            return FSharpOption<Content>.Some(Content.NewBorder(container,new BehaviorSubject<Content>(ListModule.Item(0, ListModule.Choose<FSharpOption<Content>, Content>(new BorderChildSelector(), ListModule.Map(pullContent, node.childNodes)))),border));
         }
 
         if (string.Equals(node.nodeTypeName, "TextBlock")){
             // Text blocks are built by ct, which receives the shared container and the
             // text-related parsers.
-            return ct(node, parseDouble, fontWeight, parseFlag, parseColor, textAlignment, extractor, null);
+            return ct(node, parseDouble, fontWeight, parseFlag, parseColor, textAlignment, container, null);
         }
 
         if (string.Equals(node.nodeTypeName, "Window")){
             // The window's own state is not read from the node; every subject starts at a fixed
             // default, such as not topmost and scale values of 1.0.
-            var w = new Window(
+            var window = new Window(
                 new Subject<Unit>(),
                 new BehaviorSubject<TopMostMode>(TopMostMode.NotTopMost),
                 new BehaviorSubject<bool>(false),
@@ -217,7 +217,7 @@ public static partial class CrossPlatformUI
             );
             // As with a border, the window keeps only its first usable child, and Item(0) throws
             // if it has none.
-            return FSharpOption<Content>.Some(Content.NewWindow(extractor,new BehaviorSubject<Content>(ListModule.Item(0, ListModule.Choose<FSharpOption<Content>, Content>(new WindowChildSelector(), ListModule.Map(pullContent, node.childNodes)))),w));
+            return FSharpOption<Content>.Some(Content.NewWindow(container,new BehaviorSubject<Content>(ListModule.Item(0, ListModule.Choose<FSharpOption<Content>, Content>(new WindowChildSelector(), ListModule.Map(pullContent, node.childNodes)))),window));
         }
         // An unrecognised node type yields None, and the grid, canvas and stack panel selectors
         // then drop it from their parent's children.
