@@ -583,28 +583,28 @@ public static partial class CrossPlatformUI
             {
                 // The first character is skipped without being checked. A null or empty string
                 // makes this throw, and the catch below turns that into None.
-                var ssplitstr = new PairChunkEnumerable(str.Substring(1), null, 0, null);
-                var arrssplitstr = ssplitstr.ToArray();
+                var pairChunks = new PairChunkEnumerable(str.Substring(1), null, 0, null);
+                var hexPairs = pairChunks.ToArray();
                 Color color;
 
                 // Four pieces fill all four Color arguments in order. Any other count uses 255 for
                 // the first argument and reads the first three pieces. For "#FF112233", the pieces
                 // are "FF", "11", "22" and "33". For "#112233", the call is Color(255, ParseHexByte("11"),
                 // ParseHexByte("22"), ParseHexByte("33")).
-                if (arrssplitstr.Length == 4)
+                if (hexPairs.Length == 4)
                 {
-                    color = new Color(ParseHexByte(arrssplitstr[0]),
-                                ParseHexByte(arrssplitstr[1]),
-                                ParseHexByte(arrssplitstr[2]),
-                                ParseHexByte(arrssplitstr[3]));
+                    color = new Color(ParseHexByte(hexPairs[0]),
+                                ParseHexByte(hexPairs[1]),
+                                ParseHexByte(hexPairs[2]),
+                                ParseHexByte(hexPairs[3]));
                 }
                 else
                 {
                     // With fewer than three pieces, such as "#1122", indexing throws, and the
                     // result becomes None.
-                    color = new Color(255, ParseHexByte(arrssplitstr[0]),
-                                ParseHexByte(arrssplitstr[1]),
-                                ParseHexByte(arrssplitstr[2]));
+                    color = new Color(255, ParseHexByte(hexPairs[0]),
+                                ParseHexByte(hexPairs[1]),
+                                ParseHexByte(hexPairs[2]));
                 }
 
                 return FSharpOption<Color>.Some(color);
@@ -624,23 +624,23 @@ public static partial class CrossPlatformUI
         {
         }
 
-        public override VerticalAlignment Invoke(string _arg1)
+        public override VerticalAlignment Invoke(string str)
         {
             // The input spelling "Center" maps to the member Centre. Unknown or null text falls
             // back to Stretch, the same result as "Stretch" itself.
-            if (string.Equals(_arg1, "Top"))
+            if (string.Equals(str, "Top"))
             {
                 return VerticalAlignment.Top;
             }
-            else if (string.Equals(_arg1, "Center"))
+            else if (string.Equals(str, "Center"))
             {
                 return VerticalAlignment.Centre;
             }
-            else if (string.Equals(_arg1, "Bottom"))
+            else if (string.Equals(str, "Bottom"))
             {
                 return VerticalAlignment.Bottom;
             }
-            else if (string.Equals(_arg1, "Stretch"))
+            else if (string.Equals(str, "Stretch"))
             {
                 return VerticalAlignment.Stretch;
             } else
@@ -658,23 +658,23 @@ public static partial class CrossPlatformUI
         {
         }
 
-        public override HorizontalAlignment Invoke(string _arg2)
+        public override HorizontalAlignment Invoke(string str)
         {
             // The input spelling "Center" maps to Centre. Unknown or null text falls back to
             // Stretch instead of throwing.
-            if (string.Equals(_arg2, "Left"))
+            if (string.Equals(str, "Left"))
             {
                 return HorizontalAlignment.Left;
             }
-            else if (string.Equals(_arg2, "Center"))
+            else if (string.Equals(str, "Center"))
             {
                 return HorizontalAlignment.Centre;
             }
-            else if (string.Equals(_arg2, "Right"))
+            else if (string.Equals(str, "Right"))
             {
                 return HorizontalAlignment.Right;
             }
-            else if (string.Equals(_arg2, "Stretch"))
+            else if (string.Equals(str, "Stretch"))
             {
                 return HorizontalAlignment.Stretch;
             } else
@@ -692,19 +692,19 @@ public static partial class CrossPlatformUI
         {
         }
 
-        public override TextAlignment Invoke(string _arg3)
+        public override TextAlignment Invoke(string str)
         {
             // Unlike the other alignment readers, this has no fallback. Any text other than
             // "Left", "Center" or "Right", including null, throws MatchFailureException.
-            if (string.Equals(_arg3, "Left"))
+            if (string.Equals(str, "Left"))
             {
                 return TextAlignment.Left;
             }
-            else if (string.Equals(_arg3, "Center"))
+            else if (string.Equals(str, "Center"))
             {
                 return TextAlignment.Centre;
             }
-            else if (string.Equals(_arg3, "Right"))
+            else if (string.Equals(str, "Right"))
             {
                 return TextAlignment.Right;
             }
@@ -740,11 +740,11 @@ public static partial class CrossPlatformUI
                 return new Tuple<double, double, double, double>(val, val, val, val);
             } else if (doubleThickness.Length == 2)
             {
-                var val1 = doubleThickness[1];
-                var val2 = doubleThickness[0];
+                var vertical = doubleThickness[1];
+                var horizontal = doubleThickness[0];
                 // Two values repeat as first, second, first, second. For "1,2", the result is (1,
                 // 2, 1, 2).
-                return new Tuple<double, double, double, double>(val2, val1, val2, val1);
+                return new Tuple<double, double, double, double>(horizontal, vertical, horizontal, vertical);
             } else if (doubleThickness.Length == 4)
             {
                 var val3 = doubleThickness[3];
