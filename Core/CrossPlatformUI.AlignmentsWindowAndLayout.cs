@@ -177,8 +177,8 @@ public static partial class CrossPlatformUI
         [CompilationMapping(SourceConstructFlags.Field, 3)] public byte B => alpha2;
     }
 
-    internal static int bu(Color @this, Color obj, Unit unitVar) => bv(@this, obj, null);
-    internal static int bv(Color @this, Color obj, Unit unitVar)
+    internal static int CompareColors(Color @this, Color obj, Unit unitVar) => CompareColorChannels(@this, obj, null);
+    internal static int CompareColorChannels(Color @this, Color obj, Unit unitVar)
     {
         int c = @this.alpha.CompareTo(obj.alpha);
         if (c == 0) c = @this.green.CompareTo(obj.green);
@@ -189,8 +189,8 @@ public static partial class CrossPlatformUI
     /// <summary>
     /// The rest of a rectangle's ordering once X ties: Y, width, then height.
     /// </summary>
-    internal static int bw(Rectangle @this, Rectangle obj, Unit unitVar) => bx(LanguagePrimitives.GenericComparer, @this, obj, null);
-    internal static int bx(IComparer comp, Rectangle @this, Rectangle obj, Unit unitVar)
+    internal static int CompareRectanglesAfterX(Rectangle @this, Rectangle obj, Unit unitVar) => CompareRectanglesAfterXWith(LanguagePrimitives.GenericComparer, @this, obj, null);
+    internal static int CompareRectanglesAfterXWith(IComparer comp, Rectangle @this, Rectangle obj, Unit unitVar)
     {
         int c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this.rectY, obj.rectY);
         if (c == 0) c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this.rectWidth, obj.rectWidth);
@@ -203,8 +203,8 @@ public static partial class CrossPlatformUI
     /// </summary>
     static object[] ContainerFields(Container c) => new object[] { c.nameState, c.borderState, c.widthState, c.heightState, c.horizontalAlignmentState, c.verticalAlignmentState, c.marginState, c.marginPrivateState, c.backgroundState, c.opacityState, c.actualWidthState, c.actualHeightState, c.contentScaleFactorState, c.cursorState, c.visibleState, c.clipToBoundsState, c.hitTestVisibleState, c.tooltipState, c.tagText, c.mouseEnterSubject, c.mouseLeaveSubject, c.mouseDownSubject, c.mouseUpSubject, c.mouseMoveSubject, c.mouseWheelSubject, c.stylusDownSubject, c.stylusUpSubject, c.stylusEnterSubject, c.stylusLeaveSubject, c.loadedSubject, c.animateSubject, c.getNativeContainerState };
     static bool FieldsEqual(object[] a, object[] b) => a.Zip(b, (x, y) => ReferenceEquals(x, y) || Equals(x, y)).All(e => e);
-    internal static bool ck(Container @this, Container that, IEqualityComparer comp, Unit unitVar) => FieldsEqual(ContainerFields(@this), ContainerFields(that));
-    internal static bool co(Container @this, Container obj, Unit unitVar) => FieldsEqual(ContainerFields(@this), ContainerFields(obj));
+    internal static bool ContainerFieldsEqual(Container @this, Container that, IEqualityComparer comp, Unit unitVar) => FieldsEqual(ContainerFields(@this), ContainerFields(that));
+    internal static bool ContainerFieldsStrictlyEqual(Container @this, Container obj, Unit unitVar) => FieldsEqual(ContainerFields(@this), ContainerFields(obj));
 
     static object[] TextBlockFields(TextBlock t) => new object[] { t.textSubject, t.fontFamilySubject, t.fontWeightSubject, t.fontSizeSubject, t.colorSubject, t.textAlignmentSubject, t.wordWrapSubject, t.maxWidthSubject, t.expectedSizeSubject };
     internal static bool EqualsTextBlock(TextBlock @this, TextBlock obj, Unit unitVar) => obj != null && FieldsEqual(TextBlockFields(@this), TextBlockFields(obj));
@@ -223,7 +223,7 @@ public static partial class CrossPlatformUI
     /// Builds a TextBlock node: text, font, size, colour, alignment, wrapping and maximum width,
     /// each from its attribute, or the createNewTextBlock default when the attribute is absent.
     /// </summary>
-    internal static FSharpOption<Content> ct(ReaderNode node, FSharpFunc<string, FSharpOption<double>> parseDouble, FSharpFunc<string, FontWeight> fontWeight, FSharpFunc<string, bool> parseFlag, FSharpFunc<string, FSharpOption<Color>> parseColor, FSharpFunc<string, TextAlignment> textAlignment, Container container, Unit unitVar)
+    internal static FSharpOption<Content> BuildTextBlock(ReaderNode node, FSharpFunc<string, FSharpOption<double>> parseDouble, FSharpFunc<string, FontWeight> fontWeight, FSharpFunc<string, bool> parseFlag, FSharpFunc<string, FSharpOption<Color>> parseColor, FSharpFunc<string, TextAlignment> textAlignment, Container container, Unit unitVar)
     {
         var t = createNewTextBlock();
         FSharpMap<string, string> p = node.propertyMap;

@@ -180,9 +180,9 @@ public static partial class CrossPlatformUI
         }
 
         if (string.Equals(node.nodeTypeName, "TextBlock")){
-            // Text blocks are built by ct, which receives the shared container and the
+            // Text blocks are built by BuildTextBlock, which receives the shared container and the
             // text-related parsers.
-            return ct(node, parseDouble, fontWeight, parseFlag, parseColor, textAlignment, container, null);
+            return BuildTextBlock(node, parseDouble, fontWeight, parseFlag, parseColor, textAlignment, container, null);
         }
 
         if (string.Equals(node.nodeTypeName, "Window")){

@@ -16,9 +16,9 @@ public static partial class CrossPlatformUI
 
         /// <summary>
         /// A null argument counts as smaller than any colour, so this returns 1. Ordering of two
-        /// non-null colours comes from bu.
+        /// non-null colours comes from CompareColors.
         /// </summary>
-        public int CompareTo(Color obj) => obj == null ? 1 : CrossPlatformUI.bu(this, obj, null);
+        public int CompareTo(Color obj) => obj == null ? 1 : CrossPlatformUI.CompareColors(this, obj, null);
 
         /// <summary>
         /// The cast makes a non-Color argument throw InvalidCastException. Null passes through the
@@ -26,7 +26,7 @@ public static partial class CrossPlatformUI
         /// </summary>
         public int CompareTo(object obj) => CompareTo((Color)obj);
 
-        public int CompareTo(object obj, IComparer comp) { var other = (Color)obj; return other == null ? 1 : CrossPlatformUI.bv(this, other, null); }
+        public int CompareTo(object obj, IComparer comp) { var other = (Color)obj; return other == null ? 1 : CrossPlatformUI.CompareColorChannels(this, other, null); }
 
         /// <summary>
         /// Folds the same four fields that Equals compares, so equal colours always get equal
@@ -432,8 +432,8 @@ public static partial class CrossPlatformUI
             {
                 return result;
             }
-            // Only reached when the X values tie. The rest of the ordering comes from bw.
-            return CrossPlatformUI.bw(this, obj, null);
+            // Only reached when the X values tie. The rest of the ordering comes from CompareRectanglesAfterX.
+            return CrossPlatformUI.CompareRectanglesAfterX(this, obj, null);
         }
 
         public int CompareTo(object obj) => CompareTo((Rectangle)obj);
@@ -452,9 +452,9 @@ public static partial class CrossPlatformUI
             {
                 return result;
             }
-            // Only reached when the X values tie. The rest of the ordering comes from bx, which is
+            // Only reached when the X values tie. The rest of the ordering comes from CompareRectanglesAfterXWith, which is
             // given the caller's comparer.
-            return CrossPlatformUI.bx(comp, this, other, null);
+            return CrossPlatformUI.CompareRectanglesAfterXWith(comp, this, other, null);
         }
 
         public int GetHashCode(IEqualityComparer comp)

@@ -433,7 +433,7 @@ public static partial class CrossPlatformUI
     public int CompareTo(ReaderNode obj)
     {
       // A null argument sorts before a non-null node (this returns 1). Ordering of two nodes is
-      // delegated to cr, whose rule is not shown here.
+      // delegated to CompareReaderNodes, whose rule is not shown here.
       return this == null ? obj == null ? 0 : -1 : obj == null ? 1 : CrossPlatformUI.CompareReaderNodes(this, obj, null);
     }
     public int CompareTo(object obj)
@@ -445,7 +445,7 @@ public static partial class CrossPlatformUI
     public int CompareTo(object obj, System.Collections.IComparer comp)
     {
       ReaderNode y = (ReaderNode)obj;
-      // Same null ordering as the typed overload, but field comparison goes through cs with the
+      // Same null ordering as the typed overload, but field comparison goes through CompareReaderNodesWith with the
       // caller's comparer.
       return this == null ? y == null ? 0 : -1 : y == null ? 1 : CrossPlatformUI.CompareReaderNodesWith(comp, this, y, null);
     }

@@ -178,7 +178,7 @@ public static partial class CrossPlatformUI {
     /// <summary>
     /// Compares fields one at a time and returns false at the first mismatch, so the cheapest or
     /// most likely differing fields come first. Once these eight fields match, the result is
-    /// whatever ck returns.
+    /// whatever ContainerFieldsEqual returns.
     /// </summary>
     internal static bool ContainersEqual(Container @this, Container that, IEqualityComparer comp, Unit unitVar) {
         if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<BehaviorSubject<bool>>(comp, @this.hitTestVisibleState, that.hitTestVisibleState)) {
@@ -191,7 +191,7 @@ public static partial class CrossPlatformUI {
                             if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Subject<MouseArgs>>(comp, @this.mouseDownSubject, that.mouseDownSubject)) {
                                 if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Subject<MouseArgs>>(comp, @this.mouseUpSubject, that.mouseUpSubject)) {
                                     if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Subject<MouseArgs>>(comp, @this.mouseMoveSubject, that.mouseMoveSubject)) {
-                                        return ck(@this, that, comp, null);
+                                        return ContainerFieldsEqual(@this, that, comp, null);
                                     }
                                     else {
                                         return false;
@@ -228,7 +228,7 @@ public static partial class CrossPlatformUI {
 
     /// <summary>
     /// Uses the ER equality form, under which NaN counts as equal to itself, so the relation stays
-    /// reflexive. It checks nine fields here and then returns what co returns.
+    /// reflexive. It checks nine fields here and then returns what ContainerFieldsStrictlyEqual returns.
     /// </summary>
     internal static bool ContainersStrictlyEqual(Container @this, Container obj, Unit unitVar) {
         if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<FSharpOption<Cursor>>>(@this.cursorState, obj.cursorState)) {
@@ -240,7 +240,7 @@ public static partial class CrossPlatformUI {
                                 if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Subject<MouseArgs>>(@this.mouseEnterSubject, obj.mouseEnterSubject)) {
                                     if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Subject<MouseArgs>>(@this.mouseLeaveSubject, obj.mouseLeaveSubject)) {
                                         if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Subject<MouseArgs>>(@this.mouseDownSubject, obj.mouseDownSubject)) {
-                                            return co(@this, obj, null);
+                                            return ContainerFieldsStrictlyEqual(@this, obj, null);
                                         }
                                         else {
                                             return false;
