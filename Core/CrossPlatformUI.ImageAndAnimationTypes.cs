@@ -600,8 +600,7 @@ public static partial class CrossPlatformUI
         {
             if ((this != null))
             {
-                int hashValue = _tag;
-                return hashValue;
+                return _tag;
             }
             else
             {
@@ -940,8 +939,7 @@ public static partial class CrossPlatformUI
                 else
                 {
                     // Only the non-Expodential case reaches here, so Linear always hashes to 0.
-                    AnimationEase current = this;
-                    int hashValue = (current is Expodential) ? 1 : (0);
+                    int hashValue = (this is Expodential) ? 1 : (0);
                     return hashValue;
                 }
             }
