@@ -513,15 +513,15 @@ public static partial class CrossPlatformUI
             {
                 if ((obj != null))
                 {
-                    int compareToValue = _tag;
-                    int compareIdentifiersValue = obj._tag;
-                    if ((compareToValue == compareIdentifiersValue))
+                    int thisTag = _tag;
+                    int otherTag = obj._tag;
+                    if ((thisTag == otherTag))
                     {
                         return 0;
                     }
                     else
                     {
-                        return (compareToValue - compareIdentifiersValue);
+                        return (thisTag - otherTag);
                     }
                 }
                 else
@@ -564,15 +564,15 @@ public static partial class CrossPlatformUI
             {
                 if ((other != null))
                 {
-                    int compareToValue = _tag;
-                    int compareIdentifiersValue = other._tag;
-                    if ((compareToValue == compareIdentifiersValue))
+                    int thisTag = _tag;
+                    int otherTag = other._tag;
+                    if ((thisTag == otherTag))
                     {
                         return 0;
                     }
                     else
                     {
-                        return (compareToValue - compareIdentifiersValue);
+                        return (thisTag - otherTag);
                     }
                 }
                 else
