@@ -327,7 +327,7 @@ public static partial class CrossPlatformUI
             var a0 = (Cursor)obj;
             if (this != null)
             {
-                if ((Cursor)obj != null)
+                if (a0 != null)
                 {
                     int a = _tag;
                     int b = a0._tag;
@@ -344,7 +344,7 @@ public static partial class CrossPlatformUI
             }
             else
             {
-                if ((Cursor)obj != null)
+                if (a0 != null)
                 {
                     return -1;
                 }
@@ -364,7 +364,7 @@ public static partial class CrossPlatformUI
 
         public sealed override int GetHashCode() { var comp = LanguagePrimitives.GenericEqualityComparer; return GetHashCode(comp); }
 
-        public bool Equals(object obj, IEqualityComparer comp) { var a0 = obj as Cursor; if (a0 != null) { var b0 = _tag; var c0 = a0._tag; return b0 == c0; } return false; }
+        public bool Equals(object obj, IEqualityComparer comp) { var a0 = obj as Cursor; if (a0 != null) { return _tag == a0._tag; } return false; }
 
         /// <summary>
         /// The reference check comes first. Values from the static getters are shared instances, so

@@ -117,7 +117,7 @@ public static partial class CrossPlatformUI
       FontWeight a = (FontWeight)obj;
       if (this != null)
       {
-        if ((FontWeight)obj != null)
+        if (a != null)
         {
           int b = _tag;
           int c = a._tag;
@@ -126,7 +126,7 @@ public static partial class CrossPlatformUI
         }
         else return 1;
       }
-      else if ((FontWeight)obj != null) return -1;
+      else if (a != null) return -1;
       else return 0;
     }
     public int GetHashCode(IEqualityComparer comp)
@@ -266,7 +266,7 @@ public static partial class CrossPlatformUI
       TextAlignment a = (TextAlignment)obj;
       if (this != null)
       {
-        if ((TextAlignment)obj != null)
+        if (a != null)
         {
           int b = _tag;
           int c = a._tag;
@@ -275,7 +275,7 @@ public static partial class CrossPlatformUI
         }
         else return 1;
       }
-      else if ((TextAlignment)obj != null) return -1;
+      else if (a != null) return -1;
       else return 0;
     }
     public int GetHashCode(IEqualityComparer comp)
