@@ -47,7 +47,7 @@ public static partial class CrossPlatformUI
 
         public sealed override int GetHashCode() { var comp = LanguagePrimitives.GenericEqualityComparer; return GetHashCode(comp); }
 
-        public bool Equals(object obj, IEqualityComparer comp) { var a0 = obj as Color; if (a0 != null) { if (alpha == a0.alpha) { if (green == a0.green) { if (blue == a0.blue) { return alpha2 == a0.alpha2; } else { return false; } } else { return false; } } else { return false; } } else { return false; } }
+        public bool Equals(object obj, IEqualityComparer comp) { var other = obj as Color; if (other != null) { if (alpha == other.alpha) { if (green == other.green) { if (blue == other.blue) { return alpha2 == other.alpha2; } else { return false; } } else { return false; } } else { return false; } } else { return false; } }
 
         /// <summary>
         /// Stops at the first differing field, checked in the order alpha, green, blue, alpha2.
@@ -57,7 +57,7 @@ public static partial class CrossPlatformUI
         /// <summary>
         /// Anything that is not a Color, including null, is unequal.
         /// </summary>
-        public sealed override bool Equals(object obj) { var a0 = obj as Color; return a0 != null && Equals(a0); }
+        public sealed override bool Equals(object obj) { var other = obj as Color; return other != null && Equals(other); }
     }
 
     /// <summary>
@@ -135,14 +135,14 @@ public static partial class CrossPlatformUI
         /// <summary>
         /// Plain == here means a NaN coordinate never matches, not even against itself.
         /// </summary>
-        public bool Equals(object obj, IEqualityComparer comp) { var a0 = obj as Point; if (a0 != null) { if (xValue == a0.xValue) { return yValue == a0.yValue; } else { return false; } } else { return false; } }
+        public bool Equals(object obj, IEqualityComparer comp) { var other = obj as Point; if (other != null) { if (xValue == other.xValue) { return yValue == other.yValue; } else { return false; } } else { return false; } }
 
         /// <summary>
         /// Two NaN coordinates count as equal here, so a point holding NaN still equals itself.
         /// </summary>
         public bool Equals(Point obj) => obj != null ? ((xValue == obj.xValue || (double.IsNaN(xValue) && double.IsNaN(obj.xValue))) ? (yValue == obj.yValue || (double.IsNaN(yValue) && double.IsNaN(obj.yValue))) : false) : false;
 
-        public sealed override bool Equals(object obj) { var a0 = obj as Point; return a0 != null && Equals(a0); }
+        public sealed override bool Equals(object obj) { var other = obj as Point; return other != null && Equals(other); }
     }
 
     /// <summary>
@@ -210,11 +210,11 @@ public static partial class CrossPlatformUI
 
         public sealed override int GetHashCode() { var comp = LanguagePrimitives.GenericEqualityComparer; return GetHashCode(comp); }
 
-        public bool Equals(object obj, IEqualityComparer comp) { var a0 = obj as MouseArgs; if (a0 != null) { if (mousePoint.Equals(a0.mousePoint, comp)) { return leftDown == a0.leftDown; } else { return false; } } else { return false; } }
+        public bool Equals(object obj, IEqualityComparer comp) { var other = obj as MouseArgs; if (other != null) { if (mousePoint.Equals(other.mousePoint, comp)) { return leftDown == other.leftDown; } else { return false; } } else { return false; } }
 
         public bool Equals(MouseArgs obj) => obj != null ? (mousePoint.Equals(obj.mousePoint) ? (leftDown == obj.leftDown) : false) : false;
 
-        public sealed override bool Equals(object obj) { var a0 = obj as MouseArgs; return a0 != null && Equals(a0); }
+        public sealed override bool Equals(object obj) { var other = obj as MouseArgs; return other != null && Equals(other); }
     }
 
     /// <summary>
@@ -324,13 +324,13 @@ public static partial class CrossPlatformUI
 
         public int CompareTo(object obj, IComparer comp)
         {
-            var a0 = (Cursor)obj;
+            var other = (Cursor)obj;
             if (this != null)
             {
-                if (a0 != null)
+                if (other != null)
                 {
                     int a = _tag;
-                    int b = a0._tag;
+                    int b = other._tag;
                     if (a == b)
                     {
                         return 0;
@@ -344,7 +344,7 @@ public static partial class CrossPlatformUI
             }
             else
             {
-                if (a0 != null)
+                if (other != null)
                 {
                     return -1;
                 }
@@ -364,7 +364,7 @@ public static partial class CrossPlatformUI
 
         public sealed override int GetHashCode() { var comp = LanguagePrimitives.GenericEqualityComparer; return GetHashCode(comp); }
 
-        public bool Equals(object obj, IEqualityComparer comp) { var a0 = obj as Cursor; if (a0 != null) { return _tag == a0._tag; } return false; }
+        public bool Equals(object obj, IEqualityComparer comp) { var other = obj as Cursor; if (other != null) { return _tag == other._tag; } return false; }
 
         /// <summary>
         /// The reference check comes first. Values from the static getters are shared instances, so
@@ -372,7 +372,7 @@ public static partial class CrossPlatformUI
         /// </summary>
         public bool Equals(Cursor obj) => obj != null ? ((object)this == (object)obj || _tag == obj._tag) : false;
 
-        public sealed override bool Equals(object obj) { var a0 = obj as Cursor; return a0 != null && Equals(a0); }
+        public sealed override bool Equals(object obj) { var other = obj as Cursor; return other != null && Equals(other); }
     }
 
     [CompilationMapping(SourceConstructFlags.RecordType)]

@@ -90,13 +90,13 @@ public static partial class CrossPlatformUI
         // A null obj sorts first, so any instance compares greater and gets 1.
         if (obj != null)
         {
-          int a = _tag;
-          int b = obj._tag;
-          if (a == b) return 0;
+          int thisTag = _tag;
+          int otherTag = obj._tag;
+          if (thisTag == otherTag) return 0;
           // Tags are only 0, 1 or 2, so the difference stays within -2..2 and cannot overflow.
           // This gives the order Regular < SemiBold < Bold. Subtraction stays overflow-free only
           // while tags stay small.
-          return a - b;
+          return thisTag - otherTag;
         }
         else return 1;
       }
@@ -114,19 +114,19 @@ public static partial class CrossPlatformUI
     /// </summary>
     public int CompareTo(object obj, IComparer comp)
     {
-      FontWeight a = (FontWeight)obj;
+      FontWeight other = (FontWeight)obj;
       if (this != null)
       {
-        if (a != null)
+        if (other != null)
         {
-          int b = _tag;
-          int c = a._tag;
-          if (b == c) return 0;
-          return b - c;
+          int thisTag = _tag;
+          int otherTag = other._tag;
+          if (thisTag == otherTag) return 0;
+          return thisTag - otherTag;
         }
         else return 1;
       }
-      else if (a != null) return -1;
+      else if (other != null) return -1;
       else return 0;
     }
     public int GetHashCode(IEqualityComparer comp)
@@ -143,8 +143,8 @@ public static partial class CrossPlatformUI
     {
       if (this != null)
       {
-        FontWeight a = obj as FontWeight;
-        if (a != null) return _tag == a._tag;
+        FontWeight other = obj as FontWeight;
+        if (other != null) return _tag == other._tag;
         else return false;
       }
       return obj == null;
@@ -162,8 +162,8 @@ public static partial class CrossPlatformUI
     {
       // Anything that is not a FontWeight, including null, is unequal. A matching type goes to the
       // typed Equals.
-      FontWeight a = obj as FontWeight;
-      if (a != null) return Equals(a);
+      FontWeight other = obj as FontWeight;
+      if (other != null) return Equals(other);
       else return false;
     }
   }
@@ -245,12 +245,12 @@ public static partial class CrossPlatformUI
       {
         if (obj != null)
         {
-          int a = _tag;
-          int b = obj._tag;
-          if (a == b) return 0;
+          int thisTag = _tag;
+          int otherTag = obj._tag;
+          if (thisTag == otherTag) return 0;
           // Tags 0 to 2 keep the difference within -2..2, giving Left < Centre < Right without
           // overflow.
-          return a - b;
+          return thisTag - otherTag;
         }
         else return 1;
       }
@@ -263,19 +263,19 @@ public static partial class CrossPlatformUI
     public int CompareTo(object obj) => CompareTo((TextAlignment)obj);
     public int CompareTo(object obj, IComparer comp)
     {
-      TextAlignment a = (TextAlignment)obj;
+      TextAlignment other = (TextAlignment)obj;
       if (this != null)
       {
-        if (a != null)
+        if (other != null)
         {
-          int b = _tag;
-          int c = a._tag;
-          if (b == c) return 0;
-          return b - c;
+          int thisTag = _tag;
+          int otherTag = other._tag;
+          if (thisTag == otherTag) return 0;
+          return thisTag - otherTag;
         }
         else return 1;
       }
-      else if (a != null) return -1;
+      else if (other != null) return -1;
       else return 0;
     }
     public int GetHashCode(IEqualityComparer comp)
@@ -288,8 +288,8 @@ public static partial class CrossPlatformUI
     {
       if (this != null)
       {
-        TextAlignment a = obj as TextAlignment;
-        if (a != null) return _tag == a._tag;
+        TextAlignment other = obj as TextAlignment;
+        if (other != null) return _tag == other._tag;
         else return false;
       }
       return obj == null;
@@ -305,8 +305,8 @@ public static partial class CrossPlatformUI
     }
     public sealed override bool Equals(object obj)
     {
-      TextAlignment a = obj as TextAlignment;
-      if (a != null) return Equals(a);
+      TextAlignment other = obj as TextAlignment;
+      if (other != null) return Equals(other);
       else return false;
     }
   }
@@ -385,12 +385,12 @@ public static partial class CrossPlatformUI
     {
       if (this != null)
       {
-        TextBlock a = obj as TextBlock;
-        if (a != null)
+        TextBlock other = obj as TextBlock;
+        if (other != null)
         {
           // The text subject is compared first. Only on a match are the remaining fields compared
           // by EqualsTextBlockWithComparer.
-          if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this.textSubject, a.textSubject)) return CrossPlatformUI.EqualsTextBlockWithComparer(this, a, comp, null);
+          if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this.textSubject, other.textSubject)) return CrossPlatformUI.EqualsTextBlockWithComparer(this, other, comp, null);
           else return false;
         }
         else return false;
@@ -405,8 +405,8 @@ public static partial class CrossPlatformUI
     }
     public sealed override bool Equals(object obj)
     {
-      TextBlock a = obj as TextBlock;
-      if (a != null) return Equals(a);
+      TextBlock other = obj as TextBlock;
+      if (other != null) return Equals(other);
       else return false;
     }
   }
