@@ -334,12 +334,11 @@ public static partial class CrossPlatformUI
             }
             else
             {
-                var tmp = this;
-                switch (tmp._tag)
+                switch (_tag)
                 {
                     case 0:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Image)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.Image)this);
                         var num = 0;
                         num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.BitmapImage>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
                         num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
@@ -347,7 +346,7 @@ public static partial class CrossPlatformUI
                     }
                     case 1:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.TextBlock)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.TextBlock)this);
                         var num = 1;
                         num = -1640531527 + (tmp2.item2.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
@@ -355,7 +354,7 @@ public static partial class CrossPlatformUI
                     }
                     case 2:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Grid)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.Grid)this);
                         var num = 2;
                         num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content[]>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
                         num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
@@ -363,7 +362,7 @@ public static partial class CrossPlatformUI
                     }
                     case 3:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Canvas)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.Canvas)this);
                         var num = 3;
                         num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content[]>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
                         num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
@@ -371,7 +370,7 @@ public static partial class CrossPlatformUI
                     }
                     case 4:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.StackPanel)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.StackPanel)this);
                         var num = 4;
                         num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content[]>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
                         num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
@@ -379,7 +378,7 @@ public static partial class CrossPlatformUI
                     }
                     case 5:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Border)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.Border)this);
                         var num = 5;
                         num = -1640531527 + (tmp2.item3.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
@@ -388,28 +387,28 @@ public static partial class CrossPlatformUI
                     }
                     case 6:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Rectangle)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.Rectangle)this);
                         var num = 6;
                         num = -1640531527 + (tmp2.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 7:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Ellipse)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.Ellipse)this);
                         var num = 7;
                         num = -1640531527 + (tmp2.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 8:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.ContentShape)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.ContentShape)this);
                         var num = 8;
                         num = -1640531527 + (tmp2.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 9:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Window)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.Window)this);
                         var num = 9;
                         num = -1640531527 + (tmp2.item3.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
@@ -418,7 +417,7 @@ public static partial class CrossPlatformUI
                     }
                     default:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.WPFElement)tmp);
+                        var tmp2 = ((global::CrossPlatformUI.Content.WPFElement)this);
                         var num = 10;
                         num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<object>(comp, tmp2.item) + (((num << 6) + (num >> 2))));
                         return num;
