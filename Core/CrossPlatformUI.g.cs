@@ -72,11 +72,11 @@ public static partial class CrossPlatformUI
               if (this == null) {
                 return obj == null;
             } else {
-              var tmp = obj as global::CrossPlatformUI.Container;
-              if (object.ReferenceEquals(tmp, null)) {
+              var other = obj as global::CrossPlatformUI.Container;
+              if (object.ReferenceEquals(other, null)) {
                 return false;
               } else {
-                return global::CrossPlatformUI.ContainersEqual(this, tmp, comp, null);
+                return global::CrossPlatformUI.ContainersEqual(this, other, comp, null);
               }
             }
         }
@@ -92,11 +92,11 @@ public static partial class CrossPlatformUI
     
         public sealed override bool Equals(object obj)
         {
-            var tmp = obj as global::CrossPlatformUI.Container;
-            if (object.ReferenceEquals(tmp, null)) {
+            var other = obj as global::CrossPlatformUI.Container;
+            if (object.ReferenceEquals(other, null)) {
                 return false;
             } else {
-                return Equals(tmp);
+                return Equals(other);
             }
         }
     }    
@@ -338,88 +338,88 @@ public static partial class CrossPlatformUI
                 {
                     case 0:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Image)this);
+                        var image = ((global::CrossPlatformUI.Content.Image)this);
                         var num = 0;
-                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.BitmapImage>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
-                        num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.BitmapImage>>(comp, image.item2) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (image.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 1:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.TextBlock)this);
+                        var textBlock = ((global::CrossPlatformUI.Content.TextBlock)this);
                         var num = 1;
-                        num = -1640531527 + (tmp2.item2.GetHashCode(comp) + (((num << 6) + (num >> 2))));
-                        num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (textBlock.item2.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (textBlock.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 2:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Grid)this);
+                        var grid = ((global::CrossPlatformUI.Content.Grid)this);
                         var num = 2;
-                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content[]>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
-                        num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content[]>>(comp, grid.item2) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (grid.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 3:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Canvas)this);
+                        var canvas = ((global::CrossPlatformUI.Content.Canvas)this);
                         var num = 3;
-                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content[]>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
-                        num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content[]>>(comp, canvas.item2) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (canvas.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 4:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.StackPanel)this);
+                        var stackPanel = ((global::CrossPlatformUI.Content.StackPanel)this);
                         var num = 4;
-                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content[]>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
-                        num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content[]>>(comp, stackPanel.item2) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (stackPanel.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 5:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Border)this);
+                        var border = ((global::CrossPlatformUI.Content.Border)this);
                         var num = 5;
-                        num = -1640531527 + (tmp2.item3.GetHashCode(comp) + (((num << 6) + (num >> 2))));
-                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
-                        num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (border.item3.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content>>(comp, border.item2) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (border.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 6:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Rectangle)this);
+                        var rectangle = ((global::CrossPlatformUI.Content.Rectangle)this);
                         var num = 6;
-                        num = -1640531527 + (tmp2.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (rectangle.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 7:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Ellipse)this);
+                        var ellipse = ((global::CrossPlatformUI.Content.Ellipse)this);
                         var num = 7;
-                        num = -1640531527 + (tmp2.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (ellipse.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 8:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.ContentShape)this);
+                        var contentShape = ((global::CrossPlatformUI.Content.ContentShape)this);
                         var num = 8;
-                        num = -1640531527 + (tmp2.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (contentShape.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     case 9:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.Window)this);
+                        var window = ((global::CrossPlatformUI.Content.Window)this);
                         var num = 9;
-                        num = -1640531527 + (tmp2.item3.GetHashCode(comp) + (((num << 6) + (num >> 2))));
-                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content>>(comp, tmp2.item2) + (((num << 6) + (num >> 2))));
-                        num = -1640531527 + (tmp2.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (window.item3.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Reactive.Subjects.BehaviorSubject<global::CrossPlatformUI.Content>>(comp, window.item2) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (window.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                     default:
                     {
-                        var tmp2 = ((global::CrossPlatformUI.Content.WPFElement)this);
+                        var element = ((global::CrossPlatformUI.Content.WPFElement)this);
                         var num = 10;
-                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<object>(comp, tmp2.item) + (((num << 6) + (num >> 2))));
+                        num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<object>(comp, element.item) + (((num << 6) + (num >> 2))));
                         return num;
                     }
                 }
