@@ -444,10 +444,10 @@ public static partial class CrossPlatformUI
     }
     public int CompareTo(object obj, System.Collections.IComparer comp)
     {
-      ReaderNode y = (ReaderNode)obj;
+      ReaderNode other = (ReaderNode)obj;
       // Same null ordering as the typed overload, but field comparison goes through CompareReaderNodesWith with the
       // caller's comparer.
-      return this == null ? y == null ? 0 : -1 : y == null ? 1 : CrossPlatformUI.CompareReaderNodesWith(comp, this, y, null);
+      return this == null ? other == null ? 0 : -1 : other == null ? 1 : CrossPlatformUI.CompareReaderNodesWith(comp, this, other, null);
     }
     public int GetHashCode(System.Collections.IEqualityComparer comp)
     {

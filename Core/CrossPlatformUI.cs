@@ -285,12 +285,12 @@ public static partial class CrossPlatformUI {
     /// because the childNodes and propertyMap results are passed through without being scaled to -1
     /// or 1.
     /// </summary>
-    internal static int CompareReaderNodes(ReaderNode @this, ReaderNode obj, Unit unitVar) {
+    internal static int CompareReaderNodes(ReaderNode @this, ReaderNode other, Unit unitVar) {
         int a;
         IComparer comparer = LanguagePrimitives.GenericComparer;
         // This is the most significant key. Two nodes with different child lists are never ordered
         // by their names.
-        a = @this.childNodes.CompareTo(obj.childNodes, comparer);
+        a = @this.childNodes.CompareTo(other.childNodes, comparer);
         if (a < 0) {
             return a;
         }
@@ -298,7 +298,7 @@ public static partial class CrossPlatformUI {
             return a;
         }
         else {
-            int b = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpMap<string, string>>(LanguagePrimitives.GenericComparer, @this.propertyMap, obj.propertyMap);
+            int b = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpMap<string, string>>(LanguagePrimitives.GenericComparer, @this.propertyMap, other.propertyMap);
             if (b < 0) {
                 return b;
             }
@@ -310,7 +310,7 @@ public static partial class CrossPlatformUI {
                 {
                     // Ordinal comparison gives the same order on every platform and culture. A
                     // null name sorts before any non-null name.
-                    c = String.CompareOrdinal(@this.nodeName, obj.nodeName);
+                    c = String.CompareOrdinal(@this.nodeName, other.nodeName);
                 }
                 if (c < 0) {
                     return c;
@@ -321,7 +321,7 @@ public static partial class CrossPlatformUI {
                 else {
                     int d;
                     {
-                        d = String.CompareOrdinal(@this.nodeTypeName, obj.nodeTypeName);
+                        d = String.CompareOrdinal(@this.nodeTypeName, other.nodeTypeName);
                     }
                     if (d < 0) {
                         return d;
@@ -332,7 +332,7 @@ public static partial class CrossPlatformUI {
                     else {
                         // Comparing rather than subtracting keeps the result to -1, 0 or 1 and
                         // cannot overflow. For example, skipLevel 2 against 5 gives -1.
-                        return @this.skipLevel < obj.skipLevel ? -1 : (@this.skipLevel > obj.skipLevel ? 1 : 0);
+                        return @this.skipLevel < other.skipLevel ? -1 : (@this.skipLevel > other.skipLevel ? 1 : 0);
                     }
                 }
             }
@@ -344,9 +344,9 @@ public static partial class CrossPlatformUI {
     /// ordering. The passed comparer is used only for childNodes and propertyMap. The names are
     /// always compared ordinally, whatever comparer is passed.
     /// </summary>
-    internal static int CompareReaderNodesWith(IComparer comp, ReaderNode @this, ReaderNode objTemp, Unit unitVar) {
+    internal static int CompareReaderNodesWith(IComparer comp, ReaderNode @this, ReaderNode other, Unit unitVar) {
         int a;
-        a = @this.childNodes.CompareTo(objTemp.childNodes, comp);
+        a = @this.childNodes.CompareTo(other.childNodes, comp);
         if (a < 0) {
             return a;
         }
@@ -354,7 +354,7 @@ public static partial class CrossPlatformUI {
             return a;
         }
         else {
-            int b = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpMap<string, string>>(comp, @this.propertyMap, objTemp.propertyMap);
+            int b = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpMap<string, string>>(comp, @this.propertyMap, other.propertyMap);
             if (b < 0) {
                 return b;
             }
@@ -364,7 +364,7 @@ public static partial class CrossPlatformUI {
             else {
                 int c;
                 {
-                    c = String.CompareOrdinal(@this.nodeName, objTemp.nodeName);
+                    c = String.CompareOrdinal(@this.nodeName, other.nodeName);
                 }
                 if (c < 0) {
                     return c;
@@ -375,7 +375,7 @@ public static partial class CrossPlatformUI {
                 else {
                     int d;
                     {
-                        d = String.CompareOrdinal(@this.nodeTypeName, objTemp.nodeTypeName);
+                        d = String.CompareOrdinal(@this.nodeTypeName, other.nodeTypeName);
                     }
                     if (d < 0) {
                         return d;
@@ -384,7 +384,7 @@ public static partial class CrossPlatformUI {
                         return d;
                     }
                     else {
-                        return @this.skipLevel < objTemp.skipLevel ? -1 : (@this.skipLevel > objTemp.skipLevel ? 1 : 0);
+                        return @this.skipLevel < other.skipLevel ? -1 : (@this.skipLevel > other.skipLevel ? 1 : 0);
                     }
                 }
             }
