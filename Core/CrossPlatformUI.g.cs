@@ -336,7 +336,7 @@ public static partial class CrossPlatformUI
             {
                 switch (_tag)
                 {
-                    case 0:
+                    case Tags.Image:
                     {
                         var image = ((global::CrossPlatformUI.Content.Image)this);
                         var num = 0;
@@ -344,7 +344,7 @@ public static partial class CrossPlatformUI
                         num = -1640531527 + (image.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
-                    case 1:
+                    case Tags.TextBlock:
                     {
                         var textBlock = ((global::CrossPlatformUI.Content.TextBlock)this);
                         var num = 1;
@@ -352,7 +352,7 @@ public static partial class CrossPlatformUI
                         num = -1640531527 + (textBlock.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
-                    case 2:
+                    case Tags.Grid:
                     {
                         var grid = ((global::CrossPlatformUI.Content.Grid)this);
                         var num = 2;
@@ -360,7 +360,7 @@ public static partial class CrossPlatformUI
                         num = -1640531527 + (grid.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
-                    case 3:
+                    case Tags.Canvas:
                     {
                         var canvas = ((global::CrossPlatformUI.Content.Canvas)this);
                         var num = 3;
@@ -368,7 +368,7 @@ public static partial class CrossPlatformUI
                         num = -1640531527 + (canvas.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
-                    case 4:
+                    case Tags.StackPanel:
                     {
                         var stackPanel = ((global::CrossPlatformUI.Content.StackPanel)this);
                         var num = 4;
@@ -376,7 +376,7 @@ public static partial class CrossPlatformUI
                         num = -1640531527 + (stackPanel.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
-                    case 5:
+                    case Tags.Border:
                     {
                         var border = ((global::CrossPlatformUI.Content.Border)this);
                         var num = 5;
@@ -385,28 +385,28 @@ public static partial class CrossPlatformUI
                         num = -1640531527 + (border.item1.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
-                    case 6:
+                    case Tags.Rectangle:
                     {
                         var rectangle = ((global::CrossPlatformUI.Content.Rectangle)this);
                         var num = 6;
                         num = -1640531527 + (rectangle.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
-                    case 7:
+                    case Tags.Ellipse:
                     {
                         var ellipse = ((global::CrossPlatformUI.Content.Ellipse)this);
                         var num = 7;
                         num = -1640531527 + (ellipse.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
-                    case 8:
+                    case Tags.ContentShape:
                     {
                         var contentShape = ((global::CrossPlatformUI.Content.ContentShape)this);
                         var num = 8;
                         num = -1640531527 + (contentShape.item.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                         return num;
                     }
-                    case 9:
+                    case Tags.Window:
                     {
                         var window = ((global::CrossPlatformUI.Content.Window)this);
                         var num = 9;
