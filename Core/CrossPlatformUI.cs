@@ -230,17 +230,17 @@ public static partial class CrossPlatformUI {
     /// Uses the ER equality form, under which NaN counts as equal to itself, so the relation stays
     /// reflexive. It checks nine fields here and then returns what ContainerFieldsStrictlyEqual returns.
     /// </summary>
-    internal static bool ContainersStrictlyEqual(Container @this, Container obj, Unit unitVar) {
-        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<FSharpOption<Cursor>>>(@this.cursorState, obj.cursorState)) {
-            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<bool>>(@this.visibleState, obj.visibleState)) {
-                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<bool>>(@this.clipToBoundsState, obj.clipToBoundsState)) {
-                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<bool>>(@this.hitTestVisibleState, obj.hitTestVisibleState)) {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>>>>(@this.tooltipState, obj.tooltipState)) {
-                            if (string.Equals(@this.tagText, obj.tagText)) {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Subject<MouseArgs>>(@this.mouseEnterSubject, obj.mouseEnterSubject)) {
-                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Subject<MouseArgs>>(@this.mouseLeaveSubject, obj.mouseLeaveSubject)) {
-                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Subject<MouseArgs>>(@this.mouseDownSubject, obj.mouseDownSubject)) {
-                                            return ContainerFieldsStrictlyEqual(@this, obj, null);
+    internal static bool ContainersStrictlyEqual(Container @this, Container that, Unit unitVar) {
+        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<FSharpOption<Cursor>>>(@this.cursorState, that.cursorState)) {
+            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<bool>>(@this.visibleState, that.visibleState)) {
+                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<bool>>(@this.clipToBoundsState, that.clipToBoundsState)) {
+                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<bool>>(@this.hitTestVisibleState, that.hitTestVisibleState)) {
+                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<BehaviorSubject<FSharpOption<Tuple<IObservable<Tuple<string, FSharpOption<string>>>, Content>>>>(@this.tooltipState, that.tooltipState)) {
+                            if (string.Equals(@this.tagText, that.tagText)) {
+                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Subject<MouseArgs>>(@this.mouseEnterSubject, that.mouseEnterSubject)) {
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Subject<MouseArgs>>(@this.mouseLeaveSubject, that.mouseLeaveSubject)) {
+                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Subject<MouseArgs>>(@this.mouseDownSubject, that.mouseDownSubject)) {
+                                            return ContainerFieldsStrictlyEqual(@this, that, null);
                                         }
                                         else {
                                             return false;
