@@ -82,9 +82,9 @@ public static partial class InkWindow
         /// Adds the moved contact's points to the stroke StartTouchStroke began for it; a contact
         /// with no stroke (not in ink mode) is passed over.
         /// </summary>
-        public override Unit Invoke(EventArgs x)
+        public override Unit Invoke(EventArgs args)
         {
-            Tuple<Type, int, FSharpFunc<InkCanvas, StylusPointCollection>> tuple = InkWindow.GetTouchInfo<InkCanvas>(x);
+            Tuple<Type, int, FSharpFunc<InkCanvas, StylusPointCollection>> tuple = InkWindow.GetTouchInfo<InkCanvas>(args);
             Tuple<Type, int> key = new Tuple<Type, int>(tuple.Item1, tuple.Item2);
             if (touchStrokes.ContainsKey(key))
             {
@@ -178,11 +178,11 @@ public static partial class InkWindow
         }
     }
 
-    internal static void EndTouchStroke(LoadWindowParams pars, Dictionary<Tuple<Type, int>, Stroke> touchStrokes, Type tupledArg0_, int tupledArg1_, FSharpFunc<IInputElement, StylusPointCollection> tupledArg2)
+    internal static void EndTouchStroke(LoadWindowParams pars, Dictionary<Tuple<Type, int>, Stroke> touchStrokes, Type argsType, int deviceId, FSharpFunc<IInputElement, StylusPointCollection> getPoints)
     {
         // The lifted contact's stroke is finished: it is no longer tracked. (The mouse up WPF
         // promotes from it reports the finished stroke, through MouseButtonForwarder.)
-        touchStrokes.Remove(new Tuple<Type, int>(tupledArg0_, tupledArg1_));
+        touchStrokes.Remove(new Tuple<Type, int>(argsType, deviceId));
     }
 
     /// <summary>
@@ -618,16 +618,16 @@ public static partial class InkWindow
     /// </summary>
     internal sealed class NewTextUndoHandler : FSharpFunc<UIElement[], Unit>
     {
-        public FSharpFunc<UndoState, Unit> func2;
+        public FSharpFunc<UndoState, Unit> addUndoState;
 
-        internal NewTextUndoHandler(FSharpFunc<UndoState, Unit> func2)
+        internal NewTextUndoHandler(FSharpFunc<UndoState, Unit> addUndoState)
         {
-            this.func2 = func2;
+            this.addUndoState = addUndoState;
         }
 
         public override Unit Invoke(UIElement[] items)
         {
-            return func2.Invoke(UndoState.NewText(items));
+            return addUndoState.Invoke(UndoState.NewText(items));
         }
     }
 

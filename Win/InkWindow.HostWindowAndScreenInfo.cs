@@ -624,9 +624,9 @@ public static partial class InkWindow
             return -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Windows.Forms.Screen>(comp, primary.item) + ((hash << 6) + (hash >> 2)));
          }
          Secondary secondary = (Secondary)this;
-         int hash2 = 1;
-         hash2 = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Windows.Forms.Screen>(comp, secondary.item2) + ((hash2 << 6) + (hash2 >> 2)));
-         return -1640531527 + (secondary.item1 + ((hash2 << 6) + (hash2 >> 2)));
+         int secondaryHash = 1;
+         secondaryHash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.Windows.Forms.Screen>(comp, secondary.item2) + ((secondaryHash << 6) + (secondaryHash >> 2)));
+         return -1640531527 + (secondary.item1 + ((secondaryHash << 6) + (secondaryHash >> 2)));
       }
 
       /// <summary>
@@ -654,21 +654,21 @@ public static partial class InkWindow
             if (this is Primary)
             {
                Primary primary = (Primary)this;
-               Primary primary2 = (Primary)other;
+               Primary otherPrimary = (Primary)other;
                // This overload passes the caller's comparer through to the Screen comparison.
                // Equals(ScreenInfo) uses the default generic equality instead.
-               return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::System.Windows.Forms.Screen>(comp, primary.item, primary2.item);
+               return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::System.Windows.Forms.Screen>(comp, primary.item, otherPrimary.item);
             }
             Secondary secondary = (Secondary)this;
-            Secondary secondary2 = (Secondary)other;
+            Secondary otherSecondary = (Secondary)other;
             // The int is checked before the screens, so differing values return without the
             // generic equality call.
-            if (secondary.item1 != secondary2.item1)
+            if (secondary.item1 != otherSecondary.item1)
             {
                return false;
             }
 
-            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::System.Windows.Forms.Screen>(comp, secondary.item2, secondary2.item2);
+            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::System.Windows.Forms.Screen>(comp, secondary.item2, otherSecondary.item2);
          }
          return false;
       }
@@ -688,17 +688,17 @@ public static partial class InkWindow
             if (this is Primary)
             {
                Primary primary = (Primary)this;
-               Primary primary2 = (Primary)obj;
-               return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Windows.Forms.Screen>(primary.item, primary2.item);
+               Primary otherPrimary = (Primary)obj;
+               return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Windows.Forms.Screen>(primary.item, otherPrimary.item);
             }
             Secondary secondary = (Secondary)this;
-            Secondary secondary2 = (Secondary)obj;
-            if (secondary.item1 != secondary2.item1)
+            Secondary otherSecondary = (Secondary)obj;
+            if (secondary.item1 != otherSecondary.item1)
             {
                return false;
             }
 
-            return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Windows.Forms.Screen>(secondary.item2, secondary2.item2);
+            return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.Windows.Forms.Screen>(secondary.item2, otherSecondary.item2);
          }
          return false;
       }

@@ -183,11 +183,11 @@ public static partial class InkWindow
 
     internal sealed class NewStrokeUndoHandler : FSharpFunc<Stroke[], Unit>
     {
-        public FSharpFunc<DraleRel.InkWindow.UndoState<Stroke, UIElement>, Unit> func2;
+        public FSharpFunc<DraleRel.InkWindow.UndoState<Stroke, UIElement>, Unit> addUndoState;
 
-        internal NewStrokeUndoHandler(FSharpFunc<DraleRel.InkWindow.UndoState<Stroke, UIElement>, Unit> func2)
+        internal NewStrokeUndoHandler(FSharpFunc<DraleRel.InkWindow.UndoState<Stroke, UIElement>, Unit> addUndoState)
         {
-            this.func2 = func2;
+            this.addUndoState = addUndoState;
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ public static partial class InkWindow
         /// </summary>
         public override Unit Invoke(Stroke[] strokes)
         {
-            return func2.Invoke(DraleRel.InkWindow.UndoState<Stroke, UIElement>.NewStroke(strokes));
+            return addUndoState.Invoke(DraleRel.InkWindow.UndoState<Stroke, UIElement>.NewStroke(strokes));
         }
     }
 

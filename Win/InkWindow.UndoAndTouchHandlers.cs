@@ -32,9 +32,9 @@ public static partial class InkWindow
         /// InvokeFast applies both curried arguments in one call, so no intermediate closure is
         /// allocated for each stroke event.
         /// </summary>
-        internal void Invoke(object delegateArg0, InkCanvasStrokeCollectedEventArgs delegateArg1)
+        internal void Invoke(object sender, InkCanvasStrokeCollectedEventArgs args)
         {
-            FSharpFunc<object, InkCanvasStrokeCollectedEventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, InkCanvasStrokeCollectedEventArgs>.InvokeFast<Unit>(callback, sender, args);
         }
     }
 
@@ -145,9 +145,9 @@ public static partial class InkWindow
             this.callback = callback;
         }
 
-        internal void Invoke(object delegateArg0, RoutedEventArgs delegateArg1)
+        internal void Invoke(object sender, RoutedEventArgs args)
         {
-            FSharpFunc<object, RoutedEventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, RoutedEventArgs>.InvokeFast<Unit>(callback, sender, args);
         }
     }
 
@@ -244,9 +244,9 @@ public static partial class InkWindow
             this.callback = callback;
         }
 
-        internal void Invoke(object delegateArg0, InkCanvasStrokesReplacedEventArgs delegateArg1)
+        internal void Invoke(object sender, InkCanvasStrokesReplacedEventArgs args)
         {
-            FSharpFunc<object, InkCanvasStrokesReplacedEventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, InkCanvasStrokesReplacedEventArgs>.InvokeFast<Unit>(callback, sender, args);
         }
     }
 
@@ -333,8 +333,8 @@ public static partial class InkWindow
 
         public override Unit Invoke(Tuple<Stroke[], UIElement[]> tupledArg)
         {
-            Stroke[] item = tupledArg.Item1;
-            UIElement[] item2 = tupledArg.Item2;
+            Stroke[] strokes = tupledArg.Item1;
+            UIElement[] textItems = tupledArg.Item2;
             // The shared flag is raised only while Strokes is reassigned. That assignment raises
             // StrokesReplaced, so the handler that StrokesReplacedUndoHandler wires up reaches
             // PushInkUndoState while the flag is true. Clearing the flag before the assignment
@@ -342,15 +342,15 @@ public static partial class InkWindow
             undoInProgress.contents = true;
             // The new StrokeCollection is built from the array's elements, so later edits on the
             // canvas do not grow or shrink the stored Stroke[] of this undo state.
-            inkCanvas.Strokes = new StrokeCollection(SeqModule.Cast<Stroke>((System.Collections.IEnumerable)item));
+            inkCanvas.Strokes = new StrokeCollection(SeqModule.Cast<Stroke>((System.Collections.IEnumerable)strokes));
             undoInProgress.contents = false;
             // Text state is published only after the flag is back to false. Subscribers to
             // newTextUndoState therefore never observe an ink restore as still in progress.
             Subject<UIElement[]> obj = newTextUndoState;
 
-            // A fresh array is handed to subscribers rather than item2 itself. An empty item2
+            // A fresh array is handed to subscribers rather than textItems itself. An empty textItems
             // yields an empty array, not null.
-            obj.OnNext(SeqModule.ToArray<UIElement>(SeqModule.Cast<UIElement>((System.Collections.IEnumerable)item2)));
+            obj.OnNext(SeqModule.ToArray<UIElement>(SeqModule.Cast<UIElement>((System.Collections.IEnumerable)textItems)));
             return null;
         }
     }
@@ -424,11 +424,11 @@ public static partial class InkWindow
             this.touchDowns = touchDowns;
         }
 
-        public override Unit Invoke(EventArgs x)
+        public override Unit Invoke(EventArgs args)
         {
             // InkCanvas is the element type here, so the point selector in Item3 takes the canvas.
             // The end observer asks for IInputElement instead.
-            Tuple<Type, int, FSharpFunc<InkCanvas, StylusPointCollection>> tuple = InkWindow.GetTouchInfo<InkCanvas>(x);
+            Tuple<Type, int, FSharpFunc<InkCanvas, StylusPointCollection>> tuple = InkWindow.GetTouchInfo<InkCanvas>(args);
 
             InkWindow.StartTouchStroke(inkCanvas, touchStrokes, touchDowns, tuple.Item1, tuple.Item2, tuple.Item3);
             return null;
@@ -487,9 +487,9 @@ public static partial class InkWindow
             this.callback = callback;
         }
 
-        internal void Invoke(object delegateArg0, TouchEventArgs delegateArg1)
+        internal void Invoke(object sender, TouchEventArgs args)
         {
-            FSharpFunc<object, TouchEventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, TouchEventArgs>.InvokeFast<Unit>(callback, sender, args);
         }
     }
 
@@ -543,9 +543,9 @@ public static partial class InkWindow
             this.touchStrokes = touchStrokes;
         }
 
-        public override Unit Invoke(EventArgs x)
+        public override Unit Invoke(EventArgs args)
         {
-            Tuple<Type, int, FSharpFunc<IInputElement, StylusPointCollection>> tuple = InkWindow.GetTouchInfo<IInputElement>(x);
+            Tuple<Type, int, FSharpFunc<IInputElement, StylusPointCollection>> tuple = InkWindow.GetTouchInfo<IInputElement>(args);
 
             InkWindow.EndTouchStroke(pars, touchStrokes, tuple.Item1, tuple.Item2, tuple.Item3);
             return null;
@@ -603,9 +603,9 @@ public static partial class InkWindow
             this.callback = callback;
         }
 
-        internal void Invoke(object delegateArg0, TouchEventArgs delegateArg1)
+        internal void Invoke(object sender, TouchEventArgs args)
         {
-            FSharpFunc<object, TouchEventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, TouchEventArgs>.InvokeFast<Unit>(callback, sender, args);
         }
     }
 

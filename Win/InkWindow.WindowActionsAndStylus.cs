@@ -184,12 +184,12 @@ using InkCanvas = System.Windows.Controls.InkCanvas;
             /// private dpiScale field of the object held in currentDPIScale, then has the renderer,
             /// world transform and window settings pick it up.
             /// </summary>
-            public override Unit Invoke(EventArgs _arg2) {
+            public override Unit Invoke(EventArgs args) {
                 // Valid only after the window has a presentation source, so this must run from
                 // SourceInitialized or later; before that, FromVisual yields null and this line
                 // throws.
-                var c = PresentationSource.FromVisual(window).CompositionTarget;
-                var mgr = currentDPIScale.GetValue(c);
+                var compositionTarget = PresentationSource.FromVisual(window).CompositionTarget;
+                var mgr = currentDPIScale.GetValue(compositionTarget);
                 var type = mgr.GetType();
                 var dpiScaleField = type.GetField("dpiScale", BindingFlags.NonPublic | BindingFlags.Instance);
                 // The field is located by name on the runtime type of the manager; if that type
@@ -197,11 +197,11 @@ using InkCanvas = System.Windows.Controls.InkCanvas;
                 dpiScaleField.SetValue(mgr, new DpiScale(1, 1));
                 // Notify the renderer first, so the transform and window updates below run against
                 // the new scale; the results of these reflective calls are not used.
-                var notyfied = NotifyRendererOfDpiChange.Invoke(c, new object[] { true });
+                var notyfied = NotifyRendererOfDpiChange.Invoke(compositionTarget, new object[] { true });
 
-                var updated = UpdateWorldTransform.Invoke(c, new object[] { mgr });
+                var updated = UpdateWorldTransform.Invoke(compositionTarget, new object[] { mgr });
 
-                var windowUpdated = UpdateWindowSettings.Invoke(c, new object[] { });
+                var windowUpdated = UpdateWindowSettings.Invoke(compositionTarget, new object[] { });
 
                 return null;
             }
@@ -261,8 +261,8 @@ using InkCanvas = System.Windows.Controls.InkCanvas;
                 this.e = e;
             }
 
-            public override StylusPointCollection Invoke(TElement arg00) {
-                return e.GetStylusPoints(arg00);
+            public override StylusPointCollection Invoke(TElement element) {
+                return e.GetStylusPoints(element);
             }
         }
 
@@ -322,8 +322,8 @@ using InkCanvas = System.Windows.Controls.InkCanvas;
                 this.elem = elem;
             }
 
-            public override Unit Invoke(MouseWheelEventHandler c) {
-                elem.MouseWheel += c;
+            public override Unit Invoke(MouseWheelEventHandler eventDelegate) {
+                elem.MouseWheel += eventDelegate;
                 return null;
             }
         }
@@ -336,8 +336,8 @@ using InkCanvas = System.Windows.Controls.InkCanvas;
                 this.elem = elem;
             }
 
-            public override Unit Invoke(MouseWheelEventHandler c) {
-                elem.MouseWheel -= c;
+            public override Unit Invoke(MouseWheelEventHandler eventDelegate) {
+                elem.MouseWheel -= eventDelegate;
                 return null;
             }
         }
@@ -350,9 +350,9 @@ using InkCanvas = System.Windows.Controls.InkCanvas;
                 this.callback = callback;
             }
 
-            internal void Invoke(object x, System.Windows.Input.MouseWheelEventArgs y) {
+            internal void Invoke(object sender, System.Windows.Input.MouseWheelEventArgs args) {
                 // Applies the curried F# callback to sender and arguments in one call.
-                FSharpFunc<object, System.Windows.Input.MouseWheelEventArgs>.InvokeFast<Unit>(callback, x, y);
+                FSharpFunc<object, System.Windows.Input.MouseWheelEventArgs>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 

@@ -256,11 +256,11 @@ public static partial class InkWindow
         {
             this.callback = callback;
         }
-        internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+        internal void Invoke(object sender, EventArgs args)
         {
             // InvokeFast applies both curried arguments in one call, rather than building a
             // partial function first.
-            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+            FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, sender, args);
         }
     }
 

@@ -52,14 +52,14 @@ public static partial class InkWindow
     /// to device pixels. Stylus device id 0 and any reflection failure both use the identity
     /// matrix, so those points pass through unchanged.
     /// </summary>
-    internal static void updateStylusPoints(PropertyInfo ReportProperty, PropertyInfo StylusDeviceProperty, PropertyInfo StylusDeviceImplProperty, FieldInfo StylusLogicField, FieldInfo TransformToDeviceField, DynamicRenderer tupledArg0, RawStylusInput tupledArg1)
+    internal static void updateStylusPoints(PropertyInfo ReportProperty, PropertyInfo StylusDeviceProperty, PropertyInfo StylusDeviceImplProperty, FieldInfo StylusLogicField, FieldInfo TransformToDeviceField, DynamicRenderer renderer, RawStylusInput rawStylusInput)
     {
-        var points = tupledArg1.GetStylusPoints();
+        var points = rawStylusInput.GetStylusPoints();
         // The transformer reads the original points and writes into this copy. The source
         // collection is never changed while it is being enumerated.
         var copy_points = points.Clone();
         Matrix _matrix;
-        switch (tupledArg1.StylusDeviceId)
+        switch (rawStylusInput.StylusDeviceId)
         {
             case 0:
                 _matrix = Matrix.Identity;
@@ -67,7 +67,7 @@ public static partial class InkWindow
             default:
                 try
                 {
-                    var report = ReportProperty.GetValue(tupledArg1);
+                    var report = ReportProperty.GetValue(rawStylusInput);
                     var stylusDevice = (StylusDevice)StylusDeviceProperty.GetValue(report);
                     var stylusDeviceImpl = StylusDeviceImplProperty.GetValue(stylusDevice);
                     var stylusLogic = StylusLogicField.GetValue(stylusDeviceImpl);
@@ -86,7 +86,7 @@ public static partial class InkWindow
         SeqModule.IterateIndexed<StylusPoint>(new StylusPointTransformer(copy_points, matrix), SeqModule.Cast<StylusPoint>(points));
 
         // this is a clone so we lose the original points, which we don't need anyway
-        tupledArg1.SetStylusPoints(copy_points);
+        rawStylusInput.SetStylusPoints(copy_points);
     }
 
     internal static void AttachMouseWheelHandler(DraleRel.InkWindow.LoadWindowParams<System.Windows.Ink.Stroke, System.Windows.UIElement> pars, System.Windows.UIElement elem)
@@ -122,13 +122,13 @@ public static partial class InkWindow
         return new ClearInkCanvasAction<T>(inkCanvas, undoInProgress, clearText);
     }
 
-    internal static void StartTouchStroke(InkCanvas inkCanvas, Dictionary<Tuple<Type, int>, Stroke> touchStrokes, Dictionary<Tuple<Type, int>, System.Windows.Point> touchDowns, Type tupledArg0_, int tupledArg1_, FSharpFunc<InkCanvas, StylusPointCollection> tupledArg2)
+    internal static void StartTouchStroke(InkCanvas inkCanvas, Dictionary<Tuple<Type, int>, Stroke> touchStrokes, Dictionary<Tuple<Type, int>, System.Windows.Point> touchDowns, Type argsType, int deviceId, FSharpFunc<InkCanvas, StylusPointCollection> getPoints)
     {
         // Any stroke already tracked under this source type and device id is forgotten here. The
         // stroke itself stays on the canvas.
-        if (touchStrokes.ContainsKey(new Tuple<Type, int>(tupledArg0_, tupledArg1_)))
+        if (touchStrokes.ContainsKey(new Tuple<Type, int>(argsType, deviceId)))
         {
-            var t = new Tuple<Type, int>(tupledArg0_, tupledArg1_);
+            var t = new Tuple<Type, int>(argsType, deviceId);
             var removed = touchStrokes.Remove(t);
         }
 
@@ -138,10 +138,10 @@ public static partial class InkWindow
             // The drawing attributes are cloned so later pen changes don't restyle this stroke.
             // The Stroke constructor throws if the point collection is empty, which is what makes
             // index 0 below always exist.
-            var s = new Stroke(tupledArg2.Invoke(inkCanvas), inkCanvas.DefaultDrawingAttributes.Clone());
-            touchStrokes[new Tuple<Type, int>(tupledArg0_, tupledArg1_)] = s;
+            var s = new Stroke(getPoints.Invoke(inkCanvas), inkCanvas.DefaultDrawingAttributes.Clone());
+            touchStrokes[new Tuple<Type, int>(argsType, deviceId)] = s;
             // The first point is recorded as where this touch or stylus contact went down.
-            touchDowns[new Tuple<Type, int>(tupledArg0_, tupledArg1_)] = new System.Windows.Point(s.StylusPoints[0].X, s.StylusPoints[0].Y);
+            touchDowns[new Tuple<Type, int>(argsType, deviceId)] = new System.Windows.Point(s.StylusPoints[0].X, s.StylusPoints[0].Y);
             inkCanvas.Strokes.Add(s);
         }
 
@@ -155,17 +155,17 @@ public static partial class InkWindow
     internal static Tuple<Type, int, FSharpFunc<T, StylusPointCollection>> GetTouchInfo<T>(EventArgs te) where T : System.Windows.IInputElement
     {
         var t = te.GetType();
-        Tuple<int, FSharpFunc<T, StylusPointCollection>> t_;
+        Tuple<int, FSharpFunc<T, StylusPointCollection>> idAndPoints;
 
         if (te is StylusEventArgs)
         {
             var s = te as StylusEventArgs;
-            t_ = new Tuple<int, FSharpFunc<T, StylusPointCollection>>(s.StylusDevice.Id, new StylusEventPointsGetter<T>(s));
+            idAndPoints = new Tuple<int, FSharpFunc<T, StylusPointCollection>>(s.StylusDevice.Id, new StylusEventPointsGetter<T>(s));
         }
         else if (te is TouchEventArgs)
         {
             var s = te as TouchEventArgs;
-            t_ = new Tuple<int, FSharpFunc<T, StylusPointCollection>>(s.TouchDevice.Id, new TouchPointsConverter<T>(s));
+            idAndPoints = new Tuple<int, FSharpFunc<T, StylusPointCollection>>(s.TouchDevice.Id, new TouchPointsConverter<T>(s));
         }
         else
         {
@@ -174,7 +174,7 @@ public static partial class InkWindow
         }
 
 
-        return new Tuple<Type, int, FSharpFunc<T, StylusPointCollection>>(t, t_.Item1, t_.Item2);
+        return new Tuple<Type, int, FSharpFunc<T, StylusPointCollection>>(t, idAndPoints.Item1, idAndPoints.Item2);
     }
 
     internal static void InstallDynamicRenderer(BehaviorSubject<double> uiScale, InkHostWindow window, FSharpFunc<IDisposable, Unit> addToDispList, InkCanvas inkCanvas, Unit unitVar)
