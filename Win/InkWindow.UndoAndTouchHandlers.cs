@@ -342,15 +342,14 @@ public static partial class InkWindow
             undoInProgress.contents = true;
             // The new StrokeCollection is built from the array's elements, so later edits on the
             // canvas do not grow or shrink the stored Stroke[] of this undo state.
-            inkCanvas.Strokes = new StrokeCollection(SeqModule.Cast<Stroke>((System.Collections.IEnumerable)strokes));
+            inkCanvas.Strokes = new StrokeCollection(SeqModule.Cast<Stroke>(strokes));
             undoInProgress.contents = false;
             // Text state is published only after the flag is back to false. Subscribers to
             // newTextUndoState therefore never observe an ink restore as still in progress.
-            Subject<UIElement[]> obj = newTextUndoState;
 
             // A fresh array is handed to subscribers rather than textItems itself. An empty textItems
             // yields an empty array, not null.
-            obj.OnNext(SeqModule.ToArray<UIElement>(SeqModule.Cast<UIElement>((System.Collections.IEnumerable)textItems)));
+            newTextUndoState.OnNext(SeqModule.ToArray<UIElement>(SeqModule.Cast<UIElement>(textItems)));
             return null;
         }
     }

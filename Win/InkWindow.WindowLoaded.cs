@@ -34,12 +34,11 @@ public static partial class InkWindow
             // not overridden by system theme settings.
             this.disableHighContrastSettings.Invoke(null);
             ((UIElement)window.rootGrid).Opacity = 0.0;
-            InkCanvas canvas = this.inkCanvas;
             Stroke[] initialStrokes = this.pars.initialInkStrokes;
 
             // Saved strokes are cast into a fresh collection and assigned before the stroke event
             // handlers are attached. Because of this, restoring them creates no undo entries.
-            canvas.Strokes = new StrokeCollection(
+            this.inkCanvas.Strokes = new StrokeCollection(
               SeqModule.Cast<Stroke>((IEnumerable)initialStrokes));
 
             Grid borderMarkersGrid = this.window.BorderMarkersGrid;
@@ -68,13 +67,12 @@ public static partial class InkWindow
             Subject<Tuple<double, FSharpOption<_RECT>>> dpiMessages = new Subject<Tuple<double, FSharpOption<_RECT>>>();
             this.addToDispList.Invoke(Core.robustSubscribe<Tuple<double, FSharpOption<_RECT>>>(
               new InkWindow.UiScaleObserver(this.uiScale), (IObservable<Tuple<double, FSharpOption<_RECT>>>)dpiMessages));
-            FSharpFunc<IDisposable, Unit> addScaleSubscription = this.addToDispList;
             // combineLatest emits only after both uiScale and dpiScales have produced a value. The
             // BehaviorSubject seeds the DPI side, and uiScale gets its first value further down,
             // so the transform is first applied only after the monitor DPI has been read.
             IObservable<Tuple<double, DpiScale>> scaleAndDpi = ObservableModule.combineLatest<double, DpiScale>((IObservable<double>)this.uiScale, dpiScales);
             {
-                addScaleSubscription.Invoke(InkWindow.SubscribeOnThread<Tuple<double, DpiScale>>(new InkWindow.DpiScaleUpdater(this.pars, window, inkTransform)).Invoke(scaleAndDpi));
+                this.addToDispList.Invoke(InkWindow.SubscribeOnThread<Tuple<double, DpiScale>>(new InkWindow.DpiScaleUpdater(this.pars, window, inkTransform)).Invoke(scaleAndDpi));
             }
             // A custom pencil cursor replaces the default InkCanvas cursor. UseCustomCursor must
             // be true, or InkCanvas would keep switching back to its own cursor.
@@ -91,13 +89,12 @@ public static partial class InkWindow
               (FSharpFunc<RoutedEventArgs, Unit>)new InkWindow.RoutedEventUndoHandler(this.inkCanvas, undoInProgress, newInkUndoState));
             CommonExtensions.AddToObservable<InkCanvasStrokesReplacedEventArgs>((IObservable<InkCanvasStrokesReplacedEventArgs>)RuntimeHelpers.CreateEvent<InkCanvasStrokesReplacedEventHandler, InkCanvasStrokesReplacedEventArgs>((FSharpFunc<InkCanvasStrokesReplacedEventHandler, Unit>)new InkWindow.AddStrokesReplacedHandler(this.inkCanvas), (FSharpFunc<InkCanvasStrokesReplacedEventHandler, Unit>)new InkWindow.RemoveStrokesReplacedHandler(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<InkCanvasStrokesReplacedEventArgs, Unit>>, InkCanvasStrokesReplacedEventHandler>)new InkWindow.StrokesReplacedHandlerFactory()),
               (FSharpFunc<InkCanvasStrokesReplacedEventArgs, Unit>)new InkWindow.StrokesReplacedUndoHandler(this.inkCanvas, undoInProgress, newInkUndoState));
-            FSharpFunc<IDisposable, Unit> addUndoSubscription = this.addToDispList;
             IObservable<Tuple<Stroke[], UIElement[]>> newUndoStates = this.pars.newUndoState;
             {
                 // Undo states coming from outside are applied on the UI thread. They share the
                 // undoInProgress flag with the three stroke handlers above, so applying a state is
                 // not itself recorded as a new undo step.
-                addUndoSubscription.Invoke(InkWindow.SubscribeOnThread<Tuple<Stroke[], UIElement[]>>(new InkWindow.UndoStateApplier(this.inkCanvas, undoInProgress, newTextUndoState)).Invoke(newUndoStates));
+                this.addToDispList.Invoke(InkWindow.SubscribeOnThread<Tuple<Stroke[], UIElement[]>>(new InkWindow.UndoStateApplier(this.inkCanvas, undoInProgress, newTextUndoState)).Invoke(newUndoStates));
             }
             // Both dictionaries are keyed by the device type and touch id, so several fingers or
             // devices can draw at once without overwriting each other's stroke. The start, move
@@ -106,21 +103,18 @@ public static partial class InkWindow
             // Touch start points are kept for the mouse-down filter below. It compares against
             // them to tell promoted touch input apart from real mouse input.
             Dictionary<Tuple<System.Type, int>, Point> touchStartPoints = new Dictionary<Tuple<System.Type, int>, Point>();
-            FSharpFunc<IDisposable, Unit> addTouchDownSubscription = this.addToDispList;
             InkWindow.TouchStartObserver touchStartObserver = new InkWindow.TouchStartObserver(inkCanvas, touchStrokes, touchStartPoints);
             Microsoft.FSharp.Control.IEvent<EventHandler<TouchEventArgs>, TouchEventArgs> touchEvents
               = RuntimeHelpers.CreateEvent<EventHandler<TouchEventArgs>, TouchEventArgs>((FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.TouchDownSubscriber(this.inkCanvas), (FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.TouchDownUnsubscriber(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<TouchEventArgs, Unit>>, EventHandler<TouchEventArgs>>)new InkWindow.TouchEventHandlerFactory());
             // Each touch stream goes through robustSubscribe and is added to the disposal list, so
             // the handlers are removed when the list is disposed.
-            addTouchDownSubscription.Invoke(Core.robustSubscribe<EventArgs>(touchStartObserver, ObservableModule.map<TouchEventArgs, EventArgs>((FSharpFunc<TouchEventArgs, EventArgs>)new InkWindow.TouchArgsToEventArgsConverter(), (IObservable<TouchEventArgs>)touchEvents)));
-            FSharpFunc<IDisposable, Unit> addTouchUpSubscription = this.addToDispList;
+            this.addToDispList.Invoke(Core.robustSubscribe<EventArgs>(touchStartObserver, ObservableModule.map<TouchEventArgs, EventArgs>((FSharpFunc<TouchEventArgs, EventArgs>)new InkWindow.TouchArgsToEventArgsConverter(), (IObservable<TouchEventArgs>)touchEvents)));
             InkWindow.TouchEndObserver touchEndObserver = new InkWindow.TouchEndObserver(pars, touchStrokes);
             touchEvents = RuntimeHelpers.CreateEvent<EventHandler<TouchEventArgs>, TouchEventArgs>((FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.TouchUpSubscriber(this.inkCanvas), (FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.TouchUpUnsubscriber(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<TouchEventArgs, Unit>>, EventHandler<TouchEventArgs>>)new InkWindow.TouchEventHandlerWithCallbackFactory());
-            addTouchUpSubscription.Invoke(Core.robustSubscribe<EventArgs>(touchEndObserver, ObservableModule.map<TouchEventArgs, EventArgs>((FSharpFunc<TouchEventArgs, EventArgs>)new InkWindow.TouchEventArgsConverter(), (IObservable<TouchEventArgs>)touchEvents)));
-            FSharpFunc<IDisposable, Unit> addTouchMoveSubscription = this.addToDispList;
+            this.addToDispList.Invoke(Core.robustSubscribe<EventArgs>(touchEndObserver, ObservableModule.map<TouchEventArgs, EventArgs>((FSharpFunc<TouchEventArgs, EventArgs>)new InkWindow.TouchEventArgsConverter(), (IObservable<TouchEventArgs>)touchEvents)));
             InkWindow.TouchMoveObserver touchMoveObserver = new InkWindow.TouchMoveObserver(inkCanvas, touchStrokes);
             touchEvents = RuntimeHelpers.CreateEvent<EventHandler<TouchEventArgs>, TouchEventArgs>((FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.AddTouchMoveHandler(this.inkCanvas), (FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.RemoveTouchMoveHandler(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<TouchEventArgs, Unit>>, EventHandler<TouchEventArgs>>)new InkWindow.TouchMoveHandlerFactory());
-            addTouchMoveSubscription.Invoke(Core.robustSubscribe<EventArgs>(touchMoveObserver, ObservableModule.map<TouchEventArgs, EventArgs>((FSharpFunc<TouchEventArgs, EventArgs>)new InkWindow.TouchArgsUpcast(), (IObservable<TouchEventArgs>)touchEvents)));
+            this.addToDispList.Invoke(Core.robustSubscribe<EventArgs>(touchMoveObserver, ObservableModule.map<TouchEventArgs, EventArgs>((FSharpFunc<TouchEventArgs, EventArgs>)new InkWindow.TouchArgsUpcast(), (IObservable<TouchEventArgs>)touchEvents)));
             // This preview mouse-down handler receives touchStartPoints. It must be wired after
             // the touch observers that fill that dictionary.
             CommonExtensions.AddToObservable<MouseButtonEventArgs>((IObservable<MouseButtonEventArgs>)RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>((FSharpFunc<MouseButtonEventHandler, Unit>)new InkWindow.AddPreviewMouseDownHandler(this.inkCanvas), (FSharpFunc<MouseButtonEventHandler, Unit>)new InkWindow.RemovePreviewMouseDownHandler(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>, MouseButtonEventHandler>)new InkWindow.MouseDownHandlerFactory()),
@@ -133,7 +127,6 @@ public static partial class InkWindow
                 notifyPenStrokeCompleted = new InkWindow.PenStrokeCompletedNotifier(penStrokeCompleted);
             }
             CommonExtensions.AddToObservable<MouseButtonEventArgs>((IObservable<MouseButtonEventArgs>)previewMouseUp, (FSharpFunc<MouseButtonEventArgs, Unit>)new InkWindow.MouseButtonForwarder(notifyPenStrokeCompleted));
-            FSharpFunc<IDisposable, Unit> addPenSizeSubscription = this.addToDispList;
             IObservable<Tuple<bool, Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>>> sizeSettings;
             IObservable<Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>> brushAndSizes;
             IObservable<Tuple<ViewModel.PenSize, ViewModel.PenSize>> penSizes;
@@ -151,17 +144,15 @@ public static partial class InkWindow
             // Nothing reaches InkModeObserver until all four subjects have a value;
             // BehaviorSubjects guarantee this as soon as they are subscribed.
             sizeSettings = ObservableModule.combineLatest<bool, Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>>((IObservable<bool>)toolsTrackOwnSize, brushAndSizes);
-            addPenSizeSubscription.Invoke(InkWindow.SubscribeOnThread<Tuple<bool, Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>>>(new InkWindow.InkModeObserver(inkCanvas)).Invoke(sizeSettings));
-            FSharpFunc<IDisposable, Unit> addColorSubscription = this.addToDispList;
+            this.addToDispList.Invoke(InkWindow.SubscribeOnThread<Tuple<bool, Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>>>(new InkWindow.InkModeObserver(inkCanvas)).Invoke(sizeSettings));
             BehaviorSubject<ViewModel.Color> currentColor = this.pars.viewModel.CurrentColor;
             FSharpFunc<ViewModel.Color, Unit> colorObserver = new InkWindow.ColorObserver(inkCanvas);
-            addColorSubscription.Invoke(InkWindow.SubscribeOnThread<ViewModel.Color>(colorObserver).Invoke((IObservable<ViewModel.Color>)currentColor));
-            FSharpFunc<IDisposable, Unit> addBrushModeSubscription = this.addToDispList;
+            this.addToDispList.Invoke(InkWindow.SubscribeOnThread<ViewModel.Color>(colorObserver).Invoke((IObservable<ViewModel.Color>)currentColor));
             // Brush mode is subscribed a second time on its own, so mode-only changes such as the
             // drawing tool reach the canvas. This is separate from the size stream above.
             brushMode = this.pars.viewModel.BrushMode;
             FSharpFunc<ViewModel.BrushMode, Unit> brushModeObserver = new InkWindow.BrushModeObserver(inkCanvas);
-            addBrushModeSubscription.Invoke(InkWindow.SubscribeOnThread<ViewModel.BrushMode>(brushModeObserver).Invoke((IObservable<ViewModel.BrushMode>)brushMode));
+            this.addToDispList.Invoke(InkWindow.SubscribeOnThread<ViewModel.BrushMode>(brushModeObserver).Invoke((IObservable<ViewModel.BrushMode>)brushMode));
             double scale;
             {
                 nint windowHandle = new WindowInteropHelper((Window)this.window).Handle;
@@ -195,12 +186,11 @@ public static partial class InkWindow
                 hwndSource.AddHook(new HwndSourceHook(new InkWindow.DpiChangeHook(dpiMessages).Invoke));
             }
             {
-                FSharpFunc<IDisposable, Unit> addWhiteboardSubscription = this.addToDispList;
                 BehaviorSubject<ViewModel.WhiteboardMode> whiteboardMode = this.pars.viewModel.WhiteboardMode;
                 FSharpFunc<ViewModel.WhiteboardMode, Unit> whiteboardObserver = new InkWindow.WhiteboardBackgroundUpdater(window);
                 // The whiteboard subscription is the last one added. Its Unit result is returned
                 // as the handler's result.
-                return addWhiteboardSubscription.Invoke(InkWindow.SubscribeOnThread<ViewModel.WhiteboardMode>(whiteboardObserver).Invoke((IObservable<ViewModel.WhiteboardMode>)whiteboardMode));
+                return this.addToDispList.Invoke(InkWindow.SubscribeOnThread<ViewModel.WhiteboardMode>(whiteboardObserver).Invoke((IObservable<ViewModel.WhiteboardMode>)whiteboardMode));
             }
         }
     }

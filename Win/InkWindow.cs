@@ -58,11 +58,11 @@ public static partial class InkWindow
         // The transformer reads the original points and writes into this copy. The source
         // collection is never changed while it is being enumerated.
         var copy_points = points.Clone();
-        Matrix _matrix;
+        Matrix matrix;
         switch (rawStylusInput.StylusDeviceId)
         {
             case 0:
-                _matrix = Matrix.Identity;
+                matrix = Matrix.Identity;
                 break;
             default:
                 try
@@ -71,16 +71,15 @@ public static partial class InkWindow
                     var stylusDevice = (StylusDevice)StylusDeviceProperty.GetValue(report);
                     var stylusDeviceImpl = StylusDeviceImplProperty.GetValue(stylusDevice);
                     var stylusLogic = StylusLogicField.GetValue(stylusDeviceImpl);
-                    _matrix = (Matrix)TransformToDeviceField.GetValue(stylusLogic);
+                    matrix = (Matrix)TransformToDeviceField.GetValue(stylusLogic);
                 }
                 catch (Exception)
                 {
-                    _matrix = Matrix.Identity;
+                    matrix = Matrix.Identity;
                 }
                 break;
         }
 
-        Matrix matrix = _matrix;
         // Each point at index i of the original is written, transformed, to index i of the copy.
         // Both collections therefore stay the same length and order.
         SeqModule.IterateIndexed<StylusPoint>(new StylusPointTransformer(copy_points, matrix), SeqModule.Cast<StylusPoint>(points));
