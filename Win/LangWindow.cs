@@ -69,8 +69,8 @@ public static class LangWindow
         Subject<Unit> showAdvert
         )
     {
-        var langWindow1 = new LangDialog();
-        langWindow1.Title = title;
+        var langDialog = new LangDialog();
+        langDialog.Title = title;
         // MakeUnion is given no field values, so this only works while every Lang case carries no
         // data.
         var langOptions = FSharpType.GetUnionCases(typeof(Lang), null).Select(uc =>
@@ -83,20 +83,20 @@ public static class LangWindow
             return cbi;
         });
         foreach (var x in langOptions)
-            langWindow1.langComboBox.Items.Add(x);
+            langDialog.langComboBox.Items.Add(x);
         // First throws if no item's Tag equals lang.Value, so every Lang case must have been added
         // to the list above before this runs.
-        langWindow1.langComboBox.SelectedItem = langWindow1.langComboBox.Items.SourceCollection.Cast<ComboBoxItem>().First(cbi => ((Lang)cbi.Tag).Equals(lang.Value));
+        langDialog.langComboBox.SelectedItem = langDialog.langComboBox.Items.SourceCollection.Cast<ComboBoxItem>().First(cbi => ((Lang)cbi.Tag).Equals(lang.Value));
 
-        var langComboBox = langWindow1.langComboBox;
+        var langComboBox = langDialog.langComboBox;
         CommonExtensions.AddToObservable(
             Observable.FromEvent<SelectionChangedEventHandler, SelectionChangedEventArgs>(
                 h => (s, e) => h(e),
                 h => langComboBox.SelectionChanged += h,
                 h => langComboBox.SelectionChanged -= h),
-            FuncConvert.FromAction(new Action<SelectionChangedEventArgs>(_arg1 => { lang.OnNext((Lang)((ComboBoxItem)langWindow1.langComboBox.SelectedItem).Tag); })));
+            FuncConvert.FromAction(new Action<SelectionChangedEventArgs>(args => { lang.OnNext((Lang)((ComboBoxItem)langDialog.langComboBox.SelectedItem).Tag); })));
 
-        var showAdvertbutton = langWindow1.showAdvertbutton;
+        var showAdvertbutton = langDialog.showAdvertbutton;
         CommonExtensions.AddToObservable(
             Observable.FromEvent<RoutedEventHandler, RoutedEventArgs>(
                 h => (s, e) => h(e),
@@ -110,18 +110,18 @@ public static class LangWindow
 
         IDisposable disposable =
            robustSubscribe(
-                FuncConvert.FromAction(new Action<Lang>(a => langWindow1.langComboBox.SelectedIndex = SeqModule.FindIndex(FuncConvert.FromFunc<ComboBoxItem, bool>(o => ((Lang)o.Tag).Equals(a)), langWindow1.langComboBox.Items.Cast<ComboBoxItem>()))),
+                FuncConvert.FromAction(new Action<Lang>(newLang => langDialog.langComboBox.SelectedIndex = SeqModule.FindIndex(FuncConvert.FromFunc<ComboBoxItem, bool>(item => ((Lang)item.Tag).Equals(newLang)), langDialog.langComboBox.Items.Cast<ComboBoxItem>()))),
                 Observable.DistinctUntilChanged(lang));
 
         // Setting IsChecked raises Checked or Unchecked, which pushes the value back into isPro.
         // DistinctUntilChanged drops that repeat so the loop stops.
         disposable =
              subscribeOnThread(
-                FuncConvert.FromAction(new Action<bool>(a => langWindow1.isProCheckBox.IsChecked = a)),
+                FuncConvert.FromAction(new Action<bool>(isChecked => langDialog.isProCheckBox.IsChecked = isChecked)),
                 Observable.DistinctUntilChanged(isPro));
 
-        var isProCheckBox = langWindow1.isProCheckBox;
-        var isProControl2Observable =
+        var isProCheckBox = langDialog.isProCheckBox;
+        var isProChanges =
             Observable.FromEvent<RoutedEventHandler, RoutedEventArgs>(
                 h => (s, e) => h(e),
                 h => isProCheckBox.Checked += h,
@@ -134,15 +134,15 @@ public static class LangWindow
         // Only Checked and Unchecked are merged, and they fire only for true and false, so
         // IsChecked.Value always has a value here.
         disposable =
-            robustSubscribe(FuncConvert.FromAction(new Action<RoutedEventArgs>(_arg2 => isPro.OnNext(langWindow1.isProCheckBox.IsChecked.Value))), isProControl2Observable);
+            robustSubscribe(FuncConvert.FromAction(new Action<RoutedEventArgs>(args => isPro.OnNext(langDialog.isProCheckBox.IsChecked.Value))), isProChanges);
 
         disposable =
              subscribeOnThread(
-                FuncConvert.FromAction(new Action<bool>(a => langWindow1.hideProToolsCheckBox.IsChecked = a)),
+                FuncConvert.FromAction(new Action<bool>(isChecked => langDialog.hideProToolsCheckBox.IsChecked = isChecked)),
                 Observable.DistinctUntilChanged(hideProTools));
 
-        var hideProToolsCheckBox = langWindow1.hideProToolsCheckBox;
-        var hideProToolsControl2Observable =
+        var hideProToolsCheckBox = langDialog.hideProToolsCheckBox;
+        var hideProToolsChanges =
             Observable.FromEvent<RoutedEventHandler, RoutedEventArgs>(
                 h => (s, e) => h(e),
                 h => hideProToolsCheckBox.Checked += h,
@@ -153,25 +153,25 @@ public static class LangWindow
                     h => hideProToolsCheckBox.Unchecked -= h));
 
         disposable =
-            robustSubscribe(FuncConvert.FromAction(new Action<RoutedEventArgs>(_arg3 => hideProTools.OnNext(langWindow1.hideProToolsCheckBox.IsChecked.Value))), hideProToolsControl2Observable);
+            robustSubscribe(FuncConvert.FromAction(new Action<RoutedEventArgs>(args => hideProTools.OnNext(langDialog.hideProToolsCheckBox.IsChecked.Value))), hideProToolsChanges);
 
         disposable =
              subscribeOnThread(
-                FuncConvert.FromAction(new Action<double>(a =>
+                FuncConvert.FromAction(new Action<double>(scale =>
                 {
-                    langWindow1.uiScaleSlider.Value = a;
+                    langDialog.uiScaleSlider.Value = scale;
                     // The invariant culture keeps "." as the decimal separator, so 1.5 shows as
                     // "1.5" in every locale.
-                    langWindow1.uiScaleTextblock.Text = a.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    langDialog.uiScaleTextblock.Text = scale.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 })),
                 Observable.DistinctUntilChanged(uiScale));
 
-        var uiScaleSlider = langWindow1.uiScaleSlider;
+        var uiScaleSlider = langDialog.uiScaleSlider;
         // Setting the slider from uiScale raises ValueChanged, which pushes the same value back.
         // DistinctUntilChanged on uiScale stops the echo.
         disposable =
              robustSubscribe(
-                FuncConvert.FromAction(new Action<RoutedPropertyChangedEventArgs<double>>(_arg4 => uiScale.OnNext(langWindow1.uiScaleSlider.Value))),
+                FuncConvert.FromAction(new Action<RoutedPropertyChangedEventArgs<double>>(args => uiScale.OnNext(langDialog.uiScaleSlider.Value))),
                 Observable.FromEvent<RoutedPropertyChangedEventHandler<double>, RoutedPropertyChangedEventArgs<double>>(
                     h => (s, e) => h(e),
                     h => uiScaleSlider.ValueChanged += h,
@@ -179,9 +179,9 @@ public static class LangWindow
 
         // The checkbox takes the value once, when the dialog opens. It is never updated from
         // expandedColors afterwards.
-        langWindow1.expandedColorsCheckBox.IsChecked = expandedColors.Value;
+        langDialog.expandedColorsCheckBox.IsChecked = expandedColors.Value;
 
-        var expandedColorsCheckBox = langWindow1.expandedColorsCheckBox;
+        var expandedColorsCheckBox = langDialog.expandedColorsCheckBox;
         var expandedColorsControlObservable =
             Observable.FromEvent<RoutedEventHandler, RoutedEventArgs>(
                 h => (s, e) => h(e),
@@ -194,9 +194,9 @@ public static class LangWindow
 
         disposable =
              robustSubscribe(
-                FuncConvert.FromAction(new Action<RoutedEventArgs>(_arg5 => expandedColors.OnNext(langWindow1.expandedColorsCheckBox.IsChecked.Value))),
+                FuncConvert.FromAction(new Action<RoutedEventArgs>(args => expandedColors.OnNext(langDialog.expandedColorsCheckBox.IsChecked.Value))),
                 expandedColorsControlObservable);
 
-        return langWindow1;
+        return langDialog;
     }
 }
