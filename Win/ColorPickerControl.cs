@@ -66,8 +66,8 @@ public static partial class ColorPickerControl
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>> callback;
         public MouseEventInvoker(FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>> callback) { this.callback = callback; }
-        internal void Invoke(object delegateArg0, MouseButtonEventArgs delegateArg1)
-        { FSharpFunc<object, MouseButtonEventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1); }
+        internal void Invoke(object sender, MouseButtonEventArgs args)
+        { FSharpFunc<object, MouseButtonEventArgs>.InvokeFast<Unit>(this.callback, sender, args); }
     }
 
     [Serializable]
@@ -114,15 +114,15 @@ public static partial class ColorPickerControl
         public Rectangle rect;
         [DebuggerNonUserCode]
         internal ColorClickHandler(FSharpRef<FSharpFunc<CrossPlatformUI.Color, Unit>> colorPicked, ColorPickerView colorPickerControl, FSharpRef<BehaviorSubject<bool>> isShowing, Rectangle rect) { this.colorPicked = colorPicked; this.colorPickerControl = colorPickerControl; this.isShowing = isShowing; this.rect = rect; }
-        public override Unit Invoke(MouseButtonEventArgs _arg1)
+        public override Unit Invoke(MouseButtonEventArgs args)
         {
             // The picker is closed before the colour is reported, so the callback runs after
             // closing has been requested.
             ClosePicker(colorPickerControl, isShowing, null);
             // The colour is read from the swatch's Fill at click time, so each swatch Fill must be
             // a SolidColorBrush or this cast throws. Alpha is passed as well as RGB.
-            CrossPlatformUI.Color colorVar0 = UIUtilsCrossPlatform.UIColors.toCol((((SolidColorBrush)((Shape)rect).Fill).Color.A), (((SolidColorBrush)((Shape)rect).Fill).Color.R), (((SolidColorBrush)((Shape)rect).Fill).Color.G), (((SolidColorBrush)((Shape)rect).Fill).Color.B));
-            return colorPicked.contents.Invoke(colorVar0);
+            CrossPlatformUI.Color pickedColor = UIUtilsCrossPlatform.UIColors.toCol((((SolidColorBrush)((Shape)rect).Fill).Color.A), (((SolidColorBrush)((Shape)rect).Fill).Color.R), (((SolidColorBrush)((Shape)rect).Fill).Color.G), (((SolidColorBrush)((Shape)rect).Fill).Color.B));
+            return colorPicked.contents.Invoke(pickedColor);
         }
     }
 
@@ -164,11 +164,11 @@ public static partial class ColorPickerControl
         // shapes are skipped.
         FSharpList<Rectangle> rectangles = SeqModule.ToList<Rectangle>(SeqModule.Concat<IEnumerable<Rectangle>, Rectangle>(SeqModule.Map<Canvas, IEnumerable<Rectangle>>(new RectangleSelector(), SeqModule.Cast<Canvas>(((Panel)colorPickerControl.palletStackPanel).Children))));
         FSharpFunc<Unit, Unit> hideColorPicker = new ShowingResetter(colorPickerControl, isShowing);
-        FSharpList<Rectangle> rectangles2 = rectangles;
+        FSharpList<Rectangle> remaining = rectangles;
         // An F# list ends in an empty node whose TailOrNull is null, so the loop stops there and
         // HeadOrDefault is read only from non-empty nodes. Every swatch gets its own click
         // subscription.
-        while (rectangles2.TailOrNull != null) { Rectangle heyThere = rectangles2.HeadOrDefault; SubscribeRectangleClick(colorPicked, colorPickerControl, isShowing, heyThere); rectangles2 = rectangles2.TailOrNull; }
+        while (remaining.TailOrNull != null) { Rectangle rect = remaining.HeadOrDefault; SubscribeRectangleClick(colorPicked, colorPickerControl, isShowing, rect); remaining = remaining.TailOrNull; }
         BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams> layoutParams = pars.paramsObv;
         // Position depends on both the side and the margins, so a change to either reapplies the
         // whole layout.
