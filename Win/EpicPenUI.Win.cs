@@ -83,7 +83,7 @@ public static partial class EpicPenUI
         (object)createTrayIconImage(pars, tupledArg.Item1, tupledArg.Item2, tupledArg.Item4, tupledArg.Item3, 1),
         (object)createTrayIconImage(pars, tupledArg.Item1, tupledArg.Item2, tupledArg.Item4, tupledArg.Item3, 2)));
 
-    var vm2 = ToolbarWindowCrossPlatform.createWindow<Keys>(
+    var toolbarWindow = ToolbarWindowCrossPlatform.createWindow<Keys>(
       new ToolbarWindowCrossPlatform.CreateWindowParams<Keys>(
         pars.epicPenUIViewModel,
         pars.toolsViewModel,
@@ -129,8 +129,8 @@ public static partial class EpicPenUI
       )
     );
 
-    var notifyIconClick = vm2.Item2;
-    var content = vm2.Item1;
+    var notifyIconClick = toolbarWindow.Item2;
+    var content = toolbarWindow.Item1;
     // createWindow must return the Window case. Any other case raises the same match failure as an
     // exhaustive pattern match would.
     if (!content.IsWindow)
@@ -213,13 +213,13 @@ public static partial class EpicPenUI
 
           // Continues only for a left-button tray event, and only once the hook has recorded at
           // least one mouse-down.
-          var extArgToUse1 = OptionModule.Filter(
+          var leftClick = OptionModule.Filter(
             FuncConvert.FromFunc<MouseEventExtArgs, bool>(args => mouseEventArgs.Button == MouseButtons.Left),
             lastMouseClick.contents
           );
           var extArgToUse = OptionModule.Map(
             FuncConvert.FromFunc<MouseEventExtArgs, System.Windows.Point>(args => new System.Windows.Point(args.Location.X, args.Location.Y)),
-            extArgToUse1
+            leftClick
           );
 
           if (extArgToUse == null)
