@@ -955,9 +955,9 @@ public static class AdvertisingPopup
         public override FSharpAsync<Unit> Invoke(Unit unitVar)
         {
             // Async.Sleep waits without blocking a thread. The show is chained after it by Bind.
-            FSharpAsync<Unit> computation_1 = FSharpAsync.Sleep(1000);
-            FSharpFunc<Unit, FSharpAsync<Unit>> func = new DispatchShowAsync(this.pars, this.advertisingPopup, this.visible, this.showOnRightRef, this.currentAdText, this.advertisment);
-            return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind<Unit, Unit>(computation_1, func);
+            FSharpAsync<Unit> delay = FSharpAsync.Sleep(1000);
+            FSharpFunc<Unit, FSharpAsync<Unit>> showOnDispatcher = new DispatchShowAsync(this.pars, this.advertisingPopup, this.visible, this.showOnRightRef, this.currentAdText, this.advertisment);
+            return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind<Unit, Unit>(delay, showOnDispatcher);
         }
     }
 
