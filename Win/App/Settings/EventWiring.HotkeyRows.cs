@@ -46,9 +46,9 @@ namespace App.Settings
             /// <summary>
             /// Passes both event arguments to the curried callback in one call.
             /// </summary>
-            internal void Invoke(object delegateArg0, MouseButtonEventArgs delegateArg1)
+            internal void Invoke(object sender, MouseButtonEventArgs args)
             {
-                FSharpFunc<object, MouseButtonEventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, MouseButtonEventArgs>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
@@ -82,9 +82,9 @@ namespace App.Settings
             /// <summary>
             /// Picks out the first TextBlock among a tile's siblings.
             /// </summary>
-            public override bool Invoke(System.Windows.UIElement _arg4)
+            public override bool Invoke(System.Windows.UIElement element)
             {
-                return (object)_arg4 is TextBlock;
+                return (object)element is TextBlock;
             }
         }
 
@@ -152,16 +152,16 @@ namespace App.Settings
             /// </summary>
             public override Unit Invoke(Tuple<ButtonState, Tuple<Lang, Tuple<bool, string>>> tupledArg)
             {
-                ButtonState a = tupledArg.Item1;
-                Tuple<Lang, Tuple<bool, string>> item = tupledArg.Item2;
-                string item2 = item.Item2.Item2;
-                bool item3 = item.Item2.Item1;
+                ButtonState buttonState = tupledArg.Item1;
+                Tuple<Lang, Tuple<bool, string>> langAndText = tupledArg.Item2;
+                string hotkeyText = langAndText.Item2.Item2;
+                bool isRecording = langAndText.Item2.Item1;
                 // The tile's first child must be a TextBlock, otherwise this cast throws.
                 System.Windows.Controls.TextBlock textBlock = (System.Windows.Controls.TextBlock)grid.Children[0];
 
                 // While the tile is recording, it shows cyan with white text whatever the mouse
                 // state.
-                if (item3)
+                if (isRecording)
                 {
                     grid.Background = UIUtilsWPF.colToBrush.Invoke(UIUtilsWPF.UIColors.cyan);
                     textBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(UIUtilsWPF.UIColors.white);
@@ -170,11 +170,11 @@ namespace App.Settings
                 {
                     // Tag 0 gives veryLightGray, Tag 2 gives darkGray, and any other tag gives
                     // cyan. The text below is cyan only for Tag 0 and white otherwise.
-                    grid.Background = UIUtilsWPF.colToBrush.Invoke(a.Tag != 0 ? a.Tag != 2 ? UIUtilsWPF.UIColors.cyan : UIUtilsWPF.UIColors.darkGray : UIUtilsWPF.UIColors.veryLightGray);
-                    textBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(a.Tag != 0 ? UIUtilsWPF.UIColors.white : UIUtilsWPF.UIColors.cyan);
+                    grid.Background = UIUtilsWPF.colToBrush.Invoke(buttonState.Tag != 0 ? buttonState.Tag != 2 ? UIUtilsWPF.UIColors.cyan : UIUtilsWPF.UIColors.darkGray : UIUtilsWPF.UIColors.veryLightGray);
+                    textBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(buttonState.Tag != 0 ? UIUtilsWPF.UIColors.white : UIUtilsWPF.UIColors.cyan);
                 }
 
-                textBlock.Text = item2;
+                textBlock.Text = hotkeyText;
                 return null;
             }
         }
@@ -236,11 +236,11 @@ namespace App.Settings
                 this.showPressKeyCombo = showPressKeyCombo;
             }
 
-            public override FSharpOption<Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>> Invoke(bool _arg5)
+            public override FSharpOption<Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>> Invoke(bool isRecording)
             {
                 // True gives Some(name, hotkey, action that ends recording). False gives None,
                 // which F# represents as null.
-                return _arg5 ? FSharpOption<Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>>.Some(new Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>(nameString, hotkey, new ClearShowPressKeyComboAction(showPressKeyCombo))) : (FSharpOption<Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>>)null;
+                return isRecording ? FSharpOption<Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>>.Some(new Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>(nameString, hotkey, new ClearShowPressKeyComboAction(showPressKeyCombo))) : (FSharpOption<Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>>)null;
             }
         }
 
@@ -261,36 +261,36 @@ namespace App.Settings
             /// </summary>
             public override IObservable<FSharpOption<Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>>> Invoke(Tuple<System.Windows.Controls.Grid, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpOption<BehaviorSubject<bool>>, FSharpList<Tuple<Lang, string>>, FSharpList<Lang>> tupledArg)
             {
-                System.Windows.Controls.Grid item = tupledArg.Item1;
-                BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>> item2 = tupledArg.Item2;
-                FSharpOption<BehaviorSubject<bool>> item3 = tupledArg.Item3;
-                FSharpList<Tuple<Lang, string>> item4 = tupledArg.Item4;
-                FSharpList<Lang> item5 = tupledArg.Item5;
+                System.Windows.Controls.Grid grid = tupledArg.Item1;
+                BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>> hotkey = tupledArg.Item2;
+                FSharpOption<BehaviorSubject<bool>> visibility = tupledArg.Item3;
+                FSharpList<Tuple<Lang, string>> nameString = tupledArg.Item4;
+                FSharpList<Lang> smallLangs = tupledArg.Item5;
                 // Each tile starts out not recording. Because a BehaviorSubject replays its
                 // current value, the returned stream emits None as soon as it is subscribed.
-                BehaviorSubject<bool> behaviorSubject = new BehaviorSubject<bool>(false);
-                IDisposable disposable = robustSubscribe<bool>(new HotkeyVisualUpdater(item), pars.settingsViewModel.HotkeysEnabled);
-                disposable = robustSubscribe<MouseButtonEventArgs>(new GridFocusHandler(pars, item), RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>(new GridMouseUpEventFactory(item), new GridHolder(item), new MouseButtonHandlerFactory()));
+                BehaviorSubject<bool> showPressKeyCombo = new BehaviorSubject<bool>(false);
+                IDisposable disposable = robustSubscribe<bool>(new HotkeyVisualUpdater(grid), pars.settingsViewModel.HotkeysEnabled);
+                disposable = robustSubscribe<MouseButtonEventArgs>(new GridFocusHandler(pars, grid), RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>(new GridMouseUpEventFactory(grid), new GridHolder(grid), new MouseButtonHandlerFactory()));
                 // The grid's parent must be a Grid containing a TextBlock. Seq.find throws if
                 // there is none.
-                TextBlock nameTextBlock = (TextBlock)SeqModule.Find(new IsTextBlockPredicate(), SeqModule.Cast<System.Windows.UIElement>(((System.Windows.Controls.Grid)item.Parent).Children));
-                disposable = robustSubscribe<FSharpFunc<FSharpList<Tuple<Lang, string>>, string>>(new LocalizedNameUpdater(item4, nameTextBlock), langMap(pars.lang));
-                disposable = robustSubscribe<Lang>(new FontSizeByLangUpdater(item5, nameTextBlock), pars.lang);
+                TextBlock nameTextBlock = (TextBlock)SeqModule.Find(new IsTextBlockPredicate(), SeqModule.Cast<System.Windows.UIElement>(((System.Windows.Controls.Grid)grid.Parent).Children));
+                disposable = robustSubscribe<FSharpFunc<FSharpList<Tuple<Lang, string>>, string>>(new LocalizedNameUpdater(nameString, nameTextBlock), langMap(pars.lang));
+                disposable = robustSubscribe<Lang>(new FontSizeByLangUpdater(smallLangs, nameTextBlock), pars.lang);
                 // The hotkey subject and the recording flag are stored on the grid so that code
                 // holding only the element can reach them. Anything reading Tag must cast to this
                 // exact tuple type.
-                item.Tag = new Tuple<BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, BehaviorSubject<bool>>(item2, behaviorSubject);
-                ButtonStateColorUpdater observer = new ButtonStateColorUpdater(item);
-                IObservable<Tuple<ButtonState, Tuple<Lang, Tuple<bool, string>>>> observable = combineLatest<ButtonState, Tuple<Lang, Tuple<bool, string>>>(UIUtilsWPF.UIElementToButtonsStateObv(item), combineLatest<Lang, Tuple<bool, string>>(pars.lang, combineLatest<bool, string>(behaviorSubject, map<Tuple<Keys, FSharpList<Keys>, bool>, string>(pars.hotkeyToStr, item2))));
+                grid.Tag = new Tuple<BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, BehaviorSubject<bool>>(hotkey, showPressKeyCombo);
+                ButtonStateColorUpdater observer = new ButtonStateColorUpdater(grid);
+                IObservable<Tuple<ButtonState, Tuple<Lang, Tuple<bool, string>>>> observable = combineLatest<ButtonState, Tuple<Lang, Tuple<bool, string>>>(UIUtilsWPF.UIElementToButtonsStateObv(grid), combineLatest<Lang, Tuple<bool, string>>(pars.lang, combineLatest<bool, string>(showPressKeyCombo, map<Tuple<Keys, FSharpList<Keys>, bool>, string>(pars.hotkeyToStr, hotkey))));
                 disposable = robustSubscribe<Tuple<ButtonState, Tuple<Lang, Tuple<bool, string>>>>(observer, observable);
 
                 // If no visibility source is given, the tile's visibility is never changed.
-                if (item3 != null)
+                if (visibility != null)
                 {
-                    disposable = subscribeOnThread<bool>(new ParentVisibilityUpdater(item), item3.Value);
+                    disposable = subscribeOnThread<bool>(new ParentVisibilityUpdater(grid), visibility.Value);
                 }
 
-                return map<bool, FSharpOption<Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>>>(new PressKeyComboStateSelector(item2, item4, behaviorSubject), behaviorSubject);
+                return map<bool, FSharpOption<Tuple<FSharpList<Tuple<Lang, string>>, BehaviorSubject<Tuple<Keys, FSharpList<Keys>, bool>>, FSharpFunc<Unit, Unit>>>>(new PressKeyComboStateSelector(hotkey, nameString, showPressKeyCombo), showPressKeyCombo);
             }
         }
 
@@ -307,10 +307,10 @@ namespace App.Settings
             /// </summary>
             public override bool Invoke(Tuple<Keys, FSharpList<Keys>, bool> tupledArg)
             {
-                Keys item = tupledArg.Item1;
-                FSharpList<Keys> item2 = tupledArg.Item2;
-                bool item3 = tupledArg.Item3;
-                return item3;
+                Keys key = tupledArg.Item1;
+                FSharpList<Keys> modifiers = tupledArg.Item2;
+                bool keysHeld = tupledArg.Item3;
+                return keysHeld;
             }
         }
 
@@ -359,23 +359,23 @@ namespace App.Settings
 
             public override Unit Invoke(Tuple<Keys, FSharpList<Keys>, bool> tupledArg)
             {
-                Keys item = tupledArg.Item1;
-                FSharpList<Keys> item2 = tupledArg.Item2;
-                bool item3 = tupledArg.Item3;
+                Keys key = tupledArg.Item1;
+                FSharpList<Keys> modifiers = tupledArg.Item2;
+                bool keysHeld = tupledArg.Item3;
                 // The flag is forced to true here, so the label is formatted the same way whether
                 // or not the hotkey is enabled.
-                @this.settingsWindow.hotKeyButtonsTextBlock.Text = pars.hotkeyToStr.Invoke(new Tuple<Keys, FSharpList<Keys>, bool>(item, item2, true));
+                @this.settingsWindow.hotKeyButtonsTextBlock.Text = pars.hotkeyToStr.Invoke(new Tuple<Keys, FSharpList<Keys>, bool>(key, modifiers, true));
                 // A true flag shows the modifier-key prompt and hides the combination prompt. A
                 // false flag does the reverse.
-                @this.settingsWindow.pressKeyCombinationTextBlock.Visibility = (item3 ? Visibility.Collapsed : Visibility.Visible);
-                @this.settingsWindow.pressModKeyTextBlock.Visibility = (item3 ? Visibility.Visible : Visibility.Collapsed);
+                @this.settingsWindow.pressKeyCombinationTextBlock.Visibility = (keysHeld ? Visibility.Collapsed : Visibility.Visible);
+                @this.settingsWindow.pressModKeyTextBlock.Visibility = (keysHeld ? Visibility.Visible : Visibility.Collapsed);
 
                 // Only flag-false tuples are kept. While the flag is true, newHotkey keeps the
                 // last combination that was accepted, and that combination carries hotKeyEnabled
                 // rather than the incoming flag.
-                if (!item3)
+                if (!keysHeld)
                 {
-                    newHotkey.contents = new Tuple<Keys, FSharpList<Keys>, bool>(item, item2, hotKeyEnabled);
+                    newHotkey.contents = new Tuple<Keys, FSharpList<Keys>, bool>(key, modifiers, hotKeyEnabled);
                 }
 
                 return null;
