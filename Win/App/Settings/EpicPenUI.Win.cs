@@ -20,11 +20,11 @@ namespace App.Settings
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, global::System.Windows.Input.MouseButtonEventArgs delegateArg1)
+            internal void Invoke(object sender, global::System.Windows.Input.MouseButtonEventArgs args)
             {
                 // InvokeFast applies both arguments in one call instead of building the partially
                 // applied closure first.
-                global::Microsoft.FSharp.Core.FSharpFunc<object, global::System.Windows.Input.MouseButtonEventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(callback, delegateArg0, delegateArg1);
+                global::Microsoft.FSharp.Core.FSharpFunc<object, global::System.Windows.Input.MouseButtonEventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(callback, sender, args);
             }
         }
 
@@ -221,11 +221,11 @@ namespace App.Settings
                 this.dismiss = dismiss;
             }
 
-            public override global::Microsoft.FSharp.Core.Unit Invoke(global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, global::System.Windows.Forms.Keys> x)
+            public override global::Microsoft.FSharp.Core.Unit Invoke(global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, global::System.Windows.Forms.Keys> keyCombo)
             {
                 global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit> dismissAction = dismiss;
                 // The tuple arrives as (modifier list, key) and is passed on in that order.
-                global::App.Settings.EventWiring.SetHotKey(hotKey, x.Item1, x.Item2);
+                global::App.Settings.EventWiring.SetHotKey(hotKey, keyCombo.Item1, keyCombo.Item2);
                 return dismissAction.Invoke(null);
             }
         }

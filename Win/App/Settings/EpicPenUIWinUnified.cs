@@ -75,22 +75,22 @@ internal static partial class EventWiring
             new FirstItemSelector()
             , FSharpList<Tuple<bool, System.Windows.Forms.Keys>>.Cons(new Tuple<bool, System.Windows.Forms.Keys>((Keyboard.Modifiers & ModifierKeys.Control) == ModifierKeys.Control, System.Windows.Forms.Keys.Control), FSharpList<Tuple<bool, System.Windows.Forms.Keys>>.Cons(new Tuple<bool, System.Windows.Forms.Keys>((Keyboard.Modifiers & ModifierKeys.Alt) == ModifierKeys.Alt, System.Windows.Forms.Keys.Alt), FSharpList<Tuple<bool, System.Windows.Forms.Keys>>.Cons(new Tuple<bool, System.Windows.Forms.Keys>((Keyboard.Modifiers & ModifierKeys.Shift) == ModifierKeys.Shift, System.Windows.Forms.Keys.Shift), FSharpList<Tuple<bool, System.Windows.Forms.Keys>>.Empty)))));
         }
-        internal static void SetHotKey(BehaviorSubject<Tuple<System.Windows.Forms.Keys, FSharpList<System.Windows.Forms.Keys>, bool>> hotKey, FSharpList<System.Windows.Forms.Keys> tupledArg0, System.Windows.Forms.Keys tupledArg1)
+        internal static void SetHotKey(BehaviorSubject<Tuple<System.Windows.Forms.Keys, FSharpList<System.Windows.Forms.Keys>, bool>> hotKey, FSharpList<System.Windows.Forms.Keys> modifiers, System.Windows.Forms.Keys key)
         {
             Tuple<System.Windows.Forms.Keys, FSharpList<System.Windows.Forms.Keys>, bool> hotKeyValue = hotKey.Value;
             bool isEnabled = hotKeyValue.Item3;
             // Only the key and modifier list are replaced. The enabled flag (Item3) is copied from
             // the current value, so recording a new combination never changes whether hotkeys are
             // on. The arguments arrive as (modifiers, key), but the tuple stores the key first.
-            hotKey.OnNext(new Tuple<System.Windows.Forms.Keys, FSharpList<System.Windows.Forms.Keys>, bool>(tupledArg1, tupledArg0, isEnabled));
+            hotKey.OnNext(new Tuple<System.Windows.Forms.Keys, FSharpList<System.Windows.Forms.Keys>, bool>(key, modifiers, isEnabled));
         }
-        internal static bool ContainsItem<T>(T e, FSharpList<T> xs1)
+        internal static bool ContainsItem<T>(T e, FSharpList<T> list)
         {
             // The empty F# list is the only node with a null tail, so the loop stops there. An
             // empty list returns false without comparing anything.
-            while (xs1.TailOrNull != null)
+            while (list.TailOrNull != null)
             {
-                var current = xs1;
+                var current = list;
                 FSharpList<T> tl = current.TailOrNull;
                 T hd = current.HeadOrDefault;
                 // Uses F# structural equality, not reference equality.
@@ -100,25 +100,25 @@ internal static partial class EventWiring
                 }
                 else
                 {
-                    xs1 = tl;
+                    list = tl;
                 }
             }
             return false;
         }
-        internal static IDisposable SubscribeGridMouseUp(IObservable<Tuple<bool, UIUtilsCrossPlatform.ButtonState>> tupledArg0, Grid tupledArg1, FSharpFunc<Unit, Unit> tupledArg2)
+        internal static IDisposable SubscribeGridMouseUp(IObservable<Tuple<bool, UIUtilsCrossPlatform.ButtonState>> buttonStates, Grid grid, FSharpFunc<Unit, Unit> onClick)
         {
             CommonExtensions.AddToObservable<System.Windows.Input.MouseButtonEventArgs>(
             RuntimeHelpers.CreateEvent<System.Windows.Input.MouseButtonEventHandler, System.Windows.Input.MouseButtonEventArgs>(
-            new MouseUpHandlerAdder(tupledArg1)
+            new MouseUpHandlerAdder(grid)
             , 
-            new MouseUpHandlerRemover(tupledArg1)
+            new MouseUpHandlerRemover(grid)
             , 
             new MouseButtonHandlerFactory3()), 
-            new TaggedClickHandler(tupledArg1, tupledArg2));
+            new TaggedClickHandler(grid, onClick));
             // The returned handle comes from the state subscription.
             return UIUtilsCrossPlatform.subscribeOnThread<Tuple<bool, UIUtilsCrossPlatform.ButtonState>>(
-            new ButtonStateVisualizer(tupledArg1)
-            , tupledArg0);
+            new ButtonStateVisualizer(grid)
+            , buttonStates);
         }
     [Serializable]
 internal sealed class SettingsTextLocalizer : FSharpFunc<FSharpFunc<FSharpList<Tuple<ViewModel.Lang, string>>, string>, Unit>
@@ -298,11 +298,11 @@ internal sealed class MouseEventForwarder
     {
         this.callback = callback;
     }
-    internal void Invoke(object delegateArg0, global::System.Windows.Input.MouseButtonEventArgs delegateArg1)
+    internal void Invoke(object sender, global::System.Windows.Input.MouseButtonEventArgs args)
     {
         // This adapts the curried F# callback to the two-argument WPF delegate shape. InvokeFast
         // calls both arguments at once when the closure supports it.
-        FSharpFunc<object, global::System.Windows.Input.MouseButtonEventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, global::System.Windows.Input.MouseButtonEventArgs>.InvokeFast<Unit>(callback, sender, args);
     }
 }
 [Serializable]

@@ -108,8 +108,8 @@ namespace App.Settings
 
             public override Unit Invoke(Tuple<FSharpFunc<FSharpList<Tuple<Lang, string>>, string>, FSharpFunc<FSharpList<Tuple<Lang, string>>, string>> tupledArg)
             {
-                FSharpFunc<FSharpList<Tuple<Lang, string>>, string> item = tupledArg.Item1;
-                FSharpFunc<FSharpList<Tuple<Lang, string>>, string> item2 = tupledArg.Item2;
+                FSharpFunc<FSharpList<Tuple<Lang, string>>, string> inSystemLang = tupledArg.Item1;
+                FSharpFunc<FSharpList<Tuple<Lang, string>>, string> inChosenLang = tupledArg.Item2;
                 FSharpList<Tuple<Lang, string>> language;
                 // Tags 1 to 10 select a localized name list. Every other tag, including 0, falls
                 // back to the English list.
@@ -150,10 +150,10 @@ namespace App.Settings
                         break;
                 }
                 ComboBoxItem comboBox = this.comboBox;
-                FSharpFunc<string, FSharpFunc<string, string>> clo = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s%s"));
-                EventWiring.StringFuncCurry clo2 = new EventWiring.StringFuncCurry(clo);
+                FSharpFunc<string, FSharpFunc<string, string>> concatFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s%s"));
+                EventWiring.StringFuncCurry concat = new EventWiring.StringFuncCurry(concatFormat);
                 // The item's own name is always rendered through the chosen-language function.
-                string name = item2.Invoke(language);
+                string name = inChosenLang.Invoke(language);
                 string suffix;
                 // The tuple carries only the lookup functions, so the languages are read from the
                 // current values. The suffix appears only on the system language's item, and only
@@ -163,14 +163,14 @@ namespace App.Settings
                 if (value.Equals(pars.systemLang.Value, LanguagePrimitives.GenericEqualityComparer)
                     && !pars.lang.Value.Equals(pars.systemLang.Value, LanguagePrimitives.GenericEqualityComparer))
                 {
-                    suffix = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>(" - (%s)")).Invoke(item.Invoke(language));
+                    suffix = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>(" - (%s)")).Invoke(inSystemLang.Invoke(language));
                 }
                 else
                 {
                     suffix = "";
                 }
                 // Joins name and suffix with "%s%s", so an empty suffix leaves the bare name.
-                comboBox.Content = FSharpFunc<string, string>.InvokeFast(clo2, name, suffix);
+                comboBox.Content = FSharpFunc<string, string>.InvokeFast(concat, name, suffix);
                 return null;
             }
         }
@@ -201,10 +201,10 @@ namespace App.Settings
                 comboBoxItem.Tag = value;
                 ComboBoxItem comboBox = comboBoxItem;
                 int i = @this.settingsWindow.langugaeComboBox.Items.Add(comboBox);
-                EventWiring.ComboBoxItemLanguageUpdater clo = new EventWiring.ComboBoxItemLanguageUpdater(pars, value, comboBox);
+                EventWiring.ComboBoxItemLanguageUpdater labelUpdater = new EventWiring.ComboBoxItemLanguageUpdater(pars, value, comboBox);
                 // The label updates each time either the system or the chosen language changes,
                 // once both have produced a value.
-                IDisposable p = UIUtilsCrossPlatform.robustSubscribe(clo, ObservableModule.combineLatest(UIUtilsCrossPlatform.langMap(pars.systemLang), UIUtilsCrossPlatform.langMap(pars.lang)));
+                IDisposable subscription = UIUtilsCrossPlatform.robustSubscribe(labelUpdater, ObservableModule.combineLatest(UIUtilsCrossPlatform.langMap(pars.systemLang), UIUtilsCrossPlatform.langMap(pars.lang)));
                 return null;
             }
         }
@@ -444,21 +444,21 @@ namespace App.Settings
 
             public override Unit Invoke(Tuple<FSharpFunc<FSharpList<Tuple<Lang, string>>, string>, Tuple<FSharpFunc<FSharpList<Tuple<Lang, string>>, string>, Tuple<Lang, Lang>>> tupledArg)
             {
-                FSharpFunc<FSharpList<Tuple<Lang, string>>, string> item = tupledArg.Item1;
-                Tuple<FSharpFunc<FSharpList<Tuple<Lang, string>>, string>, Tuple<Lang, Lang>> item2 = tupledArg.Item2;
-                Lang item3 = item2.Item2.Item1;
-                Lang item4 = item2.Item2.Item2;
-                FSharpFunc<FSharpList<Tuple<Lang, string>>, string> item5 = item2.Item1;
+                FSharpFunc<FSharpList<Tuple<Lang, string>>, string> inSystemLang = tupledArg.Item1;
+                Tuple<FSharpFunc<FSharpList<Tuple<Lang, string>>, string>, Tuple<Lang, Lang>> inChosenLangAndLangs = tupledArg.Item2;
+                Lang systemLang = inChosenLangAndLangs.Item2.Item1;
+                Lang chosenLang = inChosenLangAndLangs.Item2.Item2;
+                FSharpFunc<FSharpList<Tuple<Lang, string>>, string> inChosenLang = inChosenLangAndLangs.Item1;
                 TextBlock textBlock = @this.settingsWindow.languageTextBlock;
                 string text;
-                if (item4.Equals(item3, LanguagePrimitives.GenericEqualityComparer))
+                if (chosenLang.Equals(systemLang, LanguagePrimitives.GenericEqualityComparer))
                 {
-                    text = item5.Invoke(Strings.settings_langugae);
+                    text = inChosenLang.Invoke(Strings.settings_langugae);
                 }
                 else
                 {
                     FSharpFunc<string, FSharpFunc<string, string>> format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s - (%s)"));
-                    text = FSharpFunc<string, string>.InvokeFast(new EventWiring.StringFuncCurryAlt(format), item5.Invoke(Strings.settings_langugae), item.Invoke(Strings.settings_langugae));
+                    text = FSharpFunc<string, string>.InvokeFast(new EventWiring.StringFuncCurryAlt(format), inChosenLang.Invoke(Strings.settings_langugae), inSystemLang.Invoke(Strings.settings_langugae));
                 }
                 textBlock.Text = text;
                 return null;
@@ -479,12 +479,12 @@ namespace App.Settings
 
             public override Unit Invoke(Tuple<RoutedEventArgs, double> tupledArg)
             {
-                RoutedEventArgs item = tupledArg.Item1;
-                double item2 = tupledArg.Item2;
+                RoutedEventArgs args = tupledArg.Item1;
+                double uiScale = tupledArg.Item2;
                 // When may2019Update is set, the popup is shrunk by the inverse of the factor. For
                 // example, a factor of 1.5 gives 1/1.5 ≈ 0.667. Otherwise the popup keeps a scale
                 // of 1.
-                double scale = pars.may2019Update ? (1.0 / item2) : 1.0;
+                double scale = pars.may2019Update ? (1.0 / uiScale) : 1.0;
                 Unit result;
                 try
                 {

@@ -27,7 +27,7 @@ namespace App.Settings
       /// </summary>
       public override Unit Invoke(RoutedEventArgs e)
       {
-        double num = PresentationSource.FromVisual(@this.settingsWindow).CompositionTarget.TransformToDevice.M11;
+        double deviceScale = PresentationSource.FromVisual(@this.settingsWindow).CompositionTarget.TransformToDevice.M11;
         UIUtilsWPF.createCheckBox2(@this.settingsWindow.rememberWhenClosedGrid, pars.settingsViewModel.RememberContentWhenClosed, false);
         UIUtilsWPF.createCheckBox2(@this.settingsWindow.eachToolOwnSizeGrid, pars.settingsViewModel.EachToolHasOwnSize, false);
         UIUtilsWPF.createCheckBox2(@this.settingsWindow.startOnLoginGrid, pars.settingsViewModel.StartOnWindowsLogin, false);
@@ -180,9 +180,9 @@ namespace App.Settings
       /// Adapts the curried F# callback to the two-argument delegate shape. InvokeFast applies both
       /// arguments in one call.
       /// </summary>
-      internal void Invoke(object delegateArg0, RoutedEventArgs delegateArg1)
+      internal void Invoke(object sender, RoutedEventArgs args)
       {
-        FSharpFunc<object, RoutedEventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, RoutedEventArgs>.InvokeFast<Unit>(callback, sender, args);
       }
     }
 

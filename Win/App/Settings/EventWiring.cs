@@ -156,8 +156,8 @@ namespace App.Settings
             internal ButtonStateBinder() {
             }
 
-            public override Unit Invoke(Tuple<IObservable<Tuple<bool, ButtonState>>, Grid, FSharpFunc<Unit, Unit>> x) {
-                SubscribeGridMouseUp(x.Item1, x.Item2, x.Item3);
+            public override Unit Invoke(Tuple<IObservable<Tuple<bool, ButtonState>>, Grid, FSharpFunc<Unit, Unit>> button) {
+                SubscribeGridMouseUp(button.Item1, button.Item2, button.Item3);
                 return null;
             }
         }
