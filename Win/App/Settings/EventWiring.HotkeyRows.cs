@@ -309,8 +309,8 @@ namespace App.Settings
             {
                 Keys key = tupledArg.Item1;
                 FSharpList<Keys> modifiers = tupledArg.Item2;
-                bool keysHeld = tupledArg.Item3;
-                return keysHeld;
+                bool needsMod = tupledArg.Item3;
+                return needsMod;
             }
         }
 
@@ -361,19 +361,19 @@ namespace App.Settings
             {
                 Keys key = tupledArg.Item1;
                 FSharpList<Keys> modifiers = tupledArg.Item2;
-                bool keysHeld = tupledArg.Item3;
+                bool needsMod = tupledArg.Item3;
                 // The flag is forced to true here, so the label is formatted the same way whether
                 // or not the hotkey is enabled.
                 @this.settingsWindow.hotKeyButtonsTextBlock.Text = pars.hotkeyToStr.Invoke(new Tuple<Keys, FSharpList<Keys>, bool>(key, modifiers, true));
                 // A true flag shows the modifier-key prompt and hides the combination prompt. A
                 // false flag does the reverse.
-                @this.settingsWindow.pressKeyCombinationTextBlock.Visibility = (keysHeld ? Visibility.Collapsed : Visibility.Visible);
-                @this.settingsWindow.pressModKeyTextBlock.Visibility = (keysHeld ? Visibility.Visible : Visibility.Collapsed);
+                @this.settingsWindow.pressKeyCombinationTextBlock.Visibility = (needsMod ? Visibility.Collapsed : Visibility.Visible);
+                @this.settingsWindow.pressModKeyTextBlock.Visibility = (needsMod ? Visibility.Visible : Visibility.Collapsed);
 
                 // Only flag-false tuples are kept. While the flag is true, newHotkey keeps the
                 // last combination that was accepted, and that combination carries hotKeyEnabled
                 // rather than the incoming flag.
-                if (!keysHeld)
+                if (!needsMod)
                 {
                     newHotkey.contents = new Tuple<Keys, FSharpList<Keys>, bool>(key, modifiers, hotKeyEnabled);
                 }
