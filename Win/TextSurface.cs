@@ -156,9 +156,6 @@ public static partial class TextSurface
         panelTemp = textGrid.Children.Add((UIElement)textDisplay);
         panelTemp = textGrid.Children.Add((UIElement)shapeDrawingPanel);
         panelTemp = textGrid.Children.Add((UIElement)moveCircle);
-        Tuple<Grid, TextBox> tuple = new Tuple<Grid, TextBox>(textGrid, textBox);
-        textBox = tuple.Item2;
-        textGrid = tuple.Item1;
         panelTemp = draw.Children.Add((UIElement)textGrid);
         // The cursor is added after textGrid, so it draws above the text.
         panelTemp = draw.Children.Add((UIElement)cursor);
