@@ -461,7 +461,7 @@ public static class AdvertisingPopup
 
         public override Unit Invoke(MouseButtonEventArgs args)
         {
-            return this.click.contents.Invoke((Unit)null);
+            return this.click.contents.Invoke(null);
         }
     }
 
@@ -535,7 +535,7 @@ public static class AdvertisingPopup
 
         public override Unit Invoke(MouseButtonEventArgs args)
         {
-            return this.click.contents.Invoke((Unit)null);
+            return this.click.contents.Invoke(null);
         }
     }
 
@@ -868,7 +868,7 @@ public static class AdvertisingPopup
             this.advertisingPopup.advertisingVideo.Position = TimeSpan.FromMilliseconds(1.0);
             this.advertisingPopup.clippingGrid.BeginAnimation(FrameworkElement.WidthProperty, da);
             // The popout callback is invoked after the slide-in has started, not once it finishes.
-            this.pars.popoutCallback.Invoke((Unit)null);
+            this.pars.popoutCallback.Invoke(null);
         }
     }
 
@@ -983,9 +983,9 @@ public static class AdvertisingPopup
             // The panel is hidden before the click is reported and the link is opened, so it is
             // already gone when the browser takes focus.
             this.visible.OnNext(false);
-            this.advertisment.clicked.Invoke((Unit)null);
+            this.advertisment.clicked.Invoke(null);
             UIUtilsWPF.openUrl(this.advertisment.url);
-            return (Unit)null;
+            return null;
         }
     }
 
@@ -1027,7 +1027,7 @@ public static class AdvertisingPopup
             FSharpAsync.Start(showAsync, null);
             // The impression is reported as soon as the ad arrives, about one second before the
             // panel becomes visible, and whether or not it is later closed or replaced.
-            advertisment.impressionMade.Invoke((Unit)null);
+            advertisment.impressionMade.Invoke(null);
             // The click target is swapped last. From here on, a click on the media or the action
             // button goes to this ad, including clicks in the one-second gap before it slides in.
             this.click.contents = new AdvertisementClickHandler(this.visible, advertisment);
@@ -1109,7 +1109,7 @@ public static class AdvertisingPopup
         /// </summary>
         public override Unit Invoke(MouseEventArgs x)
         {
-            return this.mouseEnter.Invoke((Unit)null);
+            return this.mouseEnter.Invoke(null);
         }
     }
 }

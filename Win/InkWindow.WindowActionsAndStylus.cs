@@ -387,7 +387,7 @@ using InkCanvas = System.Windows.Controls.InkCanvas;
                     }
                     return pars.penSizeDown.Invoke(null);
                 }
-                return (Unit)null;
+                return null;
             }
         }
 
