@@ -527,9 +527,9 @@ public static partial class InkWindow {
             BrushMode brushMode = tupledArg.Item2;
             // Tag is the index of the F# union case, so these checks depend on the order of cases
             // in BrushMode and WhiteboardMode.
-            if (brushMode.Tag == 0)
+            if (brushMode.Tag == BrushMode.Tags.Cursor)
             {
-                return whiteboardMode.Tag == 2;
+                return whiteboardMode.Tag == WhiteboardMode.Tags.Off;
             }
             return false;
         }
