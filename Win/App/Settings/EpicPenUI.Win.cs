@@ -165,10 +165,10 @@ namespace App.Settings
                 {
                     switch (buttonState.Tag)
                     {
-                        case 0:
+                        case global::UIUtilsCrossPlatform.ButtonState.Tags.Normal:
                             backgroundColor = global::UIUtilsWPF.UIColors.veryLightGray;
                             break;
-                        case 2:
+                        case global::UIUtilsCrossPlatform.ButtonState.Tags.MouseDown:
                             backgroundColor = global::UIUtilsWPF.UIColors.darkGray;
                             break;
                         default:
@@ -189,7 +189,7 @@ namespace App.Settings
                 {
                     switch (buttonState.Tag)
                     {
-                        case 0:
+                        case global::UIUtilsCrossPlatform.ButtonState.Tags.Normal:
                             foregroundColor = global::UIUtilsWPF.UIColors.cyan;
                             break;
                         default:

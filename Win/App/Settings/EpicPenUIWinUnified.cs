@@ -211,14 +211,14 @@ internal sealed class ButtonStateColorizer : FSharpFunc<UIUtilsCrossPlatform.But
     {
         // Tag 0 gives a very light grey background, tag 2 gives dark grey, and any other tag gives
         // cyan.
-        this.@this.settingsWindow.folderLocationGrid.Background = global::UIUtilsWPF.colToBrush.Invoke(state.Tag == 0
+        this.@this.settingsWindow.folderLocationGrid.Background = global::UIUtilsWPF.colToBrush.Invoke(state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Normal
         ? global::UIUtilsWPF.UIColors.veryLightGray
-        : state.Tag == 2
+        : state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.MouseDown
         ? global::UIUtilsWPF.UIColors.darkGray
         : global::UIUtilsWPF.UIColors.cyan);
         // The text is cyan only on tag 0 and white otherwise, so it stays readable against the
         // darker backgrounds.
-        this.@this.settingsWindow.folderLocationTextBlock.Foreground = global::UIUtilsWPF.colToBrush.Invoke(state.Tag == 0
+        this.@this.settingsWindow.folderLocationTextBlock.Foreground = global::UIUtilsWPF.colToBrush.Invoke(state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Normal
         ? global::UIUtilsWPF.UIColors.cyan
         : global::UIUtilsWPF.UIColors.white);
         return null;

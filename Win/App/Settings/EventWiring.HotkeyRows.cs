@@ -170,8 +170,8 @@ namespace App.Settings
                 {
                     // Tag 0 gives veryLightGray, Tag 2 gives darkGray, and any other tag gives
                     // cyan. The text below is cyan only for Tag 0 and white otherwise.
-                    grid.Background = UIUtilsWPF.colToBrush.Invoke(buttonState.Tag != 0 ? buttonState.Tag != 2 ? UIUtilsWPF.UIColors.cyan : UIUtilsWPF.UIColors.darkGray : UIUtilsWPF.UIColors.veryLightGray);
-                    textBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(buttonState.Tag != 0 ? UIUtilsWPF.UIColors.white : UIUtilsWPF.UIColors.cyan);
+                    grid.Background = UIUtilsWPF.colToBrush.Invoke(buttonState.Tag != ButtonState.Tags.Normal ? buttonState.Tag != ButtonState.Tags.MouseDown ? UIUtilsWPF.UIColors.cyan : UIUtilsWPF.UIColors.darkGray : UIUtilsWPF.UIColors.veryLightGray);
+                    textBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(buttonState.Tag != ButtonState.Tags.Normal ? UIUtilsWPF.UIColors.white : UIUtilsWPF.UIColors.cyan);
                 }
 
                 textBlock.Text = hotkeyText;

@@ -246,10 +246,10 @@ namespace App.Settings
                     // and any other case cyan.
                     switch (state.Tag)
                     {
-                        case 1:
+                        case UIUtilsCrossPlatform.ButtonState.Tags.Hover:
                             background = UIUtilsWPF.colToBrush.Invoke(UIUtilsWPF.UIColors.magenta);
                             break;
-                        case 2:
+                        case UIUtilsCrossPlatform.ButtonState.Tags.MouseDown:
                             background = UIUtilsWPF.colToBrush.Invoke(UIUtilsWPF.UIColors.gray);
                             break;
                         default:

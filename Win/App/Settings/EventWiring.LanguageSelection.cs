@@ -115,34 +115,34 @@ namespace App.Settings
                 // back to the English list.
                 switch (value.Tag)
                 {
-                    case 1:
+                    case Lang.Tags.JA:
                         language = Strings.settings_languages_japanese;
                         break;
-                    case 2:
+                    case Lang.Tags.KO:
                         language = Strings.settings_languages_korean;
                         break;
-                    case 3:
+                    case Lang.Tags.PT:
                         language = Strings.settings_languages_portuguese;
                         break;
-                    case 4:
+                    case Lang.Tags.ES:
                         language = Strings.settings_languages_spanish;
                         break;
-                    case 5:
+                    case Lang.Tags.RU:
                         language = Strings.settings_languages_russian;
                         break;
-                    case 6:
+                    case Lang.Tags.TR:
                         language = Strings.settings_languages_turkish;
                         break;
-                    case 7:
+                    case Lang.Tags.ZH:
                         language = Strings.settings_languages_chinese;
                         break;
-                    case 8:
+                    case Lang.Tags.DE:
                         language = Strings.settings_languages_german;
                         break;
-                    case 9:
+                    case Lang.Tags.FR:
                         language = Strings.settings_languages_french;
                         break;
-                    case 10:
+                    case Lang.Tags.NL:
                         language = Strings.settings_languages_dutch;
                         break;
                     default:
