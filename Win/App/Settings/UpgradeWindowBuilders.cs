@@ -93,11 +93,11 @@ namespace App.Settings
                 {
                     image.Source = pick(item.adq);
                 }
-                else if (state.Tag == 0)
+                else if (state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Normal)
                 {
                     image.Source = pick(item.adp);
                 }
-                else if (state.Tag == 1)
+                else if (state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hover)
                 {
                     image.Source = pick(item.adr);
                 }
@@ -114,7 +114,7 @@ namespace App.Settings
         {
             UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<UIUtilsCrossPlatform.ButtonState, Unit>.FromConverter(state =>
             {
-                grid.Background = UIUtilsWPF.colToBrush.Invoke(state.Tag == 1 ? UIUtilsWPF.UIColors.magenta : state.Tag == 2 ? UIUtilsWPF.UIColors.gray : UIUtilsWPF.UIColors.cyan);
+                grid.Background = UIUtilsWPF.colToBrush.Invoke(state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hover ? UIUtilsWPF.UIColors.magenta : state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.MouseDown ? UIUtilsWPF.UIColors.gray : UIUtilsWPF.UIColors.cyan);
                 return null;
             }), (IObservable<UIUtilsCrossPlatform.ButtonState>)UIUtilsWPF.UIElementToButtonsStateObv(grid));
         }
@@ -637,7 +637,7 @@ namespace App.Settings
 
             public override Unit Invoke(UIUtilsCrossPlatform.ButtonState state)
             {
-                owner.upgradeWindow.buyNowButtonGrid.Background = UIUtilsWPF.colToBrush.Invoke(state.Tag == 0 ? UIUtilsWPF.UIColors.green : state.Tag == 1 ? UIUtilsWPF.UIColors.magenta : UIUtilsWPF.UIColors.gray);
+                owner.upgradeWindow.buyNowButtonGrid.Background = UIUtilsWPF.colToBrush.Invoke(state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Normal ? UIUtilsWPF.UIColors.green : state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hover ? UIUtilsWPF.UIColors.magenta : UIUtilsWPF.UIColors.gray);
                 return null;
             }
         }
@@ -657,7 +657,7 @@ namespace App.Settings
 
             public override Unit Invoke(UIUtilsCrossPlatform.ButtonState state)
             {
-                owner.upgradeWindow.clickForMoreInfoTextBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(state.Tag == 0 ? UIUtilsWPF.UIColors.cyan : state.Tag == 1 ? UIUtilsWPF.UIColors.magenta : UIUtilsWPF.UIColors.gray);
+                owner.upgradeWindow.clickForMoreInfoTextBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Normal ? UIUtilsWPF.UIColors.cyan : state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hover ? UIUtilsWPF.UIColors.magenta : UIUtilsWPF.UIColors.gray);
                 return null;
             }
         }
@@ -677,7 +677,7 @@ namespace App.Settings
 
             public override Unit Invoke(UIUtilsCrossPlatform.ButtonState state)
             {
-                owner.upgradeWindow.enterActivationCodeButtonTextBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(state.Tag == 0 ? UIUtilsWPF.UIColors.cyan : state.Tag == 1 ? UIUtilsWPF.UIColors.magenta : UIUtilsWPF.UIColors.gray);
+                owner.upgradeWindow.enterActivationCodeButtonTextBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Normal ? UIUtilsWPF.UIColors.cyan : state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hover ? UIUtilsWPF.UIColors.magenta : UIUtilsWPF.UIColors.gray);
                 return null;
             }
         }
@@ -759,7 +759,7 @@ namespace App.Settings
 
             public override Unit Invoke(UIUtilsCrossPlatform.ButtonState state)
             {
-                owner.upgradeWindow.facebookButtonGrid.Background = UIUtilsWPF.colToBrush.Invoke(state.Tag == 0 ? System.Drawing.Color.FromArgb(255, 93, 130, 209) : System.Drawing.Color.FromArgb(255, 151, 151, 151));
+                owner.upgradeWindow.facebookButtonGrid.Background = UIUtilsWPF.colToBrush.Invoke(state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Normal ? System.Drawing.Color.FromArgb(255, 93, 130, 209) : System.Drawing.Color.FromArgb(255, 151, 151, 151));
                 return null;
             }
         }
@@ -770,7 +770,7 @@ namespace App.Settings
 
             public override Unit Invoke(UIUtilsCrossPlatform.ButtonState state)
             {
-                owner.upgradeWindow.twitterButtonGrid.Background = UIUtilsWPF.colToBrush.Invoke(state.Tag == 0 ? System.Drawing.Color.FromArgb(255, 64, 191, 245) : System.Drawing.Color.FromArgb(255, 154, 154, 154));
+                owner.upgradeWindow.twitterButtonGrid.Background = UIUtilsWPF.colToBrush.Invoke(state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Normal ? System.Drawing.Color.FromArgb(255, 64, 191, 245) : System.Drawing.Color.FromArgb(255, 154, 154, 154));
                 return null;
             }
         }
@@ -871,7 +871,7 @@ namespace App.Settings
                 // block itself.
                 UIUtilsCrossPlatform.robustSubscribe(FSharpFunc<UIUtilsCrossPlatform.ButtonState, Unit>.FromConverter(state =>
                 {
-                    window.cancelButtonTextBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(state.Tag == 1 ? UIUtilsWPF.UIColors.magenta : state.Tag == 2 ? UIUtilsWPF.UIColors.gray : UIUtilsWPF.UIColors.cyan);
+                    window.cancelButtonTextBlock.Foreground = UIUtilsWPF.colToBrush.Invoke(state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.Hover ? UIUtilsWPF.UIColors.magenta : state.Tag == UIUtilsCrossPlatform.ButtonState.Tags.MouseDown ? UIUtilsWPF.UIColors.gray : UIUtilsWPF.UIColors.cyan);
                     return null;
                 }), (IObservable<UIUtilsCrossPlatform.ButtonState>)UIUtilsWPF.UIElementToButtonsStateObv(window.cancelButtonSliderGrid));
                 return null;
