@@ -604,7 +604,6 @@ public static partial class InkWindow {
             // The handle is read again here, not taken from the initializer. It is valid because
             // SourceInitialized fires before Loaded.
             IntPtr hwnd = new WindowInteropHelper(window).Handle;
-            FSharpFunc<IDisposable, Unit> addDisposable = addToDispList;
             IsInkModeActive isInkModeActive = new IsInkModeActive();
             BehaviorSubject<BrushMode> brushMode = pars.viewModel.BrushMode;
             BehaviorSubject<WhiteboardMode> whiteboardMode = pars.viewModel.WhiteboardMode;
@@ -615,7 +614,7 @@ public static partial class InkWindow {
             IObservable<bool> clickThrough = Observable.DistinctUntilChanged(ObservableModule.map<Tuple<WhiteboardMode, BrushMode>, bool>(isInkModeActive, ObservableModule.combineLatest<WhiteboardMode, BrushMode>(whiteboardMode, brushMode)));
             // The subscription goes into the disposal list so that closing the window stops it.
             // Every write uses the hwnd read at Loaded time.
-            return addDisposable.Invoke(InkWindow.SubscribeOnThread<bool>(new ClickThroughToggle(setWindowLong, extendedStyle, hwnd)).Invoke(clickThrough));
+            return addToDispList.Invoke(InkWindow.SubscribeOnThread<bool>(new ClickThroughToggle(setWindowLong, extendedStyle, hwnd)).Invoke(clickThrough));
         }
     }
 
