@@ -223,10 +223,9 @@ namespace App.Settings
 
             public override global::Microsoft.FSharp.Core.Unit Invoke(global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, global::System.Windows.Forms.Keys> keyCombo)
             {
-                global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit> dismissAction = dismiss;
                 // The tuple arrives as (modifier list, key) and is passed on in that order.
                 global::App.Settings.EventWiring.SetHotKey(hotKey, keyCombo.Item1, keyCombo.Item2);
-                return dismissAction.Invoke(null);
+                return dismiss.Invoke(null);
             }
         }
 

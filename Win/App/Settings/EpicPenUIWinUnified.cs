@@ -53,16 +53,14 @@ internal static partial class EventWiring
         }
         internal static void AddPressedKey(SideWindows.SettingsSideWindow @this, BehaviorSubject<Tuple<FSharpList<System.Windows.Forms.Keys>, FSharpList<System.Windows.Forms.Keys>>> pressedKeys, System.Windows.Forms.Keys key)
         {
-            var settingsSideWindow = @this;
-            BehaviorSubject<Tuple<FSharpList<System.Windows.Forms.Keys>, FSharpList<System.Windows.Forms.Keys>>> subject = pressedKeys;
             FSharpList<System.Windows.Forms.Keys> modifierKeys = GetModifierKeys(null);
             // The new key is consed onto the front, so the list runs newest first. Distinct keeps
             // the first occurrence, so a key pressed again moves to the front: with [A; B]
             // pressed, pressing B gives [B; A; B] and then [B; A].
             var validKeys = ListModule.Filter<System.Windows.Forms.Keys>(
-            new HotKeyValidator(settingsSideWindow)
+            new HotKeyValidator(@this)
             , FSharpList<System.Windows.Forms.Keys>.Cons(key, pressedKeys.Value.Item2));
-            subject.OnNext(new Tuple<FSharpList<System.Windows.Forms.Keys>, FSharpList<System.Windows.Forms.Keys>>(modifierKeys, SeqModule.ToList<System.Windows.Forms.Keys>(SeqModule.Distinct<System.Windows.Forms.Keys>(validKeys))));
+            pressedKeys.OnNext(new Tuple<FSharpList<System.Windows.Forms.Keys>, FSharpList<System.Windows.Forms.Keys>>(modifierKeys, SeqModule.ToList<System.Windows.Forms.Keys>(SeqModule.Distinct<System.Windows.Forms.Keys>(validKeys))));
         }
         internal static FSharpList<System.Windows.Forms.Keys> GetModifierKeys(Unit unit)
         {

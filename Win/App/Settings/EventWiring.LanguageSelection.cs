@@ -149,7 +149,6 @@ namespace App.Settings
                         language = Strings.settings_languages_English;
                         break;
                 }
-                ComboBoxItem comboBox = this.comboBox;
                 FSharpFunc<string, FSharpFunc<string, string>> concatFormat = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s%s"));
                 EventWiring.StringFuncCurry concat = new EventWiring.StringFuncCurry(concatFormat);
                 // The item's own name is always rendered through the chosen-language function.
@@ -199,9 +198,8 @@ namespace App.Settings
                 // Tag holds the Lang value. The selection handlers unbox it and compare against
                 // it.
                 comboBoxItem.Tag = value;
-                ComboBoxItem comboBox = comboBoxItem;
-                int i = @this.settingsWindow.langugaeComboBox.Items.Add(comboBox);
-                EventWiring.ComboBoxItemLanguageUpdater labelUpdater = new EventWiring.ComboBoxItemLanguageUpdater(pars, value, comboBox);
+                int i = @this.settingsWindow.langugaeComboBox.Items.Add(comboBoxItem);
+                EventWiring.ComboBoxItemLanguageUpdater labelUpdater = new EventWiring.ComboBoxItemLanguageUpdater(pars, value, comboBoxItem);
                 // The label updates each time either the system or the chosen language changes,
                 // once both have produced a value.
                 IDisposable subscription = UIUtilsCrossPlatform.robustSubscribe(labelUpdater, ObservableModule.combineLatest(UIUtilsCrossPlatform.langMap(pars.systemLang), UIUtilsCrossPlatform.langMap(pars.lang)));
@@ -386,8 +384,7 @@ namespace App.Settings
                 ComboBoxItem comboBoxItem = selectedItem as ComboBoxItem;
                 if (comboBoxItem != null)
                 {
-                    ComboBoxItem comboBoxItem0 = comboBoxItem;
-                    pars.lang.OnNext(LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Lang>(comboBoxItem0.Tag));
+                    pars.lang.OnNext(LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Lang>(comboBoxItem.Tag));
                     return null;
                 }
                 return null;
