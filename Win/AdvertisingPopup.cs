@@ -907,7 +907,7 @@ public static class AdvertisingPopup
             this.advertisment = advertisment;
         }
 
-        public override FSharpAsync<Unit> Invoke(Unit _arg1)
+        public override FSharpAsync<Unit> Invoke(Unit unitVar)
         {
             // After Async.Sleep the continuation is not on the UI thread, so the show steps are
             // queued on the popup's dispatcher. The returned operation is not awaited, so this

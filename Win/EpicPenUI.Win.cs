@@ -69,7 +69,7 @@ public static partial class EpicPenUI
     // Hides the tray icon as soon as quitting begins, so it does not linger in the tray after
     // exit.
     UIUtilsCrossPlatform.robustSubscribe<Unit>(
-      FuncConvert.FromAction<Unit>(_arg2 =>
+      FuncConvert.FromAction<Unit>(unitVar =>
       {
         exitEpicPenIcon.Visible = false;
       }),
@@ -148,7 +148,7 @@ public static partial class EpicPenUI
       FSharpAsync.Start(
         ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(
           FSharpAsync.Sleep(1000),
-          FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>((_arg2) =>
+          FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>((unitVar) =>
           {
             mainToolbarWindowWPF.Dispatcher.Invoke(
               new Action(() =>
@@ -179,7 +179,7 @@ public static partial class EpicPenUI
     FSharpAsync.Start(
       ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(
         FSharpAsync.SwitchToNewThread(),
-        FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>((_arg3) =>
+        FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>((unitVar) =>
         {
           Thread.CurrentThread.Name = string.Format("Mouse Listener Thread - {0}", "system tray icon");
 

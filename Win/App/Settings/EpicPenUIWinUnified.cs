@@ -238,7 +238,7 @@ internal sealed partial class FolderLocationClickHandler : FSharpFunc<global::Sy
     /// Asks for the folder screenshots are saved to, starting at the current one. A cancelled
     /// dialog changes nothing.
     /// </summary>
-    public override Unit Invoke(global::System.Windows.Input.MouseButtonEventArgs _arg1)
+    public override Unit Invoke(global::System.Windows.Input.MouseButtonEventArgs args)
     {
         using (var dialog = new global::System.Windows.Forms.FolderBrowserDialog())
         {
@@ -324,7 +324,7 @@ internal sealed class FolderLocationMouseFilter : FSharpFunc<global::System.Wind
     {
         this.pars = pars;
     }
-    public override bool Invoke(global::System.Windows.Input.MouseButtonEventArgs _arg1)
+    public override bool Invoke(global::System.Windows.Input.MouseButtonEventArgs args)
     {
         // The event args are ignored. The save mode is read at click time, so clicks pass only
         // while the current mode is PresetFolder.
