@@ -33,7 +33,7 @@ public static partial class InkWindow
             // High-contrast handling is turned off first, so the colours and opacity set below are
             // not overridden by system theme settings.
             this.disableHighContrastSettings.Invoke(null);
-            ((UIElement)window.rootGrid).Opacity = 0.0;
+            window.rootGrid.Opacity = 0.0;
             Stroke[] initialStrokes = this.pars.initialInkStrokes;
 
             // Saved strokes are cast into a fresh collection and assigned before the stroke event
@@ -51,14 +51,14 @@ public static partial class InkWindow
             {
                 borderVisibility = Visibility.Collapsed;
             }
-            ((UIElement)borderMarkersGrid).Visibility = borderVisibility;
+            borderMarkersGrid.Visibility = borderVisibility;
             IObservable<DpiScale> dpiScales;
             {
-                IObservable<DpiScale> dpiChanges = ObservableModule.map<DpiChangedEventArgs, DpiScale>((FSharpFunc<DpiChangedEventArgs, DpiScale>)new InkWindow.DpiScaleSelector(), (IObservable<DpiChangedEventArgs>)RuntimeHelpers.CreateEvent<DpiChangedEventHandler, DpiChangedEventArgs>((FSharpFunc<DpiChangedEventHandler, Unit>)new InkWindow.AddDpiChangedHandler(window), (FSharpFunc<DpiChangedEventHandler, Unit>)new InkWindow.DpiChangedUnsubscriber(window), (FSharpFunc<FSharpFunc<object, FSharpFunc<DpiChangedEventArgs, Unit>>, DpiChangedEventHandler>)new InkWindow.DpiChangedEventHandlerFactory()));
+                IObservable<DpiScale> dpiChanges = ObservableModule.map<DpiChangedEventArgs, DpiScale>(new InkWindow.DpiScaleSelector(), RuntimeHelpers.CreateEvent<DpiChangedEventHandler, DpiChangedEventArgs>(new InkWindow.AddDpiChangedHandler(window), new InkWindow.DpiChangedUnsubscriber(window), new InkWindow.DpiChangedEventHandlerFactory()));
                 // The BehaviorSubject replays the DPI the grid has now to each new subscriber.
                 // Without it, the DPI stream would stay silent until the first DpiChanged event
                 // and nothing combined with it would emit.
-                BehaviorSubject<DpiScale> initialDpi = new BehaviorSubject<DpiScale>(VisualTreeHelper.GetDpi((Visual)window.rootGrid));
+                BehaviorSubject<DpiScale> initialDpi = new BehaviorSubject<DpiScale>(VisualTreeHelper.GetDpi(window.rootGrid));
                 dpiScales = Observable.Merge<DpiScale>(dpiChanges, (IObservable<DpiScale>)initialDpi);
             }
             // Raw DPI window messages arrive on this subject through the hook added near the end.
@@ -66,11 +66,11 @@ public static partial class InkWindow
             // starts pushing.
             Subject<Tuple<double, FSharpOption<_RECT>>> dpiMessages = new Subject<Tuple<double, FSharpOption<_RECT>>>();
             this.addToDispList.Invoke(Core.robustSubscribe<Tuple<double, FSharpOption<_RECT>>>(
-              new InkWindow.UiScaleObserver(this.uiScale), (IObservable<Tuple<double, FSharpOption<_RECT>>>)dpiMessages));
+              new InkWindow.UiScaleObserver(this.uiScale), dpiMessages));
             // combineLatest emits only after both uiScale and dpiScales have produced a value. The
             // BehaviorSubject seeds the DPI side, and uiScale gets its first value further down,
             // so the transform is first applied only after the monitor DPI has been read.
-            IObservable<Tuple<double, DpiScale>> scaleAndDpi = ObservableModule.combineLatest<double, DpiScale>((IObservable<double>)this.uiScale, dpiScales);
+            IObservable<Tuple<double, DpiScale>> scaleAndDpi = ObservableModule.combineLatest<double, DpiScale>(this.uiScale, dpiScales);
             {
                 this.addToDispList.Invoke(InkWindow.SubscribeOnThread<Tuple<double, DpiScale>>(new InkWindow.DpiScaleUpdater(this.pars, window, inkTransform)).Invoke(scaleAndDpi));
             }
@@ -83,12 +83,12 @@ public static partial class InkWindow
             // Collected, routed and replaced stroke events each feed the same undo tracker through
             // the shared undoInProgress and newInkUndoState. Removing one of them would leave that
             // kind of change out of undo history.
-            CommonExtensions.AddToObservable<InkCanvasStrokeCollectedEventArgs>((IObservable<InkCanvasStrokeCollectedEventArgs>)RuntimeHelpers.CreateEvent<InkCanvasStrokeCollectedEventHandler, InkCanvasStrokeCollectedEventArgs>((FSharpFunc<InkCanvasStrokeCollectedEventHandler, Unit>)new InkWindow.AddStrokeCollectedHandler(this.inkCanvas), (FSharpFunc<InkCanvasStrokeCollectedEventHandler, Unit>)new InkWindow.RemoveStrokeCollectedHandler(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<InkCanvasStrokeCollectedEventArgs, Unit>>, InkCanvasStrokeCollectedEventHandler>)new InkWindow.StrokeCollectedHandlerFactory()),
-              (FSharpFunc<InkCanvasStrokeCollectedEventArgs, Unit>)new InkWindow.StrokeCollectedUndoHandler(this.inkCanvas, undoInProgress, newInkUndoState));
-            CommonExtensions.AddToObservable<RoutedEventArgs>((IObservable<RoutedEventArgs>)RuntimeHelpers.CreateEvent<RoutedEventHandler, RoutedEventArgs>((FSharpFunc<RoutedEventHandler, Unit>)new InkWindow.AddRoutedEventHandler(this.inkCanvas), (FSharpFunc<RoutedEventHandler, Unit>)new InkWindow.RemoveRoutedEventHandler(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<RoutedEventArgs, Unit>>, RoutedEventHandler>)new InkWindow.RoutedEventHandlerFactory2()),
-              (FSharpFunc<RoutedEventArgs, Unit>)new InkWindow.RoutedEventUndoHandler(this.inkCanvas, undoInProgress, newInkUndoState));
-            CommonExtensions.AddToObservable<InkCanvasStrokesReplacedEventArgs>((IObservable<InkCanvasStrokesReplacedEventArgs>)RuntimeHelpers.CreateEvent<InkCanvasStrokesReplacedEventHandler, InkCanvasStrokesReplacedEventArgs>((FSharpFunc<InkCanvasStrokesReplacedEventHandler, Unit>)new InkWindow.AddStrokesReplacedHandler(this.inkCanvas), (FSharpFunc<InkCanvasStrokesReplacedEventHandler, Unit>)new InkWindow.RemoveStrokesReplacedHandler(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<InkCanvasStrokesReplacedEventArgs, Unit>>, InkCanvasStrokesReplacedEventHandler>)new InkWindow.StrokesReplacedHandlerFactory()),
-              (FSharpFunc<InkCanvasStrokesReplacedEventArgs, Unit>)new InkWindow.StrokesReplacedUndoHandler(this.inkCanvas, undoInProgress, newInkUndoState));
+            CommonExtensions.AddToObservable<InkCanvasStrokeCollectedEventArgs>(RuntimeHelpers.CreateEvent<InkCanvasStrokeCollectedEventHandler, InkCanvasStrokeCollectedEventArgs>(new InkWindow.AddStrokeCollectedHandler(this.inkCanvas), new InkWindow.RemoveStrokeCollectedHandler(this.inkCanvas), new InkWindow.StrokeCollectedHandlerFactory()),
+              new InkWindow.StrokeCollectedUndoHandler(this.inkCanvas, undoInProgress, newInkUndoState));
+            CommonExtensions.AddToObservable<RoutedEventArgs>(RuntimeHelpers.CreateEvent<RoutedEventHandler, RoutedEventArgs>(new InkWindow.AddRoutedEventHandler(this.inkCanvas), new InkWindow.RemoveRoutedEventHandler(this.inkCanvas), new InkWindow.RoutedEventHandlerFactory2()),
+              new InkWindow.RoutedEventUndoHandler(this.inkCanvas, undoInProgress, newInkUndoState));
+            CommonExtensions.AddToObservable<InkCanvasStrokesReplacedEventArgs>(RuntimeHelpers.CreateEvent<InkCanvasStrokesReplacedEventHandler, InkCanvasStrokesReplacedEventArgs>(new InkWindow.AddStrokesReplacedHandler(this.inkCanvas), new InkWindow.RemoveStrokesReplacedHandler(this.inkCanvas), new InkWindow.StrokesReplacedHandlerFactory()),
+              new InkWindow.StrokesReplacedUndoHandler(this.inkCanvas, undoInProgress, newInkUndoState));
             IObservable<Tuple<Stroke[], UIElement[]>> newUndoStates = this.pars.newUndoState;
             {
                 // Undo states coming from outside are applied on the UI thread. They share the
@@ -105,28 +105,28 @@ public static partial class InkWindow
             Dictionary<Tuple<System.Type, int>, Point> touchStartPoints = new Dictionary<Tuple<System.Type, int>, Point>();
             InkWindow.TouchStartObserver touchStartObserver = new InkWindow.TouchStartObserver(inkCanvas, touchStrokes, touchStartPoints);
             Microsoft.FSharp.Control.IEvent<EventHandler<TouchEventArgs>, TouchEventArgs> touchEvents
-              = RuntimeHelpers.CreateEvent<EventHandler<TouchEventArgs>, TouchEventArgs>((FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.TouchDownSubscriber(this.inkCanvas), (FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.TouchDownUnsubscriber(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<TouchEventArgs, Unit>>, EventHandler<TouchEventArgs>>)new InkWindow.TouchEventHandlerFactory());
+              = RuntimeHelpers.CreateEvent<EventHandler<TouchEventArgs>, TouchEventArgs>(new InkWindow.TouchDownSubscriber(this.inkCanvas), new InkWindow.TouchDownUnsubscriber(this.inkCanvas), new InkWindow.TouchEventHandlerFactory());
             // Each touch stream goes through robustSubscribe and is added to the disposal list, so
             // the handlers are removed when the list is disposed.
-            this.addToDispList.Invoke(Core.robustSubscribe<EventArgs>(touchStartObserver, ObservableModule.map<TouchEventArgs, EventArgs>((FSharpFunc<TouchEventArgs, EventArgs>)new InkWindow.TouchArgsToEventArgsConverter(), (IObservable<TouchEventArgs>)touchEvents)));
+            this.addToDispList.Invoke(Core.robustSubscribe<EventArgs>(touchStartObserver, ObservableModule.map<TouchEventArgs, EventArgs>(new InkWindow.TouchArgsToEventArgsConverter(), touchEvents)));
             InkWindow.TouchEndObserver touchEndObserver = new InkWindow.TouchEndObserver(pars, touchStrokes);
-            touchEvents = RuntimeHelpers.CreateEvent<EventHandler<TouchEventArgs>, TouchEventArgs>((FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.TouchUpSubscriber(this.inkCanvas), (FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.TouchUpUnsubscriber(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<TouchEventArgs, Unit>>, EventHandler<TouchEventArgs>>)new InkWindow.TouchEventHandlerWithCallbackFactory());
-            this.addToDispList.Invoke(Core.robustSubscribe<EventArgs>(touchEndObserver, ObservableModule.map<TouchEventArgs, EventArgs>((FSharpFunc<TouchEventArgs, EventArgs>)new InkWindow.TouchEventArgsConverter(), (IObservable<TouchEventArgs>)touchEvents)));
+            touchEvents = RuntimeHelpers.CreateEvent<EventHandler<TouchEventArgs>, TouchEventArgs>(new InkWindow.TouchUpSubscriber(this.inkCanvas), new InkWindow.TouchUpUnsubscriber(this.inkCanvas), new InkWindow.TouchEventHandlerWithCallbackFactory());
+            this.addToDispList.Invoke(Core.robustSubscribe<EventArgs>(touchEndObserver, ObservableModule.map<TouchEventArgs, EventArgs>(new InkWindow.TouchEventArgsConverter(), touchEvents)));
             InkWindow.TouchMoveObserver touchMoveObserver = new InkWindow.TouchMoveObserver(inkCanvas, touchStrokes);
-            touchEvents = RuntimeHelpers.CreateEvent<EventHandler<TouchEventArgs>, TouchEventArgs>((FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.AddTouchMoveHandler(this.inkCanvas), (FSharpFunc<EventHandler<TouchEventArgs>, Unit>)new InkWindow.RemoveTouchMoveHandler(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<TouchEventArgs, Unit>>, EventHandler<TouchEventArgs>>)new InkWindow.TouchMoveHandlerFactory());
-            this.addToDispList.Invoke(Core.robustSubscribe<EventArgs>(touchMoveObserver, ObservableModule.map<TouchEventArgs, EventArgs>((FSharpFunc<TouchEventArgs, EventArgs>)new InkWindow.TouchArgsUpcast(), (IObservable<TouchEventArgs>)touchEvents)));
+            touchEvents = RuntimeHelpers.CreateEvent<EventHandler<TouchEventArgs>, TouchEventArgs>(new InkWindow.AddTouchMoveHandler(this.inkCanvas), new InkWindow.RemoveTouchMoveHandler(this.inkCanvas), new InkWindow.TouchMoveHandlerFactory());
+            this.addToDispList.Invoke(Core.robustSubscribe<EventArgs>(touchMoveObserver, ObservableModule.map<TouchEventArgs, EventArgs>(new InkWindow.TouchArgsUpcast(), touchEvents)));
             // This preview mouse-down handler receives touchStartPoints. It must be wired after
             // the touch observers that fill that dictionary.
-            CommonExtensions.AddToObservable<MouseButtonEventArgs>((IObservable<MouseButtonEventArgs>)RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>((FSharpFunc<MouseButtonEventHandler, Unit>)new InkWindow.AddPreviewMouseDownHandler(this.inkCanvas), (FSharpFunc<MouseButtonEventHandler, Unit>)new InkWindow.RemovePreviewMouseDownHandler(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>, MouseButtonEventHandler>)new InkWindow.MouseDownHandlerFactory()),
-              (FSharpFunc<MouseButtonEventArgs, Unit>)new InkWindow.MouseDownTouchFilter(this.inkCanvas, touchStartPoints));
+            CommonExtensions.AddToObservable<MouseButtonEventArgs>(RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>(new InkWindow.AddPreviewMouseDownHandler(this.inkCanvas), new InkWindow.RemovePreviewMouseDownHandler(this.inkCanvas), new InkWindow.MouseDownHandlerFactory()),
+              new InkWindow.MouseDownTouchFilter(this.inkCanvas, touchStartPoints));
             Microsoft.FSharp.Control.IEvent<MouseButtonEventHandler, MouseButtonEventArgs> previewMouseUp
-              = RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>((FSharpFunc<MouseButtonEventHandler, Unit>)new InkWindow.AddPreviewMouseUpHandler(this.inkCanvas), (FSharpFunc<MouseButtonEventHandler, Unit>)new InkWindow.RemovePreviewMouseUpHandler(this.inkCanvas), (FSharpFunc<FSharpFunc<object, FSharpFunc<MouseButtonEventArgs, Unit>>, MouseButtonEventHandler>)new InkWindow.MouseUpHandlerFactory());
+              = RuntimeHelpers.CreateEvent<MouseButtonEventHandler, MouseButtonEventArgs>(new InkWindow.AddPreviewMouseUpHandler(this.inkCanvas), new InkWindow.RemovePreviewMouseUpHandler(this.inkCanvas), new InkWindow.MouseUpHandlerFactory());
             FSharpFunc<Unit, Unit> notifyPenStrokeCompleted;
             {
                 Subject<Unit> penStrokeCompleted = this.pars.viewModel.PenStrokeCompleted;
                 notifyPenStrokeCompleted = new InkWindow.PenStrokeCompletedNotifier(penStrokeCompleted);
             }
-            CommonExtensions.AddToObservable<MouseButtonEventArgs>((IObservable<MouseButtonEventArgs>)previewMouseUp, (FSharpFunc<MouseButtonEventArgs, Unit>)new InkWindow.MouseButtonForwarder(notifyPenStrokeCompleted));
+            CommonExtensions.AddToObservable<MouseButtonEventArgs>(previewMouseUp, new InkWindow.MouseButtonForwarder(notifyPenStrokeCompleted));
             IObservable<Tuple<bool, Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>>> sizeSettings;
             IObservable<Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>> brushAndSizes;
             IObservable<Tuple<ViewModel.PenSize, ViewModel.PenSize>> penSizes;
@@ -135,27 +135,27 @@ public static partial class InkWindow
                 BehaviorSubject<ViewModel.PenSize> highlighterSize = this.pars.viewModel.HighlighterSize;
                 // Highlighter size comes first in the pair and pen size second. The observer
                 // unpacks them in that order, so swapping the arguments swaps the sizes.
-                penSizes = ObservableModule.combineLatest<ViewModel.PenSize, ViewModel.PenSize>((IObservable<ViewModel.PenSize>)highlighterSize, (IObservable<ViewModel.PenSize>)penSize);
+                penSizes = ObservableModule.combineLatest<ViewModel.PenSize, ViewModel.PenSize>(highlighterSize, penSize);
             }
             BehaviorSubject<ViewModel.BrushMode> brushMode = this.pars.viewModel.BrushMode;
-            brushAndSizes = ObservableModule.combineLatest<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>((IObservable<ViewModel.BrushMode>)brushMode, penSizes);
+            brushAndSizes = ObservableModule.combineLatest<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>(brushMode, penSizes);
             BehaviorSubject<bool> toolsTrackOwnSize = this.pars.toolsTrackTheirOwnSize;
             // The full tuple reads (tracks own size, (brush mode, (highlighter size, pen size))).
             // Nothing reaches InkModeObserver until all four subjects have a value;
             // BehaviorSubjects guarantee this as soon as they are subscribed.
-            sizeSettings = ObservableModule.combineLatest<bool, Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>>((IObservable<bool>)toolsTrackOwnSize, brushAndSizes);
+            sizeSettings = ObservableModule.combineLatest<bool, Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>>(toolsTrackOwnSize, brushAndSizes);
             this.addToDispList.Invoke(InkWindow.SubscribeOnThread<Tuple<bool, Tuple<ViewModel.BrushMode, Tuple<ViewModel.PenSize, ViewModel.PenSize>>>>(new InkWindow.InkModeObserver(inkCanvas)).Invoke(sizeSettings));
             BehaviorSubject<ViewModel.Color> currentColor = this.pars.viewModel.CurrentColor;
             FSharpFunc<ViewModel.Color, Unit> colorObserver = new InkWindow.ColorObserver(inkCanvas);
-            this.addToDispList.Invoke(InkWindow.SubscribeOnThread<ViewModel.Color>(colorObserver).Invoke((IObservable<ViewModel.Color>)currentColor));
+            this.addToDispList.Invoke(InkWindow.SubscribeOnThread<ViewModel.Color>(colorObserver).Invoke(currentColor));
             // Brush mode is subscribed a second time on its own, so mode-only changes such as the
             // drawing tool reach the canvas. This is separate from the size stream above.
             brushMode = this.pars.viewModel.BrushMode;
             FSharpFunc<ViewModel.BrushMode, Unit> brushModeObserver = new InkWindow.BrushModeObserver(inkCanvas);
-            this.addToDispList.Invoke(InkWindow.SubscribeOnThread<ViewModel.BrushMode>(brushModeObserver).Invoke((IObservable<ViewModel.BrushMode>)brushMode));
+            this.addToDispList.Invoke(InkWindow.SubscribeOnThread<ViewModel.BrushMode>(brushModeObserver).Invoke(brushMode));
             double scale;
             {
-                nint windowHandle = new WindowInteropHelper((Window)this.window).Handle;
+                nint windowHandle = new WindowInteropHelper(this.window).Handle;
                 nint monitor = InkWindow.MonitorFromWindow(windowHandle, 0U);
                 uint dpiX = 0U;
                 uint dpiY = 0U;
@@ -182,7 +182,7 @@ public static partial class InkWindow
             {
                 // The hook needs a live window handle, which is why it is added in Loaded rather
                 // than at construction.
-                HwndSource hwndSource = HwndSource.FromHwnd(new WindowInteropHelper((Window)this.window).Handle);
+                HwndSource hwndSource = HwndSource.FromHwnd(new WindowInteropHelper(this.window).Handle);
                 hwndSource.AddHook(new HwndSourceHook(new InkWindow.DpiChangeHook(dpiMessages).Invoke));
             }
             {
@@ -190,7 +190,7 @@ public static partial class InkWindow
                 FSharpFunc<ViewModel.WhiteboardMode, Unit> whiteboardObserver = new InkWindow.WhiteboardBackgroundUpdater(window);
                 // The whiteboard subscription is the last one added. Its Unit result is returned
                 // as the handler's result.
-                return this.addToDispList.Invoke(InkWindow.SubscribeOnThread<ViewModel.WhiteboardMode>(whiteboardObserver).Invoke((IObservable<ViewModel.WhiteboardMode>)whiteboardMode));
+                return this.addToDispList.Invoke(InkWindow.SubscribeOnThread<ViewModel.WhiteboardMode>(whiteboardObserver).Invoke(whiteboardMode));
             }
         }
     }
