@@ -862,11 +862,11 @@ public static class AdvertisingPopup
             this.advertisingPopup.borderGrid.HorizontalAlignment = this.showOnRightRef.contents ? HorizontalAlignment.Right : HorizontalAlignment.Left;
             // The clip grows from 0 to 272 in 120 ms. The exponential ease with exponent 3
             // front-loads most of the movement.
-            DoubleAnimation da = new DoubleAnimation(0.0, 272.0, new Duration(TimeSpan.FromMilliseconds(120.0)));
-            da.EasingFunction = new ExponentialEase { Exponent = 3.0 };
+            DoubleAnimation slideIn = new DoubleAnimation(0.0, 272.0, new Duration(TimeSpan.FromMilliseconds(120.0)));
+            slideIn.EasingFunction = new ExponentialEase { Exponent = 3.0 };
             // This seeks the video back to its start, so each show replays it from the beginning.
             this.advertisingPopup.advertisingVideo.Position = TimeSpan.FromMilliseconds(1.0);
-            this.advertisingPopup.clippingGrid.BeginAnimation(FrameworkElement.WidthProperty, da);
+            this.advertisingPopup.clippingGrid.BeginAnimation(FrameworkElement.WidthProperty, slideIn);
             // The popout callback is invoked after the slide-in has started, not once it finishes.
             this.pars.popoutCallback.Invoke(null);
         }
@@ -1016,8 +1016,8 @@ public static class AdvertisingPopup
         {
             this.currentAdMedia.OnNext(FSharpOption<Media>.Some(advertisment.media));
             // Reset clip so we can animate from x = 0.0 up to the new width
-            DoubleAnimation ad = new DoubleAnimation(0.0, new Duration(TimeSpan.FromMilliseconds(0.0)));
-            this.advertisingPopup.clippingGrid.BeginAnimation(FrameworkElement.WidthProperty, ad);
+            DoubleAnimation resetClip = new DoubleAnimation(0.0, new Duration(TimeSpan.FromMilliseconds(0.0)));
+            this.advertisingPopup.clippingGrid.BeginAnimation(FrameworkElement.WidthProperty, resetClip);
             // Delay wraps the work so nothing runs until Start below. The panel then appears one
             // second after the ad arrives, and the show steps run on the popup's dispatcher.
             FSharpAsync<Unit> showAsync = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
