@@ -109,11 +109,11 @@ public static partial class InkWindow
     /// </summary>
     internal static Point RotatePoint(double angle)
     {
-        var v1 = new Point(1, 0);
+        var unitX = new Point(1, 0);
         var sin = Math.Sin(angle);
         var cos = Math.Cos(angle);
 
-        return new Point(v1.X * cos - v1.Y * sin, v1.X * sin + v1.Y * cos);
+        return new Point(unitX.X * cos - unitX.Y * sin, unitX.X * sin + unitX.Y * cos);
     }
 
     internal static FSharpFunc<T, Unit> CreateUndoHandler<T>(System.Windows.Controls.InkCanvas inkCanvas, FSharpRef<bool> undoInProgress, FSharpFunc<Unit, Unit> clearText)
