@@ -204,17 +204,17 @@ public static partial class CrossPlatformUIToWPF{
         subscription = UIUtilsCrossPlatform.robustSubscribe<string>(new WindowTitleHandler(newWindow), window.title.DistinctUntilChanged());
         disposables.contents = FSharpList<IDisposable>.Cons(subscription, disposables.contents);
         Microsoft.FSharp.Control.CommonExtensions.AddToObservable<KeyEventArgs>(RuntimeHelpers.CreateEvent<KeyEventHandler, KeyEventArgs>(new KeyDownAttacher(newWindow), new KeyDownDetacher(newWindow), new KeyDownHandlerFactory()), new CloseKeyHandler(window));
-        UIUtilsCrossPlatform.robustSubscribe<EventArgs>(new WindowEventForwarder(window, newWindow), RuntimeHelpers.CreateEvent<EventHandler, EventArgs>(new ClosedAttacher(newWindow), new ClosedDetacher(newWindow), new ClosedHandlerFactory()));
+        UIUtilsCrossPlatform.robustSubscribe<EventArgs>(new WindowEventForwarder(window, newWindow), RuntimeHelpers.CreateEvent<EventHandler, EventArgs>(new LocationChangedAttacher(newWindow), new LocationChangedDetacher(newWindow), new LocationChangedHandlerFactory()));
         Microsoft.FSharp.Control.CommonExtensions.AddToObservable<RoutedEventArgs>(RuntimeHelpers.CreateEvent<RoutedEventHandler, RoutedEventArgs>(new LoadedAttacher(newWindow), new LoadedDetacher(newWindow), new LoadedHandlerFactory()), new LoadedForwarder(disposables, window, newWindow, dpiScale));
         subscription = ObservableExtensions.Subscribe<EventArgs>(RuntimeHelpers.CreateEvent<EventHandler, EventArgs>(new ActivatedAttacher(newWindow), new ActivatedDetacher(newWindow), new ActivatedHandlerFactory()), new Action<EventArgs>(new ActivatedForwarder(window).Invoke));
         disposables.contents = FSharpList<IDisposable>.Cons(subscription, disposables.contents);
         subscription = ObservableExtensions.Subscribe<EventArgs>(RuntimeHelpers.CreateEvent<EventHandler, EventArgs>(new DeactivatedAttacher(newWindow), new DeactivatedDetacher(newWindow), new DeactivatedHandlerFactory()), new Action<EventArgs>(new DeactivatedForwarder(window).Invoke));
         disposables.contents = FSharpList<IDisposable>.Cons(subscription, disposables.contents);
-        // These refs start as None and outlive a single SizeChanged event. The handler below can
-        // keep state across repeated resizes through them.
-        var rememberPreviousWindowProc = new FSharpRef<FSharpOption<int>>(null);
-        var protectFromJammingWindowProc = new FSharpRef<FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>>(null);
-        Microsoft.FSharp.Control.CommonExtensions.AddToObservable<EventArgs>(RuntimeHelpers.CreateEvent<EventHandler, EventArgs>(new SizeChangedAttacher(newWindow), new SizeChangedDetacher(newWindow), new SizeChangedHandlerFactory()), new ClickThroughSetup(disposables, window, newWindow, protectFromJammingWindowProc, rememberPreviousWindowProc));
+        // These refs start as None and outlive a single SourceInitialized event. The handler below
+        // keeps the window's SetWindowLong setter and extended style in them.
+        var extendedStyle = new FSharpRef<FSharpOption<int>>(null);
+        var setWindowLong = new FSharpRef<FSharpOption<FSharpFunc<Tuple<IntPtr, int, int>, int>>>(null);
+        Microsoft.FSharp.Control.CommonExtensions.AddToObservable<EventArgs>(RuntimeHelpers.CreateEvent<EventHandler, EventArgs>(new SourceInitializedAttacher(newWindow), new SourceInitializedDetacher(newWindow), new SourceInitializedHandlerFactory()), new ClickThroughSetup(disposables, window, newWindow, setWindowLong, extendedStyle));
         subscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new ActivateSubscriber(newWindow), window.activate);
         disposables.contents = FSharpList<IDisposable>.Cons(subscription, disposables.contents);
         subscription = UIUtilsCrossPlatform.robustSubscribe<Unit>(new BringToFrontAction(newWindow), window.makeTopMost);

@@ -237,19 +237,18 @@ public static partial class CrossPlatformUIToWPF
     }
 
     [Serializable]
-    internal sealed class SizeChangedAttacher : FSharpFunc<EventHandler, Unit>
+    internal sealed class SourceInitializedAttacher : FSharpFunc<EventHandler, Unit>
     {
         public Window window;
 
         [DebuggerNonUserCode]
-        internal SizeChangedAttacher(Window window)
+        internal SourceInitializedAttacher(Window window)
         {
             this.window = window;
         }
 
         /// <summary>
-        /// Despite the class name, this hooks SourceInitialized, which is raised once the native
-        /// window handle exists.
+        /// Hooks SourceInitialized, which is raised once the native window handle exists.
         /// </summary>
         public override Unit Invoke(EventHandler eventDelegate)
         {
@@ -259,12 +258,12 @@ public static partial class CrossPlatformUIToWPF
     }
 
     [Serializable]
-    internal sealed class SizeChangedDetacher : FSharpFunc<EventHandler, Unit>
+    internal sealed class SourceInitializedDetacher : FSharpFunc<EventHandler, Unit>
     {
         public Window window;
 
         [DebuggerNonUserCode]
-        internal SizeChangedDetacher(Window window)
+        internal SourceInitializedDetacher(Window window)
         {
             this.window = window;
         }
@@ -294,10 +293,10 @@ public static partial class CrossPlatformUIToWPF
     }
 
     [Serializable]
-    internal sealed class SizeChangedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    internal sealed class SourceInitializedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
     {
         [DebuggerNonUserCode]
-        internal SizeChangedHandlerFactory()
+        internal SourceInitializedHandlerFactory()
         {
         }
 

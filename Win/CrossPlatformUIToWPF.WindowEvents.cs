@@ -365,12 +365,12 @@ public static partial class CrossPlatformUIToWPF
     }
 
     [Serializable]
-    internal sealed class ClosedAttacher : FSharpFunc<EventHandler, Unit>
+    internal sealed class LocationChangedAttacher : FSharpFunc<EventHandler, Unit>
     {
       public Window window;
 
       [DebuggerNonUserCode]
-      internal ClosedAttacher(Window window)
+      internal LocationChangedAttacher(Window window)
       {
         this.window = window;
       }
@@ -387,18 +387,18 @@ public static partial class CrossPlatformUIToWPF
     }
 
     [Serializable]
-    internal sealed class ClosedDetacher : FSharpFunc<EventHandler, Unit>
+    internal sealed class LocationChangedDetacher : FSharpFunc<EventHandler, Unit>
     {
       public Window window;
 
       [DebuggerNonUserCode]
-      internal ClosedDetacher(Window window)
+      internal LocationChangedDetacher(Window window)
       {
         this.window = window;
       }
 
       /// <summary>
-      /// Must receive the very delegate passed to ClosedAttacher, or the LocationChanged
+      /// Must receive the very delegate passed to LocationChangedAttacher, or the LocationChanged
       /// subscription stays in place.
       /// </summary>
       public override Unit Invoke(EventHandler eventDelegate)
@@ -429,10 +429,10 @@ public static partial class CrossPlatformUIToWPF
     }
 
     [Serializable]
-    internal sealed class ClosedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    internal sealed class LocationChangedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
     {
       [DebuggerNonUserCode]
-      internal ClosedHandlerFactory()
+      internal LocationChangedHandlerFactory()
       {
       }
 
