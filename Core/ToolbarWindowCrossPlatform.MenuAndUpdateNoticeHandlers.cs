@@ -20,11 +20,11 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
  }
  }
  [SerializableAttribute]
- internal sealed class ColorSwatchHandler : FSharpFunc<Unit, Unit> {
+ internal sealed class DelayedAboutWindowOpener : FSharpFunc<Unit, Unit> {
  public Lazy<SideWindows.SideWindow> aboutWindow;
  public FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow;
  [System.Diagnostics.DebuggerNonUserCodeAttribute()]
- internal ColorSwatchHandler(Lazy<SideWindows.SideWindow> aboutWindow, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
+ internal DelayedAboutWindowOpener(Lazy<SideWindows.SideWindow> aboutWindow, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
  this.aboutWindow = aboutWindow;
  this.openSideWindow = openSideWindow;
  }
@@ -50,11 +50,11 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
  }
  }
  [SerializableAttribute]
- internal sealed class ColorSwatchHandlerTwo : FSharpFunc<Unit, Unit> {
+ internal sealed class DelayedHelpWindowOpener : FSharpFunc<Unit, Unit> {
  public Lazy<SideWindows.SideWindow> helpWindow;
  public FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow;
  [System.Diagnostics.DebuggerNonUserCodeAttribute()]
- internal ColorSwatchHandlerTwo(Lazy<SideWindows.SideWindow> helpWindow, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
+ internal DelayedHelpWindowOpener(Lazy<SideWindows.SideWindow> helpWindow, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
  this.helpWindow = helpWindow;
  this.openSideWindow = openSideWindow;
  }
@@ -79,11 +79,11 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
  }
  }
  [SerializableAttribute]
- internal sealed class ColorSwatchHandlerThree : FSharpFunc<Unit, Unit> {
+ internal sealed class DelayedSettingsWindowOpener : FSharpFunc<Unit, Unit> {
  public Lazy<SideWindows.SideWindow> settingsWindowController;
  public FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow;
  [System.Diagnostics.DebuggerNonUserCodeAttribute()]
- internal ColorSwatchHandlerThree(Lazy<SideWindows.SideWindow> settingsWindowController, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
+ internal DelayedSettingsWindowOpener(Lazy<SideWindows.SideWindow> settingsWindowController, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
  this.settingsWindowController = settingsWindowController;
  this.openSideWindow = openSideWindow;
  }
@@ -108,11 +108,11 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
  }
  }
  [SerializableAttribute]
- internal sealed class ColorSwatchHandlerFour : FSharpFunc<Unit, Unit> {
+ internal sealed class DelayedUpgradeWindowOpener : FSharpFunc<Unit, Unit> {
  public Lazy<SideWindows.SideWindow> upgradeWindow;
  public FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow;
  [System.Diagnostics.DebuggerNonUserCodeAttribute()]
- internal ColorSwatchHandlerFour(Lazy<SideWindows.SideWindow> upgradeWindow, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
+ internal DelayedUpgradeWindowOpener(Lazy<SideWindows.SideWindow> upgradeWindow, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
  this.upgradeWindow = upgradeWindow;
  this.openSideWindow = openSideWindow;
  }
@@ -138,11 +138,11 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
  }
  }
  [SerializableAttribute]
- internal sealed class ColorSwatchHandlerFive : FSharpFunc<Unit, Unit> {
+ internal sealed class DelayedForcedUpgradeWindowOpener : FSharpFunc<Unit, Unit> {
  public Lazy<SideWindows.SideWindow> upgradeWindow;
  public FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow;
  [System.Diagnostics.DebuggerNonUserCodeAttribute()]
- internal ColorSwatchHandlerFive(Lazy<SideWindows.SideWindow> upgradeWindow, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
+ internal DelayedForcedUpgradeWindowOpener(Lazy<SideWindows.SideWindow> upgradeWindow, FSharpFunc<SideWindows.SideWindow, FSharpFunc<FSharpOption<object>, Unit>> openSideWindow) {
  this.upgradeWindow = upgradeWindow;
  this.openSideWindow = openSideWindow;
  }
@@ -153,10 +153,10 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
  }
  }
  [SerializableAttribute]
- internal sealed class ColorSwatchHideHandler : FSharpFunc<Unit, Unit> {
+ internal sealed class DelayedToolbarHider : FSharpFunc<Unit, Unit> {
  public FSharpFunc<Unit, Unit> hideToolbar;
  [System.Diagnostics.DebuggerNonUserCodeAttribute()]
- internal ColorSwatchHideHandler(FSharpFunc<Unit, Unit> hideToolbar) {
+ internal DelayedToolbarHider(FSharpFunc<Unit, Unit> hideToolbar) {
  this.hideToolbar = hideToolbar;
  }
  public override Unit Invoke(Unit unit) {

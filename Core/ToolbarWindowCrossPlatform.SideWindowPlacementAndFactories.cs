@@ -163,11 +163,11 @@ public static partial class ToolbarWindowCrossPlatform
 
     // Move the window container if there is not enough space for both side window and toolbar
     [Serializable]
-    internal sealed class DoubleBoolHandler : FSharpFunc<Tuple<double, bool>, Unit>
+    internal sealed class WindowContainerMarginSetter : FSharpFunc<Tuple<double, bool>, Unit>
     {
         public FSharpFunc<string, Container> getContainer;
 
-        internal DoubleBoolHandler(FSharpFunc<string, Container> getContainer)
+        internal WindowContainerMarginSetter(FSharpFunc<string, Container> getContainer)
         {
             this.getContainer = getContainer;
         }

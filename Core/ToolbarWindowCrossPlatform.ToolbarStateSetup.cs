@@ -224,7 +224,7 @@ public static partial class ToolbarWindowCrossPlatform
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new BoolSubjectPusher(canMenuFitRight), Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new IsDistanceBelowEdge(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, sideWindowWidth)))));
       FSharpRef<bool> menuFitsRight = Operators.Ref<bool>(true);
       IDisposable fitSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new SetCanMenuFitRight(menuFitsRight), canMenuFitRight);
-      IDisposable marginSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, bool>>(new DoubleBoolHandler(findContainer), Rx.ObservableModule.combineLatest<double, bool>(sideWindowWidth, canMenuFitRight));
+      IDisposable marginSubscription = UIUtilsCrossPlatform.robustSubscribe<Tuple<double, bool>>(new WindowContainerMarginSetter(findContainer), Rx.ObservableModule.combineLatest<double, bool>(sideWindowWidth, canMenuFitRight));
       FSharpFunc<bool, string> formatFit = ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<bool, string>>(new PrintfFormat<FSharpFunc<bool, string>, Unit, string, string, bool>("canMenuFitRight: %b"));
       IDisposable fitLogSubscription = UIUtilsCrossPlatform.robustSubscribe<bool>(new MenuFitLogHandler(formatFit), canMenuFitRight);
       IDisposable mouseEnterSubscription = UIUtilsCrossPlatform.robustSubscribe<CrossPlatformUI.MouseArgs>(new OtherButtonHoverForward(buttonHovered), findContainer.Invoke("windowContainer").mouseEnter);
@@ -259,12 +259,12 @@ public static partial class ToolbarWindowCrossPlatform
         action => new Tuple<Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, FSharpFunc<Unit, Unit>>(normalColors, highlightColors, action);
       FSharpList<Tuple<Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, Tuple<CrossPlatformUI.Color, CrossPlatformUI.Color, CrossPlatformUI.Color>, FSharpFunc<Unit, Unit>>> menuEntries = ListModule.OfArray(new[]
       {
-        menuEntry(new ColorSwatchHandler(aboutWindow, openSideWindowHandler)),
-        menuEntry(new ColorSwatchHandlerTwo(helpWindow, openSideWindowHandler)),
-        menuEntry(new ColorSwatchHandlerThree(settingsWindow, openSideWindowHandler)),
-        menuEntry(new ColorSwatchHandlerFour(upgradeSideWindow, openSideWindowHandler)),
-        menuEntry(new ColorSwatchHandlerFive(upgradeSideWindow, openSideWindowHandler)),
-        menuEntry(new ColorSwatchHideHandler(hideToolbar))
+        menuEntry(new DelayedAboutWindowOpener(aboutWindow, openSideWindowHandler)),
+        menuEntry(new DelayedHelpWindowOpener(helpWindow, openSideWindowHandler)),
+        menuEntry(new DelayedSettingsWindowOpener(settingsWindow, openSideWindowHandler)),
+        menuEntry(new DelayedUpgradeWindowOpener(upgradeSideWindow, openSideWindowHandler)),
+        menuEntry(new DelayedForcedUpgradeWindowOpener(upgradeSideWindow, openSideWindowHandler)),
+        menuEntry(new DelayedToolbarHider(hideToolbar))
       });
       Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>>[] menuItems = ArrayModule.Map<CrossPlatformUI.Content, Tuple<CrossPlatformUI.Container, BehaviorSubject<CrossPlatformUI.Content[]>>>(new ContentToTupleMapper(), findChildren.Invoke("menuStackPanel").Value);
       // Seq.zip pairs menuStackPanel children with menuEntries by position and stops at the
@@ -286,12 +286,12 @@ public static partial class ToolbarWindowCrossPlatform
       // Runs once at startup on the still-empty list to clear the update message area before any
       // notice can appear.
       disposeUpdateList.Invoke(null);
-      FSharpFunc<string, Unit> showSystemMessage = new SystemLogHandler<Key>(winPars, findContainer, arrowsOnRight, updateDisposables, disposeUpdateList);
+      FSharpFunc<string, Unit> showUpdateNotice = new ShowUpdateNotice<Key>(winPars, findContainer, arrowsOnRight, updateDisposables, disposeUpdateList);
       ObservableModule.Add<UIUtilsCrossPlatform.ButtonState>(new ButtonStateColorUpdater2(textBlockOf), UIUtilsCrossPlatform.UIElementToButtonsStateObv(findContainer.Invoke("ignoreTextBlock")));
       // Update notices arrive 2 s after ShowUpdateScreen emits. Rx delay emits on a scheduler
       // thread, so mapOnThread must come after the delay, not before it, to get back to the
       // UI-side thread before showing the message.
-      ObservableModule.Add<ViewModel.UpdateScreenInfo>(new UpdateInfoPresenter(showSystemMessage), UIUtilsCrossPlatform.mapOnThread<ViewModel.UpdateScreenInfo>(Rx.ObservableModule.delay<ViewModel.UpdateScreenInfo>(TimeSpan.FromSeconds(2.0), toolsViewModel.ShowUpdateScreen)));
+      ObservableModule.Add<ViewModel.UpdateScreenInfo>(new UpdateInfoPresenter(showUpdateNotice), UIUtilsCrossPlatform.mapOnThread<ViewModel.UpdateScreenInfo>(Rx.ObservableModule.delay<ViewModel.UpdateScreenInfo>(TimeSpan.FromSeconds(2.0), toolsViewModel.ShowUpdateScreen)));
       // The merge runs the handler twice for every InkWindowPressed value: once at once and once
       // 0.5 s later.
       handleDis.Invoke(UIUtilsCrossPlatform.subscribeOnThread<bool>(new ChainedBoolAction(new NoOpBoolHandler(), makeTopMost), Rx.ObservableModule.merge<bool>(Rx.ObservableModule.delay<bool>(TimeSpan.FromSeconds(0.5), toolsViewModel.InkWindowPressed), toolsViewModel.InkWindowPressed)));

@@ -61,7 +61,7 @@ public static partial class ToolbarWindowCrossPlatform
   }
 
   [Serializable]
-  internal sealed class SystemLogHandler<Key> : FSharpFunc<string, Unit>
+  internal sealed class ShowUpdateNotice<Key> : FSharpFunc<string, Unit>
   {
     public ToolbarWindowCrossPlatform.CreateWindowParams<Key> winPars;
     public FSharpFunc<string, Container> getGridContainer;
@@ -70,7 +70,7 @@ public static partial class ToolbarWindowCrossPlatform
     public FSharpFunc<Unit, Unit> dismissUpdateUI;
 
     [DebuggerNonUserCode]
-    internal SystemLogHandler(
+    internal ShowUpdateNotice(
       ToolbarWindowCrossPlatform.CreateWindowParams<Key> winPars,
       FSharpFunc<string, Container> getGridContainer,
       FSharpRef<bool> fitsOnRightVar,
