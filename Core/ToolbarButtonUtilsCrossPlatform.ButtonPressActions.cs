@@ -9,7 +9,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
     /// A locked tool pressed by a free user: the press is published, the menu is held on the
     /// button's index, and the marketing popup is shown for it.
     /// </summary>
-    internal static void sw(FSharpFunc<ProButtonParams, Unit> showMarketingPopup, SubjectBase<MenuButtons> buttonPressed, SlideMenu slideMenu, BehaviorSubject<FSharpOption<int>> showProToolMarketingIndexValue, Button button, ProButtonParams p)
+    internal static void ShowLockedToolMarketing(FSharpFunc<ProButtonParams, Unit> showMarketingPopup, SubjectBase<MenuButtons> buttonPressed, SlideMenu slideMenu, BehaviorSubject<FSharpOption<int>> showProToolMarketingIndexValue, Button button, ProButtonParams p)
     {
         buttonPressed.OnNext(slideMenu.MenuKind);
         showProToolMarketingIndexValue.OnNext(FSharpOption<int>.Some(ListModule.FindIndex<Button>(new ButtonFilter(button), slideMenu.ItemList)));
@@ -19,7 +19,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
     /// <summary>
     /// Selects the button's value in its slide menu.
     /// </summary>
-    internal static void st(SlideMenu slideMenu, Button button, Unit unitVar)
+    internal static void SelectButtonValue(SlideMenu slideMenu, Button button, Unit unitVar)
     {
         slideMenu.ValueSubject.OnNext(button.ValueOption);
     }
@@ -27,7 +27,7 @@ public static partial class ToolbarButtonUtilsCrossPlatform
     /// <summary>
     /// Runs the button's own click action, if it has one.
     /// </summary>
-    internal static void ss(Button button, Unit unitVar)
+    internal static void RunButtonClick(Button button, Unit unitVar)
     {
         if (button.ClickAction != null)
         {
@@ -38,9 +38,9 @@ public static partial class ToolbarButtonUtilsCrossPlatform
     /// <summary>
     /// A press on a side-menu row button: selects its value in the row and runs its click action.
     /// </summary>
-    internal static void sr(SlideMenu menuRow, Button button, Unit unitVar)
+    internal static void SelectAndRun(SlideMenu menuRow, Button button, Unit unitVar)
     {
-        st(menuRow, button, unitVar);
-        ss(button, unitVar);
+        SelectButtonValue(menuRow, button, unitVar);
+        RunButtonClick(button, unitVar);
     }
 }

@@ -198,17 +198,17 @@ public static partial class ToolbarButtonUtilsCrossPlatform
                 if (this.isPro.Value)
                 {
                     // For a pro user, a pro tool is applied the same way as a free one.
-                    ToolbarButtonUtilsCrossPlatform.sr(this.menuRow, this.TargetButton, null);
+                    ToolbarButtonUtilsCrossPlatform.SelectAndRun(this.menuRow, this.TargetButton, null);
                     return;
                 }
                 // Only a button with ProParams, clicked by a user who is not pro, takes this path.
-                // Every other click ends in sr.
-                ToolbarButtonUtilsCrossPlatform.sw(this.showMarketingPopup, this.buttonPressed, this.slideMenu, this.showProToolMarketingIndexValue, this.TargetButton, value3);
+                // Every other click ends in SelectAndRun.
+                ToolbarButtonUtilsCrossPlatform.ShowLockedToolMarketing(this.showMarketingPopup, this.buttonPressed, this.slideMenu, this.showProToolMarketingIndexValue, this.TargetButton, value3);
                 return;
             }
             else
             {
-                ToolbarButtonUtilsCrossPlatform.sr(this.menuRow, this.TargetButton, null);
+                ToolbarButtonUtilsCrossPlatform.SelectAndRun(this.menuRow, this.TargetButton, null);
             }
         }
     }

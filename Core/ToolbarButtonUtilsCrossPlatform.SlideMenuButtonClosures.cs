@@ -256,11 +256,11 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 			FSharpOption<ProButtonParams> proParams = button.ProParams;
 			if (proParams != null && !isPro.Value)
 			{
-				sw(showMarketingPopup, buttonPressed, slideMenu, showProToolMarketingIndexValue, button, proParams.Value);
+				ShowLockedToolMarketing(showMarketingPopup, buttonPressed, slideMenu, showProToolMarketingIndexValue, button, proParams.Value);
 			}
 			else
 			{
-				st(slideMenu, button, null);
+				SelectButtonValue(slideMenu, button, null);
 			}
 
 			// Pressing the button that already holds the menu's value runs the toggle action;
@@ -277,11 +277,11 @@ public static partial class ToolbarButtonUtilsCrossPlatform
 			proParams = button.ProParams;
 			if (proParams != null && !isPro.Value)
 			{
-				sw(showMarketingPopup, buttonPressed, slideMenu, showProToolMarketingIndexValue, button, proParams.Value);
+				ShowLockedToolMarketing(showMarketingPopup, buttonPressed, slideMenu, showProToolMarketingIndexValue, button, proParams.Value);
 				return;
 			}
 			// Reached only when the button is not locked for this user.
-			ss(button, null);
+			RunButtonClick(button, null);
 		}
 	}
 
