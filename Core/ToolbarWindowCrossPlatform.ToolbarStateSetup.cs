@@ -68,7 +68,7 @@ public static partial class ToolbarWindowCrossPlatform
       // not on every resize.
       handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe<bool>(new ChildrenRefreshHandler(findContainer, findChildren), UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.distinctUntilChanged<bool>(Rx.ObservableModule.map<Tuple<Tuple<int, int, int, int>, double>, bool>(new MenuFitPredicate(), Rx.ObservableModule.combineLatest<Tuple<int, int, int, int>, double>(screenEdgeDist, findContainer.Invoke("menuStackPanel").actualWidth))))));
       findContainer.Invoke("menuStackPanelBG").visible.OnNext(winPars.renderMenuDropShadow);
-      // Initial layout for the color picker. ColorPickerLayoutHandler below pushes new values into
+      // Initial layout for the color picker. ColorPickerLayoutUpdater below pushes new values into
       // this subject when isPro, HideProTools or expandedColors change.
       BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams> colorPickerLayout = new BehaviorSubject<ColorPickerControlCommon.ColorPickerLayoutParams>(new ColorPickerControlCommon.ColorPickerLayoutParams(576.0, 590.0, 150.0));
       IObservable<bool> colorPickerVisible = UIUtilsCrossPlatform.mapOnThread<bool>(Rx.ObservableModule.map<Tuple<bool, Tuple<int, int, int, int>>, bool>(new ColorPickerVisibilityPredicate(), Rx.ObservableModule.combineLatest<bool, Tuple<int, int, int, int>>(toolsViewModel.isPro, screenEdgeDist)));

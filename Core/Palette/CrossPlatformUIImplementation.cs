@@ -90,7 +90,7 @@ public static partial class CrossPlatformUI
     }
 
     /// <summary>
-    /// Emits only after both fg and fd have produced a value, because combineLatest waits for each
+    /// Emits only after both margin and height have produced a value, because combineLatest waits for each
     /// source.
     /// </summary>
     internal static IObservable<double> CombinedHeightObservable(CrossPlatformUI.Container c)
@@ -117,7 +117,7 @@ public static partial class CrossPlatformUI
 
     /// <summary>
     /// Builds a stack panel of two text blocks: the main text and an optional bold note. The child
-    /// array is fixed, and each update changes only the texts, the heights and the fo flags.
+    /// array is fixed, and each update changes only the texts, the heights and the visible flags.
     /// </summary>
     public static CrossPlatformUI.Content createTooltipElement(
       IObservable<Tuple<string, FSharpOption<string>>> toolTip)
@@ -159,7 +159,7 @@ public static partial class CrossPlatformUI
       internal ChildHeightSetter(CrossPlatformUI.Content child) => this.child = child;
 
       /// <summary>
-      /// Writes h into the second slot of the child's fh tuple and zeroes the other three slots.
+      /// Writes h into the second slot of the child's marginPrivate tuple and zeroes the other three slots.
       /// </summary>
       public override Unit Invoke(double h)
       {
@@ -341,8 +341,8 @@ public static partial class CrossPlatformUI
       }
 
       /// <summary>
-      /// Height plus the second and fourth slots of fg, with a missing height counted as 0.
-      /// Example: fg (0,10,0,5) with Some 30 gives 45. With None it gives 15.
+      /// Height plus the second and fourth slots of margin, with a missing height counted as 0.
+      /// Example: margin (0,10,0,5) with Some 30 gives 45. With None it gives 15.
       /// </summary>
       public override double Invoke(
         Tuple<Tuple<double, double, double, double>, FSharpOption<double>> marginAndHeight)
@@ -395,9 +395,9 @@ public static partial class CrossPlatformUI
       }
 
       /// <summary>
-      /// With no note, the second line is given height 0 and fo is set to false, and the first
+      /// With no note, the second line is given height 0 and visible is set to false, and the first
       /// line's spacing is zeroed. With a note, the note is shown in parentheses, its height option
-      /// is cleared, fo is set to true, and the first line gets 2.0 in the fourth slot to separate
+      /// is cleared, visible is set to true, and the first line gets 2.0 in the fourth slot to separate
       /// the lines.
       /// </summary>
       public override Unit Invoke(
