@@ -131,18 +131,18 @@ namespace App.Settings
             }
 
             /// <summary>
-            /// While keys are held the button shows one fixed look, whatever its mouse state: no
+            /// While a modifier key is needed the button shows one fixed look, whatever its mouse state: no
             /// cursor override, dark grey background, white text. Otherwise background and text
             /// follow the ButtonState tag: 0 gives very light grey with cyan text, 2 gives dark
             /// grey with white text, any other tag gives cyan with white text.
             /// </summary>
             public override global::Microsoft.FSharp.Core.Unit Invoke(global::System.Tuple<bool, global::UIUtilsCrossPlatform.ButtonState> tupledArg)
             {
-                bool isHoldingKeys = tupledArg.Item1;
+                bool needsMod = tupledArg.Item1;
                 global::UIUtilsCrossPlatform.ButtonState buttonState = tupledArg.Item2;
                 global::System.Windows.Controls.Grid okayButton = @this.settingsWindow.setHotkeyOkayButton;
                 global::System.Windows.Input.Cursor cursor;
-                if (isHoldingKeys)
+                if (needsMod)
                 {
                     // A null Cursor removes the override, so the element uses its parent's cursor
                     // and the hand no longer suggests the button is clickable.
@@ -157,7 +157,7 @@ namespace App.Settings
                 okayButton = @this.settingsWindow.setHotkeyOkayButton;
                 global::Microsoft.FSharp.Core.FSharpFunc<global::System.Drawing.Color, global::System.Windows.Media.SolidColorBrush> backgroundToBrush = global::UIUtilsWPF.colToBrush;
                 global::System.Drawing.Color backgroundColor;
-                if (isHoldingKeys)
+                if (needsMod)
                 {
                     backgroundColor = global::UIUtilsWPF.UIColors.darkGray;
                 }
@@ -181,7 +181,7 @@ namespace App.Settings
                 global::System.Windows.Controls.TextBlock okayButtonText = @this.settingsWindow.setHotkeyOkayButtonTextblock;
                 global::Microsoft.FSharp.Core.FSharpFunc<global::System.Drawing.Color, global::System.Windows.Media.SolidColorBrush> foregroundToBrush = global::UIUtilsWPF.colToBrush;
                 global::System.Drawing.Color foregroundColor;
-                if (isHoldingKeys)
+                if (needsMod)
                 {
                     foregroundColor = global::UIUtilsWPF.UIColors.white;
                 }
@@ -304,19 +304,19 @@ namespace App.Settings
                 // Read once when the picker opens. Later changes to hotKey.Value do not reach this
                 // copy.
                 bool hotKeySet = currentHotKey.Item3;
-                global::System.IObservable<bool> keysHeld = global::FSharp.Control.Reactive.ObservableModule.map<global::System.Tuple<global::System.Windows.Forms.Keys, global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, bool>, bool>(new global::App.Settings.EventWiring.TupleBoolSelector(), keyListener.listener);
-                // Gives isHoldingKeys a starting false. Without it, combineLatest below would not
+                global::System.IObservable<bool> listenerNeedsMod = global::FSharp.Control.Reactive.ObservableModule.map<global::System.Tuple<global::System.Windows.Forms.Keys, global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, bool>, bool>(new global::App.Settings.EventWiring.TupleBoolSelector(), keyListener.listener);
+                // Gives needsMod a starting false. Without it, combineLatest below would not
                 // emit until the first key event, and the OK button would keep its old look until
                 // then.
-                global::System.Reactive.Subjects.BehaviorSubject<bool> initiallyHeld = new global::System.Reactive.Subjects.BehaviorSubject<bool>(false);
-                global::System.IObservable<bool> isHoldingKeys = global::System.Reactive.Linq.Observable.Merge<bool>(keysHeld, initiallyHeld);
+                global::System.Reactive.Subjects.BehaviorSubject<bool> initialNeedsMod = new global::System.Reactive.Subjects.BehaviorSubject<bool>(false);
+                global::System.IObservable<bool> needsMod = global::System.Reactive.Linq.Observable.Merge<bool>(listenerNeedsMod, initialNeedsMod);
                 // Starts false, so OK works before any key is pressed. NeedsModSetter, which
-                // receives this cell, is subscribed to isHoldingKeys.
+                // receives this cell, is subscribed to needsMod.
                 global::Microsoft.FSharp.Core.FSharpRef<bool> needsModRef = new global::Microsoft.FSharp.Core.FSharpRef<bool>(false);
                 // Starts as the current hotkey, so confirming before anything updates the cell
                 // writes back the same value.
                 global::Microsoft.FSharp.Core.FSharpRef<global::System.Tuple<global::System.Windows.Forms.Keys, global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, bool>> newHotkey = new global::Microsoft.FSharp.Core.FSharpRef<global::System.Tuple<global::System.Windows.Forms.Keys, global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, bool>>(hotKey.Value);
-                global::System.IDisposable needsModSubscription = global::UIUtilsCrossPlatform.robustSubscribe<bool>(new global::App.Settings.EventWiring.NeedsModSetter(needsModRef), isHoldingKeys);
+                global::System.IDisposable needsModSubscription = global::UIUtilsCrossPlatform.robustSubscribe<bool>(new global::App.Settings.EventWiring.NeedsModSetter(needsModRef), needsMod);
                 // Listener states and the stored hotkey (mapped through HotkeyDisabler) feed one
                 // updater. Tuple and F# list compare by value, so DistinctUntilChanged drops an
                 // update whose modifier list, key and flag all equal the previous one.
@@ -334,13 +334,13 @@ namespace App.Settings
                 // Same field as okayButton above, read again.
                 okayButton = @this.settingsWindow.setHotkeyOkayButton;
                 // A BehaviorSubject already has a value, so together with the initial false of
-                // isHoldingKeys the combineLatest below emits as soon as it is subscribed.
+                // needsMod the combineLatest below emits as soon as it is subscribed.
                 global::System.Reactive.Subjects.BehaviorSubject<global::UIUtilsCrossPlatform.ButtonState> okayButtonState = global::UIUtilsWPF.UIElementToButtonsStateObv(okayButton);
                 // Every subscription and the key listener go into the returned list. Leaving one
                 // out would keep it alive after the picker closes. For example, a listener left
                 // undisposed would keep reporting keys into state that no longer belongs to a
                 // shown picker.
-                return global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(needsModSubscription, global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(hotkeyTextSubscription, global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(confirmSubscription, global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(titleSubscription, global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(global::UIUtilsCrossPlatform.robustSubscribe<global::System.Tuple<bool, global::UIUtilsCrossPlatform.ButtonState>>(okayButtonStateUpdater, global::FSharp.Control.Reactive.ObservableModule.combineLatest<bool, global::UIUtilsCrossPlatform.ButtonState>(isHoldingKeys, okayButtonState)), global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(global::UIUtilsCrossPlatform.robustSubscribe<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, global::System.Windows.Forms.Keys>>(new global::App.Settings.EventWiring.ValidKeyComboHandler(hotKey, dismiss), validKeyComboPressed), global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(new global::App.Settings.EventWiring.KeyListenerDisposable(keyListener), global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Empty)))))));
+                return global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(needsModSubscription, global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(hotkeyTextSubscription, global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(confirmSubscription, global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(titleSubscription, global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(global::UIUtilsCrossPlatform.robustSubscribe<global::System.Tuple<bool, global::UIUtilsCrossPlatform.ButtonState>>(okayButtonStateUpdater, global::FSharp.Control.Reactive.ObservableModule.combineLatest<bool, global::UIUtilsCrossPlatform.ButtonState>(needsMod, okayButtonState)), global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(global::UIUtilsCrossPlatform.robustSubscribe<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<global::System.Windows.Forms.Keys>, global::System.Windows.Forms.Keys>>(new global::App.Settings.EventWiring.ValidKeyComboHandler(hotKey, dismiss), validKeyComboPressed), global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Cons(new global::App.Settings.EventWiring.KeyListenerDisposable(keyListener), global::Microsoft.FSharp.Collections.FSharpList<global::System.IDisposable>.Empty)))))));
             }
         }
 
