@@ -12,7 +12,7 @@ namespace DraleRel
 {
     public static partial class Intialise
     {
-        internal sealed partial class bn<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<int, UndoState<StrokeItem, TextItem>, Unit>
+        internal sealed partial class RecordPageEdit<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<int, UndoState<StrokeItem, TextItem>, Unit>
         {
             /// <summary>
             /// Records one edit to page index as a new snapshot of all pages and pushes it through
@@ -65,10 +65,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bo<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<int, FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Tuple<StrokeItem[], TextItem[]>>
+        internal sealed class PageEntryOrEmpty<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<int, FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Tuple<StrokeItem[], TextItem[]>>
         {
             [DebuggerNonUserCode]
-            internal bo()
+            internal PageEntryOrEmpty()
             {
             }
 
@@ -83,14 +83,14 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bp : FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>>
+        internal sealed class ReportScreenshotError : FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>>
         {
             public ViewModel.ToolsViewModel toolbarViewModel;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsyncBuilder builder;
 
             [DebuggerNonUserCode]
-            internal bp(ViewModel.ToolsViewModel toolbarViewModel, FSharpAsyncBuilder builder)
+            internal ReportScreenshotError(ViewModel.ToolsViewModel toolbarViewModel, FSharpAsyncBuilder builder)
             {
                 this.toolbarViewModel = toolbarViewModel;
                 this.builder = builder;
@@ -118,7 +118,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bq : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindScreenshotResult : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<FSharpResult<Unit, string>> computation;
@@ -126,7 +126,7 @@ namespace DraleRel
             public FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> binder;
 
             [DebuggerNonUserCode]
-            internal bq(FSharpAsync<FSharpResult<Unit, string>> computation, FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> binder)
+            internal BindScreenshotResult(FSharpAsync<FSharpResult<Unit, string>> computation, FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -140,7 +140,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class br<Key, StrokeItem, TextItem> : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class RunScreenshot<Key, StrokeItem, TextItem> : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars;
             public ViewModel.ToolsViewModel toolbarViewModel;
@@ -151,7 +151,7 @@ namespace DraleRel
             public FSharpAsyncBuilder builder;
 
             [DebuggerNonUserCode]
-            internal br(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars, ViewModel.ToolsViewModel toolbarViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, 
+            internal RunScreenshot(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars, ViewModel.ToolsViewModel toolbarViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, 
                 FSharpOption<Rect> rect, bool toClipboard, FSharpAsyncBuilder builder)
             {
                 this.pars = pars;
@@ -164,24 +164,24 @@ namespace DraleRel
 
             /// <summary>
             /// Body of the delayed async. Because it is wrapped in Delay, pars.takeScreenshot is called only
-            /// when the async starts, not when bs builds it.
+            /// when the async starts, not when StartScreenshot builds it.
             /// </summary>
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel> arg = new Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>(rect, toClipboard, settingsViewModel, toolbarViewModel);
                 FSharpAsync<FSharpResult<Unit, string>> computation = pars.takeScreenshot.Invoke(arg);
-                FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> reportError = new bp(toolbarViewModel, builder);
-                return AsyncPrimitives.MakeAsync<Unit>(new bq(computation, reportError));
+                FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> reportError = new ReportScreenshotError(toolbarViewModel, builder);
+                return AsyncPrimitives.MakeAsync<Unit>(new BindScreenshotResult(computation, reportError));
             }
         }
 
         [Serializable]
-        internal sealed class bs<Key, StrokeItem, TextItem> : FSharpFunc<Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>, Unit>
+        internal sealed class StartScreenshot<Key, StrokeItem, TextItem> : FSharpFunc<Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>, Unit>
         {
             public IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars;
 
             [DebuggerNonUserCode]
-            internal bs(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
+            internal StartScreenshot(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars)
             {
                 this.pars = pars;
             }
@@ -196,7 +196,7 @@ namespace DraleRel
                 // FSharpAsync.Start queues the work and returns at once, so callers do not wait
                 // for the screenshot. A null cancellation token is F# None, meaning the default
                 // token.
-                FSharpAsync<Unit> computation = builder.Delay<Unit>(new br<Key, StrokeItem, TextItem>(pars, toolbarViewModel, settingsViewModel, rect, toClipboard, builder));
+                FSharpAsync<Unit> computation = builder.Delay<Unit>(new RunScreenshot<Key, StrokeItem, TextItem>(pars, toolbarViewModel, settingsViewModel, rect, toClipboard, builder));
                 FSharpAsync.Start(computation, null);
                 // F# represents the unit value as null, so every Unit return of null in these
                 // closures is the normal unit result.
@@ -205,14 +205,14 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bt<Key> : FSharpFunc<Unit, Unit>
+        internal sealed class TakeScreenshotOrPickRegion<Key> : FSharpFunc<Unit, Unit>
         {
             public ViewModel.ToolsViewModel toolbarViewModel;
             public ViewModel.SettingsViewModel<Key> settingsViewModel;
             public FSharpFunc<Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>, Unit> takeScreenShotInternal;
 
             [DebuggerNonUserCode]
-            internal bt(ViewModel.ToolsViewModel toolbarViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, FSharpFunc<Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>, Unit> takeScreenShotInternal)
+            internal TakeScreenshotOrPickRegion(ViewModel.ToolsViewModel toolbarViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, FSharpFunc<Tuple<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>, Unit> takeScreenShotInternal)
             {
                 this.toolbarViewModel = toolbarViewModel;
                 this.settingsViewModel = settingsViewModel;
@@ -237,12 +237,12 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bu : FSharpFunc<Tuple<bool, bool>, Unit>
+        internal sealed class ShowOrHideInk : FSharpFunc<Tuple<bool, bool>, Unit>
         {
             public ViewModel.ToolsViewModel toolbarViewModel;
 
             [DebuggerNonUserCode]
-            internal bu(ViewModel.ToolsViewModel toolbarViewModel)
+            internal ShowOrHideInk(ViewModel.ToolsViewModel toolbarViewModel)
             {
                 this.toolbarViewModel = toolbarViewModel;
             }
@@ -269,12 +269,12 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bv : FSharpFunc<Tuple<bool, bool>, Unit>
+        internal sealed class ShowToolbarWithInk : FSharpFunc<Tuple<bool, bool>, Unit>
         {
             public ViewModel.ToolsViewModel toolbarViewModel;
 
             [DebuggerNonUserCode]
-            internal bv(ViewModel.ToolsViewModel toolbarViewModel)
+            internal ShowToolbarWithInk(ViewModel.ToolsViewModel toolbarViewModel)
             {
                 this.toolbarViewModel = toolbarViewModel;
             }
@@ -295,12 +295,12 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bw : FSharpFunc<Unit, Unit>
+        internal sealed class SelectCursor : FSharpFunc<Unit, Unit>
         {
             public ViewModel.ToolsViewModel toolbarViewModel;
 
             [DebuggerNonUserCode]
-            internal bw(ViewModel.ToolsViewModel toolbarViewModel)
+            internal SelectCursor(ViewModel.ToolsViewModel toolbarViewModel)
             {
                 this.toolbarViewModel = toolbarViewModel;
             }
@@ -313,10 +313,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bx : FSharpFunc<Unit, Unit>
+        internal sealed class IgnoreHook : FSharpFunc<Unit, Unit>
         {
             [DebuggerNonUserCode]
-            internal bx()
+            internal IgnoreHook()
             {
             }
 
@@ -330,12 +330,12 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bz : FSharpFunc<Unit, Unit>
+        internal sealed class UndoUnlessCursor : FSharpFunc<Unit, Unit>
         {
             public ViewModel.ToolsViewModel toolbarViewModel;
 
             [DebuggerNonUserCode]
-            internal bz(ViewModel.ToolsViewModel toolbarViewModel)
+            internal UndoUnlessCursor(ViewModel.ToolsViewModel toolbarViewModel)
             {
                 this.toolbarViewModel = toolbarViewModel;
             }
@@ -354,10 +354,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class ca : FSharpFunc<Unit, Unit>
+        internal sealed class NoAction : FSharpFunc<Unit, Unit>
         {
             [DebuggerNonUserCode]
-            internal ca() { }
+            internal NoAction() { }
             public override Unit Invoke(Unit unitVar0)
             {
                 return null;
@@ -365,12 +365,12 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class cb : FSharpFunc<Unit, Unit>
+        internal sealed class ShiftKeyUp : FSharpFunc<Unit, Unit>
         {
             public BehaviorSubject<bool> isShiftKeyDown;
 
             [DebuggerNonUserCode]
-            internal cb(BehaviorSubject<bool> isShiftKeyDown)
+            internal ShiftKeyUp(BehaviorSubject<bool> isShiftKeyDown)
             {
                 this.isShiftKeyDown = isShiftKeyDown;
             }
@@ -386,12 +386,12 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class cc : FSharpFunc<Unit, Unit>
+        internal sealed class ShiftKeyDown : FSharpFunc<Unit, Unit>
         {
             public BehaviorSubject<bool> isShiftKeyDown;
 
             [DebuggerNonUserCode]
-            internal cc(BehaviorSubject<bool> isShiftKeyDown)
+            internal ShiftKeyDown(BehaviorSubject<bool> isShiftKeyDown)
             {
                 this.isShiftKeyDown = isShiftKeyDown;
             }
@@ -405,14 +405,14 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class cd<Key> : FSharpFunc<Unit, Unit>
+        internal sealed class ShowToolbarForHotkey<Key> : FSharpFunc<Unit, Unit>
         {
             public ViewModel.ToolsViewModel toolbarViewModel;
             public ViewModel.SettingsViewModel<Key> settingsViewModel;
             public bool requireToolbarVisible;
 
             [DebuggerNonUserCode]
-            internal cd(ViewModel.ToolsViewModel toolbarViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, bool requireToolbarVisible)
+            internal ShowToolbarForHotkey(ViewModel.ToolsViewModel toolbarViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, bool requireToolbarVisible)
             {
                 this.toolbarViewModel = toolbarViewModel;
                 this.settingsViewModel = settingsViewModel;
@@ -441,7 +441,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class ce : FSharpFunc<Unit, Unit>
+        internal sealed class RunInSequence : FSharpFunc<Unit, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, Unit> func1;
@@ -449,7 +449,7 @@ namespace DraleRel
             public FSharpFunc<Unit, Unit> func2;
 
             [DebuggerNonUserCode]
-            internal ce(FSharpFunc<Unit, Unit> func1, FSharpFunc<Unit, Unit> func2)
+            internal RunInSequence(FSharpFunc<Unit, Unit> func1, FSharpFunc<Unit, Unit> func2)
             {
                 this.func1 = func1;
                 this.func2 = func2;
@@ -467,10 +467,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class cf<Key> : FSharpFunc<Key, string>
+        internal sealed class KeyToText<Key> : FSharpFunc<Key, string>
         {
             [DebuggerNonUserCode]
-            internal cf() { }
+            internal KeyToText() { }
             public override string Invoke(Key value)
             {
                 // Gives the key's text as ToString produces it for the concrete Key type.
@@ -479,10 +479,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class cg : FSharpFunc<Unit, Unit>
+        internal sealed class NoOperation : FSharpFunc<Unit, Unit>
         {
             [DebuggerNonUserCode]
-            internal cg() { }
+            internal NoOperation() { }
             public override Unit Invoke(Unit unitVar0)
             {
                 return null;

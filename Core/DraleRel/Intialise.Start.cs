@@ -35,7 +35,7 @@ namespace DraleRel
         /// </summary>
         internal static Unit oh<Key>(ToolsViewModel toolbarViewModel, SettingsViewModel<Key> settingsViewModel, bool requireToolbarVisible, Unit unitVar)
         {
-            return new cd<Key>(toolbarViewModel, settingsViewModel, requireToolbarVisible).Invoke(unitVar);
+            return new ShowToolbarForHotkey<Key>(toolbarViewModel, settingsViewModel, requireToolbarVisible).Invoke(unitVar);
         }
 
         /// <summary>
@@ -256,15 +256,15 @@ namespace DraleRel
             FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory = new FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty);
             FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead = new FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>>(FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>.Empty);
             Subject<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> newUndoStateObv = new Subject<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>();
-            FSharpFunc<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack = new bk<StrokeItem, TextItem>(strokeHistory, strokeHistoryPlusHead);
-            bn<StrokeItem, TextItem> newInkUndoState = new bn<StrokeItem, TextItem>(strokeHistoryPlusHead, addMapToUndoStack);
-            bo<StrokeItem, TextItem> undoStateOfWindow = new bo<StrokeItem, TextItem>();
-            Core.robustSubscribe(new bi<StrokeItem, TextItem>(newUndoStateObv, strokeHistory, strokeHistoryPlusHead), toolbarViewModel.UndoClicked);
-            Core.robustSubscribe(new bm<StrokeItem, TextItem>(strokeHistoryPlusHead, addMapToUndoStack), toolbarViewModel.ClearClicked);
+            FSharpFunc<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack = new PushUndoState<StrokeItem, TextItem>(strokeHistory, strokeHistoryPlusHead);
+            RecordPageEdit<StrokeItem, TextItem> newInkUndoState = new RecordPageEdit<StrokeItem, TextItem>(strokeHistoryPlusHead, addMapToUndoStack);
+            PageEntryOrEmpty<StrokeItem, TextItem> undoStateOfWindow = new PageEntryOrEmpty<StrokeItem, TextItem>();
+            Core.robustSubscribe(new UndoLastChange<StrokeItem, TextItem>(newUndoStateObv, strokeHistory, strokeHistoryPlusHead), toolbarViewModel.UndoClicked);
+            Core.robustSubscribe(new PushClearedState<StrokeItem, TextItem>(strokeHistoryPlusHead, addMapToUndoStack), toolbarViewModel.ClearClicked);
 
             // Screenshots: from the ink windows (a region), the toolbar's button and the hotkey.
-            FSharpFunc<Tuple<FSharpOption<Rect>, bool, SettingsViewModel<Key>, ToolsViewModel>, Unit> takeScreenShotInternal = new bs<Key, StrokeItem, TextItem>(pars);
-            FSharpFunc<Unit, Unit> takeScreenShot = new bt<Key>(toolbarViewModel, settingsViewModel, takeScreenShotInternal);
+            FSharpFunc<Tuple<FSharpOption<Rect>, bool, SettingsViewModel<Key>, ToolsViewModel>, Unit> takeScreenShotInternal = new StartScreenshot<Key, StrokeItem, TextItem>(pars);
+            FSharpFunc<Unit, Unit> takeScreenShot = new TakeScreenshotOrPickRegion<Key>(toolbarViewModel, settingsViewModel, takeScreenShotInternal);
             Core.robustSubscribe(takeScreenShot, toolbarViewModel.TakeScreenshotClicked);
 
             // One ink window per screen; the content kept from the last run goes to the first.
@@ -295,8 +295,8 @@ namespace DraleRel
                     ObservableModule.map(undoStateOfWindow.Invoke(i), newUndoStateObv),
                     newInkUndoState.Invoke(i),
                     settingsViewModel.mouseWheelAdjustPenSize,
-                    new bg(toolbarViewModel.PenSizeIncreasedClick),
-                    new bg(toolbarViewModel.PenSizeDecreaseClick),
+                    new SignalSubject(toolbarViewModel.PenSizeIncreasedClick),
+                    new SignalSubject(toolbarViewModel.PenSizeDecreaseClick),
                     settingsViewModel.EachToolHasOwnSize,
                     FuncConvert.FromFunc<Tuple<FSharpOption<Rect>, bool>, Unit>(regionAndToClipboard =>
                         takeScreenShotInternal.Invoke(new Tuple<FSharpOption<Rect>, bool, SettingsViewModel<Key>, ToolsViewModel>(regionAndToClipboard.Item1, regionAndToClipboard.Item2, settingsViewModel, toolbarViewModel))),
@@ -317,12 +317,12 @@ namespace DraleRel
             activate.Value = Activate(ActivateFirstTime(licencingStatus, currentLicence, pars.activator, saveSettings));
 
             // The toolbar shows whenever the ink does, if the settings ask for it.
-            Core.robustSubscribe(new bv(toolbarViewModel), ObservableModule.combineLatest(settingsViewModel.ToolbarAlwaysVisibleWhenInkVisible, toolbarViewModel.InkVisible));
+            Core.robustSubscribe(new ShowToolbarWithInk(toolbarViewModel), ObservableModule.combineLatest(settingsViewModel.ToolbarAlwaysVisibleWhenInkVisible, toolbarViewModel.InkVisible));
 
             // Hotkeys: (requireToolbarVisible, proTool, action) for each.
             FSharpFunc<Unit, Unit> toggleInkVisible = FuncConvert.FromFunc<Unit, Unit>(unitVar => {
                 toolbarViewModel.InkVisibleDown.OnNext(null);
-                return new bu(toolbarViewModel).Invoke(new Tuple<bool, bool>(true, !toolbarViewModel.InkVisible.Value));
+                return new ShowOrHideInk(toolbarViewModel).Invoke(new Tuple<bool, bool>(true, !toolbarViewModel.InkVisible.Value));
             });
             FSharpRef<Color> lastColor = new FSharpRef<Color>(toolbarViewModel.CurrentColor.Value);
             FSharpRef<Color> currentColor = new FSharpRef<Color>(toolbarViewModel.CurrentColor.Value);
@@ -345,15 +345,15 @@ namespace DraleRel
             void setHotKey(bool requireToolbarVisible, bool proTool, FSharpFunc<Unit, Unit> downFunc, BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>> hotKey) =>
                 new fx<Key, StrokeItem, TextItem>(pars, globalTraceStack, toolbarViewModel, settingsString, settingsViewModel, requireToolbarVisible, proTool, downFunc).Invoke(hotKey);
             setHotKey(false, false, toggleInkVisible, settingsViewModel.InkVisibleHotkey);
-            setHotKey(true, false, new bw(toolbarViewModel), settingsViewModel.CursorHotkey);
+            setHotKey(true, false, new SelectCursor(toolbarViewModel), settingsViewModel.CursorHotkey);
             setHotKey(true, false, setBrushMode(toolbarViewModel, BrushMode.Pencil), settingsViewModel.PencilHotkey);
             setHotKey(true, false, setBrushMode(toolbarViewModel, BrushMode.Highlighter), settingsViewModel.HighlighterHotkey);
             setHotKey(true, false, setBrushMode(toolbarViewModel, BrushMode.Eraser), settingsViewModel.EraserHotkey);
-            setHotKey(false, false, new bz(toolbarViewModel), settingsViewModel.UndoHotkey);
-            setHotKey(false, false, new bg(toolbarViewModel.ClearClicked), settingsViewModel.ClearScreenHotkey);
+            setHotKey(false, false, new UndoUnlessCursor(toolbarViewModel), settingsViewModel.UndoHotkey);
+            setHotKey(false, false, new SignalSubject(toolbarViewModel.ClearClicked), settingsViewModel.ClearScreenHotkey);
             setHotKey(false, false, takeScreenShot, settingsViewModel.TakeScreenshotHotkey);
-            setHotKey(false, false, new bg(toolbarViewModel.PenSizeIncreasedClick), settingsViewModel.StrokeSizeUpHotkey);
-            setHotKey(false, false, new bg(toolbarViewModel.PenSizeDecreaseClick), settingsViewModel.StrokeSizeDownHotkey);
+            setHotKey(false, false, new SignalSubject(toolbarViewModel.PenSizeIncreasedClick), settingsViewModel.StrokeSizeUpHotkey);
+            setHotKey(false, false, new SignalSubject(toolbarViewModel.PenSizeDecreaseClick), settingsViewModel.StrokeSizeDownHotkey);
             setHotKey(true, true, setBrushMode(toolbarViewModel, BrushMode.Line), settingsViewModel.LineHotKey);
             setHotKey(true, true, setBrushMode(toolbarViewModel, BrushMode.Ellipse), settingsViewModel.EllipseHotKey);
             setHotKey(true, true, setBrushMode(toolbarViewModel, BrushMode.Rectangle), settingsViewModel.RectangleHotKey);
@@ -363,16 +363,16 @@ namespace DraleRel
             setHotKey(true, true, toggleWhiteboardMode(toolbarViewModel, WhiteboardMode.Black), settingsViewModel.BlackboardHotKey);
             setHotKey(false, false, toLastColor, settingsViewModel.LastColorHotkey);
             setHotKey(false, false, toggleToolbarVisible, settingsViewModel.ToggleToolbarVisibleHotKey);
-            setHotKey(true, false, new bb(toolbarViewModel), settingsViewModel.MiniColorPallet1HotKey);
-            setHotKey(true, false, new bc(toolbarViewModel), settingsViewModel.MiniColorPallet2HotKey);
-            setHotKey(true, false, new bd(toolbarViewModel), settingsViewModel.MiniColorPallet3HotKey);
-            setHotKey(true, false, new be(toolbarViewModel), settingsViewModel.MiniColorPallet4HotKey);
+            setHotKey(true, false, new SelectPaletteColour1(toolbarViewModel), settingsViewModel.MiniColorPallet1HotKey);
+            setHotKey(true, false, new SelectPaletteColour2(toolbarViewModel), settingsViewModel.MiniColorPallet2HotKey);
+            setHotKey(true, false, new SelectPaletteColour3(toolbarViewModel), settingsViewModel.MiniColorPallet3HotKey);
+            setHotKey(true, false, new SelectPaletteColour4(toolbarViewModel), settingsViewModel.MiniColorPallet4HotKey);
 
             // The palette squares set the colour of their slot, as their hotkeys do.
-            Core.robustSubscribe(new bb(toolbarViewModel), toolbarViewModel.MiniColorPallet1Clicked);
-            Core.robustSubscribe(new bc(toolbarViewModel), toolbarViewModel.MiniColorPallet2Clicked);
-            Core.robustSubscribe(new bd(toolbarViewModel), toolbarViewModel.MiniColorPallet3Clicked);
-            Core.robustSubscribe(new be(toolbarViewModel), toolbarViewModel.MiniColorPallet4Clicked);
+            Core.robustSubscribe(new SelectPaletteColour1(toolbarViewModel), toolbarViewModel.MiniColorPallet1Clicked);
+            Core.robustSubscribe(new SelectPaletteColour2(toolbarViewModel), toolbarViewModel.MiniColorPallet2Clicked);
+            Core.robustSubscribe(new SelectPaletteColour3(toolbarViewModel), toolbarViewModel.MiniColorPallet3Clicked);
+            Core.robustSubscribe(new SelectPaletteColour4(toolbarViewModel), toolbarViewModel.MiniColorPallet4Clicked);
 
             // The settings window's resets: the hotkeys, or the general settings, back to those of a
             // first run.

@@ -7,13 +7,13 @@ namespace DraleRel
 {
     public static partial class Intialise
     {
-        internal sealed partial class bb : FSharpFunc<Unit, Unit>
+        internal sealed partial class SelectPaletteColour1 : FSharpFunc<Unit, Unit>
         {
             public global::ViewModel.ToolsViewModel toolbarViewModel;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bb(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
+            internal SelectPaletteColour1(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
             /// <summary>
-            /// Publishes the first palette colour to CurrentColor subscribers; bc, bd and be do the
+            /// Publishes the first palette colour to CurrentColor subscribers; SelectPaletteColour2, SelectPaletteColour3 and SelectPaletteColour4 do the
             /// same with the second, third and fourth palette entries.
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
@@ -28,13 +28,13 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bc : FSharpFunc<Unit, Unit>
+        internal sealed class SelectPaletteColour2 : FSharpFunc<Unit, Unit>
         {
             public global::ViewModel.ToolsViewModel toolbarViewModel;
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal bc(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
+            internal SelectPaletteColour2(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
             /// <summary>
-            /// Same as bb but selects the second palette colour.
+            /// Same as SelectPaletteColour1 but selects the second palette colour.
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
@@ -46,13 +46,13 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bd : FSharpFunc<Unit, Unit>
+        internal sealed class SelectPaletteColour3 : FSharpFunc<Unit, Unit>
         {
             public global::ViewModel.ToolsViewModel toolbarViewModel;
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal bd(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
+            internal SelectPaletteColour3(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
             /// <summary>
-            /// Same as bb but selects the third palette colour.
+            /// Same as SelectPaletteColour1 but selects the third palette colour.
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
@@ -64,13 +64,13 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class be : FSharpFunc<Unit, Unit>
+        internal sealed class SelectPaletteColour4 : FSharpFunc<Unit, Unit>
         {
             public global::ViewModel.ToolsViewModel toolbarViewModel;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal be(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
+            internal SelectPaletteColour4(global::ViewModel.ToolsViewModel toolbarViewModel) => this.toolbarViewModel = toolbarViewModel;
             /// <summary>
-            /// Same as bb but selects the fourth palette colour.
+            /// Same as SelectPaletteColour1 but selects the fourth palette colour.
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
@@ -82,10 +82,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bf : FSharpFunc<Unit, Unit>
+        internal sealed class DoNothing : FSharpFunc<Unit, Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bf(){}
+            internal DoNothing(){}
 
             /// <summary>
             /// Does nothing and returns unit.
@@ -94,12 +94,12 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bg : FSharpFunc<Unit, Unit>
+        internal sealed class SignalSubject : FSharpFunc<Unit, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public Subject<Unit> subject;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bg(Subject<Unit> subject) => this.subject = subject;
+            internal SignalSubject(Subject<Unit> subject) => this.subject = subject;
             /// <summary>
             /// Each call emits exactly one Unit to the subscribers of subject.
             /// </summary>
@@ -111,19 +111,19 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bh<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        internal sealed class PopUndoHistory<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
         {
             /// <summary>
             /// strokeHistoryPlusHead holds recorded states newest first, with the current state at
             /// its head. strokeHistory is kept equal to its tail, meaning every state except the
-            /// current one. bh, bj and bk all keep these two lists in that relation.
+            /// current one. PopUndoHistory, DropUndoHistory and PushUndoState all keep these two lists in that relation.
             /// </summary>
             public FSharpRef<FSharpList<
                 FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory;
             public FSharpRef<FSharpList<
                 FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bh(
+            internal PopUndoHistory(
                 FSharpRef<FSharpList<
                     FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory,
                 FSharpRef<FSharpList<
@@ -167,7 +167,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bi<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        internal sealed class UndoLastChange<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
         {
             public Subject<
                 FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> newUndoStateObv;
@@ -176,7 +176,7 @@ namespace DraleRel
             public FSharpRef<FSharpList<
                 FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bi(
+            internal UndoLastChange(
                 Subject<
                     FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>> newUndoStateObv,
                 FSharpRef<FSharpList<
@@ -195,7 +195,7 @@ namespace DraleRel
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
-                var popHistory = new bh<StrokeItem, TextItem>(strokeHistory, strokeHistoryPlusHead);
+                var popHistory = new PopUndoHistory<StrokeItem, TextItem>(strokeHistory, strokeHistoryPlusHead);
                 var history = Operators.op_Dereference(strokeHistory);
                 if (history.TailOrNull != null)
                 {
@@ -213,7 +213,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bj<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        internal sealed class DropUndoHistory<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
         {
             public FSharpRef<
                 FSharpList<
@@ -222,7 +222,7 @@ namespace DraleRel
                 FSharpList<
                     FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bj(
+            internal DropUndoHistory(
                 FSharpRef<
                     FSharpList<
                         FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory,
@@ -264,7 +264,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bk<StrokeItem, TextItem> : FSharpFunc<
+        internal sealed class PushUndoState<StrokeItem, TextItem> : FSharpFunc<
             FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit>
         {
             public FSharpRef<
@@ -274,7 +274,7 @@ namespace DraleRel
                 FSharpList<
                     FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bk(
+            internal PushUndoState(
                 FSharpRef<
                     FSharpList<
                         FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory,
@@ -332,10 +332,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bl<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<int, Tuple<StrokeItem[], TextItem[]>, Tuple<StrokeItem[], TextItem[]>>
+        internal sealed class EmptyPageEntry<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<int, Tuple<StrokeItem[], TextItem[]>, Tuple<StrokeItem[], TextItem[]>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bl(){}
+            internal EmptyPageEntry(){}
 
             /// <summary>
             /// Ignores both the key and the old contents and returns empty stroke and text arrays.
@@ -351,12 +351,12 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class bm<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        internal sealed class PushClearedState<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
         {
             public FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead;
             public FSharpFunc<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bm(FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead, FSharpFunc<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack)
+            internal PushClearedState(FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead, FSharpFunc<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack)
             {
                 this.strokeHistoryPlusHead = strokeHistoryPlusHead;
                 this.addMapToUndoStack = addMapToUndoStack;
@@ -377,19 +377,19 @@ namespace DraleRel
                         StrokeItem[], TextItem[]>>>.Empty)
                     : historyPlusHead.HeadOrDefault;
                 var blankState = MapModule.Map(
-                    new bl<StrokeItem, TextItem>(), currentState);
+                    new EmptyPageEntry<StrokeItem, TextItem>(), currentState);
                 return addMapToUndoStack.Invoke(blankState);
             }
         }
 
         [Serializable]
-        internal sealed partial class bn<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<
+        internal sealed partial class RecordPageEdit<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<
             int, InkWindow.UndoState<
                 StrokeItem, TextItem>, Unit>
         {
             /// <summary>
-            /// bn is a two-argument closure over an int key and an UndoState. It holds the same
-            /// kind of history reference and push function as bm, so any writes it makes go through
+            /// RecordPageEdit is a two-argument closure over an int key and an UndoState. It holds the same
+            /// kind of history reference and push function as PushClearedState, so any writes it makes go through
             /// the FSharpRef it was given.
             /// </summary>
             public FSharpRef<FSharpList<
@@ -397,7 +397,7 @@ namespace DraleRel
             public FSharpFunc<FSharpMap<
                 int, Tuple<StrokeItem[], TextItem[]>>, Unit> addMapToUndoStack;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal bn(
+            internal RecordPageEdit(
                 FSharpRef<FSharpList<
                     FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead,
                 FSharpFunc<FSharpMap<
