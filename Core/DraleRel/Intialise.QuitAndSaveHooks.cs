@@ -13,7 +13,7 @@ namespace DraleRel
 {
     public static partial class Intialise
     {
-        internal sealed partial class eu : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed partial class BindSaveToQuit : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -21,7 +21,7 @@ namespace DraleRel
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
-            internal eu(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindSaveToQuit(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -36,7 +36,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class ev : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class SaveThenQuit : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public ToolsViewModel toolbarViewModel;
 
@@ -45,7 +45,7 @@ namespace DraleRel
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsyncBuilder builder;
 
-            internal ev(ToolsViewModel toolbarViewModel, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings, FSharpAsyncBuilder builder)
+            internal SaveThenQuit(ToolsViewModel toolbarViewModel, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings, FSharpAsyncBuilder builder)
             {
                 this.toolbarViewModel = toolbarViewModel;
                 this.saveSettings = saveSettings;
@@ -57,13 +57,13 @@ namespace DraleRel
                 // The save runs to completion before the quit (QuitEpicPen) is bound and runs.
                 FSharpAsync<Unit> saving = saveSettings.Invoke(null);
                 FSharpFunc<Unit, FSharpAsync<Unit>> continuation = QuitEpicPen(toolbarViewModel);
-                FSharpFunc<AsyncActivation<Unit>, AsyncReturn> bound = new Intialise.eu(saving, continuation);
+                FSharpFunc<AsyncActivation<Unit>, AsyncReturn> bound = new Intialise.BindSaveToQuit(saving, continuation);
                 return AsyncPrimitives.MakeAsync(bound);
             }
         }
 
         [Serializable]
-        internal sealed class ew : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindSwitchToSave : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -71,7 +71,7 @@ namespace DraleRel
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
-            internal ew(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindSwitchToSave(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -79,13 +79,13 @@ namespace DraleRel
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
-                // Same bind shape as eu, used to chain the context switch to the save step.
+                // Same bind shape as BindSaveToQuit, used to chain the context switch to the save step.
                 return AsyncPrimitives.Bind<Unit, Unit>(ctxt, computation, binder);
             }
         }
 
         [Serializable]
-        internal sealed class ey : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class SwitchContextThenSave : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public ToolsViewModel toolbarViewModel;
 
@@ -96,7 +96,7 @@ namespace DraleRel
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpAsyncBuilder builder;
 
-            internal ey(ToolsViewModel toolbarViewModel, SynchronizationContext context, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings, FSharpAsyncBuilder builder)
+            internal SwitchContextThenSave(ToolsViewModel toolbarViewModel, SynchronizationContext context, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings, FSharpAsyncBuilder builder)
             {
                 this.toolbarViewModel = toolbarViewModel;
                 this.context = context;
@@ -110,14 +110,14 @@ namespace DraleRel
                 // settings may be read from UI-bound objects; a null context here would fail when
                 // the switch runs.
                 FSharpAsync<Unit> switching = FSharpAsync.SwitchToContext(context);
-                FSharpFunc<Unit, FSharpAsync<Unit>> continuation = new Intialise.ev(toolbarViewModel, saveSettings, builder);
-                FSharpFunc<AsyncActivation<Unit>, AsyncReturn> bound = new Intialise.ew(switching, continuation);
+                FSharpFunc<Unit, FSharpAsync<Unit>> continuation = new Intialise.SaveThenQuit(toolbarViewModel, saveSettings, builder);
+                FSharpFunc<AsyncActivation<Unit>, AsyncReturn> bound = new Intialise.BindSwitchToSave(switching, continuation);
                 return AsyncPrimitives.MakeAsync(bound);
             }
         }
 
         [Serializable]
-        internal sealed class ez : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindDelayToSwitch : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -125,7 +125,7 @@ namespace DraleRel
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
-            internal ez(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindDelayToSwitch(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -133,13 +133,13 @@ namespace DraleRel
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
-                // Same bind shape as eu, used to chain the delay to the context-switch step.
+                // Same bind shape as BindSaveToQuit, used to chain the delay to the context-switch step.
                 return AsyncPrimitives.Bind<Unit, Unit>(ctxt, computation, binder);
             }
         }
 
         [Serializable]
-        internal sealed class fa : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class DelayThenSave : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public ToolsViewModel toolbarViewModel;
 
@@ -150,7 +150,7 @@ namespace DraleRel
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsyncBuilder builder;
 
-            internal fa(ToolsViewModel toolbarViewModel, SynchronizationContext context, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings, FSharpAsyncBuilder builder)
+            internal DelayThenSave(ToolsViewModel toolbarViewModel, SynchronizationContext context, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings, FSharpAsyncBuilder builder)
             {
                 this.toolbarViewModel = toolbarViewModel;
                 this.context = context;
@@ -163,14 +163,14 @@ namespace DraleRel
                 // The short pause gives AboutToQuit subscribers a moment to run before the save
                 // starts; it is a delay, not a guarantee.
                 FSharpAsync<Unit> delay = FSharpAsync.Sleep(20);
-                FSharpFunc<Unit, FSharpAsync<Unit>> continuation = new Intialise.ey(toolbarViewModel, context, saveSettings, builder);
-                FSharpFunc<AsyncActivation<Unit>, AsyncReturn> bound = new Intialise.ez(delay, continuation);
+                FSharpFunc<Unit, FSharpAsync<Unit>> continuation = new Intialise.SwitchContextThenSave(toolbarViewModel, context, saveSettings, builder);
+                FSharpFunc<AsyncActivation<Unit>, AsyncReturn> bound = new Intialise.BindDelayToSwitch(delay, continuation);
                 return AsyncPrimitives.MakeAsync(bound);
             }
         }
 
         [Serializable]
-        internal sealed class fb : FSharpFunc<Unit, Unit>
+        internal sealed class StartQuitSequence : FSharpFunc<Unit, Unit>
         {
             public ToolsViewModel toolbarViewModel;
 
@@ -178,7 +178,7 @@ namespace DraleRel
 
             public FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings;
 
-            internal fb(ToolsViewModel toolbarViewModel, SynchronizationContext context, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
+            internal StartQuitSequence(ToolsViewModel toolbarViewModel, SynchronizationContext context, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
             {
                 this.toolbarViewModel = toolbarViewModel;
                 this.context = context;
@@ -196,7 +196,7 @@ namespace DraleRel
                 // is still fully live.
                 toolbarViewModel.AboutToQuit.OnNext(null);
                 FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                FSharpAsync<Unit> computation = builder.Delay<Unit>(new Intialise.fa(toolbarViewModel, context, saveSettings, builder));
+                FSharpAsync<Unit> computation = builder.Delay<Unit>(new Intialise.DelayThenSave(toolbarViewModel, context, saveSettings, builder));
                 // Fire and forget: failures in the chain are not observed by the caller.
                 FSharpAsync.Start(computation, null);
                 return null;
@@ -204,9 +204,9 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fc : FSharpFunc<Color, Unit>
+        internal sealed class IgnoreColour : FSharpFunc<Color, Unit>
         {
-            internal fc()
+            internal IgnoreColour()
             {
             }
 
@@ -217,7 +217,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fd : FSharpFunc<Color, FSharpAsync<Unit>>
+        internal sealed class SaveOnColour : FSharpFunc<Color, FSharpAsync<Unit>>
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<Color, Unit> func1;
@@ -225,7 +225,7 @@ namespace DraleRel
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, FSharpAsync<Unit>> func2;
 
-            internal fd(FSharpFunc<Color, Unit> func1, FSharpFunc<Unit, FSharpAsync<Unit>> func2)
+            internal SaveOnColour(FSharpFunc<Color, Unit> func1, FSharpFunc<Unit, FSharpAsync<Unit>> func2)
             {
                 this.func1 = func1;
                 this.func2 = func2;
@@ -240,9 +240,9 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fe : FSharpFunc<FSharpAsync<Unit>, Unit>
+        internal sealed class StartInBackground : FSharpFunc<FSharpAsync<Unit>, Unit>
         {
-            internal fe()
+            internal StartInBackground()
             {
             }
 
@@ -257,11 +257,11 @@ namespace DraleRel
 
         [CompilationMapping(SourceConstructFlags.Closure)]
         [Serializable]
-        internal sealed class ff
+        internal sealed class ColourSaver
         {
             public FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings;
 
-            public ff(FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
+            public ColourSaver(FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
             {
                 this.saveSettings = saveSettings;
             }
@@ -272,17 +272,17 @@ namespace DraleRel
             /// </summary>
             internal void Invoke(Color color)
             {
-                FSharpFunc<Color, Unit> ignoreColor = new Intialise.fc();
-                FSharpFunc<Color, FSharpAsync<Unit>> saveOnColor = new Intialise.fd(ignoreColor, saveSettings);
-                FSharpFunc<FSharpAsync<Unit>, Unit> start = new Intialise.fe();
+                FSharpFunc<Color, Unit> ignoreColor = new Intialise.IgnoreColour();
+                FSharpFunc<Color, FSharpAsync<Unit>> saveOnColor = new Intialise.SaveOnColour(ignoreColor, saveSettings);
+                FSharpFunc<FSharpAsync<Unit>, Unit> start = new Intialise.StartInBackground();
                 start.Invoke(saveOnColor.Invoke(color));
             }
         }
 
         [Serializable]
-        internal sealed class fg : FSharpFunc<MethodInfo, bool>
+        internal sealed class IsSubscribeMethod : FSharpFunc<MethodInfo, bool>
         {
-            internal fg()
+            internal IsSubscribeMethod()
             {
             }
 
@@ -295,11 +295,11 @@ namespace DraleRel
 
         [CompilationMapping(SourceConstructFlags.Closure)]
         [Serializable]
-        internal sealed partial class fh : IObserver<object>
+        internal sealed partial class SaveOnNextObserver : IObserver<object>
         {
             public FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings;
 
-            public fh(FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
+            public SaveOnNextObserver(FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
             {
                 this.saveSettings = saveSettings;
             }
@@ -325,11 +325,11 @@ namespace DraleRel
 
         [CompilationMapping(SourceConstructFlags.Closure)]
         [Serializable]
-        internal sealed partial class fi : IObserver<bool>
+        internal sealed partial class SaveOnNextBoolObserver : IObserver<bool>
         {
             public FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings;
 
-            public fi(FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
+            public SaveOnNextBoolObserver(FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
             {
                 this.saveSettings = saveSettings;
             }
@@ -354,13 +354,13 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fj<Key> : FSharpFunc<PropertyInfo, Unit>
+        internal sealed class SaveOnSettingChange<Key> : FSharpFunc<PropertyInfo, Unit>
         {
             public SettingsViewModel<Key> settingsViewModel;
 
             public FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings;
 
-            internal fj(SettingsViewModel<Key> settingsViewModel, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
+            internal SaveOnSettingChange(SettingsViewModel<Key> settingsViewModel, FSharpFunc<Unit, FSharpAsync<Unit>> saveSettings)
             {
                 this.settingsViewModel = settingsViewModel;
                 this.saveSettings = saveSettings;
@@ -378,12 +378,12 @@ namespace DraleRel
                 MethodInfo[] methods = value.GetType().GetMethods();
                 // TryFind returns the first match in GetMethods order, so when a type has several
                 // Subscribe overloads, which one is chosen depends on reflection order.
-                FSharpOption<MethodInfo> foundSubscribe = ArrayModule.TryFind<MethodInfo>(new Intialise.fg(), methods);
+                FSharpOption<MethodInfo> foundSubscribe = ArrayModule.TryFind<MethodInfo>(new Intialise.IsSubscribeMethod(), methods);
                 if (foundSubscribe != null)
                 {
                     MethodInfo subscribe = foundSubscribe.Value;
-                    object objectObserver = new Intialise.fh(this.saveSettings);
-                    object boolObserver = new Intialise.fi(this.saveSettings);
+                    object objectObserver = new Intialise.SaveOnNextObserver(this.saveSettings);
+                    object boolObserver = new Intialise.SaveOnNextBoolObserver(this.saveSettings);
                     // Assumes the first parameter of the first method named "Subscribe" is a
                     // generic type such as IObserver<T>; GenericTypeArguments[0] throws if it is
                     // not generic.

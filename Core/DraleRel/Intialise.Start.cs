@@ -381,8 +381,8 @@ namespace DraleRel
             Core.robustSubscribe(resetSettings(settingsViewModel, defaultSettings, property => generalSettings.Contains(property.Name)), settingsViewModel.ResetGeneralSettingsClick);
 
             // Saving: every change of a setting, and of the colour.
-            ArrayModule.Iterate(new fj<Key>(settingsViewModel, saveSettings), typeof(SettingsViewModel<Key>).GetProperties());
-            ff colorSaver = new ff(saveSettings);
+            ArrayModule.Iterate(new SaveOnSettingChange<Key>(settingsViewModel, saveSettings), typeof(SettingsViewModel<Key>).GetProperties());
+            ColourSaver colorSaver = new ColourSaver(saveSettings);
             toolbarViewModel.CurrentColor.Subscribe(new Action<Color>(colorSaver.Invoke));
 
             // Activation from the command line: -a CODE.
@@ -399,7 +399,7 @@ namespace DraleRel
             // Quitting: the content is kept (when asked) before the save, the windows close last.
             Core.robustSubscribe(ResetEpicPen(pars, settingsViewModel, pars.inkFileName, pars.textFileName, currentInkWindows), toolbarViewModel.AboutToQuit);
             Core.robustSubscribe(CloseInkWindows(currentInkWindows), toolbarViewModel.Quitting);
-            Core.robustSubscribe(new fb(toolbarViewModel, SynchronizationContext.Current, saveSettings), toolbarViewModel.QuitClicked);
+            Core.robustSubscribe(new StartQuitSequence(toolbarViewModel, SynchronizationContext.Current, saveSettings), toolbarViewModel.QuitClicked);
 
             return new Tuple<ToolsViewModel, SettingsViewModel<Key>, AdvertisingViewModel>(toolbarViewModel, settingsViewModel, advertisingViewModel);
         }
