@@ -450,7 +450,7 @@ namespace DraleRel
 #endif
 
         [Serializable]
-        internal sealed class fs<Key> : FSharpFunc<Unit, Unit>
+        internal sealed class RunHotkeyAction<Key> : FSharpFunc<Unit, Unit>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public ViewModel.ToolsViewModel toolbarViewModel;
@@ -459,14 +459,14 @@ namespace DraleRel
             public ViewModel.SettingsViewModel<Key> settingsViewModel;
 
             /// <summary>
-            /// Passed through to oh unchanged. This closure itself never branches on it.
+            /// Passed through to ShowToolbarAfterHotkey unchanged. This closure itself never branches on it.
             /// </summary>
             public bool requireToolbarVisible;
 
             public FSharpFunc<Unit, Unit> downFunc;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fs(ViewModel.ToolsViewModel toolbarViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, bool requireToolbarVisible, FSharpFunc<Unit, Unit> downFunc)
+            internal RunHotkeyAction(ViewModel.ToolsViewModel toolbarViewModel, ViewModel.SettingsViewModel<Key> settingsViewModel, bool requireToolbarVisible, FSharpFunc<Unit, Unit> downFunc)
             {
                 this.toolbarViewModel = toolbarViewModel;
                 this.settingsViewModel = settingsViewModel;
@@ -475,22 +475,22 @@ namespace DraleRel
             }
 
             /// <summary>
-            /// Runs the wrapped action first and only then calls oh with its result. That order
+            /// Runs the wrapped action first and only then calls ShowToolbarAfterHotkey with its result. That order
             /// means the toolbar check sees the state after the action, not before it.
             /// </summary>
             public override Unit Invoke(Unit x)
             {
                 Unit downResult = this.downFunc.Invoke(x);
-                Intialise.oh<Key>(this.toolbarViewModel, this.settingsViewModel, this.requireToolbarVisible, downResult);
+                Intialise.ShowToolbarAfterHotkey<Key>(this.toolbarViewModel, this.settingsViewModel, this.requireToolbarVisible, downResult);
                 return null;
             }
         }
 
         [Serializable]
-        internal sealed class ft<Key> : FSharpFunc<Key, string>
+        internal sealed class KeyToString<Key> : FSharpFunc<Key, string>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal ft()
+            internal KeyToString()
             {
             }
 
@@ -505,10 +505,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fu : FSharpFunc<Unit, Unit>
+        internal sealed class NoKeyUpAction : FSharpFunc<Unit, Unit>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fu()
+            internal NoKeyUpAction()
             {
             }
 

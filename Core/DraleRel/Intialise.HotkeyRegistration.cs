@@ -41,10 +41,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fw : FSharpFunc<IObservable<bool>, IObservable<bool>>
+        internal sealed class DropRepeatedValues : FSharpFunc<IObservable<bool>, IObservable<bool>>
         {
             [DebuggerNonUserCode]
-            internal fw()
+            internal DropRepeatedValues()
             {
             }
 
@@ -95,7 +95,7 @@ namespace DraleRel
             public override Unit Invoke(BehaviorSubject<Tuple<Key, FSharpList<Key>, bool>> hotKey)
             {
                 // Built before the try so the hotkey can still be cleared when logging fails.
-                FSharpFunc<Unit, Unit> clear = new fs<Key>(toolbarViewModel, settingsViewModel, requireToolbarVisible, downFunc);
+                FSharpFunc<Unit, Unit> clear = new RunHotkeyAction<Key>(toolbarViewModel, settingsViewModel, requireToolbarVisible, downFunc);
 
                 // Logging only. A failure while formatting the key or list must not stop the
                 // hotkey from being set up.
@@ -108,15 +108,15 @@ namespace DraleRel
                     Key mainKey = hotKeyValue.Item1;
                     // Trace reads like "setHotKey: K; A, B": the main key, then the key list
                     // joined by ", ". An empty list leaves nothing after "; ".
-                    pg<string>(globalTraceStack, string.Concat("setHotKey: " + mainKey.ToString() + "; ",
-                        StringModule.Concat(", ", SeqModule.Map<Key, string>(new ft<Key>(), hotKeysList))));
+                    GlobalTraceWriteLine<string>(globalTraceStack, string.Concat("setHotKey: " + mainKey.ToString() + "; ",
+                        StringModule.Concat(", ", SeqModule.Map<Key, string>(new KeyToString<Key>(), hotKeysList))));
                 }
                 catch (Exception ex)
                 {
-                    pg<string>(globalTraceStack, "setHotKey error: " + ex.Message);
+                    GlobalTraceWriteLine<string>(globalTraceStack, "setHotKey error: " + ex.Message);
                     // The raw settings text is logged with the error so a bad stored hotkey can be
                     // traced.
-                    pg<string>(globalTraceStack, "setHotKey settingsString: " + settingsString);
+                    GlobalTraceWriteLine<string>(globalTraceStack, "setHotKey settingsString: " + settingsString);
                 }
 
                 // combineLatest emits nothing until both isPro and HotkeysEnabled have produced a
@@ -131,7 +131,7 @@ namespace DraleRel
                 // stream is de-duplicated so that repeated suspend signals do not toggle the
                 // hotkey again.
                 pars.registerHotkey.Invoke(Tuple.Create<FSharpFunc<Unit, Unit>, FSharpFunc<Unit, Unit>, IObservable<bool>, IObservable<bool>>(
-                    new fu(), clear, hotkeysAllowed,
+                    new NoKeyUpAction(), clear, hotkeysAllowed,
                     Observable.DistinctUntilChanged<bool>(settingsViewModel.HotkeysTemporailySuspended))).Invoke(hotKey);
 
                 // Unit is represented as null in F#, so null is the normal return here.

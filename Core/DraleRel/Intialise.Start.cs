@@ -23,7 +23,7 @@ namespace DraleRel
         /// <summary>
         /// Adds a line to the trace kept since start and writes it to the trace listeners.
         /// </summary>
-        internal static Unit pg<T>(List<string> globalTraceStack, T line)
+        internal static Unit GlobalTraceWriteLine<T>(List<string> globalTraceStack, T line)
         {
             globalTraceStack.Add(line.ToString());
             Core.trace(line.ToString());
@@ -33,7 +33,7 @@ namespace DraleRel
         /// <summary>
         /// After a hotkey's action: shows the toolbar and ink, and focuses, when the hotkey asks for it.
         /// </summary>
-        internal static Unit oh<Key>(ToolsViewModel toolbarViewModel, SettingsViewModel<Key> settingsViewModel, bool requireToolbarVisible, Unit unitVar)
+        internal static Unit ShowToolbarAfterHotkey<Key>(ToolsViewModel toolbarViewModel, SettingsViewModel<Key> settingsViewModel, bool requireToolbarVisible, Unit unitVar)
         {
             return new ShowToolbarForHotkey<Key>(toolbarViewModel, settingsViewModel, requireToolbarVisible).Invoke(unitVar);
         }
