@@ -9,17 +9,17 @@ namespace DraleRel
 {
     public static partial class Intialise
     {
-        // Left out of the build: fr, fp, fq (screenshot) and fo, fn (undo) repeat bp to bt and bh to bo
-        // (Intialise.cs, Intialise.ScreenshotAndHotkeyClosures.cs); fm has no body; the update loop fl to fe2 repeats
-        // checkForUpdatesForever (Intialise.UpdateCheckLoop.cs) and lacks ei, fb and fd2. (fe2 to fi2 and fd2 are
-        // B2's fe to fi and fd, beside those of Intialise.QuitAndSaveHooks.cs.)
+        // Left out of the build: ScreenshotRequest, PublishScreenshotError, BindScreenshotPublish (screenshot) and
+        // RecordWindowEdit, ClearedPageEntry (undo) repeat the screenshot and undo closures (Intialise.cs,
+        // Intialise.ScreenshotAndHotkeyClosures.cs); SubscribeWith has no body; the update loop, fl to the end of this
+        // block, repeats checkForUpdatesForever (Intialise.UpdateCheckLoop.cs) and lacks ei, fb and fd2 (B2's fd).
 #if REPEATED_RENDERING
         /// <summary>
         /// Captures the parameters for a screenshot request so the request can be rebuilt each time
         /// Invoke is called. Each invocation creates a new async.
         /// </summary>
         [Serializable]
-        internal sealed class fr<Key, StrokeItem, TextItem> : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class ScreenshotRequest<Key, StrokeItem, TextItem> : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public Intialise.IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars;
@@ -37,7 +37,7 @@ namespace DraleRel
             public ViewModel.ToolsViewModel tupledArg3;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fr(Intialise.IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars, FSharpOption<Rect> tupledArg0, bool tupledArg1, ViewModel.SettingsViewModel<Key> tupledArg2, ViewModel.ToolsViewModel tupledArg3)
+            internal ScreenshotRequest(Intialise.IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars, FSharpOption<Rect> tupledArg0, bool tupledArg1, ViewModel.SettingsViewModel<Key> tupledArg2, ViewModel.ToolsViewModel tupledArg3)
             {
                 this.pars = pars;
                 this.tupledArg0 = tupledArg0;
@@ -48,26 +48,26 @@ namespace DraleRel
 
             /// <summary>
             /// Runs the screenshot computation takeScreenshot with the captured tuple, then passes its result
-            /// to fp. The whole step is wrapped as one async, so nothing runs until the returned
+            /// to PublishScreenshotError. The whole step is wrapped as one async, so nothing runs until the returned
             /// async is started.
             /// </summary>
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 FSharpAsync<FSharpResult<Unit, string>> computation = this.pars.takeScreenshot.Invoke(Tuple.Create<FSharpOption<Rect>, bool, ViewModel.SettingsViewModel<Key>, ViewModel.ToolsViewModel>(this.tupledArg0, this.tupledArg1, this.tupledArg2, this.tupledArg3));
-                FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> delayedReporting = new Intialise.fp(this.tupledArg3);
+                FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> delayedReporting = new Intialise.PublishScreenshotError(this.tupledArg3);
                 
-                return AsyncPrimitives.MakeAsync<Unit>((FSharpFunc<AsyncActivation<Unit>, AsyncReturn>)new Intialise.fq(computation, delayedReporting));
+                return AsyncPrimitives.MakeAsync<Unit>((FSharpFunc<AsyncActivation<Unit>, AsyncReturn>)new Intialise.BindScreenshotPublish(computation, delayedReporting));
             }
         }
 
         [Serializable]
-        internal sealed class fp : FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>>
+        internal sealed class PublishScreenshotError : FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public ViewModel.ToolsViewModel tupledArg3;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fp(ViewModel.ToolsViewModel tupledArg3)
+            internal PublishScreenshotError(ViewModel.ToolsViewModel tupledArg3)
             {
                 this.tupledArg3 = tupledArg3;
             }
@@ -92,7 +92,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fq : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindScreenshotPublish : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharpAsync<FSharpResult<Unit, string>> computation;
@@ -101,7 +101,7 @@ namespace DraleRel
             public FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> binder;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fq(FSharpAsync<FSharpResult<Unit, string>> computation, FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> binder)
+            internal BindScreenshotPublish(FSharpAsync<FSharpResult<Unit, string>> computation, FSharpFunc<FSharpResult<Unit, string>, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -123,7 +123,7 @@ namespace DraleRel
         /// shared, so later invocations see what pa stored.
         /// </summary>
         [Serializable]
-        internal sealed class fo<StrokeItem, TextItem> : FSharpFunc<UndoState<StrokeItem, TextItem>, Unit>
+        internal sealed class RecordWindowEdit<StrokeItem, TextItem> : FSharpFunc<UndoState<StrokeItem, TextItem>, Unit>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory;
@@ -138,7 +138,7 @@ namespace DraleRel
             public int index;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fo(FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory, FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead, int index)
+            internal RecordWindowEdit(FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistory, FSharpRef<FSharpList<FSharpMap<int, Tuple<StrokeItem[], TextItem[]>>>> strokeHistoryPlusHead, int index)
             {
                 this.strokeHistory = strokeHistory;
                 this.strokeHistoryPlusHead = strokeHistoryPlusHead;
@@ -206,7 +206,7 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fm<T> : FSharpFunc<IObservable<T>, IDisposable>
+        internal sealed class SubscribeWith<T> : FSharpFunc<IObservable<T>, IDisposable>
         {
             /// <summary>
             /// The callback stored for subscribing to an observable. No Invoke is defined in this
@@ -215,17 +215,17 @@ namespace DraleRel
             public FSharpFunc<T, Unit> func;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fm(FSharpFunc<T, Unit> func)
+            internal SubscribeWith(FSharpFunc<T, Unit> func)
             {
                 this.func = func;
             }
         }
 
         [Serializable]
-        internal sealed class fn<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<int, Tuple<StrokeItem[], TextItem[]>, Tuple<StrokeItem[], TextItem[]>>
+        internal sealed class ClearedPageEntry<StrokeItem, TextItem> : OptimizedClosures.FSharpFunc<int, Tuple<StrokeItem[], TextItem[]>, Tuple<StrokeItem[], TextItem[]>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fn()
+            internal ClearedPageEntry()
             {
             }
 
@@ -318,8 +318,8 @@ namespace DraleRel
                 computation = AsyncPrimitives.MakeAsync<Unit>(new fd2(computation1));
                 
                 FSharpFunc<Unit, FSharpAsync<Unit>> part2 =
-                    new fi2(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)
-                    new fh2()));
+                    new DailyWait(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>((FSharpFunc<Unit, FSharpAsync<Unit>>)
+                    new SleepOneDay()));
                     return AsyncPrimitives.MakeAsync<Unit>(new fj(computation, part2));
             }
         }
@@ -347,13 +347,13 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fi2 : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class DailyWait : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation2;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fi2(FSharpAsync<Unit> computation2)
+            internal DailyWait(FSharpAsync<Unit> computation2)
             {
                 this.computation2 = computation2;
             }
@@ -369,10 +369,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fh2 : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class SleepOneDay : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fh2()
+            internal SleepOneDay()
             {
             }
 
@@ -386,16 +386,16 @@ namespace DraleRel
                 computation = FSharpAsync.Sleep((int)timeSpan.TotalMilliseconds);
                 
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = (FSharpFunc<Unit, FSharpAsync<Unit>>)
-                    new ff2();
-                return AsyncPrimitives.MakeAsync<Unit>(new fg2(computation, binder));
+                    new FinishAfterSleep();
+                return AsyncPrimitives.MakeAsync<Unit>(new BindSleepToFinish(computation, binder));
             }
         }
 
         [Serializable]
-        internal sealed class ff2 : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class FinishAfterSleep : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal ff2()
+            internal FinishAfterSleep()
             {
             }
 
@@ -406,12 +406,12 @@ namespace DraleRel
             public override FSharpAsync<Unit> Invoke(Unit _arg17)
             {
                 return AsyncPrimitives.MakeAsync<Unit>((FSharpFunc<AsyncActivation<Unit>, AsyncReturn>)
-                    new fe2());
+                    new CompleteUnit());
             }
         }
 
         [Serializable]
-        internal sealed class fg2 : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindSleepToFinish : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
@@ -420,7 +420,7 @@ namespace DraleRel
             public FSharpFunc<Unit, FSharpAsync<Unit>> binder;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fg2(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
+            internal BindSleepToFinish(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -433,10 +433,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class fe2 : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class CompleteUnit : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal fe2()
+            internal CompleteUnit()
             {
             }
 

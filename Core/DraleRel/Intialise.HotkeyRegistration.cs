@@ -139,30 +139,31 @@ namespace DraleRel
             }
         }
 
-        // fy to gj repeat CloseInkWindows/ResetEpicPen (Intialise.DeactivationAndQuitHandlers.cs), the save hooks fg, fh, fi
-        // (Intialise.QuitAndSaveHooks.cs) and the activation (Intialise.Activation.cs), which are built; fy, fz, gj lack bodies.
+        // The closures of this block repeat CloseInkWindows/ResetEpicPen (Intialise.DeactivationAndQuitHandlers.cs), the save
+        // hooks IsSubscribeMethod, SaveOnNextObserver, SaveOnNextBoolObserver (Intialise.QuitAndSaveHooks.cs) and the activation
+        // (Intialise.Activation.cs), which are built; CloseInkWindowAction, HideInkWindowAction and gj lack bodies.
 #if REPEATED_RENDERING
         [Serializable]
-        internal sealed class fy<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        internal sealed class CloseInkWindowAction<StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
         {
             public InkWindowInfo<StrokeItem, TextItem> w;
 
             [DebuggerNonUserCode]
-            internal fy(InkWindowInfo<StrokeItem, TextItem> w)
+            internal CloseInkWindowAction(InkWindowInfo<StrokeItem, TextItem> w)
             {
                 this.w = w;
             }
         }
 
         [Serializable]
-        internal sealed class fz<Key, StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
+        internal sealed class HideInkWindowAction<Key, StrokeItem, TextItem> : FSharpFunc<Unit, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars;
             public InkWindowInfo<StrokeItem, TextItem> w;
 
             [DebuggerNonUserCode]
-            internal fz(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars, InkWindowInfo<StrokeItem, TextItem> w)
+            internal HideInkWindowAction(IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars, InkWindowInfo<StrokeItem, TextItem> w)
             {
                 this.pars = pars;
                 this.w = w;
@@ -170,10 +171,10 @@ namespace DraleRel
         }
 
         [Serializable]
-        internal sealed class ga : FSharpFunc<MethodInfo, bool>
+        internal sealed class MatchesSubscribe : FSharpFunc<MethodInfo, bool>
         {
             [DebuggerNonUserCode]
-            internal ga()
+            internal MatchesSubscribe()
             {
             }
 
@@ -188,7 +189,7 @@ namespace DraleRel
 
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-        internal sealed class gb<Key, StrokeItem, TextItem> : IObserver<object>
+        internal sealed class SaveSettingsOnNext<Key, StrokeItem, TextItem> : IObserver<object>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars;
@@ -230,7 +231,7 @@ namespace DraleRel
 
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-        internal sealed class gc<Key, StrokeItem, TextItem> : IObserver<bool>
+        internal sealed class SaveSettingsOnNextBool<Key, StrokeItem, TextItem> : IObserver<bool>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IntialiseEpicPenParams<Key, StrokeItem, TextItem> pars;
