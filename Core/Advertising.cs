@@ -16,10 +16,10 @@ using static ViewModel;
 
 public static partial class Advertising
 {
-    internal partial class mc<HK> : FSharpFunc<FSharpOption<Stream>, FSharpAsync<Unit>>
+    internal partial class DownloadIfNotCached<HK> : FSharpFunc<FSharpOption<Stream>, FSharpAsync<Unit>>
     {
         [DebuggerNonUserCode()]
-        internal mc(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, string advertisingCacheFolderName, FSharpAsyncBuilder builder, Guid mediaId, string localPath) : base()
+        internal DownloadIfNotCached(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, string advertisingCacheFolderName, FSharpAsyncBuilder builder, Guid mediaId, string localPath) : base()
         {
             this.fileSystem = fileSystem;
             this.createWebRequest = createWebRequest;
@@ -42,18 +42,18 @@ public static partial class Advertising
             var getResponse = WebExtensions.AsyncGetResponse(request);
             // The response is written into the advertising cache folder under localPath, the same
             // name the cache lookup used, so the next run finds it and skips the download.
-            var saveResponse = new Advertising.ma<HK>(fileSystem, advertisingCacheFolderName, builder, localPath);
-            return AsyncPrimitives.MakeAsync<Unit>(new Advertising.mb(getResponse, saveResponse));
+            var saveResponse = new Advertising.SaveDownloadedMedia<HK>(fileSystem, advertisingCacheFolderName, builder, localPath);
+            return AsyncPrimitives.MakeAsync<Unit>(new Advertising.BindResponseToSave(getResponse, saveResponse));
         }
     }
 
     [Serializable]
-    internal class md : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+    internal class BindCacheLookupToDownload : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
     {
         public FSharpAsync<FSharpOption<Stream>> computation;
         public FSharpFunc<FSharpOption<Stream>, FSharpAsync<Unit>> binder;
         [DebuggerNonUserCode()]
-        internal md(FSharpAsync<FSharpOption<Stream>> computation, FSharpFunc<FSharpOption<Stream>, FSharpAsync<Unit>> binder) : base()
+        internal BindCacheLookupToDownload(FSharpAsync<FSharpOption<Stream>> computation, FSharpFunc<FSharpOption<Stream>, FSharpAsync<Unit>> binder) : base()
         {
             this.computation = computation;
             this.binder = binder;
@@ -66,14 +66,14 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal class me<HK> : FSharpFunc<Tuple<string, Guid>, FSharpAsync<Unit>>
+    internal class CacheMediaFile<HK> : FSharpFunc<Tuple<string, Guid>, FSharpAsync<Unit>>
     {
         public EPFileSystem<HK> fileSystem;
         public FSharpFunc<string, HttpWebRequest> createWebRequest;
         public string advertisingCacheFolderName;
         public FSharpAsyncBuilder builder;
         [DebuggerNonUserCode()]
-        internal me(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, string advertisingCacheFolderName, FSharpAsyncBuilder builder) : base()
+        internal CacheMediaFile(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, string advertisingCacheFolderName, FSharpAsyncBuilder builder) : base()
         {
             this.fileSystem = fileSystem;
             this.createWebRequest = createWebRequest;
@@ -83,24 +83,24 @@ public static partial class Advertising
 
         public override FSharpAsync<Unit> Invoke(Tuple<string, Guid> fileAndMediaId)
         {
-            // Each pair is file name first and media id second, matching the list built in mj.
+            // Each pair is file name first and media id second, matching the list built in FetchAdvertMedia.
             var mediaId = fileAndMediaId.Item2;
             var fileString = fileAndMediaId.Item1;
             // The cache is checked first under the advertising folder with the same file name the
             // download will save to; the lookup and the save must stay in step or every run
             // downloads again.
             var cachedFile = fileSystem.Load.Invoke(new Tuple<FSharpOption<string>, string>(FSharpOption<string>.Some(advertisingCacheFolderName), fileString));
-            var download = new Advertising.mc<HK>(fileSystem, createWebRequest, advertisingCacheFolderName, builder, mediaId, fileString);
-            return AsyncPrimitives.MakeAsync<Unit>(new Advertising.md(cachedFile, download));
+            var download = new Advertising.DownloadIfNotCached<HK>(fileSystem, createWebRequest, advertisingCacheFolderName, builder, mediaId, fileString);
+            return AsyncPrimitives.MakeAsync<Unit>(new Advertising.BindCacheLookupToDownload(cachedFile, download));
         }
     }
 
     [Serializable]
-    internal class mf : FSharpFunc<AsyncActivation<ViewModel.Advertising.Media>, AsyncReturn>
+    internal class ReturnMedia : FSharpFunc<AsyncActivation<ViewModel.Advertising.Media>, AsyncReturn>
     {
         public ViewModel.Advertising.Media value;
         [DebuggerNonUserCode()]
-        internal mf(ViewModel.Advertising.Media value) : base()
+        internal ReturnMedia(ViewModel.Advertising.Media value) : base()
         {
             this.value = value;
         }
@@ -112,14 +112,14 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal class mg : FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>>
+    internal class MakeCachedMedia : FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>>
     {
         public Advertisment chosenAdvertisment;
         public FSharpAsyncBuilder builder;
         public string x2LocalFilePath;
         public string localFilePath;
         [DebuggerNonUserCode()]
-        internal mg(Advertisment chosenAdvertisment, FSharpAsyncBuilder builder, string x2LocalFilePath, string localFilePath) : base()
+        internal MakeCachedMedia(Advertisment chosenAdvertisment, FSharpAsyncBuilder builder, string x2LocalFilePath, string localFilePath) : base()
         {
             this.chosenAdvertisment = chosenAdvertisment;
             this.builder = builder;
@@ -135,16 +135,16 @@ public static partial class Advertising
             var media = chosenAdvertisment.Media is Media.Video
                 ? ViewModel.Advertising.Media.NewVideo(localFilePath, x2LocalFilePath)
                 : ViewModel.Advertising.Media.NewImage(localFilePath, x2LocalFilePath);
-            return AsyncPrimitives.MakeAsync<ViewModel.Advertising.Media>(new Advertising.mf(media));
+            return AsyncPrimitives.MakeAsync<ViewModel.Advertising.Media>(new Advertising.ReturnMedia(media));
         }
     }
 
     [Serializable]
-    internal class mh : FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>>
+    internal class ContinueWithMedia : FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>>
     {
         public FSharpAsync<ViewModel.Advertising.Media> computation2;
         [DebuggerNonUserCode()]
-        internal mh(FSharpAsync<ViewModel.Advertising.Media> computation2) : base()
+        internal ContinueWithMedia(FSharpAsync<ViewModel.Advertising.Media> computation2) : base()
         {
             this.computation2 = computation2;
         }
@@ -156,12 +156,12 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal class mi : FSharpFunc<AsyncActivation<ViewModel.Advertising.Media>, AsyncReturn>
+    internal class BindDownloadsToMedia : FSharpFunc<AsyncActivation<ViewModel.Advertising.Media>, AsyncReturn>
     {
         public FSharpAsync<Unit> computation1;
         public FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>> part2;
         [DebuggerNonUserCode()]
-        internal mi(FSharpAsync<Unit> computation1, FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>> part2) : base()
+        internal BindDownloadsToMedia(FSharpAsync<Unit> computation1, FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>> part2) : base()
         {
             this.computation1 = computation1;
             this.part2 = part2;
@@ -174,7 +174,7 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal class mj<HK> : FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>>
+    internal class FetchAdvertMedia<HK> : FSharpFunc<Unit, FSharpAsync<ViewModel.Advertising.Media>>
     {
         public EPFileSystem<HK> fileSystem;
         public FSharpFunc<string, HttpWebRequest> createWebRequest;
@@ -182,7 +182,7 @@ public static partial class Advertising
         public string advertisingCacheFolderName;
         public FSharpAsyncBuilder builder;
         [DebuggerNonUserCode()]
-        internal mj(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, Advertisment chosenAdvertisment, string advertisingCacheFolderName, FSharpAsyncBuilder builder) : base()
+        internal FetchAdvertMedia(EPFileSystem<HK> fileSystem, FSharpFunc<string, HttpWebRequest> createWebRequest, Advertisment chosenAdvertisment, string advertisingCacheFolderName, FSharpAsyncBuilder builder) : base()
         {
             this.fileSystem = fileSystem;
             this.createWebRequest = createWebRequest;
@@ -220,20 +220,20 @@ public static partial class Advertising
                     FSharpList<Tuple<string, Guid>>.Empty));
             // For runs each download in sequence, so a failure in the first file stops the second
             // and the whole computation fails.
-            var downloads = builder.For(files, new Advertising.me<HK>(fileSystem, createWebRequest, advertisingCacheFolderName, builder));
-            var result = builder.Delay(new Advertising.mg(chosenAdvertisment, builder, x2LocalFilePath, localFilePath));
+            var downloads = builder.For(files, new Advertising.CacheMediaFile<HK>(fileSystem, createWebRequest, advertisingCacheFolderName, builder));
+            var result = builder.Delay(new Advertising.MakeCachedMedia(chosenAdvertisment, builder, x2LocalFilePath, localFilePath));
             // The media value is built only after both downloads finish, so the view never points
             // at a file that is not yet cached.
-            return AsyncPrimitives.MakeAsync<ViewModel.Advertising.Media>(new Advertising.mi(downloads, new Advertising.mh(result)));
+            return AsyncPrimitives.MakeAsync<ViewModel.Advertising.Media>(new Advertising.BindDownloadsToMedia(downloads, new Advertising.ContinueWithMedia(result)));
         }
     }
 
     [Serializable]
-    internal class mk : FSharpFunc<UnionCaseInfo, Tuple<Lang, string>>
+    internal class PairLangWithUrl : FSharpFunc<UnionCaseInfo, Tuple<Lang, string>>
     {
         public string text;
         [DebuggerNonUserCode()]
-        internal mk(string text) : base()
+        internal PairLangWithUrl(string text) : base()
         {
             this.text = text;
         }
@@ -247,11 +247,11 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal class ml : FSharpFunc<UnionCaseInfo, bool>
+    internal class MatchesLangCode : FSharpFunc<UnionCaseInfo, bool>
     {
         public string langCode;
         [DebuggerNonUserCode()]
-        internal ml(string langCode) : base()
+        internal MatchesLangCode(string langCode) : base()
         {
             this.langCode = langCode;
         }
@@ -265,10 +265,10 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal class mm : FSharpFunc<Tuple<string, string>, FSharpOption<Tuple<Lang, string>>>
+    internal class LocalUrlForLang : FSharpFunc<Tuple<string, string>, FSharpOption<Tuple<Lang, string>>>
     {
         [DebuggerNonUserCode()]
-        internal mm() : base()
+        internal LocalUrlForLang() : base()
         {
         }
 
@@ -281,7 +281,7 @@ public static partial class Advertising
             var langCases = FSharpType.GetUnionCases(typeof(Lang), null);
             // A link whose language code matches no case becomes None and is dropped by the Choose
             // in mn rather than failing.
-            return OptionModule.Map(new Advertising.mk(url), ArrayModule.TryFind(new Advertising.ml(langCode), langCases));
+            return OptionModule.Map(new Advertising.PairLangWithUrl(url), ArrayModule.TryFind(new Advertising.MatchesLangCode(langCode), langCases));
         }
     }
 
@@ -312,7 +312,7 @@ public static partial class Advertising
 
             // Only links with a supported language survive; an advert with none still shows, with
             // an empty list.
-            var localUrls = ListModule.Choose(new Advertising.mm(), chosenAdvertisment.LocalUrls);
+            var localUrls = ListModule.Choose(new Advertising.LocalUrlForLang(), chosenAdvertisment.LocalUrls);
             var formattedChosenAdvertisment = new ViewModel.Advertising.Advertisment(
                 media,
                 chosenAdvertisment.ClientUrl,
@@ -345,10 +345,10 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal class mp : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+    internal class FinishAtOnce : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
     {
         [DebuggerNonUserCode()]
-        internal mp() : base()
+        internal FinishAtOnce() : base()
         {
         }
 
@@ -360,22 +360,22 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal partial class mq : FSharpFunc<Unit, FSharpAsync<Unit>>
+    internal partial class NothingToShow : FSharpFunc<Unit, FSharpAsync<Unit>>
     {
         public FSharpAsyncBuilder builder;
         [DebuggerNonUserCode()]
-        internal mq(FSharpAsyncBuilder builder) : base()
+        internal NothingToShow(FSharpAsyncBuilder builder) : base()
         {
             this.builder = builder;
         }
 
         public override FSharpAsync<Unit> Invoke(Unit unitVar)
         {
-            return AsyncPrimitives.MakeAsync<Unit>(new Advertising.mp());
+            return AsyncPrimitives.MakeAsync<Unit>(new Advertising.FinishAtOnce());
         }
     }
 
-    internal partial class mc<HK>
+    internal partial class DownloadIfNotCached<HK>
     {
         public EPFileSystem<HK> fileSystem;
         public FSharpFunc<string, HttpWebRequest> createWebRequest;
@@ -386,14 +386,14 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal class ma<HK> : FSharpFunc<WebResponse, FSharpAsync<Unit>>
+    internal class SaveDownloadedMedia<HK> : FSharpFunc<WebResponse, FSharpAsync<Unit>>
     {
         public EPFileSystem<HK> fileSystem;
         public string advertisingCacheFolderName;
         public FSharpAsyncBuilder builder;
         public string localPath;
         [DebuggerNonUserCode()]
-        internal ma(EPFileSystem<HK> fileSystem, string advertisingCacheFolderName, FSharpAsyncBuilder builder, string localPath) : base()
+        internal SaveDownloadedMedia(EPFileSystem<HK> fileSystem, string advertisingCacheFolderName, FSharpAsyncBuilder builder, string localPath) : base()
         {
             this.fileSystem = fileSystem;
             this.advertisingCacheFolderName = advertisingCacheFolderName;
@@ -414,12 +414,12 @@ public static partial class Advertising
     }
 
     [Serializable]
-    internal class mb : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+    internal class BindResponseToSave : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
     {
         public FSharpAsync<WebResponse> computation;
         public FSharpFunc<WebResponse, FSharpAsync<Unit>> binder;
         [DebuggerNonUserCode()]
-        internal mb(FSharpAsync<WebResponse> computation, FSharpFunc<WebResponse, FSharpAsync<Unit>> binder) : base()
+        internal BindResponseToSave(FSharpAsync<WebResponse> computation, FSharpFunc<WebResponse, FSharpAsync<Unit>> binder) : base()
         {
             this.computation = computation;
             this.binder = binder;
@@ -466,9 +466,9 @@ public static partial class Advertising
             builder.Bind(getAdvertisments(createWebRequest), FuncConvert.FromFunc<FSharpList<Advertisment>, FSharpAsync<Unit>>(advertisments => {
                 FSharpOption<Advertisment> chosen = chooseAdvertisment(advertisments);
                 if (chosen == null)
-                    return builder.Delay(new Advertising.mq(builder));
+                    return builder.Delay(new Advertising.NothingToShow(builder));
                 Advertisment chosenAdvertisment = chosen.Value;
-                FSharpAsync<ViewModel.Advertising.Media> media = builder.Delay(new Advertising.mj<HK>(fileSystem, createWebRequest, chosenAdvertisment, advertisingCacheFolderName, builder));
+                FSharpAsync<ViewModel.Advertising.Media> media = builder.Delay(new Advertising.FetchAdvertMedia<HK>(fileSystem, createWebRequest, chosenAdvertisment, advertisingCacheFolderName, builder));
                 return AsyncPrimitives.MakeAsync<Unit>(new Advertising.mo(media, new Advertising.mn(viewModel, isPro, getAdvertisingReportingFunction, builder, chosenAdvertisment)));
             }))));
     }
