@@ -136,11 +136,6 @@ public static partial class ToolbarButtonUtilsCrossPlatform
             buttonPressed.OnNext(normalButton.MenuKind);
         }));
 
-        handleDis.Invoke(buttonContainer.mouseDown.Subscribe(args =>
-        {
-            buttonPressed.OnNext(normalButton.MenuKind);
-        }));
-
         handleDis.Invoke(buttonContainer.mouseEnter.Subscribe(args =>
         {
             buttonHovered.OnNext(normalButton.MenuKind);

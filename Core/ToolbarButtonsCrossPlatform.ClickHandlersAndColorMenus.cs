@@ -85,8 +85,8 @@ public static partial class ToolbarButtonsCrossPlatform {
             return Tuple.Create(x, createTooltipElement(x));
           }).ToArray();
       // Every emission of the four-colour tuple on acq rebuilds the palette buttons through
-      // ToolbarLayoutBuilder.
-      IDisposable subscription = UIUtilsCrossPlatform.robustSubscribe(new ToolbarLayoutBuilder(toolsViewModel, buttonPressed, handleDis, gridChildren, isSideMenu, tooltips), toolsViewModel.ColorPallet);
+      // ToolbarLayoutBuilder, until the toolbar's disposables are released.
+      handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe(new ToolbarLayoutBuilder(toolsViewModel, buttonPressed, handleDis, gridChildren, isSideMenu, tooltips), toolsViewModel.ColorPallet));
       return null;
     }
   }

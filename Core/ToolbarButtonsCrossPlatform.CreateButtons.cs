@@ -331,7 +331,7 @@ public static partial class ToolbarButtonsCrossPlatform
         // size without any size or mode changing.
         var toolSizes = ObservableModule.combineLatest(settingsViewModel.EachToolHasOwnSize, sizesAndMode);
 
-        IDisposable toolSizesSubscription = UIUtilsCrossPlatform.robustSubscribe(new PenSizeMonitor(_currentPenSize), toolSizes);
+        handleDis.Invoke(UIUtilsCrossPlatform.robustSubscribe(new PenSizeMonitor(_currentPenSize), toolSizes));
 
         // distinctUntilChanged passes only real size changes to the settings observer, not every
         // re-emission of the combined streams.

@@ -141,6 +141,31 @@ public class ToolbarTests {
     }
 
     [Fact]
+    public void AButtonReportsOnePressAndItsReleasedPaletteStopsRebuilding() {
+        SynchronizationContext.SetSynchronizationContext(new InlineContext());
+        var app = new StartupPlatform(0);
+        var row = new BehaviorSubject<Content[]>(new Content[0]);
+        var pressed = new Subject<ToolbarButtonUtilsCrossPlatform.MenuButtons>();
+        var released = new List<IDisposable>();
+        var none = FuncConvert.FromAction<Unit>(_ => { });
+        var picker = new ColorPickerControlCommon.ColourPickerController(Content.NewGrid(createNewContainer(), new BehaviorSubject<Content[]>(new Content[0])), none, none, FuncConvert.FromFunc<Unit, bool>(_ => false));
+        ToolbarButtonsCrossPlatform.createButtons<int, int, int, bool>(false, row, new BehaviorSubject<Content[]>(new Content[0]), new BehaviorSubject<Content[]>(new Content[0]),
+            app.Tools, app.Settings, new BehaviorSubject<Tuple<int, int, int, int>>(Tuple.Create(500, 500, 500, 500)), new Subject<ToolbarButtonUtilsCrossPlatform.MenuButtons>(), pressed,
+            FuncConvert.FromAction<IDisposable>(released.Add), FuncConvert.FromAction<ToolbarButtonUtilsCrossPlatform.ProButtonParams>(_ => { }), true, new BehaviorSubject<bool>(true), picker, none,
+            new Images.ImageCache(Bytes), FuncConvert.FromFunc<Tuple<int, double, Color, Color>, BitmapImage>(_ => new BitmapImage(new byte[0], new byte[0])),
+            FuncConvert.FromFunc<Tuple<int, FSharpList<int>, bool>, string>(k => ""), true, true, true, true);
+        var presses = 0;
+        pressed.Subscribe(_ => presses++);
+        Toolbar.Press(row.Value[5]);
+        Assert.Equal(1, presses);
+        var squares = Toolbar.Children(row.Value[10]);
+        released.ForEach(d => d.Dispose());
+        var c = new ViewModel.Color(1, 2, 3);
+        app.Tools.ColorPallet.OnNext(Tuple.Create(c, c, c, c));
+        Assert.Equal(squares, Toolbar.Children(row.Value[10]), ReferenceEqualityComparer.Instance);
+    }
+
+    [Fact]
     public void SizeStepsMoveTheCurrentToolsSizeAndStopAtTheEnds() {
         var t = new Toolbar();
         var up = t.App.Press[t.App.Settings.StrokeSizeUpHotkey];
