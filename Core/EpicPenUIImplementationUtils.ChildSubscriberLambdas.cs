@@ -16,7 +16,9 @@ using FSharp.Control.Reactive;
 using static CrossPlatformUI;
 using static UIUtilsCrossPlatform;
 
+#if REPEATED_RENDERING // the attribute and childSubscriber stand in EpicPenUIImplementationUtils.cs; this is their other rendering
 [CompilationMapping(SourceConstructFlags.Module)]
+#endif
 public static partial class EpicPenUIImplementationUtils
 {
     /// <summary>
@@ -45,6 +47,7 @@ public static partial class EpicPenUIImplementationUtils
                 t => t.Item1.Item2 + Operators.DefaultArg(t.Item2, 0) + t.Item1.Item4),
             ObservableModule.combineLatest(c.margin, c.height));
 
+#if REPEATED_RENDERING
     /// <summary>
     /// On each emitted array, adds native controls for new children and removes those no longer
     /// listed. In a stack panel, each child's top margin also tracks the heights above it.
@@ -115,4 +118,5 @@ public static partial class EpicPenUIImplementationUtils
 
         return robustSubscribe(FuncConvert.FromFunc(ChildrenUpdater), children);
     }
+#endif
 }

@@ -74,6 +74,7 @@ public static partial class EpicPenUIImplementationUtils
 
   internal sealed partial class HeightListSelector : FSharpFunc<IList<double>, double>
   {
+    public override double Invoke(IList<double> heights) => heights.Sum();
   }
 
   class ContentToContainer : FSharpFunc<Content, Container>
