@@ -16,11 +16,12 @@ using FSharp.Control.Reactive;
 using static CrossPlatformUI;
 using static UIUtilsCrossPlatform;
 
-#if REPEATED_RENDERING // the attribute and childSubscriber stand in EpicPenUIImplementationUtils.cs; this is their other rendering
+#if REPEATED_RENDERING // the attribute and childSubscriber stand in EpicPenUIImplementationUtils.cs; this is their other rendering, with the two helpers only it calls
 [CompilationMapping(SourceConstructFlags.Module)]
 #endif
 public static partial class EpicPenUIImplementationUtils
 {
+#if REPEATED_RENDERING
     /// <summary>
     /// A previous child still present in children is kept. Otherwise its native control is removed
     /// and its entry dropped from newPrevChildren. Matching uses structural equality.
@@ -47,7 +48,6 @@ public static partial class EpicPenUIImplementationUtils
                 t => t.Item1.Item2 + Operators.DefaultArg(t.Item2, 0) + t.Item1.Item4),
             ObservableModule.combineLatest(c.margin, c.height));
 
-#if REPEATED_RENDERING
     /// <summary>
     /// On each emitted array, adds native controls for new children and removes those no longer
     /// listed. In a stack panel, each child's top margin also tracks the heights above it.
